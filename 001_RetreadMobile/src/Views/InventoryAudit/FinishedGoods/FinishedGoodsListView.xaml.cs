@@ -1,0 +1,12 @@
+using Retread.Mobile.Mvvm.Services;
+
+namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
+
+public partial class FinishedGoodsListView : BaseContentPage
+{
+	/// <summary>
+	/// Base stores navigation first; InitializeComponent then builds the page from its XAML.
+	/// </summary>
+	public FinishedGoodsListView(INavigationService navigationService) : base(navigationService) =>
+	InitializeComponent();
+}

@@ -1,0 +1,18 @@
+using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.ViewModels.TireInquiry;
+
+namespace Retread.Mobile.Views.TireInquiry;
+
+[XamlFilePath("Views/TireInquiry/ScannedBarcodeListView.xaml")]
+public partial class ScannedBarcodeListView : BaseContentPage
+{
+    /// <summary>
+    /// The navigation service is handed to BaseContentPage so this page uses the app's shared
+    /// navigation.
+    /// </summary>
+    public ScannedBarcodeListView(INavigationService navigationService) : base(navigationService)
+    {
+        // Loads the XAML markup for this page.
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Retread.Mobile.Api.Models
+{
+    /// <summary>A load truck casing.</summary>
+    public class LoadTruckCasing : DeliveryCasing
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Retread.Mobile.Api.Models
+{
+    /// <summary>A Move Casing casing.</summary>
+    public class MoveCasingCasing : DeliveryCasing
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Retread.Mobile.Mvvm.Data
+{
+    /// <summary>UserFavoriteTireBrand Entity</summary>
+    public class UserFavoriteTireBrand : UserFavorite
+    {
+    }
+}

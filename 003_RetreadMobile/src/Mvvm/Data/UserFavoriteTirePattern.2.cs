@@ -1,0 +1,7 @@
+namespace Retread.Mobile.Mvvm.Data
+{
+    /// <summary>UserFavoriteTirePattern Entity</summary>
+    public class UserFavoriteTirePattern : UserFavorite
+    {
+    }
+}

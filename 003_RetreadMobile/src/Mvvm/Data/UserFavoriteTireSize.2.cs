@@ -1,0 +1,7 @@
+namespace Retread.Mobile.Mvvm.Data
+{
+    /// <summary>UserFavoriteTireSize Entity</summary>
+    public class UserFavoriteTireSize : UserFavorite
+    {
+    }
+}

@@ -1,0 +1,49 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using Retread.Mobile.Api.Models;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
+
+public partial class InventoryReviewListItemViewModel : BaseListItemViewModel
+{
+    /// <summary>
+    /// Replacing the summary re-raises change notices for the scanned values and variances.
+    /// </summary>
+    [ObservableProperty]
+    [NotifyPropertyChangedFor(nameof(Quantity))]
+    [NotifyPropertyChangedFor(nameof(Weight))]
+    [NotifyPropertyChangedFor(nameof(QuantityVariance))]
+    [NotifyPropertyChangedFor(nameof(WeightVariance))]
+    [NotNull]
+    private PCTInventorySummary? _inventorySummary;
+
+    [ObservableProperty]
+    [NotNull]
+    private string? _description;
+
+    [ObservableProperty]
+    [NotNull]
+    private string? _barcode;
+
+    [ObservableProperty]
+    private bool _needsReview;
+
+    /// <summary>
+    /// A missing value reads as 0, here and below.
+    /// </summary>
+    public decimal OnHandQuantity => InventorySummary.OnHandQuantity.GetValueOrDefault();
+
+    /// <summary>
+    /// Throws InvalidCastException unless the summary is a PCTInventorySnapshotDetail at run time;
+    /// a missing level reads as 0.
+    /// </summary>
+    public decimal OnHandWeight => ((PCTInventorySnapshotDetail)InventorySummary).ComputerStockLevel.GetValueOrDefault();
+
+    public decimal Quantity => InventorySummary.ScannedQuantity.GetValueOrDefault();
+
+    public decimal Weight => InventorySummary.ScannedWeight.GetValueOrDefault();
+
+    public decimal QuantityVariance => InventorySummary.QuantityVariance.GetValueOrDefault();
+
+    public decimal WeightVariance => InventorySummary.WeightVariance.GetValueOrDefault();
+}
