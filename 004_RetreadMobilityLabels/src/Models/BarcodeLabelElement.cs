@@ -15,7 +15,7 @@ namespace Retread.Mobility.Labels.Models
         /// <summary>
         /// Y comes first because most callers set only the row; x is last and optional.
         /// </summary>
-        public BarcodeLabelElement(double y, string value, BarcodeLabelSize size, double? minimumLeftOrigin = null, double x = 0)
+        public BarcodeLabelElement(double y, string value, BarcodeLabelSize size = BarcodeLabelSize.Small, double? minimumLeftOrigin = null, double x = 0)
         {
             X = x;
             Y = y;

@@ -18,9 +18,9 @@ public abstract class LabelFormatService : ILabelFormatService
 
     public abstract bool CanFormatLabel(WorkOrderDetail detail, LabelSettings settings);
 
-    public abstract Label CreateLabel(CasingDetail detail, LabelSettings settings);
+    public virtual Label CreateLabel(CasingDetail detail, LabelSettings settings) => null;
 
-    public abstract Label CreateLabel(WorkOrderDetail detail, LabelSettings settings);
+    public virtual Label CreateLabel(WorkOrderDetail detail, LabelSettings settings) => null;
 
     protected virtual IEnumerable<ILabelElement> GenerateFinishedGoodsLabelHeaderSection(CasingDetail detail, LabelSettings settings)
     {

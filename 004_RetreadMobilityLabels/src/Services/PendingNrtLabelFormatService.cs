@@ -136,7 +136,7 @@ namespace Retread.Mobility.Labels.Services
 
             // Barcode sits at the same Y as the big status line; the trailing 34 appears to shift
             // it sideways to avoid overlap with the status text.
-            individualLabelElements.Add(new BarcodeLabelElement(marginY: labelMarginY, label: detail.BarcodeNumber, size: BarcodeLabelSize.Small, 34));
+            individualLabelElements.Add(new BarcodeLabelElement(y: labelMarginY, value: detail.BarcodeNumber, size: BarcodeLabelSize.Small, 34));
 
             // Add the TextLabelElement for the BC label
             individualLabelElements.Add(new TextLabelElement

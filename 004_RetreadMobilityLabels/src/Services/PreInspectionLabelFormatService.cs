@@ -200,7 +200,7 @@ namespace Retread.Mobility.Labels.Services
                 ));
             }
 
-            individualLabelElements.Add(new BarcodeLabelElement(marginY: 126, label: detail.BarcodeNumber, size: BarcodeLabelSize.Small));
+            individualLabelElements.Add(new BarcodeLabelElement(y: 126, value: detail.BarcodeNumber, size: BarcodeLabelSize.Small));
 
             individualLabelElements.Add(new TextLabelElement
             (

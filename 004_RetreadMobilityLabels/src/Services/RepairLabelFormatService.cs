@@ -78,17 +78,17 @@ namespace Retread.Mobility.Labels.Services
                 // beyond what fits are not printed; each cell reads like "PATCH: 2".
                 individualLabelElements.AddRange(GenerateTextElementTable(
                     y: 114,
-                    enumerable: detail.RepairList,
-                    getTextFunc: x => $"{x.RepairName}: {x.Quantity}",
+                    itemList: detail.RepairList,
+                    textElementExpression: x => $"{x.RepairName}: {x.Quantity}",
                     settings: settings,
-                    charactersPerRow: 4,
-                    maxRows: 2,
+                    printLimit: 4,
+                    columns: 2,
                     fontSize: TextLabelFontSize.Small,
                     5
                 ));
             }
 
-            individualLabelElements.Add(new BarcodeLabelElement(marginY: 126, label: detail.BarcodeNumber, size: BarcodeLabelSize.Small));
+            individualLabelElements.Add(new BarcodeLabelElement(y: 126, value: detail.BarcodeNumber, size: BarcodeLabelSize.Small));
 
             // The " - RPO" suffix marks the number as belonging to a repair-only label; a null
             // barcode still yields " - RPO".

@@ -152,15 +152,15 @@ namespace Retread.Mobility.Labels.Services
                 }
                 else
                 {
-                    // At most 4 services per row and 2 rows start at y 114; the trailing 5 is
+                    // At most 4 services in 2 columns start at y 114; the trailing 5 is
                     // passed positionally.
                     elements.AddRange(GenerateTextElementTable(
-                        startYPosition: 114,
-                        records: detail.ServiceList,
-                        textProducer: x => $"{x.ServiceName}: {x.Quantity}",
+                        y: 114,
+                        itemList: detail.ServiceList,
+                        textElementExpression: x => $"{x.ServiceName}: {x.Quantity}",
                         settings: settings,
-                        maxPerRow: 4,
-                        maxRows: 2,
+                        printLimit: 4,
+                        columns: 2,
                         fontSize: TextLabelFontSize.Small,
                         5));
                 }

@@ -1,0 +1,8 @@
+namespace Retread.Mobility.Labels.Models
+{
+    public enum BarcodeLabelSize
+    {
+        Small,
+        Large
+    }
+}

@@ -1,0 +1,7 @@
+namespace Retread.Mobility.Labels.Models
+{
+    public enum LabelFormat
+    {
+        ThreeBySix
+    }
+}

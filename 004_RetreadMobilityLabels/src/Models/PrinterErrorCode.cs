@@ -1,0 +1,9 @@
+namespace Retread.Mobility.Labels.Models
+{
+    public enum PrinterErrorCode
+    {
+        Success,
+        ConnectionFailed,
+        Unknown
+    }
+}

@@ -1,0 +1,9 @@
+namespace Retread.Mobility.Labels.Models
+{
+    public enum TextLabelAlignment
+    {
+        Left,
+        Center,
+        Right
+    }
+}
