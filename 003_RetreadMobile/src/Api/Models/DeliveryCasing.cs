@@ -1,4 +1,6 @@
-namespace Retread.Mobile.Api.Models
+using Retread.Mobile.Api.Models;
+
+namespace Retread.Mobile.Mvvm.Data
 {
     /// <summary>A delivery/bill note casing.</summary>
     [AutoMap(typeof(Shared.Models.Casing.Entities.DeliveryCasingDto), ReverseMap = true)]

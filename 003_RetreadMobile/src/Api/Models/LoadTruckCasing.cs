@@ -1,4 +1,4 @@
-namespace Retread.Mobile.Api.Models
+namespace Retread.Mobile.Mvvm.Data
 {
     /// <summary>A load truck casing.</summary>
     public class LoadTruckCasing : DeliveryCasing

@@ -1,4 +1,4 @@
-namespace Retread.Mobile.Api.Models
+namespace Retread.Mobile.Mvvm.Data
 {
     /// <summary>A Move Casing casing.</summary>
     public class MoveCasingCasing : DeliveryCasing

@@ -1,4 +1,6 @@
-namespace Retread.Mobile.Api.Models
+using Retread.Mobile.Api.Models;
+
+namespace Retread.Mobile.Mvvm.Data
 {
     /// <summary>A Move Casing delivery note.</summary>
     public class MoveCasingDeliveryNote : DeliveryNote

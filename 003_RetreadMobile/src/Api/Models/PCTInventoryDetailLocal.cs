@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
-namespace Retread.Mobile.Api.Models
+namespace Retread.Mobile.Mvvm.Data
 {
     /// <summary> Represents a PCTInventoryDetail </summary>
     public class PCTInventoryDetailLocal : INotifyPropertyChanged

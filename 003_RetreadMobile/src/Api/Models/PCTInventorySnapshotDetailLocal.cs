@@ -2,7 +2,7 @@ using Retread.Mobile.Api.Models;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
-namespace Retread.Mobile.Api.Models
+namespace Retread.Mobile.Mvvm.Data
 {
     /// <summary> Represents a PCTInventory Details </summary>
     public class PCTInventorySnapshotDetailLocal : INotifyPropertyChanged

@@ -185,6 +185,14 @@ namespace Retread.Mobile.Mvvm.Data
         [Column(TypeName = "INTEGER")]
         public bool? IsLocal { get; set; }
 
+        /// <summary>Gets or sets the account's default turnaround in days.</summary>
+        [Column(TypeName = "INTEGER")]
+        public int? DefaultTurnAroundDays { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether labels show the buffed diameter.</summary>
+        [Column(TypeName = "INTEGER")]
+        public bool ShowBuffedDiameterOnLabel { get; set; }
+
         #endregion properties
     }
 }

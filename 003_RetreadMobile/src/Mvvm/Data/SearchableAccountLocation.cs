@@ -4,7 +4,7 @@ namespace Retread.Mobile.Mvvm.Data
     /// The stored model maps this class to the AccountLocations table and generates no Id.
     /// AutoMapper pairs members by name.
     /// </summary>
-    [AutoMap(typeof(Account.SearchableAccountLocationSummary), ReverseMap = true)]
+    [AutoMap(typeof(Shared.Models.Account.SearchableAccountLocationSummary), ReverseMap = true)]
     public class SearchableAccountLocation
     {
         #region properties
@@ -166,6 +166,10 @@ namespace Retread.Mobile.Mvvm.Data
 
         [Column(TypeName = "TEXT")]
         public string? SearchText { get; set; }
+
+        /// <summary>Gets or sets the normalized name of the location.</summary>
+        [Column(TypeName = "TEXT")]
+        public string? NormalizedLocationName { get; set; }
 
         [Column(TypeName = "INTEGER")]
         public bool ShouldPendCollectedSCP { get; set; }

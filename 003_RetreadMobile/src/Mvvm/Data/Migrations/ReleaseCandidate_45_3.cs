@@ -1,9 +1,18 @@
 namespace Retread.Mobile.Mvvm.Data.Migrations
 {
+    using Microsoft.EntityFrameworkCore.Infrastructure;
     using Microsoft.EntityFrameworkCore.Migrations;
 
+    /// <inheritdoc />
+    [DbContext(typeof(RetreadMobileDbContext))]
+    [Migration("20240502153341_ReleaseCandidate_45_3")]
     public partial class ReleaseCandidate_45_3 : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Rolling back discards every row of both snapshot detail tables and all values in the
         /// dropped columns; nothing here saves them first.

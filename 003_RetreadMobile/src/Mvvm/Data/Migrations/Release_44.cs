@@ -3,6 +3,13 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace Retread.Mobile.Mvvm.Data.Migrations;
 public partial class Release_44 : Migration
 {
+    /// <summary>
+    /// InitialMigration already creates the tables and columns that Down removes.
+    /// </summary>
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
     /// <inheritdoc />
     protected override void Down(MigrationBuilder migrationBuilder)
     {

@@ -8,7 +8,56 @@ using Retread.Mobile.Mvvm.Data;
 
 namespace Retread.Mobile.Mvvm.Data.Migrations
 {
+    [DbContext(typeof(RetreadMobileDbContext))]
     partial class RetreadMobileDbContextModelSnapshot : ModelSnapshot
     {
+        /// <summary>
+        /// The model as Release_53_5 stored it, with the columns that the later migrations add.
+        /// </summary>
+        protected override void BuildModel(ModelBuilder modelBuilder)
+        {
+            Release_53_5.BuildStoredModel(modelBuilder);
+
+            modelBuilder.Entity("Retread.Mobile.Api.Models.Claim", b =>
+                {
+                    b.Property<long>("CasingId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<long?>("PCTBrandId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<long?>("PCTPatternId")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<long?>("PCTWidthId")
+                        .HasColumnType("INTEGER");
+                });
+
+            modelBuilder.Entity("Retread.Mobile.Api.Models.Damage", b =>
+                {
+                    b.Property<byte?>("DamageCauseCategory")
+                        .HasColumnType("INTEGER");
+
+                    b.Property<bool?>("IsRetreadClaimReason")
+                        .HasColumnType("INTEGER");
+                });
+
+            modelBuilder.Entity("Retread.Mobile.Api.Models.RetreadShop", b =>
+                {
+                    b.Property<string>("ReportName")
+                        .HasColumnType("TEXT");
+                });
+
+            modelBuilder.Entity("Retread.Mobile.Mvvm.Data.PCTInventoryDetailLocal", b =>
+                {
+                    b.Property<bool>("IsScanReversed")
+                        .HasColumnType("INTEGER");
+                });
+
+            modelBuilder.Entity("Retread.Mobile.Mvvm.Data.MigrationHistory", b =>
+                {
+                    b.ToTable("__EFMigrationsHistory", null, t => t.ExcludeFromMigrations());
+                });
+        }
     }
 }
