@@ -5,16 +5,18 @@ using Microsoft.Maui.Storage;
 namespace Retread.Mobile.Tests.Data;
 
 /// <summary>
-/// A new, empty app data folder for MAUI's FileSystem, set through Essentials' internal
-/// FileSystem.SetCurrent hook as the phone's host sets it. The app package holds no files.
-/// FileSystem is static, so tests that use it share the "AppData" collection.
+/// A new, empty app data folder for MAUI's FileSystem, with the device's preferences (kept for as
+/// long as the folder, so that a next start finds them), set through Essentials' internal
+/// FileSystem.SetCurrent and Preferences.SetDefault hooks as the phone's host sets them. The app
+/// package holds no files. Both are static, so tests that use them share the "AppData" collection.
 /// </summary>
 internal sealed class AppDataFolder : IFileSystem, IDisposable
 {
     public AppDataFolder()
     {
         Directory.CreateDirectory(AppDataDirectory);
-        typeof(FileSystem).GetMethod("SetCurrent", BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, [this]);
+        Hook(typeof(FileSystem), "SetCurrent", this);
+        Hook(typeof(Preferences), "SetDefault", new MemoryPreferences());
     }
 
     public string AppDataDirectory { get; } = Path.Combine(Path.GetTempPath(), "retread-" + Guid.NewGuid().ToString("N"));
@@ -29,5 +31,23 @@ internal sealed class AppDataFolder : IFileSystem, IDisposable
     {
         SqliteConnection.ClearAllPools();
         Directory.Delete(AppDataDirectory, recursive: true);
+    }
+
+    private static void Hook(Type essentials, string method, object implementation)
+        => essentials.GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, [implementation]);
+
+    private sealed class MemoryPreferences : IPreferences
+    {
+        private readonly Dictionary<string, object> _values = [];
+
+        public bool ContainsKey(string key, string sharedName = null) => _values.ContainsKey(key);
+
+        public void Remove(string key, string sharedName = null) => _values.Remove(key);
+
+        public void Clear(string sharedName = null) => _values.Clear();
+
+        public void Set<T>(string key, T value, string sharedName = null) => _values[key] = value;
+
+        public T Get<T>(string key, T defaultValue, string sharedName = null) => _values.TryGetValue(key, out var value) ? (T)value : defaultValue;
     }
 }
