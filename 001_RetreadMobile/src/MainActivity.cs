@@ -21,7 +21,10 @@ public class MainActivity : MauiAppCompatActivity
 	/// </summary>
 	public override bool DispatchKeyEvent(KeyEvent e)
 	{
-		if (Shell.Current.CurrentPage is ISupportBarcodeScanning scanningPage)
+		// The app's root is a NavigationPage: the page on screen is the top modal page, else the
+		// navigation page's current page.
+		var mainPage = Microsoft.Maui.Controls.Application.Current?.MainPage;
+		if ((mainPage?.Navigation.ModalStack.LastOrDefault() ?? (mainPage as NavigationPage)?.CurrentPage) is ISupportBarcodeScanning scanningPage)
 		{
 			if (scanningPage.EnableBarcodeScan)
 			{

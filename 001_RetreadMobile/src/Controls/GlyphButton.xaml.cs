@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Input;
-using Retread.Mobile.ViewModels;
 using System.Windows.Input;
 
 namespace Retread.Mobile.Controls;
@@ -65,6 +64,39 @@ public partial class GlyphButton : ContentView
                                                                 },
                                                                 defaultBindingMode: BindingMode.TwoWay);
 
+    public string Text
+    {
+        get => (string)GetValue(TextProperty);
+        set => SetValue(TextProperty, value);
+    }
+
+    /// <summary>
+    /// A Font Awesome code point, shown before the text.
+    /// </summary>
+    public string Glyph
+    {
+        get => (string)GetValue(GlyphProperty);
+        set => SetValue(GlyphProperty, value);
+    }
+
+    public GlyphButtonType ButtonType
+    {
+        get => (GlyphButtonType)GetValue(ButtonTypeProperty);
+        set => SetValue(ButtonTypeProperty, value);
+    }
+
+    public ICommand Command
+    {
+        get => (ICommand)GetValue(CommandProperty);
+        set => SetValue(CommandProperty, value);
+    }
+
+    public bool IsCommandEnabled
+    {
+        get => (bool)GetValue(IsCommandEnabledProperty);
+        set => SetValue(IsCommandEnabledProperty, value);
+    }
+
     /// <summary>
     /// Loads the controls declared in the XAML part of this partial class.
     /// </summary>
@@ -80,5 +112,17 @@ public partial class GlyphButton : ContentView
         // ConfigureAwait(false) lets anything after this await run off the UI thread, so code
         // added below must not touch views directly.
         await HandleStateBasedOnButtonType(this).ConfigureAwait(false);
+    }
+
+    /// <summary>
+    /// The button takes the look named after its type (a visual state of GlyphButtonStyle) and is
+    /// enabled only while IsCommandEnabled; the Default look is the style's own.
+    /// </summary>
+    private Task HandleStateBasedOnButtonType(GlyphButton glyphButton)
+    {
+        glyphButton.button.IsEnabled = glyphButton.IsCommandEnabled;
+        VisualStateManager.GoToState(glyphButton.button, glyphButton.ButtonType.ToString());
+
+        return Task.CompletedTask;
     }
 }

@@ -22,8 +22,8 @@ public class RetreadShopToIconConverter : BaseConverterOneWay<RetreadShop?, stri
 
         return value.ShopTypeId switch
         {
-            ShopTypeIds.ProductionFacility => "\U0000f3b3",
-            ShopTypeIds.PoS => "\U0000f54f",
+            var shopType when shopType == ShopTypeIds.ProductionFacility => "\U0000f3b3",
+            var shopType when shopType == ShopTypeIds.PoS => "\U0000f54f",
             _ => string.Empty
         };
     }
