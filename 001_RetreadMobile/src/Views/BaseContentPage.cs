@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Microsoft.Maui.Controls.Internals;
-using Microsoft.Maui.Controls.Shapes;
 using Retread.Mobile.Mvvm.Services;
 
 namespace Retread.Mobile.Views;
