@@ -35,9 +35,11 @@ public static class MauiProgram
 			.ConfigureMauiHandlers(config =>
 			{
 				config.AddMauiControlsHandlers();
+#if ANDROID
 				config.AddHandler<Entry, BorderlessEntryHandler>();
 				config.AddHandler<Editor, BorderlessEditorHandler>();
 				config.AddHandler<DatePicker, BorderlessDatePickerHandler>();
+#endif
 				config.AddHandler<Switch, NoLabelSwitchHandler>();
 				config.AddBarcodeScannerHandler();
 				// Only these formats are decoded by the camera scanner.

@@ -2,44 +2,44 @@ using CommunityToolkit.Maui;
 using Microsoft.Extensions.DependencyInjection;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels;
-using Retread.Mobile.Mvvm.ViewModels.AdjustmentsClaim;
+// joins in issue 9: using Retread.Mobile.Mvvm.ViewModels.AdjustmentsClaim;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
-using Retread.Mobile.Mvvm.ViewModels.Delivery;
+// joins in issue 13: using Retread.Mobile.Mvvm.ViewModels.Delivery;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
-using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+// joins in issue 12: using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
 using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
-using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
+// joins in issue 17: using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
-using Retread.Mobile.Mvvm.ViewModels.Receiving;
+// joins in issue 11: using Retread.Mobile.Mvvm.ViewModels.Receiving;
 using Retread.Mobile.Mvvm.ViewModels.Search;
 using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
 using Retread.Mobile.Mvvm.ViewModels.Settings;
-using Retread.Mobile.Mvvm.ViewModels.Signature;
+// joins in issue 7: using Retread.Mobile.Mvvm.ViewModels.Signature;
 using Retread.Mobile.Mvvm.ViewModels.Support;
-using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
+// joins in issue 10: using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
 using Retread.Mobile.Services;
 using Retread.Mobile.Views;
-using Retread.Mobile.Views.AdjustmentsClaim;
-using Retread.Mobile.Views.Collection;
-using Retread.Mobile.Views.Delivery;
-using Retread.Mobile.Views.InventoryAudit;
-using Retread.Mobile.Views.InventoryAudit.Casings;
-using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
-using Retread.Mobile.Views.InventoryAudit.RawMaterials;
-using Retread.Mobile.Views.LoadTruck;
-using Retread.Mobile.Views.MoveCasings;
-using Retread.Mobile.Views.PendingNRT;
+// joins in issue 9: using Retread.Mobile.Views.AdjustmentsClaim;
+// joins in issue 8: using Retread.Mobile.Views.Collection;
+// joins in issue 13: using Retread.Mobile.Views.Delivery;
+// joins in issue 15: using Retread.Mobile.Views.InventoryAudit;
+// joins in issue 16: using Retread.Mobile.Views.InventoryAudit.Casings;
+// joins in issue 16: using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
+// joins in issue 15: using Retread.Mobile.Views.InventoryAudit.RawMaterials;
+// joins in issue 12: using Retread.Mobile.Views.LoadTruck;
+// joins in issue 14: using Retread.Mobile.Views.MoveCasings;
+// joins in issue 17: using Retread.Mobile.Views.PendingNRT;
 using Retread.Mobile.Views.Popups;
-using Retread.Mobile.Views.Receiving;
-using Retread.Mobile.Views.Search;
-using Retread.Mobile.Views.ServiceCheckpoint;
-using Retread.Mobile.Views.Settings;
-using Retread.Mobile.Views.Signature;
+// joins in issue 11: using Retread.Mobile.Views.Receiving;
+// joins in issue 7: using Retread.Mobile.Views.Search;
+// joins in issue 18: using Retread.Mobile.Views.ServiceCheckpoint;
+// joins in issue 7: using Retread.Mobile.Views.Settings;
+// joins in issue 7: using Retread.Mobile.Views.Signature;
 using Retread.Mobile.Views.Support;
-using Retread.Mobile.Views.TireInquiry;
+// joins in issue 10: using Retread.Mobile.Views.TireInquiry;
 
 namespace Retread.Mobile;
 
@@ -69,94 +69,95 @@ public static class ViewModule
             .AddSingleton<SplashPage, SplashViewModel>()
             .AddSingleton<DashboardView, DashboardViewModel>()
             .AddTransient<LoginView, LoginViewModel>()
-            .AddTransient<WorkOrderListView, WorkOrderListViewModel>()
+            // joins in issue 8: .AddTransient<WorkOrderListView, WorkOrderListViewModel>()
             .AddTransient<UpdatePasswordView, UpdatePasswordViewModel>()
             .AddTransient<PrivacyPolicyPage, PrivacyPolicyViewModel>()
             .AddTransient<TermsAndConditionsPage, TermsAndConditionsViewModel>()
-            .AddTransient<SiteSelectionView, SiteSelectionViewModel>()
-            .AddTransient<AddEditWorkOrderView, AddEditWorkOrderViewModel>()
-            .AddTransient<SearchView, BaseSearchViewModel>()
-            .AddTransient<SignatureView, SignatureViewModel>()
-            .AddTransient<AccountSearchView, AccountSearchViewModel>()
-            .AddTransient<AccountAdvancedSearchView, AccountAdvancedSearchViewModel>()
+            // joins in issue 7: .AddTransient<SiteSelectionView, SiteSelectionViewModel>()
+            // joins in issue 8: .AddTransient<AddEditWorkOrderView, AddEditWorkOrderViewModel>()
+            // joins in issue 7: .AddTransient<SearchView, BaseSearchViewModel>()
+            // joins in issue 7: .AddTransient<SignatureView, SignatureViewModel>()
+            // joins in issue 8: .AddTransient<AccountSearchView, AccountSearchViewModel>()
+            // joins in issue 8: .AddTransient<AccountAdvancedSearchView, AccountAdvancedSearchViewModel>()
             .AddTransient<UpdatePasswordViewModel>()
-            .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
-            .AddTransient<AddEditCashAccountView, AddEditCashAccountViewModel>()
-            .AddTransient<SettingsPage, SettingsViewModel>()
-            .AddTransient<CasingListView, CasingListViewModel>()
-            .AddTransient<WorkOrderEmailView, WorkOrderEmailViewModel>()
-            .AddTransient<CopyCasingView, CopyCasingViewModel>()
-            .AddTransient<CopyCasingOptionsView, CopyCasingOptionsViewModel>()
-            .AddTransient<AddEditCasingView, AddEditCasingViewModel>()
+            // joins in issue 8: .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
+            // joins in issue 8: .AddTransient<AddEditCashAccountView, AddEditCashAccountViewModel>()
+            // joins in issue 7: .AddTransient<SettingsPage, SettingsViewModel>()
+            // joins in issue 9: .AddTransient<CasingListView, CasingListViewModel>()
+            // joins in issue 8: .AddTransient<WorkOrderEmailView, WorkOrderEmailViewModel>()
+            // joins in issue 9: .AddTransient<CopyCasingView, CopyCasingViewModel>()
+            // joins in issue 9: .AddTransient<CopyCasingOptionsView, CopyCasingOptionsViewModel>()
+            // joins in issue 9: .AddTransient<AddEditCasingView, AddEditCasingViewModel>()
             .AddTransient<BarcodeCaptureView, BarcodeCaptureViewModel>()
-            .AddTransient<DuplicateBarcodeListView, DuplicateBarcodeListViewModel>()
-            .AddTransient<WorkOrderSearchView, WorkOrderSearchViewModel>()
-            .AddTransient<UploadedWorkOrderListView, UploadedWorkOrderListViewModel>()
-            .AddTransient<ReceivingBarcodeListView, ReceivingBarcodeListViewModel>()
-            .AddTransient<ReceivingSummaryView, ReceivingSummaryViewModel>()
-            .AddTransient<ReceivingDocumentView, ReceivingDocumentViewModel>()
-            .AddTransient<ReceivingEmailView, ReceivingEmailViewModel>()
-            .AddTransient<LoadTruckDocumentListView, LoadTruckDocumentListViewModel>()
-            .AddTransient<AddEditDeliveryNoteView, AddEditDeliveryNoteViewModel>()
-            .AddTransient<AddEditTransferView, AddEditTransferViewModel>()
-            .AddTransient<LoadTruckDeliveryNoteSummaryView, LoadTruckDeliveryNoteSummaryViewModel>()
-            .AddTransient<LoadTruckInternalTransferSummaryView, LoadTruckInternalTransferSummaryViewModel>()
-            .AddTransient<LoadTruckPlantToPlantTransferSummaryView, LoadTruckPlantToPlantTransferSummaryViewModel>()
-            .AddTransient<LoadTruckPendingNRTTransferSummaryView, LoadTruckPendingNRTTransferSummaryViewModel>()
-            .AddTransient<LoadTruckProductReturnSummaryView, LoadTruckProductReturnSummaryViewModel>()
-            .AddTransient<AddEditProductReturnView, AddEditProductReturnViewModel>()
-            .AddTransient<LoadTruckDeliveryNoteEmailView, LoadTruckDeliveryNoteEmailViewModel>()
-            .AddTransient<LoadTruckTransferEmailView, LoadTruckTransferEmailViewModel>()
-            .AddTransient<LoadTruckDuplicateBarcodeView, LoadTruckDuplicateBarcodeViewModel>()
-            .AddTransient<DeliveryListView, DeliveryListViewModel>()
-            .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
-            .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
-            .AddTransient<PendingNRTReviewSelectionView, PendingNRTReviewSelectionViewModel>()
-            .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
-            .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
-            .AddTransient<PendingNRTCompleteReviewView, PendingNRTCompleteReviewViewModel>()
-            .AddTransient<ScannedBarcodeListView, ScannedBarcodeListViewModel>()
-            .AddTransient<TireInquiryEmailView, TireInquiryEmailViewModel>()
-            .AddTransient<BarcodeDetailsView, BarcodeDetailsViewModel>()
-            .AddTransient<ActiveAuditListView, ActiveAuditListViewModel>()
-            .AddTransient<InventoryListView, InventoryListViewModel>()
-            .AddTransient<AddInventoryItemView, AddInventoryItemViewModel>()
-            .AddTransient<RawMaterialSearchView, RawMaterialSearchViewModel>()
-            .AddTransient<InventoryReviewView, InventoryReviewViewModel>()
-            .AddTransient<ReviewFilterSortOptionsView, ReviewFilterSortOptionsViewModel>()
-            .AddTransient<InventoryDetailView, InventoryDetailViewModel>()
-            .AddTransient<FinishedGoodsListView, FinishedGoodsListViewModel>()
-            .AddTransient<FinishedGoodsReviewView, FinishedGoodsReviewViewModel>()
-            .AddTransient<FinishedGoodsDetailView, FinishedGoodsDetailViewModel>()
-            .AddTransient<FinishedGoodsImportView, FinishedGoodsImportViewModel>()
-            .AddTransient<CasingSummaryListView, CasingSummaryListViewModel>()
-            .AddTransient<CasingInventoryReviewView, CasingInventoryReviewViewModel>()
-            .AddTransient<CasingInventoryDetailView, CasingInventoryDetailViewModel>()
-            .AddTransient<DuplicateBarcodeView, DuplicateBarcodeViewModel>()
-            .AddTransient<AddEditMoveCasingCasingView, AddEditMoveCasingCasingViewModel>()
-            .AddTransient<AddEditMoveCasingDeliveryNoteView, AddEditMoveCasingDeliveryNoteViewModel>()
-            .AddTransient<MoveCasingsListView, MoveCasingsListVewModel>()
-            .AddTransient<MoveCasingsDocumentSummaryView, MoveCasingsDocumentSummaryViewModel>()
-            .AddTransient<MoveCasingsEmailView, MoveCasingsEmailViewModel>()
-            .AddTransient<MoveCasingsDuplicateBarcodeListView, MoveCasingsDuplicateBarcodeListViewModel>()
-            .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
-            .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
-            .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
-            .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
-            .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
-            .AddTransient<ServiceCheckpointListView, ServiceCheckpointListViewModel>()
-            .AddTransient<ServiceCheckpointSummaryView, ServiceCheckpointSummaryViewModel>()
-            .AddTransient<SelectCasingServiceView, SelectCasingServiceViewModel>()
-            .AddTransient<ServiceCheckpointPrinterSettingsView, ServiceCheckpointPrinterSettingsViewModel>()
-            .AddTransient<ServiceCheckpointDuplicateBarcodeView, ServiceCheckpointDuplicateBarcodeViewModel>()
-            .AddTransient<ServiceCheckpointSelectItemCodeView, ServiceCheckpointSelectItemCodeViewModel>()
-            .AddTransient<ServiceCheckpointCasingDetailsView, ServiceCheckpointCasingDetailsViewModel>()
+            // joins in issue 9: .AddTransient<DuplicateBarcodeListView, DuplicateBarcodeListViewModel>()
+            // joins in issue 8: .AddTransient<WorkOrderSearchView, WorkOrderSearchViewModel>()
+            // joins in issue 8: .AddTransient<UploadedWorkOrderListView, UploadedWorkOrderListViewModel>()
+            // joins in issue 11: .AddTransient<ReceivingBarcodeListView, ReceivingBarcodeListViewModel>()
+            // joins in issue 11: .AddTransient<ReceivingSummaryView, ReceivingSummaryViewModel>()
+            // joins in issue 11: .AddTransient<ReceivingDocumentView, ReceivingDocumentViewModel>()
+            // joins in issue 11: .AddTransient<ReceivingEmailView, ReceivingEmailViewModel>()
+            // joins in issue 12: .AddTransient<LoadTruckDocumentListView, LoadTruckDocumentListViewModel>()
+            // joins in issue 12: .AddTransient<AddEditDeliveryNoteView, AddEditDeliveryNoteViewModel>()
+            // joins in issue 12: .AddTransient<AddEditTransferView, AddEditTransferViewModel>()
+            // joins in issue 12: .AddTransient<LoadTruckDeliveryNoteSummaryView, LoadTruckDeliveryNoteSummaryViewModel>()
+            // joins in issue 12: .AddTransient<LoadTruckInternalTransferSummaryView, LoadTruckInternalTransferSummaryViewModel>()
+            // joins in issue 12: .AddTransient<LoadTruckPlantToPlantTransferSummaryView, LoadTruckPlantToPlantTransferSummaryViewModel>()
+            // joins in issue 12: .AddTransient<LoadTruckPendingNRTTransferSummaryView, LoadTruckPendingNRTTransferSummaryViewModel>()
+            // joins in issue 12: .AddTransient<LoadTruckProductReturnSummaryView, LoadTruckProductReturnSummaryViewModel>()
+            // joins in issue 12: .AddTransient<AddEditProductReturnView, AddEditProductReturnViewModel>()
+            // joins in issue 12: .AddTransient<LoadTruckDeliveryNoteEmailView, LoadTruckDeliveryNoteEmailViewModel>()
+            // joins in issue 12: .AddTransient<LoadTruckTransferEmailView, LoadTruckTransferEmailViewModel>()
+            // joins in issue 12: .AddTransient<LoadTruckDuplicateBarcodeView, LoadTruckDuplicateBarcodeViewModel>()
+            // joins in issue 13: .AddTransient<DeliveryListView, DeliveryListViewModel>()
+            // joins in issue 13: .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
+            // joins in issue 13: .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
+            // joins in issue 17: .AddTransient<PendingNRTReviewSelectionView, PendingNRTReviewSelectionViewModel>()
+            // joins in issue 17: .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
+            // joins in issue 17: .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
+            // joins in issue 17: .AddTransient<PendingNRTCompleteReviewView, PendingNRTCompleteReviewViewModel>()
+            // joins in issue 10: .AddTransient<ScannedBarcodeListView, ScannedBarcodeListViewModel>()
+            // joins in issue 10: .AddTransient<TireInquiryEmailView, TireInquiryEmailViewModel>()
+            // joins in issue 10: .AddTransient<BarcodeDetailsView, BarcodeDetailsViewModel>()
+            // joins in issue 15: .AddTransient<ActiveAuditListView, ActiveAuditListViewModel>()
+            // joins in issue 15: .AddTransient<InventoryListView, InventoryListViewModel>()
+            // joins in issue 15: .AddTransient<AddInventoryItemView, AddInventoryItemViewModel>()
+            // joins in issue 15: .AddTransient<RawMaterialSearchView, RawMaterialSearchViewModel>()
+            // joins in issue 15: .AddTransient<InventoryReviewView, InventoryReviewViewModel>()
+            // joins in issue 15: .AddTransient<ReviewFilterSortOptionsView, ReviewFilterSortOptionsViewModel>()
+            // joins in issue 15: .AddTransient<InventoryDetailView, InventoryDetailViewModel>()
+            // joins in issue 16: .AddTransient<FinishedGoodsListView, FinishedGoodsListViewModel>()
+            // joins in issue 16: .AddTransient<FinishedGoodsReviewView, FinishedGoodsReviewViewModel>()
+            // joins in issue 16: .AddTransient<FinishedGoodsDetailView, FinishedGoodsDetailViewModel>()
+            // joins in issue 16: .AddTransient<FinishedGoodsImportView, FinishedGoodsImportViewModel>()
+            // joins in issue 16: .AddTransient<CasingSummaryListView, CasingSummaryListViewModel>()
+            // joins in issue 16: .AddTransient<CasingInventoryReviewView, CasingInventoryReviewViewModel>()
+            // joins in issue 16: .AddTransient<CasingInventoryDetailView, CasingInventoryDetailViewModel>()
+            // joins in issue 16: .AddTransient<DuplicateBarcodeView, DuplicateBarcodeViewModel>()
+            // joins in issue 14: .AddTransient<AddEditMoveCasingCasingView, AddEditMoveCasingCasingViewModel>()
+            // joins in issue 14: .AddTransient<AddEditMoveCasingDeliveryNoteView, AddEditMoveCasingDeliveryNoteViewModel>()
+            // joins in issue 14: .AddTransient<MoveCasingsListView, MoveCasingsListVewModel>()
+            // joins in issue 14: .AddTransient<MoveCasingsDocumentSummaryView, MoveCasingsDocumentSummaryViewModel>()
+            // joins in issue 14: .AddTransient<MoveCasingsEmailView, MoveCasingsEmailViewModel>()
+            // joins in issue 14: .AddTransient<MoveCasingsDuplicateBarcodeListView, MoveCasingsDuplicateBarcodeListViewModel>()
+            // joins in issue 14: .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
+            // joins in issue 14: .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
+            // joins in issue 14: .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
+            // joins in issue 9: .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
+            // joins in issue 9: .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
+            // joins in issue 18: .AddTransient<ServiceCheckpointListView, ServiceCheckpointListViewModel>()
+            // joins in issue 18: .AddTransient<ServiceCheckpointSummaryView, ServiceCheckpointSummaryViewModel>()
+            // joins in issue 18: .AddTransient<SelectCasingServiceView, SelectCasingServiceViewModel>()
+            // joins in issue 18: .AddTransient<ServiceCheckpointPrinterSettingsView, ServiceCheckpointPrinterSettingsViewModel>()
+            // joins in issue 18: .AddTransient<ServiceCheckpointDuplicateBarcodeView, ServiceCheckpointDuplicateBarcodeViewModel>()
+            // joins in issue 18: .AddTransient<ServiceCheckpointSelectItemCodeView, ServiceCheckpointSelectItemCodeViewModel>()
+            // joins in issue 18: .AddTransient<ServiceCheckpointCasingDetailsView, ServiceCheckpointCasingDetailsViewModel>()
             .AddTransientPopup<LoadingIndicatorView, LoadingIndicatorViewModel>()
             .AddTransientPopup<ActionSheetView, ActionSheetViewModel>()
             .AddTransientPopup<RadioSelectView, RadioSelectViewModel>()
             .AddTransientPopup<EnterBarcodeView, EnterBarcodeViewModel>()
             .AddTransientPopup<ToastModalView, ToastModalViewModel>()
-            .AddTransient<ClaimFormView, ClaimFormViewModel>();
+            // joins in issue 9: .AddTransient<ClaimFormView, ClaimFormViewModel>();
+            ;  // ends the chain until issue 9 joins the line above
     }
 
     /// <summary>
@@ -172,95 +173,95 @@ public static class ViewModule
         navigationService.Register<SplashViewModel, SplashPage>();
         navigationService.Register<DashboardViewModel, DashboardView>();
         navigationService.Register<LoginViewModel, LoginView>();
-        navigationService.Register<WorkOrderListViewModel, WorkOrderListView>();
-        navigationService.Register<AddEditWorkOrderViewModel, AddEditWorkOrderView>();
+        // joins in issue 8: navigationService.Register<WorkOrderListViewModel, WorkOrderListView>();
+        // joins in issue 8: navigationService.Register<AddEditWorkOrderViewModel, AddEditWorkOrderView>();
         // SearchView is paired with BaseSearchViewModel itself, not with a derived search view
         // model, so navigation must request BaseSearchViewModel to reach this view.
-        navigationService.Register<BaseSearchViewModel, SearchView>();
-        navigationService.Register<SignatureViewModel, SignatureView>();
-        navigationService.Register<AccountSearchViewModel, AccountSearchView>();
-        navigationService.Register<AccountAdvancedSearchViewModel, AccountAdvancedSearchView>();
+        // joins in issue 7: navigationService.Register<BaseSearchViewModel, SearchView>();
+        // joins in issue 7: navigationService.Register<SignatureViewModel, SignatureView>();
+        // joins in issue 8: navigationService.Register<AccountSearchViewModel, AccountSearchView>();
+        // joins in issue 8: navigationService.Register<AccountAdvancedSearchViewModel, AccountAdvancedSearchView>();
         navigationService.Register<UpdatePasswordViewModel, UpdatePasswordView>();
-        navigationService.Register<CashAccountSearchViewModel, CashAccountSearchView>();
-        navigationService.Register<AddEditCashAccountViewModel, AddEditCashAccountView>();
+        // joins in issue 8: navigationService.Register<CashAccountSearchViewModel, CashAccountSearchView>();
+        // joins in issue 8: navigationService.Register<AddEditCashAccountViewModel, AddEditCashAccountView>();
         navigationService.Register<PrivacyPolicyViewModel, PrivacyPolicyPage>();
         navigationService.Register<TermsAndConditionsViewModel, TermsAndConditionsPage>();
-        navigationService.Register<SettingsViewModel, SettingsPage>();
-        navigationService.Register<CasingListViewModel, CasingListView>();
-        navigationService.Register<AddEditCasingViewModel, AddEditCasingView>();
+        // joins in issue 7: navigationService.Register<SettingsViewModel, SettingsPage>();
+        // joins in issue 9: navigationService.Register<CasingListViewModel, CasingListView>();
+        // joins in issue 9: navigationService.Register<AddEditCasingViewModel, AddEditCasingView>();
         navigationService.Register<BarcodeCaptureViewModel, BarcodeCaptureView>();
-        navigationService.Register<WorkOrderEmailViewModel, WorkOrderEmailView>();
-        navigationService.Register<DuplicateBarcodeListViewModel, DuplicateBarcodeListView>();
-        navigationService.Register<WorkOrderSearchViewModel, WorkOrderSearchView>();
-        navigationService.Register<CopyCasingViewModel, CopyCasingView>();
-        navigationService.Register<CopyCasingOptionsViewModel, CopyCasingOptionsView>();
-        navigationService.Register<UploadedWorkOrderListViewModel, UploadedWorkOrderListView>();
-        navigationService.Register<SiteSelectionViewModel, SiteSelectionView>();
-        navigationService.Register<ReceivingBarcodeListViewModel, ReceivingBarcodeListView>();
-        navigationService.Register<ReceivingSummaryViewModel, ReceivingSummaryView>();
-        navigationService.Register<ReceivingDocumentViewModel, ReceivingDocumentView>();
-        navigationService.Register<ReceivingEmailViewModel, ReceivingEmailView>();
-        navigationService.Register<LoadTruckDocumentListViewModel, LoadTruckDocumentListView>();
-        navigationService.Register<AddEditDeliveryNoteViewModel, AddEditDeliveryNoteView>();
-        navigationService.Register<AddEditTransferViewModel, AddEditTransferView>();
-        navigationService.Register<LoadTruckDeliveryNoteSummaryViewModel, LoadTruckDeliveryNoteSummaryView>();
-        navigationService.Register<LoadTruckInternalTransferSummaryViewModel, LoadTruckInternalTransferSummaryView>();
-        navigationService.Register<LoadTruckPlantToPlantTransferSummaryViewModel, LoadTruckPlantToPlantTransferSummaryView>();
-        navigationService.Register<LoadTruckPendingNRTTransferSummaryViewModel, LoadTruckPendingNRTTransferSummaryView>();
-        navigationService.Register<LoadTruckProductReturnSummaryViewModel, LoadTruckProductReturnSummaryView>();
-        navigationService.Register<LoadTruckDeliveryNoteEmailViewModel, LoadTruckDeliveryNoteEmailView>();
-        navigationService.Register<LoadTruckTransferEmailViewModel, LoadTruckTransferEmailView>();
-        navigationService.Register<LoadTruckDuplicateBarcodeViewModel, LoadTruckDuplicateBarcodeView>();
-        navigationService.Register<AddEditProductReturnViewModel, AddEditProductReturnView>();
-        navigationService.Register<DeliveryListViewModel, DeliveryListView>();
-        navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
-        navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();
-        navigationService.Register<PendingNRTReviewSelectionViewModel, PendingNRTReviewSelectionView>();
-        navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
-        navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();
-        navigationService.Register<PendingNRTCompleteReviewViewModel, PendingNRTCompleteReviewView>();
-        navigationService.Register<ScannedBarcodeListViewModel, ScannedBarcodeListView>();
-        navigationService.Register<TireInquiryEmailViewModel, TireInquiryEmailView>();
-        navigationService.Register<BarcodeDetailsViewModel, BarcodeDetailsView>();
+        // joins in issue 8: navigationService.Register<WorkOrderEmailViewModel, WorkOrderEmailView>();
+        // joins in issue 9: navigationService.Register<DuplicateBarcodeListViewModel, DuplicateBarcodeListView>();
+        // joins in issue 8: navigationService.Register<WorkOrderSearchViewModel, WorkOrderSearchView>();
+        // joins in issue 9: navigationService.Register<CopyCasingViewModel, CopyCasingView>();
+        // joins in issue 9: navigationService.Register<CopyCasingOptionsViewModel, CopyCasingOptionsView>();
+        // joins in issue 8: navigationService.Register<UploadedWorkOrderListViewModel, UploadedWorkOrderListView>();
+        // joins in issue 7: navigationService.Register<SiteSelectionViewModel, SiteSelectionView>();
+        // joins in issue 11: navigationService.Register<ReceivingBarcodeListViewModel, ReceivingBarcodeListView>();
+        // joins in issue 11: navigationService.Register<ReceivingSummaryViewModel, ReceivingSummaryView>();
+        // joins in issue 11: navigationService.Register<ReceivingDocumentViewModel, ReceivingDocumentView>();
+        // joins in issue 11: navigationService.Register<ReceivingEmailViewModel, ReceivingEmailView>();
+        // joins in issue 12: navigationService.Register<LoadTruckDocumentListViewModel, LoadTruckDocumentListView>();
+        // joins in issue 12: navigationService.Register<AddEditDeliveryNoteViewModel, AddEditDeliveryNoteView>();
+        // joins in issue 12: navigationService.Register<AddEditTransferViewModel, AddEditTransferView>();
+        // joins in issue 12: navigationService.Register<LoadTruckDeliveryNoteSummaryViewModel, LoadTruckDeliveryNoteSummaryView>();
+        // joins in issue 12: navigationService.Register<LoadTruckInternalTransferSummaryViewModel, LoadTruckInternalTransferSummaryView>();
+        // joins in issue 12: navigationService.Register<LoadTruckPlantToPlantTransferSummaryViewModel, LoadTruckPlantToPlantTransferSummaryView>();
+        // joins in issue 12: navigationService.Register<LoadTruckPendingNRTTransferSummaryViewModel, LoadTruckPendingNRTTransferSummaryView>();
+        // joins in issue 12: navigationService.Register<LoadTruckProductReturnSummaryViewModel, LoadTruckProductReturnSummaryView>();
+        // joins in issue 12: navigationService.Register<LoadTruckDeliveryNoteEmailViewModel, LoadTruckDeliveryNoteEmailView>();
+        // joins in issue 12: navigationService.Register<LoadTruckTransferEmailViewModel, LoadTruckTransferEmailView>();
+        // joins in issue 12: navigationService.Register<LoadTruckDuplicateBarcodeViewModel, LoadTruckDuplicateBarcodeView>();
+        // joins in issue 12: navigationService.Register<AddEditProductReturnViewModel, AddEditProductReturnView>();
+        // joins in issue 13: navigationService.Register<DeliveryListViewModel, DeliveryListView>();
+        // joins in issue 13: navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
+        // joins in issue 13: navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();
+        // joins in issue 17: navigationService.Register<PendingNRTReviewSelectionViewModel, PendingNRTReviewSelectionView>();
+        // joins in issue 17: navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
+        // joins in issue 17: navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();
+        // joins in issue 17: navigationService.Register<PendingNRTCompleteReviewViewModel, PendingNRTCompleteReviewView>();
+        // joins in issue 10: navigationService.Register<ScannedBarcodeListViewModel, ScannedBarcodeListView>();
+        // joins in issue 10: navigationService.Register<TireInquiryEmailViewModel, TireInquiryEmailView>();
+        // joins in issue 10: navigationService.Register<BarcodeDetailsViewModel, BarcodeDetailsView>();
         // The inventory audit screens come in three families: raw materials (InventoryList,
         // AddInventoryItem, RawMaterialSearch, InventoryReview, InventoryDetail), casings
         // (CasingSummaryList, CasingInventoryReview, CasingInventoryDetail) and finished goods
         // (FinishedGoods*).
-        navigationService.Register<ActiveAuditListViewModel, ActiveAuditListView>();
-        navigationService.Register<InventoryListViewModel, InventoryListView>();
-        navigationService.Register<AddInventoryItemViewModel, AddInventoryItemView>();
-        navigationService.Register<RawMaterialSearchViewModel, RawMaterialSearchView>();
-        navigationService.Register<InventoryReviewViewModel, InventoryReviewView>();
-        navigationService.Register<ReviewFilterSortOptionsViewModel, ReviewFilterSortOptionsView>();
-        navigationService.Register<InventoryDetailViewModel, InventoryDetailView>();
-        navigationService.Register<CasingSummaryListViewModel, CasingSummaryListView>();
-        navigationService.Register<CasingInventoryReviewViewModel, CasingInventoryReviewView>();
-        navigationService.Register<CasingInventoryDetailViewModel, CasingInventoryDetailView>();
-        navigationService.Register<FinishedGoodsListViewModel, FinishedGoodsListView>();
-        navigationService.Register<FinishedGoodsReviewViewModel, FinishedGoodsReviewView>();
-        navigationService.Register<FinishedGoodsDetailViewModel, FinishedGoodsDetailView>();
-        navigationService.Register<FinishedGoodsImportViewModel, FinishedGoodsImportView>();
-        navigationService.Register<DuplicateBarcodeViewModel, DuplicateBarcodeView>();
-        navigationService.Register<AddEditMoveCasingCasingViewModel, AddEditMoveCasingCasingView>();
-        navigationService.Register<AddEditMoveCasingDeliveryNoteViewModel, AddEditMoveCasingDeliveryNoteView>();
-        navigationService.Register<MoveCasingsListVewModel, MoveCasingsListView>();
-        navigationService.Register<MoveCasingsEmailViewModel, MoveCasingsEmailView>();
-        navigationService.Register<MoveCasingsDocumentSummaryViewModel, MoveCasingsDocumentSummaryView>();
-        navigationService.Register<MoveCasingsDuplicateBarcodeListViewModel, MoveCasingsDuplicateBarcodeListView>();
-        navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
-        navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
-        navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
-        navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
-        navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();
-        navigationService.Register<ServiceCheckpointListViewModel, ServiceCheckpointListView>();
-        navigationService.Register<ServiceCheckpointSummaryViewModel, ServiceCheckpointSummaryView>();
-        navigationService.Register<SelectCasingServiceViewModel, SelectCasingServiceView>();
-        navigationService.Register<ServiceCheckpointDuplicateBarcodeViewModel, ServiceCheckpointDuplicateBarcodeView>();
-        navigationService.Register<ServiceCheckpointPrinterSettingsViewModel, ServiceCheckpointPrinterSettingsView>();
-        navigationService.Register<ServiceCheckpointSelectItemCodeViewModel, ServiceCheckpointSelectItemCodeView>();
-        navigationService.Register<ServiceCheckpointCasingDetailsViewModel, ServiceCheckpointCasingDetailsView>();
+        // joins in issue 15: navigationService.Register<ActiveAuditListViewModel, ActiveAuditListView>();
+        // joins in issue 15: navigationService.Register<InventoryListViewModel, InventoryListView>();
+        // joins in issue 15: navigationService.Register<AddInventoryItemViewModel, AddInventoryItemView>();
+        // joins in issue 15: navigationService.Register<RawMaterialSearchViewModel, RawMaterialSearchView>();
+        // joins in issue 15: navigationService.Register<InventoryReviewViewModel, InventoryReviewView>();
+        // joins in issue 15: navigationService.Register<ReviewFilterSortOptionsViewModel, ReviewFilterSortOptionsView>();
+        // joins in issue 15: navigationService.Register<InventoryDetailViewModel, InventoryDetailView>();
+        // joins in issue 16: navigationService.Register<CasingSummaryListViewModel, CasingSummaryListView>();
+        // joins in issue 16: navigationService.Register<CasingInventoryReviewViewModel, CasingInventoryReviewView>();
+        // joins in issue 16: navigationService.Register<CasingInventoryDetailViewModel, CasingInventoryDetailView>();
+        // joins in issue 16: navigationService.Register<FinishedGoodsListViewModel, FinishedGoodsListView>();
+        // joins in issue 16: navigationService.Register<FinishedGoodsReviewViewModel, FinishedGoodsReviewView>();
+        // joins in issue 16: navigationService.Register<FinishedGoodsDetailViewModel, FinishedGoodsDetailView>();
+        // joins in issue 16: navigationService.Register<FinishedGoodsImportViewModel, FinishedGoodsImportView>();
+        // joins in issue 16: navigationService.Register<DuplicateBarcodeViewModel, DuplicateBarcodeView>();
+        // joins in issue 14: navigationService.Register<AddEditMoveCasingCasingViewModel, AddEditMoveCasingCasingView>();
+        // joins in issue 14: navigationService.Register<AddEditMoveCasingDeliveryNoteViewModel, AddEditMoveCasingDeliveryNoteView>();
+        // joins in issue 14: navigationService.Register<MoveCasingsListVewModel, MoveCasingsListView>();
+        // joins in issue 14: navigationService.Register<MoveCasingsEmailViewModel, MoveCasingsEmailView>();
+        // joins in issue 14: navigationService.Register<MoveCasingsDocumentSummaryViewModel, MoveCasingsDocumentSummaryView>();
+        // joins in issue 14: navigationService.Register<MoveCasingsDuplicateBarcodeListViewModel, MoveCasingsDuplicateBarcodeListView>();
+        // joins in issue 14: navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
+        // joins in issue 14: navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
+        // joins in issue 14: navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
+        // joins in issue 9: navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
+        // joins in issue 9: navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();
+        // joins in issue 18: navigationService.Register<ServiceCheckpointListViewModel, ServiceCheckpointListView>();
+        // joins in issue 18: navigationService.Register<ServiceCheckpointSummaryViewModel, ServiceCheckpointSummaryView>();
+        // joins in issue 18: navigationService.Register<SelectCasingServiceViewModel, SelectCasingServiceView>();
+        // joins in issue 18: navigationService.Register<ServiceCheckpointDuplicateBarcodeViewModel, ServiceCheckpointDuplicateBarcodeView>();
+        // joins in issue 18: navigationService.Register<ServiceCheckpointPrinterSettingsViewModel, ServiceCheckpointPrinterSettingsView>();
+        // joins in issue 18: navigationService.Register<ServiceCheckpointSelectItemCodeViewModel, ServiceCheckpointSelectItemCodeView>();
+        // joins in issue 18: navigationService.Register<ServiceCheckpointCasingDetailsViewModel, ServiceCheckpointCasingDetailsView>();
         // The claim form is the last page pair here, matching its place at the end of
         // RegisterServices.
-        navigationService.Register<ClaimFormViewModel, ClaimFormView>();
+        // joins in issue 9: navigationService.Register<ClaimFormViewModel, ClaimFormView>();
     }
 }

@@ -32,12 +32,19 @@ public sealed class ApiStore
     public const string AccessDenied = "AccessDenied";
 
     private static readonly JsonSerializerOptions Json = new() { PropertyNameCaseInsensitive = true };
-    private readonly Dictionary<string, (SeedUser User, bool ForPasswordOnly)> _tokens = [];
+    private readonly HashSet<string> _revoked = [];
     private readonly Lock _lock = new();
+
+    /// <summary>
+    /// Signs the tokens. It comes from the seed, so that, like a signed token of the real API, a
+    /// token outlives a restart of the server; tokens ended by a sign-out are kept while it runs.
+    /// </summary>
+    private readonly byte[] _tokenKey;
 
     public ApiStore(string seedPath, int maxPageSize)
     {
         var seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(seedPath), Json);
+        _tokenKey = SHA256.HashData(File.ReadAllBytes(seedPath));
         Users = seed.Users;
         Languages = seed.Languages;
         Translations = seed.Translations;
@@ -74,12 +81,7 @@ public sealed class ApiStore
             return Refused<string>(InvalidCredentials);
         }
 
-        var token = Convert.ToHexString(RandomNumberGenerator.GetBytes(32));
-        lock (_lock)
-        {
-            _tokens[token] = (user, user.PasswordExpired);
-        }
-
+        var token = Sign($"{user.User.Id}.{(user.PasswordExpired ? 1 : 0)}.{Convert.ToHexString(RandomNumberGenerator.GetBytes(16))}");
         return user.PasswordExpired ? Refused(PasswordExpired, token) : new APIResponse<string> { Data = token };
     }
 
@@ -88,7 +90,7 @@ public sealed class ApiStore
     {
         lock (_lock)
         {
-            return _tokens.TryGetValue(token, out var x) && !x.ForPasswordOnly ? x.User : null;
+            return Holder(token) is { ForPasswordOnly: false } x ? x.User : null;
         }
     }
 
@@ -96,7 +98,7 @@ public sealed class ApiStore
     {
         lock (_lock)
         {
-            if (!_tokens.TryGetValue(token, out var x) || !x.ForPasswordOnly)
+            if (Holder(token) is not { ForPasswordOnly: true } x)
             {
                 return Refused(AccessDenied);
             }
@@ -108,16 +110,32 @@ public sealed class ApiStore
 
             x.User.Password = password;
             x.User.PasswordExpired = false;
-            _tokens.Remove(token);
+            _revoked.Add(token);
             return new APIResponse();
         }
+    }
+
+    /// <summary>A token is "user id.1 if it only changes a password.random.signature".</summary>
+    private string Sign(string payload) => $"{payload}.{Convert.ToHexString(HMACSHA256.HashData(_tokenKey, System.Text.Encoding.UTF8.GetBytes(payload)))}";
+
+    /// <summary>The user a token was signed for, unless it was ended.</summary>
+    private (SeedUser User, bool ForPasswordOnly)? Holder(string token)
+    {
+        var parts = token.Split('.');
+        if (parts.Length != 4 || _revoked.Contains(token) || Sign(string.Join('.', parts[..3])) != token)
+        {
+            return null;
+        }
+
+        var user = Users.FirstOrDefault(x => x.User.Id.ToString(CultureInfo.InvariantCulture) == parts[0]);
+        return user == null ? null : (user, parts[1] == "1");
     }
 
     public APIResponse Logout(string token)
     {
         lock (_lock)
         {
-            _tokens.Remove(token);
+            _revoked.Add(token);
         }
 
         return new APIResponse();

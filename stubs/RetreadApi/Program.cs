@@ -1,7 +1,8 @@
 // Stand-in for the company's REST API (retread-api), which is not here: an ASP.NET Core
 // minimal-API server on 127.0.0.1 that keeps its data in memory, seeded at start from seed.json,
 // and answers each call from what it holds. Sign-in is a plain stand-in: the seed's users and
-// passwords, a random token per login, checked on every later call ("Authorization: Bearer").
+// passwords, a random token per login (signed, so that it outlives a restart of the server), checked
+// on every later call ("Authorization: Bearer").
 //
 // Settings (appsettings.json, or the command line: --Port 5080 --Seed seed.json --MaxPageSize 5000):
 // Port (0 takes a free one), Seed, MaxPageSize (the most rows one page answers).

@@ -1,10 +1,17 @@
+using Retread.Mobile.Mvvm.ViewModels;
+
 namespace Retread.Mobile.Views;
 
 public partial class LoginView : ContentPage
 {
-    public LoginView()
+    /// <summary>
+    /// The view model arrives by constructor injection, so the page must be resolved from the
+    /// service container.
+    /// </summary>
+    public LoginView(LoginViewModel viewModel)
     {
         InitializeComponent();
+        BindingContext = viewModel;
     }
 
     /// <summary>

@@ -135,6 +135,24 @@ public partial class UpdatePasswordView : BaseContentPage
 	}
 
 	/// <summary>
+	/// One password rule: an info glyph beside the rule's text (the item itself).
+	/// </summary>
+	private Grid CreatePasswordRuleItem()
+	{
+		var icon = new Label { Text = "\uF05A", Margin = new Thickness(0, 3, 0, 0), FontSize = 13, VerticalOptions = LayoutOptions.Start };
+		icon.Style = (Style)GetStaticResource("ListItemIconLabelStyle");
+
+		var rule = new Label { Margin = new Thickness(10, 0, 0, 0), VerticalOptions = LayoutOptions.Start, LineBreakMode = LineBreakMode.WordWrap, FontSize = 13 };
+		rule.Style = (Style)GetStaticResource("ListItemInfoLabelStyle");
+		rule.SetBinding(Label.TextProperty, new Binding("."));
+
+		var item = new Grid { ColumnDefinitions = new ColumnDefinitionCollection(new(GridLength.Auto), new(GridLength.Star)), Margin = new Thickness(0, 20, 0, 0) };
+		item.Add(icon, 0);
+		item.Add(rule, 1);
+		return item;
+	}
+
+	/// <summary>
 	/// Looks in the page's own resources first, then the application's; returns null when neither
 	/// has the key, so the casts at call sites yield null rather than throwing.
 	/// </summary>

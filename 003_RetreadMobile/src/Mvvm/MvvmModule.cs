@@ -22,6 +22,7 @@ public static class MvvmModule
         services.AddTransient(x => x.GetRequiredService<IDbContextFactory<RetreadMobileDbContext>>().CreateDbContext());
         services.AddTransient<RetreadTranslationDbContext>();
 
+        services.AddSingleton<INavigationService, NavigationService>();
         services.AddSingleton<ISettingsService, SettingsService>();
         services.AddSingleton<IHttpClientManager, HttpClientManager>();
         services.AddSingleton<IUserSessionService, UserSessionService>();

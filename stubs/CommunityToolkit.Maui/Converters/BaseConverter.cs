@@ -23,7 +23,7 @@ public abstract class BaseConverter<TFrom, TTo> : IValueConverter, IMarkupExtens
     public object? Convert(object? value, Type targetType, object? parameter, CultureInfo? culture) =>
         TryUnwrap(value, out TFrom from) ? ConvertFrom(from, culture) : DefaultConvertReturnValue;
 
-    public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo? culture) =>
+    public virtual object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo? culture) =>
         TryUnwrap(value, out TTo to) ? ConvertBackTo(to, culture) : DefaultConvertBackReturnValue;
 
     public IValueConverter ProvideValue(IServiceProvider serviceProvider) => this;
@@ -47,10 +47,13 @@ public abstract class BaseConverter<TFrom, TTo> : IValueConverter, IMarkupExtens
 }
 
 /// <summary>
-/// A converter that only converts towards the target; converting back is not supported.
+/// A converter that only converts towards the target; converting back is not supported, and a
+/// binding that tries it (a two-way one) leaves the source as it is.
 /// </summary>
 public abstract class BaseConverterOneWay<TFrom, TTo> : BaseConverter<TFrom, TTo>
 {
+    public sealed override object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo? culture) => Binding.DoNothing;
+
     public sealed override TFrom DefaultConvertBackReturnValue
     {
         get => throw new NotSupportedException($"{GetType().Name} converts one way only.");

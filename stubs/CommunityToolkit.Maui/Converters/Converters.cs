@@ -78,8 +78,8 @@ public class IsEqualConverter : IValueConverter, IMarkupExtension<IValueConverte
 {
     public virtual object? Convert(object? value, Type targetType, object? parameter, CultureInfo? culture) => AreEqual(value, parameter);
 
-    public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo? culture) =>
-        throw new NotSupportedException($"{GetType().Name} converts one way only.");
+    /// <summary>One way only: a two-way binding leaves its source as it is.</summary>
+    public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo? culture) => Binding.DoNothing;
 
     public IValueConverter ProvideValue(IServiceProvider serviceProvider) => this;
 
@@ -123,8 +123,8 @@ public class VariableMultiValueConverter : IMultiValueConverter, IMarkupExtensio
         return ConditionType == MultiBindingCondition.All ? flags.All(f => f) : flags.Any(f => f);
     }
 
-    public object[] ConvertBack(object? value, Type[] targetTypes, object? parameter, CultureInfo? culture) =>
-        throw new NotSupportedException($"{GetType().Name} converts one way only.");
+    /// <summary>One way only: a two-way binding leaves its sources as they are (null).</summary>
+    public object[] ConvertBack(object? value, Type[] targetTypes, object? parameter, CultureInfo? culture) => null!;
 
     public IMultiValueConverter ProvideValue(IServiceProvider serviceProvider) => this;
 

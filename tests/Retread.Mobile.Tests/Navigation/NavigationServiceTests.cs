@@ -1,182 +1,148 @@
-using Android.Views;
 using BarcodeScanner.Mobile;
-using CommunityToolkit.Maui;
-using CommunityToolkit.Maui.Extensions;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui;
 using Microsoft.Maui.Controls;
-using Microsoft.Maui.Controls.Internals;
-using Retread.Mobile.Api.Models.Constants;
 using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels;
-using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Support;
 using Retread.Mobile.Views;
-using Retread.Mobile.Views.Popups;
 using Retread.Mobile.Views.Support;
 
 namespace Retread.Mobile.Tests.Navigation;
 
+/// <summary>The navigation service of the app on the Device, from its sign-in page.</summary>
 [Collection("AppData")]
 public class NavigationServiceTests
 {
-    static PhoneScreen Start() => new(services => services
-        .AddTransient<BaseContentPage>().AddTransient<BaseViewModel>()
-        .AddTransient<BarcodeCaptureView, BarcodeCaptureViewModel>()
-        .AddTransientPopup<ActionSheetView, ActionSheetViewModel>()
-        .AddTransientPopup<RadioSelectView, RadioSelectViewModel>()
-        .AddTransientPopup<LoadingIndicatorView, LoadingIndicatorViewModel>()
-        .AddTransientPopup<EnterBarcodeView, EnterBarcodeViewModel>()
-        .AddSingleton<IFeatureToggleService, NoFeatures>()
-        .AddSingleton<IUserSettingsService>(_ => null)
-        .AddSingleton<IUserSessionService>(_ => null));
+    static INavigationService Navigation(AppOnDevice app) => app.Phone.Services.GetRequiredService<INavigationService>();
 
     [Fact]
     public async Task PagesComeWithTheirViewModelsAndAModalPageReturnsItsResultToTheCaller()
     {
-        using var phone = Start();
-        phone.Navigation.Register<BaseViewModel, BaseContentPage>();
-        phone.Navigation.Register<BarcodeCaptureViewModel, BarcodeCaptureView>();
+        using var app = new AppOnDevice();
+        var navigation = Navigation(app);
+        Assert.True(await app.On(() => navigation.PushAsync<PrivacyPolicyViewModel>()));
+        var page = Assert.IsType<PrivacyPolicyPage>(app.Shown);
+        Assert.False(Assert.IsType<PrivacyPolicyViewModel>(page.BindingContext).IsBusy);
 
-        Assert.True(await phone.Navigation.ChangeRootAsync<BaseViewModel>());
-        var page = Assert.IsType<BaseContentPage>(Assert.Single(phone.Root.Navigation.NavigationStack));
-        Assert.False(Assert.IsType<BaseViewModel>(page.BindingContext).IsBusy);
-
-        var scan = phone.Navigation.PushModalAsync<BarcodeCaptureViewModel, object, string>(null);
-        var capture = Assert.IsType<BarcodeCaptureView>(Assert.Single(phone.Root.Navigation.ModalStack));
+        var scan = app.On(() => navigation.PushModalAsync<BarcodeCaptureViewModel, object, string>(null));
+        var capture = Assert.IsType<BarcodeCaptureView>(app.Shown);
         Assert.False(scan.IsCompleted);
-
-        ((BarcodeCaptureViewModel)capture.BindingContext).BarcodeDetectedCommand.Execute(
-            new OnDetectedEventArgs([new BarcodeResult("4711", BarcodeFormats.Code128)]));
+        app.On(() => ((BarcodeCaptureViewModel)capture.BindingContext).BarcodeDetectedCommand.ExecuteAsync(
+            new OnDetectedEventArgs([new BarcodeResult("4711", BarcodeFormats.Code128)])));
 
         Assert.Equal("4711", await scan);
-        Assert.Empty(phone.Root.Navigation.ModalStack);
-        Assert.Same(page, phone.Root.CurrentPage);
+        Assert.Same(page, app.Shown);
     }
 
     [Fact]
-    public async Task AHardwareScanReachesThePageOnScreen()
+    public async Task AHardwareScanReachesThePageOnScreenThroughTheActivity()
     {
-        using var phone = Start();
-        phone.Navigation.Register<BaseViewModel, BaseContentPage>();
-        phone.Navigation.Register<BarcodeCaptureViewModel, BarcodeCaptureView>();
-        await phone.Navigation.ChangeRootAsync<BaseViewModel>();
+        using var app = new AppOnDevice();
+        var navigation = Navigation(app);
+        await app.On(() => navigation.PushAsync<PrivacyPolicyViewModel>());
+        var page = (BaseContentPage)app.Shown;
         var scans = new List<string>();
-        var page = (BaseContentPage)phone.Root.CurrentPage;
-        page.EnableBarcodeScan = true;
-        page.BarcodeScanCommand = new Command<string>(scans.Add);
-        var activity = new MainActivity();
+        app.On(() => page.BarcodeScanCommand = new Command<string>(scans.Add));
+        Assert.Equal("scan: nothing took it\n", app.Do("scan 12"));
 
-        Scan(activity, "A1");
-        _ = phone.Navigation.PushModalAsync<BarcodeCaptureViewModel, object, string>(null);
-        Scan(activity, "B2");
+        app.On(() => page.EnableBarcodeScan = true);
+        Assert.Equal("scan: the page took it\n", app.Do("scan 12345"));
+        _ = app.On(() => navigation.PushModalAsync<BarcodeCaptureViewModel, object, string>(null));
+        Assert.Equal("scan: nothing took it\n", app.Do("scan 678"));
 
-        Assert.Equal(["A1"], scans);
+        Assert.Equal(["12345"], scans);
     }
 
     [Fact]
     public async Task BackStopsAtTheRootAndAtUnsavedChangesUnlessTheUserConfirms()
     {
-        using var phone = Start();
-        phone.Navigation.Register<BaseViewModel, BaseContentPage>();
-        await phone.Navigation.ChangeRootAsync<BaseViewModel>();
-        Assert.False(await phone.Navigation.PopAsync());
+        using var app = new AppOnDevice();
+        var navigation = Navigation(app);
+        Assert.False(await app.On(() => navigation.PopAsync()));
 
-        await phone.Navigation.PushAsync<BaseViewModel>();
-        var form = (BaseViewModel)phone.Root.CurrentPage.BindingContext;
-        form.StartTrackingChanges();
-        form.PageTitle = "changed";
+        await app.On(() => navigation.PushAsync<PrivacyPolicyViewModel>());
+        var form = (BaseViewModel)app.Shown.BindingContext;
+        app.On(() => { form.StartTrackingChanges(); return form.PageTitle = "changed"; });
 
-        phone.Answers.Enqueue(false);
-        Assert.False(await phone.Navigation.PopAsync());
-        Assert.Same(form, phone.Root.CurrentPage.BindingContext);
-        var warning = Assert.IsType<AlertArguments>(Assert.Single(phone.Shown));
-        Assert.Equal((MessageKeys.Warning, MessageKeys.UnsavedChangesWarning, MessageKeys.Continue, MessageKeys.lblCancel),
-            (warning.Title, warning.Message, warning.Accept, warning.Cancel));
+        var back = app.On(() => navigation.PopAsync());
+        Assert.Equal($"== alert: {MessageKeys.Warning} ==\n  1 label   {MessageKeys.UnsavedChangesWarning}\n  2 button  {MessageKeys.Continue}\n  3 button  Cancel\n", app.Do("screen"));
+        app.Do("tap 3");
+        Assert.False(await back);
+        Assert.Same(form, app.Shown.BindingContext);
 
-        phone.Answers.Enqueue(true);
-        Assert.True(await phone.Navigation.PopAsync());
-        Assert.Single(phone.Root.Navigation.NavigationStack);
+        back = app.On(() => navigation.PopAsync());
+        app.Do("tap 2");
+        Assert.True(await back);
+        Assert.IsType<LoginView>(app.Shown);
 
-        phone.Answers.Enqueue("A-12");
-        Assert.Equal("A-12", await phone.Navigation.ShowPromptAsync("Code?", "Enter", "OK", "Cancel", "--", 5, Keyboard.Text));
-        var prompt = Assert.IsType<PromptArguments>(phone.Shown[^1]);
-        Assert.Equal(("Enter", "Code?", 5), (prompt.Title, prompt.Message, prompt.MaxLength));
+        var code = app.On(() => navigation.ShowPromptAsync("Code?", "Enter", "OK", "Cancel", "--", 5, Keyboard.Text));
+        Assert.Equal("== prompt: Enter ==\n  1 label   Code?\n  2 entry   [] (--)\n  3 button  OK\n  4 button  Cancel\n", app.Do("screen"));
+        app.Do("type 2 A-123456");
+        app.Do("tap 3");
+        Assert.Equal("A-123", await code);
     }
 
     [Fact]
     public async Task PopupsReturnTheKeyTheUserChose()
     {
-        using var phone = Start();
-        phone.Navigation.Register<BaseViewModel, BaseContentPage>();
-        await phone.Navigation.ChangeRootAsync<BaseViewModel>();
+        using var app = new AppOnDevice();
+        var navigation = Navigation(app);
 
-        var action = phone.Navigation.ShowActionSheetAsync("Options", ["Delete"], "Edit", "Delete");
-        Tap(Buttons(PopupExtensions.OpenPopups[^1]).Single(b => b.Text == "Delete"));
+        var action = app.On(() => navigation.ShowActionSheetAsync("Options", ["Delete"], "Edit", "Delete"));
+        Assert.StartsWith("== popup ActionSheetView ==\n  1 label   Options\n  2 button  Edit\n  3 button  Delete\n", app.Do("screen"));
+        app.Do("tap 3");
         Assert.Equal("Delete", await action);
 
-        var cancelled = phone.Navigation.ShowActionSheetWithTitleAsync("Options", "Choose", "Edit");
-        Tap(Buttons(PopupExtensions.OpenPopups[^1]).Single(b => b.Text == MessageKeys.lblCancel));
+        var cancelled = app.On(() => navigation.ShowActionSheetWithTitleAsync("Options", "Choose", "Edit"));
+        app.Do("back");
+        Assert.Null(await cancelled);
+        cancelled = app.On(() => navigation.ShowActionSheetWithTitleAsync("Options", "Choose", "Edit"));
+        app.Do($"tap {app.N("Cancel")}");
         Assert.Equal(MessageKeys.lblCancel, await cancelled);
 
-        var theme = phone.Navigation.ShowRadioSelectWithTitleAsync("Theme", null, MessageKeys.ThemeAuto, MessageKeys.ThemeAuto, MessageKeys.ThemeDark);
-        var radio = (RadioSelectViewModel)PopupExtensions.OpenPopups[^1].BindingContext;
-        Assert.True(radio.Options[0].IsSelected);
-        radio.Options[1].IsSelected = true;
-        radio.Options[0].IsSelected = false;
-        Tap(Buttons(PopupExtensions.OpenPopups[^1]).Single(b => b.Text == "Apply"));
+        var theme = app.On(() => navigation.ShowRadioSelectWithTitleAsync("Theme", null, MessageKeys.ThemeAuto, MessageKeys.ThemeAuto, MessageKeys.ThemeDark));
+        app.Do($"tap {int.Parse(app.N(MessageKeys.ThemeDark)) - 1}");
+        app.Do($"tap {app.N("Apply")}");
         Assert.Equal(MessageKeys.ThemeDark, await theme);
 
-        phone.Navigation.ShowLoadingIndicator("Loading");
-        phone.Navigation.ShowLoadingIndicator("Still loading");
-        var indicator = Assert.Single(PopupExtensions.OpenPopups);
-        Assert.Equal("Still loading", ((LoadingIndicatorViewModel)indicator.BindingContext).Message);
-        phone.Navigation.CloseLoadingIndicator();
-        Assert.Empty(PopupExtensions.OpenPopups);
+        app.On(() => { navigation.ShowLoadingIndicator("Loading"); navigation.ShowLoadingIndicator("Still loading"); return 0; });
+        Assert.Equal("== popup LoadingIndicatorView ==\n  1 label   Still loading\n  2 busy\n", app.Do("screen"));
+        app.On(() => { navigation.CloseLoadingIndicator(); return 0; });
+        Assert.StartsWith("== LoginView", app.Do("screen"));
     }
 
     [Fact]
     public async Task TheBarcodeDialogReturnsOnlyABarcodeThatPassesItsRules()
     {
-        using var phone = Start();
-        phone.Navigation.Register<BaseViewModel, BaseContentPage>();
-        await phone.Navigation.ChangeRootAsync<BaseViewModel>();
-
-        var typed = phone.Navigation.ShowEnterBarcodeDialogAsync();
-        var dialog = PopupExtensions.OpenPopups[^1];
-        var entry = dialog.GetVisualTreeDescendants().OfType<Entry>().Single();
-        var error = dialog.GetVisualTreeDescendants().OfType<Label>().Last();
-
-        entry.Text = "12";
-        entry.Text = "12x";
-        Assert.Equal("12", entry.Text);
-        Tap(Buttons(dialog).Single(b => b.Text == MessageKeys.lblOK));
+        using var app = new AppOnDevice();
+        var typed = app.On(() => Navigation(app).ShowEnterBarcodeDialogAsync());
+        var field = app.N("[]");
+        app.Do($"type {field} 12");
+        app.Do($"type {field} 12x");
+        app.Do($"tap {app.N("OK")}");
+        Assert.Contains("[12]", app.Do("screen"));
+        Assert.Contains(MessageKeys.BarcodeLengthMessage, app.Do("screen"));
         Assert.False(typed.IsCompleted);
-        Assert.True(error.IsVisible);
-        Assert.Equal(MessageKeys.BarcodeLengthMessage, error.Text);
 
-        entry.Text = "123456";
-        Assert.False(error.IsVisible);
-        Tap(Buttons(dialog).Single(b => b.Text == MessageKeys.lblOK));
+        app.Do($"type {field} 123456");
+        Assert.DoesNotContain(MessageKeys.BarcodeLengthMessage, app.Do("screen"));
+        app.Do($"tap {app.N("OK")}");
         Assert.Equal("123456", await typed);
     }
 
-    sealed class NoFeatures : IFeatureToggleService
+    [Fact]
+    public async Task ANewRootClosesTheModalPagesAndLeavesNoWayBack()
     {
-        public FeatureToggleRuleSet CurrentRuleSet => default;
-        public Task InitializeAsync() => Task.CompletedTask;
-        public bool FeatureIsEnabled(string featureId) => false;
+        using var app = new AppOnDevice();
+        var navigation = Navigation(app);
+        var scan = app.On(() => navigation.PushModalAsync<BarcodeCaptureViewModel, object, string>(null));
+        await app.On(() => navigation.PushAsync<TermsAndConditionsViewModel>());
+
+        Assert.True(await app.On(() => navigation.ChangeRootAsync<PrivacyPolicyViewModel>()));
+        Assert.Null(await scan);
+        app.Do("back");
+        Assert.IsType<PrivacyPolicyPage>(Assert.Single(app.On(() => app.Phone.Window.Page.Navigation.NavigationStack.ToList())));
     }
-
-    static void Scan(MainActivity activity, string barcode)
-    {
-        foreach (var character in barcode)
-            activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, character));
-
-        activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.Enter));
-    }
-
-    static IEnumerable<Button> Buttons(Element popup) => popup.GetVisualTreeDescendants().OfType<Button>();
-
-    static void Tap(Button button) => button.SendClicked();
 }

@@ -1,0 +1,11 @@
+using Retread.Mobile.Mvvm.Services;
+
+namespace Retread.Mobile.Views;
+
+public partial class DashboardView : BaseContentPage
+{
+    public DashboardView(INavigationService navigationService) : base(navigationService)
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,65 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using Retread.Mobile.Api.Models.Constants;
+using Retread.Mobile.Mvvm.Constants;
+using Retread.Mobile.Mvvm.Extensions;
+using Retread.Mobile.Mvvm.Models;
+using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Mvvm.ViewModels.Popups;
+
+namespace Retread.Mobile.Mvvm.ViewModels;
+
+/// <summary>
+/// The main menu: the modules that the signed-in user may use, each opening its first screen.
+/// </summary>
+public partial class DashboardViewModel : BaseViewModel
+{
+    private readonly IUserSessionService _userSessionService;
+
+    [ObservableProperty] private string _welcomeText;
+    [ObservableProperty] private string _noModulesText;
+    [ObservableProperty] private bool _hasNoModules;
+
+    public DashboardViewModel(INavigationService navigationService, ILocalizationManager localizationManager, IUserSessionService userSessionService)
+        : base(navigationService, localizationManager)
+    {
+        _userSessionService = userSessionService;
+    }
+
+    /// <summary>The entries shown, by their label's key (MessageKey).</summary>
+    public ObservableRangeCollection<ActionViewModel> Modules { get; } = [];
+
+    /// <summary>
+    /// Every entry in menu order: its label, the permission feature the user needs (none for an
+    /// entry everyone has), and its first screen. A module joins the menu here.
+    /// </summary>
+    private IEnumerable<(string LabelKey, string? Feature, Func<Task<bool>> Open)> Entries =>
+    [
+        // joins in issue 8: (MessageKeys.Collection, MobilePermission.Collection.Feature, NavigationService.PushAsync<WorkOrderListViewModel>),
+        // joins in issue 11: (MessageKeys.Receiving, MobilePermission.Receiving.Feature, NavigationService.PushAsync<ReceivingSummaryViewModel>),
+        // joins in issue 12: (MessageKeys.LoadTruck, MobilePermission.LoadTruck.Feature, NavigationService.PushAsync<LoadTruckDocumentListViewModel>),
+        // joins in issue 13: (MessageKeys.Delivery, MobilePermission.Delivery.Feature, NavigationService.PushAsync<DeliveryListViewModel>),
+        // joins in issue 17: (MessageKeys.PendingNRTReview, MobilePermission.PendingNRT.Feature, NavigationService.PushAsync<PendingNRTReviewSelectionViewModel>),
+        // joins in issue 10: (MessageKeys.TireInquiry, MobilePermission.TireInquiry.Feature, NavigationService.PushAsync<ScannedBarcodeListViewModel>),
+        // joins in issue 15: (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
+        // joins in issue 14: (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
+        // joins in issue 18: (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
+        // joins in issue 7: (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
+    ];
+
+    public override Task<bool> OnNavigatingTo(object parameter)
+    {
+        var user = _userSessionService.CurrentUserContext.User;
+        PageTitle = LocalizationManager.GetString(MessageKeys.WelcomeToBasysMobile);
+        WelcomeText = $"{LocalizationManager.GetString(MessageKeys.Welcome)} {user.FirstName.ProperCase()} {user.LastName.ProperCase()}";
+        NoModulesText = LocalizationManager.GetString(MessageKeys.NoAuthorizedModules);
+
+        var entries = Entries.Where(x => x.Feature is null || _userSessionService.UserHasAccess(x.Feature)).ToList();
+        Modules.ReplaceRange(entries.Select(x => new ActionViewModel { Text = LocalizationManager.GetString(x.LabelKey), MessageKey = x.LabelKey }));
+        HasNoModules = entries.All(x => x.Feature is null);
+        return base.OnNavigatingTo(parameter);
+    }
+
+    [RelayCommand]
+    private Task OpenModuleAsync(string messageKey) => Entries.First(x => x.LabelKey == messageKey).Open();
+}
