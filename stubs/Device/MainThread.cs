@@ -44,7 +44,14 @@ public sealed class MainThread : SynchronizationContext, IDispatcher, IDispatche
     public override void Post(SendOrPostCallback d, object? state)
     {
         Interlocked.Increment(ref _pending);
-        _queue.Add(() => d(state));
+        try
+        {
+            _queue.Add(() => d(state));
+        }
+        catch (InvalidOperationException)
+        {
+            // The app has closed: work that comes late is dropped.
+        }
     }
 
     public override void Send(SendOrPostCallback d, object? state)

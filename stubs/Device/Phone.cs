@@ -77,6 +77,7 @@ public sealed class Phone : IDisposable
 
             (Services as IDisposable)?.Dispose();
         }).Wait();
+        DispatcherProvider.SetCurrent(null);
         MainThread.Dispose();
     }
 

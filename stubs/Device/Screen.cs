@@ -27,7 +27,6 @@ sealed class Screen(Window window, Activity activity)
     readonly List<Dialog> _dialogs = [];
     readonly List<string> _seen = [];
     HashSet<string>? _watched;
-    DateTime _lastSample;
     InputView? _focused;
 
     public string Do(string command)
@@ -54,13 +53,12 @@ sealed class Screen(Window window, Activity activity)
         }
     }
 
-    /// <summary>Notes the texts that came onto the screen since the last look (at most ten looks a second).</summary>
+    /// <summary>Notes the texts that came onto the screen since the last look (after each piece of the app's work).</summary>
     public void Sample()
     {
-        if (_watched == null || DateTime.UtcNow - _lastSample < TimeSpan.FromMilliseconds(100))
+        if (_watched == null)
             return;
 
-        _lastSample = DateTime.UtcNow;
         var texts = Texts();
         _seen.AddRange(texts.Where(x => !_watched.Contains(x)));
         _watched = texts;

@@ -31,16 +31,18 @@ internal sealed class AppOnDevice : IDisposable
 
     public Phone Phone { get; private set; }
 
+    /// <summary>Starts the app and lets it get through its start (the splash).</summary>
     public void Start()
     {
         Phone?.Dispose();
         Phone = new Phone(Path.Combine(_folder.Folder, "data"), Path.Combine(_folder.Folder, "package"));
+        Do("");
     }
 
     public string Do(string command) => Phone.Do(command);
 
     /// <summary>The number on the screen of the first line that holds the text.</summary>
-    public string N(string text) => Do("screen").Split('\n').First(x => x.Contains(text)).Trim().Split(' ')[0];
+    public string N(string text) => Do("screen").Split('\n').Skip(1).First(x => x.Contains(text)).Trim().Split(' ')[0];
 
     /// <summary>Runs on the app's main thread.</summary>
     public T On<T>(Func<T> function) => Phone.MainThread.Invoke(function).GetAwaiter().GetResult();

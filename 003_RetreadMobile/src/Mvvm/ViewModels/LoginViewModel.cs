@@ -48,7 +48,6 @@ public partial class LoginViewModel : BaseViewModel
 
     public override Task<bool> OnNavigatingTo(object parameter)
     {
-        PageTitle = LocalizationManager.GetString(MessageKeys.Login);
         UsernamePromptText = LocalizationManager.GetString(MessageKeys.EnterUsername);
         PasswordPromptText = LocalizationManager.GetString(MessageKeys.EnterPassword);
         LoginText = LocalizationManager.GetString(MessageKeys.Login);
