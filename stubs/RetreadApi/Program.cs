@@ -27,6 +27,15 @@
 //   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user
 //   POST   api/userfavorites/locations/{id}     -> the user's favourite account location (UserAccountLocationMapping)
 //   DELETE api/userfavorites/locations/{id}     -> the same, marked Deleted
+// Load truck (LoadTruckRoutes.cs; notes waiting at the shops and casings in stock from the seed's "LoadTruck"):
+//   GET    api/loadtruck/notes                  -> List<DeliveryNote>: the waiting notes of the user's shops, with casings
+//   GET    api/loadtruck/notes/{id}/casings     -> List<DeliveryNoteCasing> of the note
+//   GET    api/loadtruck/notes/barcode/{barcode} -> DeliveryNote: the waiting note holding a casing of the barcode
+//   POST   api/loadtruck/casings/lookup         DeliveryNoteCasingQuery -> DeliveryNoteCasingsQueryResult: the casing
+//                                                for the note; refused with its error code (not found, duplicates,
+//                                                on another note, wrong shop, unfit for the note's type)
+//   POST   api/loadtruck/upload                 UploadDeliveryNotesQuery -> UploadDeliveryNotesResult: stores the notes
+//                                                (numbered, in delivery or transfer, or delivered) with casings, e-mails
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -49,10 +58,10 @@ namespace RetreadApi
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
             builder.WebHost.UseUrls($"http://127.0.0.1:{builder.Configuration.GetValue("Port", 5080)}");
             builder.Services.ConfigureHttpJsonOptions(x => x.SerializerOptions.PropertyNamingPolicy = null);
-            var store = new ApiStore(
-                Path.Combine(AppContext.BaseDirectory, builder.Configuration.GetValue("Seed", "seed.json")),
-                builder.Configuration.GetValue("MaxPageSize", 5000));
+            var seedPath = Path.Combine(AppContext.BaseDirectory, builder.Configuration.GetValue("Seed", "seed.json"));
+            var store = new ApiStore(seedPath, builder.Configuration.GetValue("MaxPageSize", 5000));
             builder.Services.AddSingleton(store);
+            builder.Services.AddSingleton(new LoadTruckStore(store, seedPath));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -68,6 +77,7 @@ namespace RetreadApi
             app.MapPut("api/usersettings", (UserSetting x, HttpContext http) => WithUser(http, user => store.SaveUserSetting(user, x)));
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
+            LoadTruckRoutes.Map(app);
             app.Start();
             return app;
         }

@@ -50,6 +50,11 @@ public static class MvvmModule
         services.AddSingleton<IUserFavoriteRepository, UserFavoriteRepository>();
         services.AddSingleton<IMasterDataRepository, MasterDataRepository>();
         services.AddSingleton<ILocationRepository, LocationRepository>();
+        services.AddSingleton<IDeliveryNoteRepository, DeliveryNoteRepository>();
+        services.AddSingleton<IDeliveryNoteService, DeliveryNoteService>();
+
+        // Each user of the load-truck service gets its own (with its own cache of names) and disposes it.
+        services.AddTransient<ILoadTruckDeliveryNoteService, LoadTruckDeliveryNoteService>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.

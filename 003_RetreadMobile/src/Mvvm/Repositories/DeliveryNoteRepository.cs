@@ -1,0 +1,238 @@
+using System.Net.Http;
+using AutoMapper;
+using Microsoft.EntityFrameworkCore;
+using Retread.Mobile.Api.Models;
+using Retread.Mobile.Api.Models.Constants;
+using Retread.Mobile.Api.Models.Queries;
+using Retread.Mobile.Api.Models.Responses;
+using Retread.Mobile.Mvvm.Data;
+using Retread.Mobile.Mvvm.Extensions;
+using Retread.Mobile.Mvvm.Models;
+using Retread.Mobile.Mvvm.Services;
+
+namespace Retread.Mobile.Mvvm.Repositories;
+
+/// <summary>
+/// The load-truck notes on the device (LoadTruckDeliveryNotes, their casings in LoadTruckCasings,
+/// their e-mail reports in DeliveryEmailReportHistory) and the API calls that download the
+/// notes waiting to be loaded at the user's sites (api/loadtruck/notes), the note holding a
+/// barcode, check a scanned casing against a note (api/loadtruck/casings/lookup) and upload the
+/// loaded notes, which then leave the device. The pending-delivery and move-casing members join
+/// with those screens.
+/// </summary>
+internal class DeliveryNoteRepository(
+    IDbContextFactory<RetreadMobileDbContext> dbFactory,
+    IHttpClientManager httpClientManager,
+    IUserSessionService userSessionService) : IDeliveryNoteRepository
+{
+    private static readonly IMapper Mapper = new MapperConfiguration(config =>
+    {
+        config.AllowNullCollections = true;
+        config.CreateMap<DeliveryNote, LoadTruckDeliveryNote>().ForMember(x => x.Casings, x => x.Ignore());
+        config.CreateMap<LoadTruckDeliveryNote, DeliveryNote>().ForMember(x => x.Casings, x => x.Ignore());
+        config.CreateMap<DeliveryNoteCasing, LoadTruckCasing>();
+        config.CreateMap<LoadTruckCasing, DeliveryNoteCasing>();
+    }).CreateMapper();
+
+    /// <summary>Stores the notes of the user's sites that are not on the device yet, with their casings; those held keep the work done on them.</summary>
+    public async Task GetLoadTruckDeliveryNotesAsync()
+    {
+        var response = await httpClientManager.Get<APIResponse<List<DeliveryNote>>>("api/loadtruck/notes");
+        if (!response.IsSuccess)
+        {
+            throw new HttpRequestException(response.ErrorMessage);
+        }
+
+        await using var db = await dbFactory.CreateDbContextAsync();
+        var held = await db.LoadTruckDeliveryNotes.Select(x => x.Id).ToListAsync();
+        foreach (var note in response.Data.Where(x => !held.Contains(x.Id)))
+        {
+            Store(db, note);
+        }
+
+        await db.SaveChangesAsync();
+    }
+
+    /// <summary>The server's note that holds a casing of this barcode, stored on the device unless it is there already; null when none does.</summary>
+    public async Task<LoadTruckDeliveryNote> GetLoadTruckDeliveryNoteAsync(string barcode)
+    {
+        var response = await httpClientManager.Get<APIResponse<DeliveryNote>>($"api/loadtruck/notes/barcode/{Uri.EscapeDataString(barcode)}");
+        if (!response.IsSuccess)
+        {
+            return null!;
+        }
+
+        await using var db = await dbFactory.CreateDbContextAsync();
+        var note = await db.LoadTruckDeliveryNotes.FirstOrDefaultAsync(x => x.Id == response.Data.Id);
+        if (note == null)
+        {
+            note = Store(db, response.Data);
+            await db.SaveChangesAsync();
+        }
+
+        return note;
+    }
+
+    public Task<LoadTruckDeliveryNote> GetLocalLoadTruckDeliveryNoteByIdAsync(long deliveryNoteId)
+        => dbFactory.ReadAsync(db => db.LoadTruckDeliveryNotes.FirstOrDefaultAsync(x => x.Id == deliveryNoteId && !x.Deleted))!;
+
+    public Task<List<LoadTruckDeliveryNote>> GetLocalLoadTruckDeliveryNotes()
+        => dbFactory.ReadAsync(db => db.LoadTruckDeliveryNotes.Where(x => !x.Deleted).OrderBy(x => x.CreatedAt).ToListAsync());
+
+    /// <summary>Adds the note, or updates it when the device holds it already.</summary>
+    public async Task<bool> AddLoadTruckDeliveryNoteAsync(LoadTruckDeliveryNote loadTruckDeliveryNote)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        db.LoadTruckDeliveryNotes.Add(loadTruckDeliveryNote);
+        return await db.SaveChangesAsync() > 0;
+    }
+
+    /// <summary>Removes the note with its casings and e-mail reports.</summary>
+    public async Task DeleteLoadTruckDeliveryNoteByIdAsync(long deliveryNoteId)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        await DeleteLoadTruckNotesAsync(db, [deliveryNoteId]);
+    }
+
+    public Task<int> GetLocalLoadTruckDeliveryNoteCountAsync()
+        => dbFactory.ReadAsync(db => db.LoadTruckDeliveryNotes.CountAsync(x => !x.Deleted));
+
+    /// <summary>The casings of a server note, as the server holds them now.</summary>
+    public async Task<List<LoadTruckCasing>> GetLoadTruckCasingsAsync(long deliveryNoteId)
+    {
+        var response = await httpClientManager.Get<APIResponse<List<DeliveryNoteCasing>>>($"api/loadtruck/notes/{deliveryNoteId}/casings");
+        return response.IsSuccess ? response.Data.Select(Mapper.Map<LoadTruckCasing>).ToList() : [];
+    }
+
+    public Task<List<LoadTruckCasing>> GetLocalLoadTruckCasingsAsync(long deliveryNoteId)
+        => dbFactory.ReadAsync(db => db.LoadTruckCasings.Where(x => x.DeliveryNoteId == deliveryNoteId && !x.Deleted).OrderBy(x => x.LineNumber).ToListAsync());
+
+    public Task<Dictionary<long, int>> GetLocalLoadTruckScannedCasingCounts()
+        => dbFactory.ReadAsync(db => db.LoadTruckCasings.Where(x => x.Scanned && !x.Deleted)
+            .GroupBy(x => x.DeliveryNoteId).ToDictionaryAsync(x => x.Key, x => x.Count()));
+
+    public Task<Dictionary<long, int>> GetLocalLoadTruckCasingCounts()
+        => dbFactory.ReadAsync(db => db.LoadTruckCasings.Where(x => !x.Deleted)
+            .GroupBy(x => x.DeliveryNoteId).ToDictionaryAsync(x => x.Key, x => x.Count()));
+
+    /// <summary>Whether another note on the device has a casing of this barcode loaded (scanned).</summary>
+    public Task<bool> LocalLoadTruckBarcodeExistsInOther(string barcode, long deliveryNoteId)
+        => dbFactory.ReadAsync(db => db.LoadTruckCasings.AnyAsync(x => x.Barcode == barcode && x.DeliveryNoteId != deliveryNoteId && x.Scanned && !x.Deleted));
+
+    /// <summary>Stores whether the casing is loaded; false when the device does not hold it.</summary>
+    public async Task<bool> SaveLoadTruckCasing(LoadTruckCasingSummary loadTruckCasingSummary)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        var casing = await db.LoadTruckCasings.FirstOrDefaultAsync(x => x.Id == loadTruckCasingSummary.Id);
+        if (casing == null)
+        {
+            return false;
+        }
+
+        casing.Scanned = loadTruckCasingSummary.IsScanned;
+        casing.DeliveryNoteId = loadTruckCasingSummary.DeliveryNoteId;
+        casing.UpdatedAt = DateTime.UtcNow;
+        await db.SaveChangesAsync();
+        return true;
+    }
+
+    public async Task<bool> AddLocalLoadTruckCasing(LoadTruckCasing loadTruckCasing)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        db.LoadTruckCasings.Add(loadTruckCasing);
+        return await db.SaveChangesAsync() > 0;
+    }
+
+    public async Task DeleteLocalLoadTruckCasingAsync(long casingId)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        await db.LoadTruckCasings.Where(x => x.Id == casingId).ExecuteDeleteAsync();
+    }
+
+    /// <summary>
+    /// Sends the notes with their loaded casings and e-mail reports; those the server took leave
+    /// the device.
+    /// </summary>
+    public async Task<APIResponse<UploadDeliveryNotesResult>> UploadLoadTruckNotesAsync(List<long> deliveryNoteIds, bool markAllAsDelivered)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        var query = new UploadDeliveryNotesQuery
+        {
+            DeliveryNotes = (await db.LoadTruckDeliveryNotes.AsNoTracking().Where(x => deliveryNoteIds.Contains(x.Id)).ToListAsync())
+                .Select(Mapper.Map<DeliveryNote>).ToList(),
+            DeliveryNoteCasings = (await db.LoadTruckCasings.AsNoTracking().Where(x => deliveryNoteIds.Contains(x.DeliveryNoteId) && x.Scanned && !x.Deleted).ToListAsync())
+                .Select(Mapper.Map<DeliveryNoteCasing>).ToList(),
+            Emails = await db.DeliveryEmailReportHistory.AsNoTracking().Where(x => deliveryNoteIds.Contains(x.DeliveryNoteId) && !x.Deleted).ToListAsync(),
+            RetreadShopId = userSessionService.CurrentUserContext.SiteId ?? 0,
+            TimeZone = TimeZoneInfo.Local.Id,
+            MarkAllAsDelivered = markAllAsDelivered,
+        };
+
+        var response = await httpClientManager.Post<APIResponse<UploadDeliveryNotesResult>, UploadDeliveryNotesQuery>("api/loadtruck/upload", query);
+        if (response.IsSuccess && response.Data?.Successful is { Count: > 0 } uploaded)
+        {
+            await DeleteLoadTruckNotesAsync(db, uploaded);
+        }
+
+        return response;
+    }
+
+    public async Task<bool> AddDeliveryNoteEmailReportHistoryAsync(DeliveryNoteEmailReportHistory emailReportHistory)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        db.DeliveryEmailReportHistory.Add(emailReportHistory);
+        return await db.SaveChangesAsync() > 0;
+    }
+
+    public Task<DeliveryNoteEmailReportHistory> GetDeliveryNoteEmailAsync(long deliveryNoteId)
+        => dbFactory.ReadAsync(db => db.DeliveryEmailReportHistory.FirstOrDefaultAsync(x => x.DeliveryNoteId == deliveryNoteId && !x.Deleted))!;
+
+    public Task<DeliveryNote> GetDeliveryNoteByIdAsync(long deliveryNoteId)
+        => dbFactory.ReadAsync(db => db.Set<DeliveryNote>().FirstOrDefaultAsync(x => x.Id == deliveryNoteId && !x.Deleted))!;
+
+    /// <summary>Checks a scanned barcode against a note on the server.</summary>
+    public Task<APIResponse<DeliveryNoteCasingsQueryResult>> LookupBarcodeAsync(DeliveryNoteCasingQuery request)
+        => httpClientManager.Post<APIResponse<DeliveryNoteCasingsQueryResult>, DeliveryNoteCasingQuery>("api/loadtruck/casings/lookup", request);
+
+    private static LoadTruckDeliveryNote Store(RetreadMobileDbContext db, DeliveryNote note)
+    {
+        var local = Mapper.Map<LoadTruckDeliveryNote>(note);
+        db.LoadTruckDeliveryNotes.Add(local);
+        db.LoadTruckCasings.AddRange((note.Casings ?? []).Select(Mapper.Map<LoadTruckCasing>));
+        return local;
+    }
+
+    private static async Task DeleteLoadTruckNotesAsync(RetreadMobileDbContext db, List<long> deliveryNoteIds)
+    {
+        await db.LoadTruckCasings.Where(x => deliveryNoteIds.Contains(x.DeliveryNoteId)).ExecuteDeleteAsync();
+        await db.DeliveryEmailReportHistory.Where(x => deliveryNoteIds.Contains(x.DeliveryNoteId)).ExecuteDeleteAsync();
+        await db.LoadTruckDeliveryNotes.Where(x => deliveryNoteIds.Contains(x.Id)).ExecuteDeleteAsync();
+    }
+
+    // The pending deliveries (the delivery screens) and the casing moves (the move-casing screens)
+    // join with those screens.
+    public Task GetPendingDeliveryNotesAsync() => throw new NotImplementedException();
+    public Task<List<PendingDeliveryNote>> GetLocalPendingDeliveryNotesAsync() => throw new NotImplementedException();
+    public Task<int> GetPendingDeliveryCountAsync() => throw new NotImplementedException();
+    public Task<PendingDeliveryNote> GetLocalPendingDeliveryNoteByIdAsync(long deliveryNoteId) => throw new NotImplementedException();
+    public Task<List<DeliveryCasing>> GetLocalPendingDeliveryCasingsAsync(long deliveryNoteId) => throw new NotImplementedException();
+    public Task<DeliveryCasing> GetLocalPendingDeliveryCasingByIdAsync(long deliveryNoteCasingId) => throw new NotImplementedException();
+    public Task<Dictionary<long, int>> GetLocalPendingDeliveryScannedCasingCounts() => throw new NotImplementedException();
+    public Task<DeliverySignature> GetSignatureByIdAsync(long deliveryNoteId) => throw new NotImplementedException();
+    public Task<bool> AddUpdateSignatureAsync(DeliverySignature signature) => throw new NotImplementedException();
+    public Task DeleteSignatureByIdAsync(long deliveryNoteId) => throw new NotImplementedException();
+    public Task<bool> SaveDeliveryCasing(CasingSummary casingSummary) => throw new NotImplementedException();
+    public Task DeletePendingDeliveriesAsync(RetreadMobileDbContext dbContext, List<long> deliveryNoteIds) => throw new NotImplementedException();
+    public Task<APIResponse<UploadPendingDeliveryResult>> UploadPendingDeliveriesAsync(List<long> deliveryNoteIds) => throw new NotImplementedException();
+    public Task<APIResponse> DeleteMoveCasingDeliveryNoteAsync(long deliveryNoteId) => throw new NotImplementedException();
+    public Task<APIResponse> DeleteMoveCasingCasingAsync(long deliveryNoteId, long casingId) => throw new NotImplementedException();
+    public Task<APIResponse<List<DeliveryNote>>> GetMoveCasingDeliveryNotesAsync(long retreadShopId) => throw new NotImplementedException();
+    public Task<List<MoveCasingsDuplicatedBarcode>> CheckForDuplicateBarcodesAsync(List<MoveCasingCasingSummary> casings) => throw new NotImplementedException();
+    public Task<APIResponse<UploadDeliveryNotesResult>> UploadMoveCasingNoteAsync(DeliveryNote deliveryNote, MoveCasingCasing deliveryNoteCasing) => throw new NotImplementedException();
+    public Task<APIResponse> CompleteMoveCasingNoteAsync(long deliveryNoteId, DeliveryNoteEmailReportHistory emailData) => throw new NotImplementedException();
+    public Task<APIResponse> UploadMoveCasingCasingAsync(DeliveryNote deliveryNote, MoveCasingCasing deliveryNoteCasing) => throw new NotImplementedException();
+    public Task<List<MoveCasingCasing>> GetMoveCasingCasingsAsync(long deliveryNoteId) => throw new NotImplementedException();
+    public Task<List<DeliveryNote>> GetPreviousDocumentsByDateAsync(DateTime date, long retreadShopId) => throw new NotImplementedException();
+    public Task<byte[]> GetMoveCasingPDFAsBytesAsync(long documentId) => throw new NotImplementedException();
+    public Task<List<DealerDOT>> GetDealerDOTByShopIdAsync(long retreadShopId) => throw new NotImplementedException();
+}
