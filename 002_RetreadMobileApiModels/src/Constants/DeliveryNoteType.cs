@@ -13,6 +13,11 @@ namespace Retread.Mobile.Api.Models.Constants
         StockToFleet = 6,
         RetreaderTransferExport = 7,
         RetreaderTransferImport = 8,
-        ProductReturn = 9
+        ProductReturn = 9,
+        /// <summary>
+        /// A note that a dealer sends in electronically; its delivery date is shown without a
+        /// label. No note of the load-truck or delivery screens has this type.
+        /// </summary>
+        E_Note_from_dealer = 10
     }
 }
