@@ -4,15 +4,6 @@ namespace Retread.Mobile.Views.LoadTruck;
 
 public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
 {
-	public LoadTruckInternalTransferSummaryView(LoadTruckInternalTransferSummaryViewModel viewModel)
-	{
-		// The null check runs before InitializeComponent so that a missing view model fails right
-		// away with a clear exception. Setting the context first also means bindings created by
-		// InitializeComponent resolve against the view model straight away.
-		BindingContext = viewModel ?? throw new ArgumentNullException(nameof(viewModel));
-		InitializeComponent();
-	}
-
     /// <summary>
     /// Page resources are checked first, then application resources, so a key defined on this page
     /// overrides the app-wide one. A key found in neither place returns null. Casts such as (Style)

@@ -10,6 +10,8 @@ namespace Retread.Mobile.Views.LoadTruck;
 
 public partial class LoadTruckInternalTransferSummaryView
 {
+	private LoadTruckInternalTransferSummaryView view;
+
 	[System.Diagnostics.CodeAnalysis.MemberNotNull("view")]
 	private void InitializeComponent()
 	{
@@ -31,14 +33,7 @@ public partial class LoadTruckInternalTransferSummaryView
 		SetValue(BaseContentPage.EnableBarcodeScanProperty, true);
 		SetBinding(BaseContentPage.BarcodeScanCommandProperty, new Binding("BarcodeScannedCommand"));
 
-		var casingListItem = new DataTemplate();
-		var templateLoader = new di
-		{
-			parentValues = new object[] { casingListItem, this },
-			root = this
-		};
-		casingListItem.LoadTemplate = templateLoader.LoadDataTemplate;
-		Resources.Add("CasingListItem", casingListItem);
+		Resources.Add("CasingListItem", LoadDataTemplate());
 
 		var grid = new Grid
 		{

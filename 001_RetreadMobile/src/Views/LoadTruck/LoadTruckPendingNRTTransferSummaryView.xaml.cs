@@ -11,11 +11,6 @@ namespace Retread.Mobile.Views.LoadTruck;
 
 public partial class LoadTruckPendingNRTTransferSummaryView : BaseContentPage
 {
-	public LoadTruckPendingNRTTransferSummaryView(LoadTruckPendingNRTTransferSummaryViewModel viewModel) : base(viewModel)
-	{
-		InitializeComponent();
-	}
-
 	/// <summary>
 	/// Builds the page in code; name scope registers "view" so bindings can reference this page by
 	/// name.
@@ -33,7 +28,7 @@ public partial class LoadTruckPendingNRTTransferSummaryView : BaseContentPage
 		SetValue(EnableBarcodeScanProperty, true);
 		SetBinding(BarcodeScanCommandProperty, new Binding("BarcodeScannedCommand"));
 
-		var casingListItem = new DataTemplate(CreateCasingListItem);
+		var casingListItem = new DataTemplate(CreateBarcodeItemCell);
 		Resources.Add("CasingListItem", casingListItem);
 
 		var rootGrid = new Grid

@@ -6,15 +6,6 @@ namespace Retread.Mobile.Views.LoadTruck;
 
 public partial class LoadTruckPlantToPlantTransferSummaryView : BaseContentPage
 {
-    public LoadTruckPlantToPlantTransferSummaryView(LoadTruckPlantToPlantTransferSummaryViewModel viewModel)
-    {
-        // InitializeComponent runs before the binding context is set, so the XAML elements exist
-        // when the bindings first resolve.
-        InitializeComponent();
-
-        BindingContext = viewModel;
-    }
-
     private AlternatingColorViewCell CreateBarcodeListItemCell()
     {
         var content = new VerticalStackLayout

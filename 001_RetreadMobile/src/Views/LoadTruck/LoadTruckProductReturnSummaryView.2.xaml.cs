@@ -11,17 +11,22 @@ namespace Retread.Mobile.Views.LoadTruck;
 
 public partial class LoadTruckProductReturnSummaryView : BaseContentPage
 {
+    private LoadTruckProductReturnSummaryView view;
+    private AlternatingColorListView ProductReturnListView;
+
     private void InitializeComponent()
     {
         view = this;
+        // The cells look their styles up in the page's resources, which thus hold the app's.
+        Resources.MergedDictionaries.Add(Application.Current!.Resources);
 
-        SetBinding(TitleProperty, "PageTitle");
+        this.SetBinding(TitleProperty, "PageTitle");
         SetValue(ShowActionButtonProperty, true);
-        SetBinding(ActionButtonCommandProperty, "ShowPageOptionsCommand");
+        this.SetBinding(ActionButtonCommandProperty, "ShowPageOptionsCommand");
         SetValue(EnableBarcodeScanProperty, true);
-        SetBinding(BarcodeScanCommandProperty, "BarcodeScannedCommand");
+        this.SetBinding(BarcodeScanCommandProperty, "BarcodeScannedCommand");
 
-        Resources.Add("CasingListItem", new DataTemplate(LoadCasingListItemTemplate));
+        Resources.Add("CasingListItem", LoadDataTemplate);
 
         var contentGrid = new Grid
         {

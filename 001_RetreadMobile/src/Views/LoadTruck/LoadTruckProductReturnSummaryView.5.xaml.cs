@@ -15,7 +15,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
     {
         // Runs on every binding context change; the entry already selected when the view model is
         // set gets its green highlight without a fresh selection event.
-        if (ListView?.SelectedItem is LoadTruckBarcodeListItemViewModel o)
+        if (ProductReturnListView?.SelectedItem is LoadTruckBarcodeListItemViewModel o)
         {
             o.BackgroundColor = Colors.LightGreen;
         }
