@@ -521,16 +521,14 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
             EventName = "Clicked",
         };
 
-        // Inside the template the binding context is the list item, so the command is found by
-        // walking up to this page and reading its BindingContext; a plain path would look for the
-        // command on the item.
+        // Inside the template the binding context is the list item, so the command is read from
+        // this page's BindingContext (a behavior takes no relative source); a plain path would
+        // look for the command on the item.
         eventToComnand.SetBinding(
             EventToCommandBehavior.CommandProperty,
             new Binding(
                 path: "BindingContext.ShowCasingOptionsCommand",
-                source: new RelativeBindingSource(
-                    mode: RelativeBindingSourceMode.FindAncestor,
-                    typeof(LoadTruckProductReturnSummaryView))));
+                source: this));
 
         // Also pass the corresponding view model
         eventToComnand.SetBinding(
