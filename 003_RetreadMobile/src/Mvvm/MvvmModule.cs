@@ -5,6 +5,8 @@ using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Data;
 using Retread.Mobile.Mvvm.Repositories;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobility.Labels.Services;
+using Retread.Mobility.Labels.Zpl;
 
 namespace Retread.Mobile.Mvvm;
 
@@ -32,6 +34,10 @@ public static class MvvmModule
         services.AddSingleton<IConnectivityService, ConnectivityService>();
         services.AddSingleton<IStorageService, StorageService>();
         services.AddSingleton<IMasterDataService, MasterDataService>();
+
+        // The labels library: the label layouts and the network label printer.
+        services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
+        services.AddSingleton<ILabelPrinter, ZplLabelPrinter>();
 
         // Each user of the cache gets its own and disposes it.
         services.AddTransient<ICachedMasterDataProvider, CachedMasterDataProvider>();
