@@ -143,7 +143,7 @@ public partial class SettingsViewModel : BaseViewModel
         PageTitle = Text(MessageKeys.Settings);
         DownloadMasterDataLabel = Text(MessageKeys.DownloadMasterData);
         LastSyncDateLabel = Text(MessageKeys.LastUpdated);
-        LastSyncDate = (await _settingsService.GetLastMasterDataRefreshAsync())?.LocalDateTime.ToString("g");
+        LastSyncDate = (await _settingsService.GetLastMasterDataRefreshAsync())?.LocalDateTime.ToString("G");
         LanguageLabel = Text(MessageKeys.Language);
         DefaultPlantLabel = Text(MessageKeys.DefaultPlant);
         DefaultStoreLabel = Text(MessageKeys.DefaultStore);
@@ -199,7 +199,7 @@ public partial class SettingsViewModel : BaseViewModel
         }
 
         NavigationService.CloseLoadingIndicator();
-        LastSyncDate = (await _settingsService.GetLastMasterDataRefreshAsync())?.LocalDateTime.ToString("g");
+        LastSyncDate = (await _settingsService.GetLastMasterDataRefreshAsync())?.LocalDateTime.ToString("G");
     }
 
     /// <summary>
@@ -223,6 +223,7 @@ public partial class SettingsViewModel : BaseViewModel
             return;
 
         SelectedLanguage = language;
+        User.LanguageCode = language.LocaleId;
         await _userSettingsService.SetLanguageSettingAsync(User.Id, language.LocaleId);
         await LocalizationManager.InitializeTranslationsAsync(language.LocaleId, isLanguageChanged: true);
         await SetTextsAsync();
@@ -345,4 +346,34 @@ public partial class SettingsViewModel : BaseViewModel
         else
             await NavigationService.ShowDialogAsync(Text(MessageKeys.CannotPrintLabel));
     }
+
+    [RelayCommand]
+    private Task OpenTermsAndConditionsAsync() => NavigationService.PushAsync<TermsAndConditionsViewModel>();
+
+    [RelayCommand]
+    private Task OpenPrivacyPolicyAsync() => NavigationService.PushAsync<PrivacyPolicyViewModel>();
+
+    /// <summary>
+    /// Signs out once the user confirms, warned first when work on the device has not reached the
+    /// server, and goes back to the sign-in page.
+    /// </summary>
+    [RelayCommand]
+    private async Task LogoutAsync()
+    {
+        var message = await HasPendingWorkAsync() ? MessageKeys.PendingWorkLogoutWarning : MessageKeys.LogoutConfirmation;
+        if (!await NavigationService.ShowConfirmationAsync(Text(message), Text(MessageKeys.Logout), Text(MessageKeys.Logout), Text(MessageKeys.lblCancel)))
+            return;
+
+        await _userSessionService.LogoutAsync();
+        await NavigationService.ChangeRootAsync<LoginViewModel>();
+    }
+
+    /// <summary>
+    /// Work kept on the device that the server does not have yet. Each module that keeps such work
+    /// adds its check here as it joins:
+    /// joins in issue 8: IWorkOrderService.GetLocalWorkOrdersCountAsync() &gt; 0
+    /// joins in issue 11: IReceivingService.HasLocalReceivingSessionCasingsAsync()
+    /// joins in issue 12: ILoadTruckDeliveryNoteService.GetLocalLoadTruckDeliveryNoteCountAsync() &gt; 0
+    /// </summary>
+    private Task<bool> HasPendingWorkAsync() => Task.FromResult(false);
 }
