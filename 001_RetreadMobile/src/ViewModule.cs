@@ -17,7 +17,7 @@ using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Search;
 using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
 using Retread.Mobile.Mvvm.ViewModels.Settings;
-// joins in issue 7: using Retread.Mobile.Mvvm.ViewModels.Signature;
+using Retread.Mobile.Mvvm.ViewModels.Signature;
 using Retread.Mobile.Mvvm.ViewModels.Support;
 // joins in issue 10: using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
 using Retread.Mobile.Services;
@@ -34,10 +34,10 @@ using Retread.Mobile.Views;
 // joins in issue 17: using Retread.Mobile.Views.PendingNRT;
 using Retread.Mobile.Views.Popups;
 // joins in issue 11: using Retread.Mobile.Views.Receiving;
-// joins in issue 7: using Retread.Mobile.Views.Search;
+using Retread.Mobile.Views.Search;
 // joins in issue 18: using Retread.Mobile.Views.ServiceCheckpoint;
-// joins in issue 7: using Retread.Mobile.Views.Settings;
-// joins in issue 7: using Retread.Mobile.Views.Signature;
+using Retread.Mobile.Views.Settings;
+using Retread.Mobile.Views.Signature;
 using Retread.Mobile.Views.Support;
 // joins in issue 10: using Retread.Mobile.Views.TireInquiry;
 
@@ -73,16 +73,16 @@ public static class ViewModule
             .AddTransient<UpdatePasswordView, UpdatePasswordViewModel>()
             .AddTransient<PrivacyPolicyPage, PrivacyPolicyViewModel>()
             .AddTransient<TermsAndConditionsPage, TermsAndConditionsViewModel>()
-            // joins in issue 7: .AddTransient<SiteSelectionView, SiteSelectionViewModel>()
+            .AddTransient<SiteSelectionView, SiteSelectionViewModel>()
             // joins in issue 8: .AddTransient<AddEditWorkOrderView, AddEditWorkOrderViewModel>()
-            // joins in issue 7: .AddTransient<SearchView, BaseSearchViewModel>()
-            // joins in issue 7: .AddTransient<SignatureView, SignatureViewModel>()
+            .AddTransient<SearchView, BaseSearchViewModel>()
+            .AddTransient<SignatureView, SignatureViewModel>()
             // joins in issue 8: .AddTransient<AccountSearchView, AccountSearchViewModel>()
             // joins in issue 8: .AddTransient<AccountAdvancedSearchView, AccountAdvancedSearchViewModel>()
             .AddTransient<UpdatePasswordViewModel>()
             // joins in issue 8: .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
             // joins in issue 8: .AddTransient<AddEditCashAccountView, AddEditCashAccountViewModel>()
-            // joins in issue 7: .AddTransient<SettingsPage, SettingsViewModel>()
+            .AddTransient<SettingsPage, SettingsViewModel>()
             // joins in issue 9: .AddTransient<CasingListView, CasingListViewModel>()
             // joins in issue 8: .AddTransient<WorkOrderEmailView, WorkOrderEmailViewModel>()
             // joins in issue 9: .AddTransient<CopyCasingView, CopyCasingViewModel>()
@@ -177,8 +177,8 @@ public static class ViewModule
         // joins in issue 8: navigationService.Register<AddEditWorkOrderViewModel, AddEditWorkOrderView>();
         // SearchView is paired with BaseSearchViewModel itself, not with a derived search view
         // model, so navigation must request BaseSearchViewModel to reach this view.
-        // joins in issue 7: navigationService.Register<BaseSearchViewModel, SearchView>();
-        // joins in issue 7: navigationService.Register<SignatureViewModel, SignatureView>();
+        navigationService.Register<BaseSearchViewModel, SearchView>();
+        navigationService.Register<SignatureViewModel, SignatureView>();
         // joins in issue 8: navigationService.Register<AccountSearchViewModel, AccountSearchView>();
         // joins in issue 8: navigationService.Register<AccountAdvancedSearchViewModel, AccountAdvancedSearchView>();
         navigationService.Register<UpdatePasswordViewModel, UpdatePasswordView>();
@@ -186,7 +186,7 @@ public static class ViewModule
         // joins in issue 8: navigationService.Register<AddEditCashAccountViewModel, AddEditCashAccountView>();
         navigationService.Register<PrivacyPolicyViewModel, PrivacyPolicyPage>();
         navigationService.Register<TermsAndConditionsViewModel, TermsAndConditionsPage>();
-        // joins in issue 7: navigationService.Register<SettingsViewModel, SettingsPage>();
+        navigationService.Register<SettingsViewModel, SettingsPage>();
         // joins in issue 9: navigationService.Register<CasingListViewModel, CasingListView>();
         // joins in issue 9: navigationService.Register<AddEditCasingViewModel, AddEditCasingView>();
         navigationService.Register<BarcodeCaptureViewModel, BarcodeCaptureView>();
@@ -196,7 +196,7 @@ public static class ViewModule
         // joins in issue 9: navigationService.Register<CopyCasingViewModel, CopyCasingView>();
         // joins in issue 9: navigationService.Register<CopyCasingOptionsViewModel, CopyCasingOptionsView>();
         // joins in issue 8: navigationService.Register<UploadedWorkOrderListViewModel, UploadedWorkOrderListView>();
-        // joins in issue 7: navigationService.Register<SiteSelectionViewModel, SiteSelectionView>();
+        navigationService.Register<SiteSelectionViewModel, SiteSelectionView>();
         // joins in issue 11: navigationService.Register<ReceivingBarcodeListViewModel, ReceivingBarcodeListView>();
         // joins in issue 11: navigationService.Register<ReceivingSummaryViewModel, ReceivingSummaryView>();
         // joins in issue 11: navigationService.Register<ReceivingDocumentViewModel, ReceivingDocumentView>();
