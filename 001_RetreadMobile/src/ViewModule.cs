@@ -9,7 +9,7 @@ using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
-// joins in issue 12: using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
 using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
 // joins in issue 17: using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
@@ -24,12 +24,12 @@ using Retread.Mobile.Services;
 using Retread.Mobile.Views;
 // joins in issue 9: using Retread.Mobile.Views.AdjustmentsClaim;
 // joins in issue 8: using Retread.Mobile.Views.Collection;
-// joins in issue 13: using Retread.Mobile.Views.Delivery;
+using Retread.Mobile.Views.Delivery;
 // joins in issue 15: using Retread.Mobile.Views.InventoryAudit;
 // joins in issue 16: using Retread.Mobile.Views.InventoryAudit.Casings;
 // joins in issue 16: using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 // joins in issue 15: using Retread.Mobile.Views.InventoryAudit.RawMaterials;
-// joins in issue 12: using Retread.Mobile.Views.LoadTruck;
+using Retread.Mobile.Views.LoadTruck;
 // joins in issue 14: using Retread.Mobile.Views.MoveCasings;
 // joins in issue 17: using Retread.Mobile.Views.PendingNRT;
 using Retread.Mobile.Views.Popups;
@@ -96,18 +96,18 @@ public static class ViewModule
             // joins in issue 11: .AddTransient<ReceivingSummaryView, ReceivingSummaryViewModel>()
             // joins in issue 11: .AddTransient<ReceivingDocumentView, ReceivingDocumentViewModel>()
             // joins in issue 11: .AddTransient<ReceivingEmailView, ReceivingEmailViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDocumentListView, LoadTruckDocumentListViewModel>()
-            // joins in issue 12: .AddTransient<AddEditDeliveryNoteView, AddEditDeliveryNoteViewModel>()
-            // joins in issue 12: .AddTransient<AddEditTransferView, AddEditTransferViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDeliveryNoteSummaryView, LoadTruckDeliveryNoteSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckInternalTransferSummaryView, LoadTruckInternalTransferSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckPlantToPlantTransferSummaryView, LoadTruckPlantToPlantTransferSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckPendingNRTTransferSummaryView, LoadTruckPendingNRTTransferSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckProductReturnSummaryView, LoadTruckProductReturnSummaryViewModel>()
-            // joins in issue 12: .AddTransient<AddEditProductReturnView, AddEditProductReturnViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDeliveryNoteEmailView, LoadTruckDeliveryNoteEmailViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckTransferEmailView, LoadTruckTransferEmailViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDuplicateBarcodeView, LoadTruckDuplicateBarcodeViewModel>()
+            .AddTransient<LoadTruckDocumentListView, LoadTruckDocumentListViewModel>()
+            .AddTransient<AddEditDeliveryNoteView, AddEditDeliveryNoteViewModel>()
+            .AddTransient<AddEditTransferView, AddEditTransferViewModel>()
+            .AddTransient<LoadTruckDeliveryNoteSummaryView, LoadTruckDeliveryNoteSummaryViewModel>()
+            .AddTransient<LoadTruckInternalTransferSummaryView, LoadTruckInternalTransferSummaryViewModel>()
+            .AddTransient<LoadTruckPlantToPlantTransferSummaryView, LoadTruckPlantToPlantTransferSummaryViewModel>()
+            .AddTransient<LoadTruckPendingNRTTransferSummaryView, LoadTruckPendingNRTTransferSummaryViewModel>()
+            .AddTransient<LoadTruckProductReturnSummaryView, LoadTruckProductReturnSummaryViewModel>()
+            .AddTransient<AddEditProductReturnView, AddEditProductReturnViewModel>()
+            .AddTransient<LoadTruckDeliveryNoteEmailView, LoadTruckDeliveryNoteEmailViewModel>()
+            .AddTransient<LoadTruckTransferEmailView, LoadTruckTransferEmailViewModel>()
+            .AddTransient<LoadTruckDuplicateBarcodeView, LoadTruckDuplicateBarcodeViewModel>()
             // joins in issue 13: .AddTransient<DeliveryListView, DeliveryListViewModel>()
             // joins in issue 13: .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
             // joins in issue 13: .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
@@ -201,18 +201,18 @@ public static class ViewModule
         // joins in issue 11: navigationService.Register<ReceivingSummaryViewModel, ReceivingSummaryView>();
         // joins in issue 11: navigationService.Register<ReceivingDocumentViewModel, ReceivingDocumentView>();
         // joins in issue 11: navigationService.Register<ReceivingEmailViewModel, ReceivingEmailView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDocumentListViewModel, LoadTruckDocumentListView>();
-        // joins in issue 12: navigationService.Register<AddEditDeliveryNoteViewModel, AddEditDeliveryNoteView>();
-        // joins in issue 12: navigationService.Register<AddEditTransferViewModel, AddEditTransferView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDeliveryNoteSummaryViewModel, LoadTruckDeliveryNoteSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckInternalTransferSummaryViewModel, LoadTruckInternalTransferSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckPlantToPlantTransferSummaryViewModel, LoadTruckPlantToPlantTransferSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckPendingNRTTransferSummaryViewModel, LoadTruckPendingNRTTransferSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckProductReturnSummaryViewModel, LoadTruckProductReturnSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDeliveryNoteEmailViewModel, LoadTruckDeliveryNoteEmailView>();
-        // joins in issue 12: navigationService.Register<LoadTruckTransferEmailViewModel, LoadTruckTransferEmailView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDuplicateBarcodeViewModel, LoadTruckDuplicateBarcodeView>();
-        // joins in issue 12: navigationService.Register<AddEditProductReturnViewModel, AddEditProductReturnView>();
+        navigationService.Register<LoadTruckDocumentListViewModel, LoadTruckDocumentListView>();
+        navigationService.Register<AddEditDeliveryNoteViewModel, AddEditDeliveryNoteView>();
+        navigationService.Register<AddEditTransferViewModel, AddEditTransferView>();
+        navigationService.Register<LoadTruckDeliveryNoteSummaryViewModel, LoadTruckDeliveryNoteSummaryView>();
+        navigationService.Register<LoadTruckInternalTransferSummaryViewModel, LoadTruckInternalTransferSummaryView>();
+        navigationService.Register<LoadTruckPlantToPlantTransferSummaryViewModel, LoadTruckPlantToPlantTransferSummaryView>();
+        navigationService.Register<LoadTruckPendingNRTTransferSummaryViewModel, LoadTruckPendingNRTTransferSummaryView>();
+        navigationService.Register<LoadTruckProductReturnSummaryViewModel, LoadTruckProductReturnSummaryView>();
+        navigationService.Register<LoadTruckDeliveryNoteEmailViewModel, LoadTruckDeliveryNoteEmailView>();
+        navigationService.Register<LoadTruckTransferEmailViewModel, LoadTruckTransferEmailView>();
+        navigationService.Register<LoadTruckDuplicateBarcodeViewModel, LoadTruckDuplicateBarcodeView>();
+        navigationService.Register<AddEditProductReturnViewModel, AddEditProductReturnView>();
         // joins in issue 13: navigationService.Register<DeliveryListViewModel, DeliveryListView>();
         // joins in issue 13: navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
         // joins in issue 13: navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();

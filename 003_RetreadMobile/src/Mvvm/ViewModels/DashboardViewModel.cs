@@ -5,6 +5,7 @@ using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Extensions;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Settings;
 
@@ -38,7 +39,7 @@ public partial class DashboardViewModel : BaseViewModel
     [
         // joins in issue 8: (MessageKeys.Collection, MobilePermission.Collection.Feature, NavigationService.PushAsync<WorkOrderListViewModel>),
         // joins in issue 11: (MessageKeys.Receiving, MobilePermission.Receiving.Feature, NavigationService.PushAsync<ReceivingSummaryViewModel>),
-        // joins in issue 12: (MessageKeys.LoadTruck, MobilePermission.LoadTruck.Feature, NavigationService.PushAsync<LoadTruckDocumentListViewModel>),
+        (MessageKeys.LoadTruck, MobilePermission.LoadTruck.Feature, NavigationService.PushAsync<LoadTruckDocumentListViewModel>),
         // joins in issue 13: (MessageKeys.Delivery, MobilePermission.Delivery.Feature, NavigationService.PushAsync<DeliveryListViewModel>),
         // joins in issue 17: (MessageKeys.PendingNRTReview, MobilePermission.PendingNRT.Feature, NavigationService.PushAsync<PendingNRTReviewSelectionViewModel>),
         // joins in issue 10: (MessageKeys.TireInquiry, MobilePermission.TireInquiry.Feature, NavigationService.PushAsync<ScannedBarcodeListViewModel>),
