@@ -26,6 +26,13 @@
 //   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user
 //   POST   api/userfavorites/locations/{id}     -> the user's favourite account location (UserAccountLocationMapping)
 //   DELETE api/userfavorites/locations/{id}     -> the same, marked Deleted
+//   POST   api/receiving/lookup                 ReceivingCasingQuery -> ReceivingCasingQueryResult (the casing
+//                                                and its document) or ErrorCode NotFound, CasingAlreadyReceived,
+//                                                CasingWrongRetreadShop / CasingInTransferToAnotherDestination
+//   POST   api/receiving/lookup/batch           ReceivingCasingBatchQuery -> ReceivingCasingBatchResult
+//   GET    api/receiving/documents/{id}?type=   -> ReceivingDocumentSummary (seed key "Receiving")
+//   POST   api/receiving/upload                 UploadReceivingSessionQuery -> UploadReceivingSessionResult;
+//                                                receives the casings and records the receipt
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -67,6 +74,7 @@ namespace RetreadApi
             app.MapPut("api/usersettings", (UserSetting x, HttpContext http) => WithUser(http, user => store.SaveUserSetting(user, x)));
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
+            ReceivingRoutes.Map(app);
             app.Start();
             return app;
         }
@@ -74,7 +82,7 @@ namespace RetreadApi
         private static string Token(HttpContext http)
             => http.Request.Headers.Authorization.ToString().Replace("Bearer ", string.Empty);
 
-        private static IResult WithUser(HttpContext http, Func<SeedUser, APIResponse> answer)
+        internal static IResult WithUser(HttpContext http, Func<SeedUser, APIResponse> answer)
         {
             var user = http.RequestServices.GetRequiredService<ApiStore>().UserOf(Token(http));
             return user == null ? Answer(ApiStore.Refused(ApiStore.AccessDenied)) : Results.Ok(answer(user));

@@ -49,6 +49,8 @@ public static class MvvmModule
         services.AddSingleton<IUserFavoriteRepository, UserFavoriteRepository>();
         services.AddSingleton<IMasterDataRepository, MasterDataRepository>();
         services.AddSingleton<ILocationRepository, LocationRepository>();
+        services.AddSingleton<IReceivingRepository, ReceivingRepository>();
+        services.AddSingleton<IReceivingService, ReceivingService>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.

@@ -5,6 +5,7 @@ using Retread.Mobile.Api.Models.Responses;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Models.Messages;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
+using ReceivingSessionCasing = Retread.Mobile.Mvvm.Models.ReceivingSessionCasing;
 
 namespace Retread.Mobile.Mvvm.Repositories;
 
