@@ -1,4 +1,3 @@
-using Retread.Mobile.Api.Models.Dtos.Entities.ReceiptReceive;
 using Retread.Mobile.Mvvm.Services;
 
 namespace Retread.Mobile.Views.Receiving;

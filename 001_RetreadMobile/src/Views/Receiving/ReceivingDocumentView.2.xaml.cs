@@ -2,7 +2,6 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Maui.Controls.Internals;
 using Retread.Mobile.Api.Models.Constants;
 using Retread.Mobile.Controls;
-using Retread.Mobile.Messaging;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
 using CommunityToolkit.Mvvm.Messaging;
 
@@ -11,10 +10,7 @@ namespace Retread.Mobile.Views.Receiving;
 [XamlFilePath("Views/Receiving/ReceivingDocumentView.xaml")]
 public partial class ReceivingDocumentView : BaseContentPage
 {
-	public ReceivingDocumentView(ReceivingDocumentViewModel viewModel) : base(viewModel, showBottomBorder: false)
-	{
-		InitializeComponent();
-	}
+	private ReceivingDocumentView view = null!;
 
 	/// <summary>
 	/// The ScannedBarcodeListItem template must be added to Resources before the list view reads it
@@ -288,4 +284,214 @@ public partial class ReceivingDocumentView : BaseContentPage
 		Application.Current!.Resources.TryGetValue(key, out value);
 		return value;
 	}
+
+	private object LoadScannedBarcodeListItem() => CreateReceivingBarcodeListItemTemplate().CreateContent();
+
+	private object LoadCasingGroupHeader() => new cr(this).LoadDataTemplate();
+
+    private DataTemplate CreateReceivingBarcodeListItemTemplate()
+    {
+        return new DataTemplate(() =>
+        {
+            var grid = new Grid
+            {
+                Margin = new Thickness(20, 12),
+                RowDefinitions =
+                {
+                    new RowDefinition(GridLength.Auto),
+                    new RowDefinition(GridLength.Auto),
+                    new RowDefinition(GridLength.Auto),
+                    new RowDefinition(GridLength.Auto),
+                },
+                ColumnDefinitions =
+                {
+                    new ColumnDefinition(GridLength.Star),
+                    new ColumnDefinition(GridLength.Star),
+                },
+            };
+            // A row is visible only when it is not processing and is valid. Both bindings must be
+            // true for AllAreTrueConverter.
+            grid.SetBinding(VisualElement.IsVisibleProperty, new MultiBinding
+            {
+                Converter = GetStaticResource<IMultiValueConverter>("AllAreTrueConverter"),
+                Bindings =
+                {
+                    new Binding("IsProcessing", converter: GetStaticResource<IValueConverter>("InvertedBoolConverter")),
+                    new Binding("IsValid"),
+                },
+            });
+
+            // Barcode with a check mark, shown once the item has been scanned
+            var barcodeSpan = new Span { FontAttributes = FontAttributes.Bold };
+            barcodeSpan.SetBinding(Span.TextProperty, "Barcode");
+
+            var scannedBarcodeLabel = new Label
+            {
+                Style = GetStaticResource<Style>("ListItemTitleLabelStyle"),
+                FormattedText = new FormattedString
+                {
+                    Spans =
+                    {
+                        new Span
+                        {
+                            // This is a FontAwesome glyph code. It needs the FontAwesomeSolid font
+                            // to render as an icon.
+                            Text = "\uF058",
+                            TextColor = GetStaticResource<Color>("Green"),
+                            FontFamily = "FontAwesomeSolid",
+                        },
+                        new Span { Text = "  " },
+                        barcodeSpan,
+                    },
+                },
+            };
+            scannedBarcodeLabel.SetBinding(VisualElement.IsVisibleProperty, "IsScanned");
+            // Both barcode labels sit in cell 0,0. IsScanned and its inverse make sure exactly one
+            // of them is shown.
+            grid.Add(scannedBarcodeLabel, 0, 0);
+
+            var barcodeLabel = new Label
+            {
+                Style = GetStaticResource<Style>("ListItemTitleLabelStyle"),
+            };
+            barcodeLabel.SetBinding(Label.TextProperty, "Barcode");
+            barcodeLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsScanned", converter: GetStaticResource<IValueConverter>("InvertedBoolConverter")));
+            grid.Add(barcodeLabel, 0, 0);
+
+            // Item code and entry number
+            var itemCodeLabel = new Label
+            {
+                VerticalOptions = LayoutOptions.Center,
+                Style = GetStaticResource<Style>("ListItemTitleLabelStyle"),
+            };
+            itemCodeLabel.SetBinding(Label.TextProperty, "Casing.ItemCode");
+            itemCodeLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Casing.ItemCode", converter: GetStaticResource<IValueConverter>("IsStringNotNullOrWhiteSpaceConverter")));
+
+            var entryNumberLabel = new Label
+            {
+                Margin = new Thickness(36, 0, 0, 0),
+                VerticalOptions = LayoutOptions.Center,
+                Style = GetStaticResource<Style>("ListItemLargeLabelStyle"),
+            };
+            entryNumberLabel.SetBinding(Label.TextProperty, "EntryNumber");
+
+            var itemCodeLayout = new HorizontalStackLayout
+            {
+                HorizontalOptions = LayoutOptions.End,
+                VerticalOptions = LayoutOptions.Center,
+                Children = { itemCodeLabel, entryNumberLabel },
+            };
+            grid.Add(itemCodeLayout, 1, 0);
+
+            // Tire size, brand and pattern
+            var tireSizeBrandPatternLabel = new Label
+            {
+                LineBreakMode = LineBreakMode.TailTruncation,
+                Margin = new Thickness(0, 6, 0, 0),
+                Style = GetStaticResource<Style>("ListItemStrongLabelStyle"),
+            };
+            tireSizeBrandPatternLabel.SetBinding(Label.TextProperty, "TireSizeBrandPattern");
+            Grid.SetColumnSpan(tireSizeBrandPatternLabel, 2);
+            grid.Add(tireSizeBrandPatternLabel, 0, 1);
+
+            // Retread pattern width
+            var retreadPatternWidthLabel = new Label
+            {
+                LineBreakMode = LineBreakMode.TailTruncation,
+                Margin = new Thickness(0, 5, 0, 8),
+                Style = GetStaticResource<Style>("ListItemStrongInfoLabelStyle"),
+            };
+            retreadPatternWidthLabel.SetBinding(Label.TextProperty, "RetreadPatternWidth");
+            retreadPatternWidthLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("RetreadPatternWidth", converter: GetStaticResource<IValueConverter>("IsStringNotNullOrWhiteSpaceConverter")));
+            Grid.SetColumnSpan(retreadPatternWidthLabel, 2);
+            grid.Add(retreadPatternWidthLabel, 0, 2);
+
+            // DOT age
+            var dotAgeCaptionLabel = new Label
+            {
+                VerticalOptions = LayoutOptions.Center,
+                Style = GetStaticResource<Style>("ListItemInfoLabelStyle"),
+            };
+            // The caption is bound to the page's view model through source: this, not to the row
+            // item, so every row shares one localized caption.
+            dotAgeCaptionLabel.SetBinding(Label.TextProperty, new Binding("BindingContext.DotAgeLabel", source: this));
+
+            var dotAgeLabel = new Label
+            {
+                Margin = new Thickness(20, 0, 0, 0),
+                VerticalOptions = LayoutOptions.Center,
+                Style = GetStaticResource<Style>("ListItemStrongInfoLabelStyle"),
+            };
+            dotAgeLabel.SetBinding(Label.TextProperty, "Casing.DotAge");
+
+            var dotAgeLayout = new HorizontalStackLayout
+            {
+                VerticalOptions = LayoutOptions.Center,
+                Children = { dotAgeCaptionLabel, dotAgeLabel },
+            };
+            dotAgeLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding("Casing.DotAge", converter: GetStaticResource<IValueConverter>("IsStringNotNullOrWhiteSpaceConverter")));
+            grid.Add(dotAgeLayout, 0, 3);
+
+            // Times retreaded
+            var timesRetreadedCaptionLabel = new Label
+            {
+                VerticalOptions = LayoutOptions.Center,
+                Style = GetStaticResource<Style>("ListItemInfoLabelStyle"),
+            };
+            timesRetreadedCaptionLabel.SetBinding(Label.TextProperty, new Binding("BindingContext.TimesRetreadedLabel", source: this));
+
+            var lifeLabel = new Label
+            {
+                Margin = new Thickness(20, 0, 0, 0),
+                VerticalOptions = LayoutOptions.Center,
+                Style = GetStaticResource<Style>("ListItemStrongInfoLabelStyle"),
+            };
+            lifeLabel.SetBinding(Label.TextProperty, "Casing.Life");
+
+            var lifeLayout = new HorizontalStackLayout
+            {
+                VerticalOptions = LayoutOptions.Center,
+                HorizontalOptions = LayoutOptions.End,
+                Children = { timesRetreadedCaptionLabel, lifeLabel },
+            };
+            // Life uses IsNotNullConverter rather than the string converter, so a Life of zero
+            // still shows the row.
+            lifeLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding("Casing.Life", converter: GetStaticResource<IValueConverter>("IsNotNullConverter")));
+            grid.Add(lifeLayout, 1, 3);
+
+            // Separator line
+            var separator = new BoxView
+            {
+                HeightRequest = 1,
+                HorizontalOptions = LayoutOptions.Fill,
+            };
+            Grid.SetRow(separator, 1);
+            separator.SetAppThemeColor(VisualElement.BackgroundColorProperty, GetStaticResource<Color>("Gray2"), GetStaticResource<Color>("LightBlue"));
+
+            var content = new VerticalStackLayout
+            {
+                Children = { grid, separator },
+            };
+            content.SetBinding(VisualElement.BackgroundColorProperty, "BackgroundColor");
+
+            // The alternating background comes from the row's BackgroundColor binding on content,
+            // not from the grid.
+            return new AlternatingColorViewCell { View = content };
+        });
+    }
+
+    private T? GetStaticResource<T>(string key)
+    {
+        // Looks the key up in the page's own resources first, then in the application resources,
+        // so a page-level entry shadows an app-wide one with the same key. If the key is missing
+        // everywhere, or the value is not a T, this returns default, and the setter receiving it
+        // gets null.
+        if (Resources.TryGetValue(key, out var value)
+            || Application.Current?.Resources.TryGetValue(key, out value) == true)
+        {
+            return value is T resource ? resource : default;
+        }
+
+        return default;
+    }
 }

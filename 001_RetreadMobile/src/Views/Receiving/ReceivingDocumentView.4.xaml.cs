@@ -6,6 +6,11 @@ public partial class ReceivingDocumentView : BaseContentPage
 {
 	private sealed partial class cr
 	{
+		/// <summary>The page and the elements above the header, nearest first.</summary>
+		private readonly object[] parentValues;
+
+		public cr(params object[] parentValues) => this.parentValues = parentValues;
+
 		internal object LoadDataTemplate()
 		{
 			Grid listHeaderGrid = new Grid

@@ -12,5 +12,6 @@ public partial class ReceivingSummaryView : BaseContentPage
     {
         // Builds the XAML layout for this page.
         InitializeComponent();
+        documentList.GroupHeaderTemplate = CreateGroupHeaderTemplate();
     }
 }
