@@ -3,6 +3,7 @@
 using BarcodeScanner.Mobile;
 using Microsoft.Extensions.Logging;
 using Microsoft.Maui.Controls.Xaml;
+using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
 
 namespace Retread.Mobile.Views.Receiving;
@@ -11,6 +12,11 @@ namespace Retread.Mobile.Views.Receiving;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class ReceivingEmailView : BaseContentPage
 {
+	private ReceivingEmailView view;
+	private MultiLineTextFormField recipientsFormField;
+	private MultiLineTextFormField subjectFormField;
+	private MultiLineTextFormField commentsFormField;
+
 	public ReceivingEmailView()
 	{
 		try 
