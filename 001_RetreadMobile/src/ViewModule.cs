@@ -13,7 +13,7 @@ using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
 using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
 // joins in issue 17: using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
-// joins in issue 11: using Retread.Mobile.Mvvm.ViewModels.Receiving;
+using Retread.Mobile.Mvvm.ViewModels.Receiving;
 using Retread.Mobile.Mvvm.ViewModels.Search;
 using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
 using Retread.Mobile.Mvvm.ViewModels.Settings;
@@ -33,7 +33,7 @@ using Retread.Mobile.Views;
 // joins in issue 14: using Retread.Mobile.Views.MoveCasings;
 // joins in issue 17: using Retread.Mobile.Views.PendingNRT;
 using Retread.Mobile.Views.Popups;
-// joins in issue 11: using Retread.Mobile.Views.Receiving;
+using Retread.Mobile.Views.Receiving;
 // joins in issue 7: using Retread.Mobile.Views.Search;
 // joins in issue 18: using Retread.Mobile.Views.ServiceCheckpoint;
 // joins in issue 7: using Retread.Mobile.Views.Settings;
@@ -92,9 +92,9 @@ public static class ViewModule
             // joins in issue 9: .AddTransient<DuplicateBarcodeListView, DuplicateBarcodeListViewModel>()
             // joins in issue 8: .AddTransient<WorkOrderSearchView, WorkOrderSearchViewModel>()
             // joins in issue 8: .AddTransient<UploadedWorkOrderListView, UploadedWorkOrderListViewModel>()
-            // joins in issue 11: .AddTransient<ReceivingBarcodeListView, ReceivingBarcodeListViewModel>()
-            // joins in issue 11: .AddTransient<ReceivingSummaryView, ReceivingSummaryViewModel>()
-            // joins in issue 11: .AddTransient<ReceivingDocumentView, ReceivingDocumentViewModel>()
+            .AddTransient<ReceivingBarcodeListView, ReceivingBarcodeListViewModel>()
+            .AddTransient<ReceivingSummaryView, ReceivingSummaryViewModel>()
+            .AddTransient<ReceivingDocumentView, ReceivingDocumentViewModel>()
             // joins in issue 11: .AddTransient<ReceivingEmailView, ReceivingEmailViewModel>()
             // joins in issue 12: .AddTransient<LoadTruckDocumentListView, LoadTruckDocumentListViewModel>()
             // joins in issue 12: .AddTransient<AddEditDeliveryNoteView, AddEditDeliveryNoteViewModel>()
@@ -197,9 +197,9 @@ public static class ViewModule
         // joins in issue 9: navigationService.Register<CopyCasingOptionsViewModel, CopyCasingOptionsView>();
         // joins in issue 8: navigationService.Register<UploadedWorkOrderListViewModel, UploadedWorkOrderListView>();
         // joins in issue 7: navigationService.Register<SiteSelectionViewModel, SiteSelectionView>();
-        // joins in issue 11: navigationService.Register<ReceivingBarcodeListViewModel, ReceivingBarcodeListView>();
-        // joins in issue 11: navigationService.Register<ReceivingSummaryViewModel, ReceivingSummaryView>();
-        // joins in issue 11: navigationService.Register<ReceivingDocumentViewModel, ReceivingDocumentView>();
+        navigationService.Register<ReceivingBarcodeListViewModel, ReceivingBarcodeListView>();
+        navigationService.Register<ReceivingSummaryViewModel, ReceivingSummaryView>();
+        navigationService.Register<ReceivingDocumentViewModel, ReceivingDocumentView>();
         // joins in issue 11: navigationService.Register<ReceivingEmailViewModel, ReceivingEmailView>();
         // joins in issue 12: navigationService.Register<LoadTruckDocumentListViewModel, LoadTruckDocumentListView>();
         // joins in issue 12: navigationService.Register<AddEditDeliveryNoteViewModel, AddEditDeliveryNoteView>();

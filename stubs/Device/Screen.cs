@@ -278,6 +278,7 @@ sealed class Screen(Window window, Activity activity)
             Walk(child, items, inItem);
     }
 
+    /// <summary>The rows of a list; a grouped list shows each group's header, then its rows.</summary>
     void ListItems(ListView list, List<Item> items)
     {
         var cells = list.TemplatedItems;
@@ -285,8 +286,26 @@ sealed class Screen(Window window, Activity activity)
         {
             var cell = cells[i];
             var index = i;
+            if (!list.IsGroupingEnabled)
+            {
+                Row("item", cell, () => list.NotifyRowTapped(index, cell));
+                continue;
+            }
+
+            Row("group", cell, null);
+            var group = ((ITemplatedItemsList<Cell>)cells).GetGroup(i);
+            for (var j = 0; j < group.Count; j++)
+            {
+                var row = group[j];
+                var inGroup = j;
+                Row("item", row, () => list.NotifyRowTapped(index, inGroup, row));
+            }
+        }
+
+        void Row(string kind, Cell cell, Action tap)
+        {
             var view = (cell as ViewCell)?.View;
-            items.Add(new("item", cell is TextCell text ? $"{text.Text} {text.Detail}".Trim() : view != null ? TextsOf(view) : "", () => list.NotifyRowTapped(index, cell)));
+            items.Add(new(kind, cell is TextCell text ? $"{text.Text} {text.Detail}".Trim() : view != null ? TextsOf(view) : "", tap));
             if (view != null)
                 Walk(view, items, true);
         }

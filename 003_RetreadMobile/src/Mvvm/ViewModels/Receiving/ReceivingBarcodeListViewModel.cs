@@ -139,7 +139,8 @@ public partial class ReceivingBarcodeListViewModel(
         var choice = await NavigationService.ShowActionSheetAsync(
             LocalizationManager.GetString(MessageKeys.Receiving),
             [MessageKeys.ClearAll],
-            MessageKeys.DocumentSummary);
+            MessageKeys.DocumentSummary,
+            MessageKeys.ClearAll);
         if (choice == MessageKeys.DocumentSummary && Items.Any(x => x.IsValid))
         {
             await NavigationService.PushAsync<ReceivingSummaryViewModel, (RetreadShop, IReceivingSession)>((ReceivingSite!, _session!));
