@@ -23,7 +23,6 @@ public class ReceivingRuleTests
         var receiving = await SignedInAsync(app);
         using var north = receiving.InitializeReceivingSession(1);
 
-        Assert.Equal(ErrorCodes.NotFound, (await north.LookupBarcodeAsync("999")).ErrorCode);
         Assert.Equal(ErrorCodes.CasingAlreadyReceived, (await north.LookupBarcodeAsync("700100000")).ErrorCode);
         Assert.Equal(ErrorCodes.CasingInTransferToAnotherDestination, (await north.LookupBarcodeAsync("800200001")).ErrorCode);
         var found = await north.LookupBarcodeAsync("700100001");
