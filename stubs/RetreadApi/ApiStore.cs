@@ -236,6 +236,11 @@ public sealed class ApiStore
             ["SettingName"] = setting.SettingName,
         });
         row = Update("usersettings", row["Id"].GetValue<long>(), x => x["SettingValue"] = setting.SettingValue);
+
+        // The language setting is the user's language, which the user's context carries.
+        if (setting.SettingName == "Language")
+            user.User.LanguageCode = setting.SettingValue;
+
         return new APIResponse<JsonNode> { Data = row.DeepClone() };
     }
 

@@ -24,6 +24,7 @@ public class StartTests
             == DashboardView: Home ==
               1 label   Welcome Anna Admin
               2 label   No modules are available to you on this device.
+              3 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");

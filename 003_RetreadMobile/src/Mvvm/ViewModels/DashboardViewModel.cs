@@ -6,6 +6,8 @@ using Retread.Mobile.Mvvm.Extensions;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
+using Retread.Mobile.Mvvm.ViewModels.Receiving;
+using Retread.Mobile.Mvvm.ViewModels.Settings;
 
 namespace Retread.Mobile.Mvvm.ViewModels;
 
@@ -36,7 +38,7 @@ public partial class DashboardViewModel : BaseViewModel
     private IEnumerable<(string LabelKey, string? Feature, Func<Task<bool>> Open)> Entries =>
     [
         // joins in issue 8: (MessageKeys.Collection, MobilePermission.Collection.Feature, NavigationService.PushAsync<WorkOrderListViewModel>),
-        // joins in issue 11: (MessageKeys.Receiving, MobilePermission.Receiving.Feature, NavigationService.PushAsync<ReceivingSummaryViewModel>),
+        (MessageKeys.Receiving, MobilePermission.Receiving.Feature, NavigationService.PushAsync<ReceivingBarcodeListViewModel>),
         // joins in issue 12: (MessageKeys.LoadTruck, MobilePermission.LoadTruck.Feature, NavigationService.PushAsync<LoadTruckDocumentListViewModel>),
         // joins in issue 13: (MessageKeys.Delivery, MobilePermission.Delivery.Feature, NavigationService.PushAsync<DeliveryListViewModel>),
         // joins in issue 17: (MessageKeys.PendingNRTReview, MobilePermission.PendingNRT.Feature, NavigationService.PushAsync<PendingNRTReviewSelectionViewModel>),
@@ -44,7 +46,7 @@ public partial class DashboardViewModel : BaseViewModel
         // joins in issue 15: (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
         // joins in issue 14: (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
         // joins in issue 18: (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
-        // joins in issue 7: (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
+        (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
     ];
 
     public override Task<bool> OnNavigatingTo(object parameter)

@@ -7,6 +7,7 @@ using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Models.Messages;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Mvvm.ViewModels.Search;
 
 namespace Retread.Mobile.Mvvm.ViewModels.Receiving;
 
@@ -47,12 +48,16 @@ public partial class ReceivingBarcodeListViewModel(
     public string TimesRetreadedLabel => LocalizationManager.GetString(MessageKeys.TimesRetreadedLbl);
 
     /// <summary>
-    /// The parameter is the receiving site. Its session starts, and the casings saved by an
-    /// earlier one are listed.
+    /// The parameter is the receiving site; without one the user picks it (site selection), and
+    /// the page does not open when none is picked. The site's session starts, and the casings
+    /// saved by an earlier one are listed.
     /// </summary>
     public override async Task<bool> OnNavigatingTo(object parameter)
     {
-        ReceivingSite = (RetreadShop)parameter;
+        ReceivingSite = parameter as RetreadShop ?? await NavigationService.PushModalAsync<SiteSelectionViewModel, object, RetreadShop>(null!);
+        if (ReceivingSite is null)
+            return false;
+
         PageTitle = LocalizationManager.GetString(MessageKeys.Receiving);
         _session = receivingService.InitializeReceivingSession(ReceivingSite.Id);
         var (items, _) = await receivingService.GetLocalCasingsOptimizedAsync(ReceivingSite.Id);
