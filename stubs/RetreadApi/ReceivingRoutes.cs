@@ -21,13 +21,7 @@ public static class ReceivingRoutes
         app.MapPost("api/receiving/lookup", (ReceivingCasingQuery x, HttpContext http) => RetreadApiServer.WithUser(http, _ => receiving.Lookup(x)));
         app.MapPost("api/receiving/lookup/batch", (ReceivingCasingBatchQuery x, HttpContext http) => RetreadApiServer.WithUser(http, _ => receiving.Lookup(x)));
         app.MapGet("api/receiving/documents/{id}", (long id, ReceivingDocumentType type, HttpContext http) => RetreadApiServer.WithUser(http, _ => receiving.Document(id, type)));
-        app.MapPost("api/receiving/upload", (UploadReceivingSessionQuery x, HttpContext http) => RetreadApiServer.WithUser(http, user =>
-        {
-            var answer = receiving.Upload(x, user);
-            app.Logger.LogInformation("Receipt at shop {Shop}: {Received} casings received, {Failed} failed; report to {Recipients}",
-                x.RetreadShopId, answer.Data.Succeeded.Count, answer.Data.Failed.Count, x.EmailRecipients);
-            return answer;
-        }));
+        app.MapPost("api/receiving/upload", (UploadReceivingSessionQuery x, HttpContext http) => RetreadApiServer.WithUser(http, user => receiving.Upload(x, user)));
     }
 }
 
