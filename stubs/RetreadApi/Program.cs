@@ -26,6 +26,19 @@
 //   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user
 //   POST   api/userfavorites/locations/{id}     -> the user's favourite account location (UserAccountLocationMapping)
 //   DELETE api/userfavorites/locations/{id}     -> the same, marked Deleted
+// Collection (CollectionRoutes.cs; work orders from the seed's "WorkOrders", profiles from its "AccountProfiles"):
+//   GET    api/workorders/requests/{shopId}     -> List<WorkOrder>: the shop's collection requests with their casings
+//   GET    api/workorders/number/{billingShopId} -> int: the next work order number
+//   GET    api/workorders/{id}                  -> WorkOrder
+//   POST   api/workorders/upload                UploadWorkOrdersQuery -> UploadWorkOrdersResult: stores the orders
+//                                                (numbered, open) with casings, sign-offs, photos, claims, e-mails;
+//                                                unscanned casings as UnscannedCasingOption says; no account: Failed
+//   GET    api/workorders/uploaded?date=        -> List<WorkOrderSummary> the token's user uploaded that day
+//   GET    api/workorders/{id}/pdf              -> byte[]: the PDF report of the stored order
+//   POST   api/casings/duplicates               CasingBarcodeDuplicateQuery -> List<CasingBarcodeDuplicate> of stored orders
+//   POST   api/accounts/search                  AdvancedAccountSearchParameters -> List<AccountLocationSearchItem> (at most 100)
+//   POST   api/accounts/locations               AccountLocation -> the stored location (a new name within its account)
+//   GET    api/accounts/{id}/profile?accountLocationId= -> AccountProfileSummary of the location, else of the account
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -48,10 +61,10 @@ namespace RetreadApi
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
             builder.WebHost.UseUrls($"http://127.0.0.1:{builder.Configuration.GetValue("Port", 5080)}");
             builder.Services.ConfigureHttpJsonOptions(x => x.SerializerOptions.PropertyNamingPolicy = null);
-            var store = new ApiStore(
-                Path.Combine(AppContext.BaseDirectory, builder.Configuration.GetValue("Seed", "seed.json")),
-                builder.Configuration.GetValue("MaxPageSize", 5000));
+            var seedPath = Path.Combine(AppContext.BaseDirectory, builder.Configuration.GetValue("Seed", "seed.json"));
+            var store = new ApiStore(seedPath, builder.Configuration.GetValue("MaxPageSize", 5000));
             builder.Services.AddSingleton(store);
+            builder.Services.AddSingleton(new CollectionStore(store, seedPath));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -67,6 +80,7 @@ namespace RetreadApi
             app.MapPut("api/usersettings", (UserSetting x, HttpContext http) => WithUser(http, user => store.SaveUserSetting(user, x)));
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
+            CollectionRoutes.Map(app);
             app.Start();
             return app;
         }

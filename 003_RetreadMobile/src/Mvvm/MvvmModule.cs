@@ -32,6 +32,9 @@ public static class MvvmModule
         services.AddSingleton<IConnectivityService, ConnectivityService>();
         services.AddSingleton<IStorageService, StorageService>();
         services.AddSingleton<IMasterDataService, MasterDataService>();
+        services.AddSingleton<IWorkOrderService, WorkOrderService>();
+        services.AddSingleton<IAccountService, AccountService>();
+        services.AddSingleton<ILocationService, LocationService>();
 
         // Each user of the cache gets its own and disposes it.
         services.AddTransient<ICachedMasterDataProvider, CachedMasterDataProvider>();
@@ -49,6 +52,7 @@ public static class MvvmModule
         services.AddSingleton<IUserFavoriteRepository, UserFavoriteRepository>();
         services.AddSingleton<IMasterDataRepository, MasterDataRepository>();
         services.AddSingleton<ILocationRepository, LocationRepository>();
+        services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.

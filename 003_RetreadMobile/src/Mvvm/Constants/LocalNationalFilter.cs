@@ -1,7 +1,7 @@
 namespace Retread.Mobile.Mvvm.Constants;
 
 /// <summary>
-/// Narrows an account search to local or national accounts (Account.IsLocal).
+/// Narrows an account search to local or national accounts (the account's AccountTypeIds).
 /// </summary>
 public enum LocalNationalFilter
 {
