@@ -60,6 +60,9 @@ public partial class AccountSearchListItemViewModel : BaseListItemViewModel
 
     public AccountLocationSearchItem Item { get; }
 
+    /// <summary>Found by the online search, and not yet on the device.</summary>
+    public bool IsOnline { get; init; }
+
     public Account Account => Item.Account;
 
     /// <summary>Null for a cash account until one of its customers is picked.</summary>
