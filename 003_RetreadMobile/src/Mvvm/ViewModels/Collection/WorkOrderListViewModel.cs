@@ -7,6 +7,7 @@ using Retread.Mobile.Api.Models.Constants;
 using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Mvvm.ViewModels.Search;
 
 namespace Retread.Mobile.Mvvm.ViewModels.Collection;
 
