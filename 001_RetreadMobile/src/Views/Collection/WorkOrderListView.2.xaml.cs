@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
-using Retread.Mobile.Views.Micro;
 
 namespace Retread.Mobile.Views.Collection;
 
@@ -14,6 +13,9 @@ public partial class WorkOrderListView : BaseContentPage
     /// </summary>
     private void InitializeComponent()
     {
+        var nameScope = NameScope.GetNameScope(this) ?? new NameScope();
+        NameScope.SetNameScope(this, nameScope);
+        nameScope.RegisterName("view", this);
         SetBinding(TitleProperty, new Binding("PageTitle"));
         SetValue(ShowActionButtonProperty, true);
         SetBinding(ActionButtonCommandProperty, new Binding("ShowOptionsCommand"));

@@ -5,17 +5,11 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
-using Retread.Mobile.Api;
 using Retread.Mobile.Api.Models;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Converters;
-using Retread.Mobile.Messages;
-using Retread.Mobile.Messages.Collection;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
-using Retread.Mobile.Resources.Strings;
-using Retread.Mobile.Sync;
-using Retread.Mobile.Views.Collection.Popups;
 
 namespace Retread.Mobile.Views.Collection;
 

@@ -1,19 +1,9 @@
 using Microsoft.Extensions.DependencyInjection;
 using Retread.Mobile.Api.Models;
-using Retread.Mobile.Controls.Authorization;
-using Retread.Mobile.Maui.Converters;
-using Retread.Mobile.Mvvm.Bases;
 using Retread.Mobile.Mvvm.Models;
-using Retread.Mobile.Mvvm.Models.Workers;
 using Retread.Mobile.Mvvm.Services;
-using Retread.Mobile.Mvvm.Services.Fonts;
-using Retread.Mobile.Mvvm.Services.Forms;
 using Retread.Mobile.Mvvm.ViewModels;
-using Retread.Mobile.Mvvm.ViewModels.Authorization;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
-using Retread.Mobile.Mvvm.ViewModels.Dots;
-using Retread.Mobile.Mvvm.ViewModels.Windows;
-using AuthorizationPermissionType = Retread.Mobile.Controls.Authorization.AuthorizationPermissionType;
 
 namespace Retread.Mobile.Views.Collection;
 public partial class WorkOrderListView : BaseContentPage

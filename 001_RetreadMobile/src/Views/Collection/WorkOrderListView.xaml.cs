@@ -1,11 +1,5 @@
 using Retread.Mobile.Controls;
-using Retread.Mobile.Core.Enums;
-using Retread.Mobile.Messages;
-using Retread.Mobile.Mvvm.Messenger;
 using Retread.Mobile.Mvvm.Services;
-using Retread.Mobile.ViewModels;
-using Retread.Mobile.ViewModels.Base;
-using Guard = Retread.Mobile.Core.Helpers.Guard;
 
 namespace Retread.Mobile.Views.Collection;
 
@@ -19,5 +13,19 @@ public partial class WorkOrderListView : BaseContentPage
 	{
 		// Loads the XAML layout; it must run before any named element of the page is touched.
 		InitializeComponent();
-	}	
+	}
+
+	/// <summary>One row of the lists: the row loader's cell.</summary>
+	private object CreateWorkOrderListItem() => new ej(this).LoadDataTemplate();
+
+	/// <summary>One group header of the grouped list.</summary>
+	private object CreateGroupHeader() => CreateGroupHeaderTemplate().CreateContent();
+
+	/// <summary>The row loader finds resources on the page before the application, and "view" in the page's name scope.</summary>
+	private sealed partial class ej(WorkOrderListView page)
+	{
+		private readonly object[] parentValues = [page];
+		private readonly object _scope0 = NameScope.GetNameScope(page);
+		private readonly object _scope12 = null;
+	}
 }

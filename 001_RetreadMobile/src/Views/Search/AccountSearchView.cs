@@ -2,7 +2,6 @@ using System.Linq;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Retread.Mobile.Mvvm.Services;
-using Retread.Mobile.ViewModels.Search;
 
 namespace Retread.Mobile.Views.Search;
 
@@ -11,8 +10,9 @@ public partial class AccountSearchView : BaseContentPage
     public AccountSearchView(INavigationService navigationService)
             : base(navigationService)
     {
-        // Builds the XAML-declared controls.
+        // Builds the XAML-declared resources and row template, then the content.
         this.InitializeComponent();
+        BuildContent();
     }
 
     /// <summary>

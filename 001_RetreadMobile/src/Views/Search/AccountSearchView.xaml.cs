@@ -7,16 +7,12 @@ namespace Retread.Mobile.Views.Search;
 #pragma warning disable CA1806 // Do not ignore method results
 public partial class AccountSearchView : BaseContentPage
 {
-	public AccountSearchView()
-	{
-		InitializeComponent();
-	}
-
 	/// <summary>
-	/// Builds the page in code; the warning row and the results list share row 3 with the
-	/// no-results layout, which overlays the list.
+	/// Builds the page's content in code, below the XAML's resources and row template; the
+	/// warning row and the results list share row 3 with the no-results layout, which overlays
+	/// the list.
 	/// </summary>
-	private void InitializeComponent()
+	private void BuildContent()
 	{
 		view = this;
 
@@ -119,5 +115,8 @@ public partial class AccountSearchView : BaseContentPage
 
 		Content = grid;
 	}
+
+	/// <summary>One row of the results: the XAML's row template.</summary>
+	private object LoadSearchResultTemplate() => ElementItemTemplate!.CreateContent();
 }
 #pragma warning restore CA1806 // Do not ignore method results
