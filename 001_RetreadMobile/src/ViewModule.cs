@@ -23,7 +23,7 @@ using Retread.Mobile.Mvvm.ViewModels.Support;
 using Retread.Mobile.Services;
 using Retread.Mobile.Views;
 // joins in issue 9: using Retread.Mobile.Views.AdjustmentsClaim;
-// joins in issue 8: using Retread.Mobile.Views.Collection;
+using Retread.Mobile.Views.Collection;
 // joins in issue 13: using Retread.Mobile.Views.Delivery;
 // joins in issue 15: using Retread.Mobile.Views.InventoryAudit;
 // joins in issue 16: using Retread.Mobile.Views.InventoryAudit.Casings;
@@ -34,7 +34,7 @@ using Retread.Mobile.Views;
 // joins in issue 17: using Retread.Mobile.Views.PendingNRT;
 using Retread.Mobile.Views.Popups;
 // joins in issue 11: using Retread.Mobile.Views.Receiving;
-// joins in issue 7: using Retread.Mobile.Views.Search;
+using Retread.Mobile.Views.Search;
 // joins in issue 18: using Retread.Mobile.Views.ServiceCheckpoint;
 // joins in issue 7: using Retread.Mobile.Views.Settings;
 // joins in issue 7: using Retread.Mobile.Views.Signature;
@@ -80,7 +80,7 @@ public static class ViewModule
             // joins in issue 8: .AddTransient<AccountSearchView, AccountSearchViewModel>()
             // joins in issue 8: .AddTransient<AccountAdvancedSearchView, AccountAdvancedSearchViewModel>()
             .AddTransient<UpdatePasswordViewModel>()
-            // joins in issue 8: .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
+            .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
             // joins in issue 8: .AddTransient<AddEditCashAccountView, AddEditCashAccountViewModel>()
             // joins in issue 7: .AddTransient<SettingsPage, SettingsViewModel>()
             // joins in issue 9: .AddTransient<CasingListView, CasingListViewModel>()
@@ -90,8 +90,8 @@ public static class ViewModule
             // joins in issue 9: .AddTransient<AddEditCasingView, AddEditCasingViewModel>()
             .AddTransient<BarcodeCaptureView, BarcodeCaptureViewModel>()
             // joins in issue 9: .AddTransient<DuplicateBarcodeListView, DuplicateBarcodeListViewModel>()
-            // joins in issue 8: .AddTransient<WorkOrderSearchView, WorkOrderSearchViewModel>()
-            // joins in issue 8: .AddTransient<UploadedWorkOrderListView, UploadedWorkOrderListViewModel>()
+            .AddTransient<WorkOrderSearchView, WorkOrderSearchViewModel>()
+            .AddTransient<UploadedWorkOrderListView, UploadedWorkOrderListViewModel>()
             // joins in issue 11: .AddTransient<ReceivingBarcodeListView, ReceivingBarcodeListViewModel>()
             // joins in issue 11: .AddTransient<ReceivingSummaryView, ReceivingSummaryViewModel>()
             // joins in issue 11: .AddTransient<ReceivingDocumentView, ReceivingDocumentViewModel>()
@@ -182,7 +182,7 @@ public static class ViewModule
         // joins in issue 8: navigationService.Register<AccountSearchViewModel, AccountSearchView>();
         // joins in issue 8: navigationService.Register<AccountAdvancedSearchViewModel, AccountAdvancedSearchView>();
         navigationService.Register<UpdatePasswordViewModel, UpdatePasswordView>();
-        // joins in issue 8: navigationService.Register<CashAccountSearchViewModel, CashAccountSearchView>();
+        navigationService.Register<CashAccountSearchViewModel, CashAccountSearchView>();
         // joins in issue 8: navigationService.Register<AddEditCashAccountViewModel, AddEditCashAccountView>();
         navigationService.Register<PrivacyPolicyViewModel, PrivacyPolicyPage>();
         navigationService.Register<TermsAndConditionsViewModel, TermsAndConditionsPage>();
@@ -192,10 +192,10 @@ public static class ViewModule
         navigationService.Register<BarcodeCaptureViewModel, BarcodeCaptureView>();
         // joins in issue 8: navigationService.Register<WorkOrderEmailViewModel, WorkOrderEmailView>();
         // joins in issue 9: navigationService.Register<DuplicateBarcodeListViewModel, DuplicateBarcodeListView>();
-        // joins in issue 8: navigationService.Register<WorkOrderSearchViewModel, WorkOrderSearchView>();
+        navigationService.Register<WorkOrderSearchViewModel, WorkOrderSearchView>();
         // joins in issue 9: navigationService.Register<CopyCasingViewModel, CopyCasingView>();
         // joins in issue 9: navigationService.Register<CopyCasingOptionsViewModel, CopyCasingOptionsView>();
-        // joins in issue 8: navigationService.Register<UploadedWorkOrderListViewModel, UploadedWorkOrderListView>();
+        navigationService.Register<UploadedWorkOrderListViewModel, UploadedWorkOrderListView>();
         // joins in issue 7: navigationService.Register<SiteSelectionViewModel, SiteSelectionView>();
         // joins in issue 11: navigationService.Register<ReceivingBarcodeListViewModel, ReceivingBarcodeListView>();
         // joins in issue 11: navigationService.Register<ReceivingSummaryViewModel, ReceivingSummaryView>();
