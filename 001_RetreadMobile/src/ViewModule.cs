@@ -69,7 +69,7 @@ public static class ViewModule
             .AddSingleton<SplashPage, SplashViewModel>()
             .AddSingleton<DashboardView, DashboardViewModel>()
             .AddTransient<LoginView, LoginViewModel>()
-            // joins in issue 8: .AddTransient<WorkOrderListView, WorkOrderListViewModel>()
+            .AddTransient<WorkOrderListView, WorkOrderListViewModel>()
             .AddTransient<UpdatePasswordView, UpdatePasswordViewModel>()
             .AddTransient<PrivacyPolicyPage, PrivacyPolicyViewModel>()
             .AddTransient<TermsAndConditionsPage, TermsAndConditionsViewModel>()
@@ -77,7 +77,7 @@ public static class ViewModule
             // joins in issue 8: .AddTransient<AddEditWorkOrderView, AddEditWorkOrderViewModel>()
             // joins in issue 7: .AddTransient<SearchView, BaseSearchViewModel>()
             // joins in issue 7: .AddTransient<SignatureView, SignatureViewModel>()
-            // joins in issue 8: .AddTransient<AccountSearchView, AccountSearchViewModel>()
+            .AddTransient<AccountSearchView, AccountSearchViewModel>()
             // joins in issue 8: .AddTransient<AccountAdvancedSearchView, AccountAdvancedSearchViewModel>()
             .AddTransient<UpdatePasswordViewModel>()
             .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
@@ -173,13 +173,13 @@ public static class ViewModule
         navigationService.Register<SplashViewModel, SplashPage>();
         navigationService.Register<DashboardViewModel, DashboardView>();
         navigationService.Register<LoginViewModel, LoginView>();
-        // joins in issue 8: navigationService.Register<WorkOrderListViewModel, WorkOrderListView>();
+        navigationService.Register<WorkOrderListViewModel, WorkOrderListView>();
         // joins in issue 8: navigationService.Register<AddEditWorkOrderViewModel, AddEditWorkOrderView>();
         // SearchView is paired with BaseSearchViewModel itself, not with a derived search view
         // model, so navigation must request BaseSearchViewModel to reach this view.
         // joins in issue 7: navigationService.Register<BaseSearchViewModel, SearchView>();
         // joins in issue 7: navigationService.Register<SignatureViewModel, SignatureView>();
-        // joins in issue 8: navigationService.Register<AccountSearchViewModel, AccountSearchView>();
+        navigationService.Register<AccountSearchViewModel, AccountSearchView>();
         // joins in issue 8: navigationService.Register<AccountAdvancedSearchViewModel, AccountAdvancedSearchView>();
         navigationService.Register<UpdatePasswordViewModel, UpdatePasswordView>();
         navigationService.Register<CashAccountSearchViewModel, CashAccountSearchView>();

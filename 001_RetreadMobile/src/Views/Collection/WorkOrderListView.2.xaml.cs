@@ -1,5 +1,6 @@
 using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.Collection;

@@ -1,3 +1,4 @@
+using Microsoft.Maui.Controls.Internals;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.Services;
 

@@ -5,6 +5,7 @@ using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Extensions;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Mvvm.ViewModels.Collection;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
 
 namespace Retread.Mobile.Mvvm.ViewModels;
@@ -35,7 +36,7 @@ public partial class DashboardViewModel : BaseViewModel
     /// </summary>
     private IEnumerable<(string LabelKey, string? Feature, Func<Task<bool>> Open)> Entries =>
     [
-        // joins in issue 8: (MessageKeys.Collection, MobilePermission.Collection.Feature, NavigationService.PushAsync<WorkOrderListViewModel>),
+        (MessageKeys.Collection, MobilePermission.Collection.Feature, NavigationService.PushAsync<WorkOrderListViewModel>),
         // joins in issue 11: (MessageKeys.Receiving, MobilePermission.Receiving.Feature, NavigationService.PushAsync<ReceivingSummaryViewModel>),
         // joins in issue 12: (MessageKeys.LoadTruck, MobilePermission.LoadTruck.Feature, NavigationService.PushAsync<LoadTruckDocumentListViewModel>),
         // joins in issue 13: (MessageKeys.Delivery, MobilePermission.Delivery.Feature, NavigationService.PushAsync<DeliveryListViewModel>),
