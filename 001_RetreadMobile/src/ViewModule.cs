@@ -74,17 +74,17 @@ public static class ViewModule
             .AddTransient<PrivacyPolicyPage, PrivacyPolicyViewModel>()
             .AddTransient<TermsAndConditionsPage, TermsAndConditionsViewModel>()
             .AddTransient<SiteSelectionView, SiteSelectionViewModel>()
-            // joins in issue 8: .AddTransient<AddEditWorkOrderView, AddEditWorkOrderViewModel>()
+            .AddTransient<AddEditWorkOrderView, AddEditWorkOrderViewModel>()
             .AddTransient<SearchView, BaseSearchViewModel>()
             .AddTransient<SignatureView, SignatureViewModel>()
             .AddTransient<AccountSearchView, AccountSearchViewModel>()
-            // joins in issue 8: .AddTransient<AccountAdvancedSearchView, AccountAdvancedSearchViewModel>()
+            .AddTransient<AccountAdvancedSearchView, AccountAdvancedSearchViewModel>()
             .AddTransient<UpdatePasswordViewModel>()
             .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
-            // joins in issue 8: .AddTransient<AddEditCashAccountView, AddEditCashAccountViewModel>()
+            .AddTransient<AddEditCashAccountView, AddEditCashAccountViewModel>()
             .AddTransient<SettingsPage, SettingsViewModel>()
             // joins in issue 9: .AddTransient<CasingListView, CasingListViewModel>()
-            // joins in issue 8: .AddTransient<WorkOrderEmailView, WorkOrderEmailViewModel>()
+            .AddTransient<WorkOrderEmailView, WorkOrderEmailViewModel>()
             // joins in issue 9: .AddTransient<CopyCasingView, CopyCasingViewModel>()
             // joins in issue 9: .AddTransient<CopyCasingOptionsView, CopyCasingOptionsViewModel>()
             // joins in issue 9: .AddTransient<AddEditCasingView, AddEditCasingViewModel>()
@@ -140,7 +140,7 @@ public static class ViewModule
             // joins in issue 14: .AddTransient<MoveCasingsEmailView, MoveCasingsEmailViewModel>()
             // joins in issue 14: .AddTransient<MoveCasingsDuplicateBarcodeListView, MoveCasingsDuplicateBarcodeListViewModel>()
             // joins in issue 14: .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
-            // joins in issue 14: .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
+            .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
             // joins in issue 14: .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
             // joins in issue 9: .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
             // joins in issue 9: .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
@@ -174,23 +174,23 @@ public static class ViewModule
         navigationService.Register<DashboardViewModel, DashboardView>();
         navigationService.Register<LoginViewModel, LoginView>();
         navigationService.Register<WorkOrderListViewModel, WorkOrderListView>();
-        // joins in issue 8: navigationService.Register<AddEditWorkOrderViewModel, AddEditWorkOrderView>();
+        navigationService.Register<AddEditWorkOrderViewModel, AddEditWorkOrderView>();
         // SearchView is paired with BaseSearchViewModel itself, not with a derived search view
         // model, so navigation must request BaseSearchViewModel to reach this view.
         navigationService.Register<BaseSearchViewModel, SearchView>();
         navigationService.Register<SignatureViewModel, SignatureView>();
         navigationService.Register<AccountSearchViewModel, AccountSearchView>();
-        // joins in issue 8: navigationService.Register<AccountAdvancedSearchViewModel, AccountAdvancedSearchView>();
+        navigationService.Register<AccountAdvancedSearchViewModel, AccountAdvancedSearchView>();
         navigationService.Register<UpdatePasswordViewModel, UpdatePasswordView>();
         navigationService.Register<CashAccountSearchViewModel, CashAccountSearchView>();
-        // joins in issue 8: navigationService.Register<AddEditCashAccountViewModel, AddEditCashAccountView>();
+        navigationService.Register<AddEditCashAccountViewModel, AddEditCashAccountView>();
         navigationService.Register<PrivacyPolicyViewModel, PrivacyPolicyPage>();
         navigationService.Register<TermsAndConditionsViewModel, TermsAndConditionsPage>();
         navigationService.Register<SettingsViewModel, SettingsPage>();
         // joins in issue 9: navigationService.Register<CasingListViewModel, CasingListView>();
         // joins in issue 9: navigationService.Register<AddEditCasingViewModel, AddEditCasingView>();
         navigationService.Register<BarcodeCaptureViewModel, BarcodeCaptureView>();
-        // joins in issue 8: navigationService.Register<WorkOrderEmailViewModel, WorkOrderEmailView>();
+        navigationService.Register<WorkOrderEmailViewModel, WorkOrderEmailView>();
         // joins in issue 9: navigationService.Register<DuplicateBarcodeListViewModel, DuplicateBarcodeListView>();
         navigationService.Register<WorkOrderSearchViewModel, WorkOrderSearchView>();
         // joins in issue 9: navigationService.Register<CopyCasingViewModel, CopyCasingView>();
@@ -249,7 +249,7 @@ public static class ViewModule
         // joins in issue 14: navigationService.Register<MoveCasingsDocumentSummaryViewModel, MoveCasingsDocumentSummaryView>();
         // joins in issue 14: navigationService.Register<MoveCasingsDuplicateBarcodeListViewModel, MoveCasingsDuplicateBarcodeListView>();
         // joins in issue 14: navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
-        // joins in issue 14: navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
+        navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
         // joins in issue 14: navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
         // joins in issue 9: navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
         // joins in issue 9: navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();

@@ -21,10 +21,10 @@ public partial class AddEditWorkOrderView : BaseContentPage
 	/// </summary>
 	private void InitializeComponent()
 	{
-		SetBinding(TitleProperty, nameof(AddEditWorkOrderViewModel.PageTitle));
+		this.SetBinding(TitleProperty, nameof(AddEditWorkOrderViewModel.PageTitle));
 		ShowActionButton = true;
 		ActionButtonGlyph = "\uF00C";
-		SetBinding(ActionButtonCommandProperty, nameof(AddEditWorkOrderViewModel.SaveWorkOrderCommand));
+		this.SetBinding(ActionButtonCommandProperty, nameof(AddEditWorkOrderViewModel.SaveWorkOrderCommand));
 		var errors = (IValueConverter)Application.Current!.Resources["ValidationFailuresConverter"];
 
 		var account = new AccountFormField { IsRequired = true };

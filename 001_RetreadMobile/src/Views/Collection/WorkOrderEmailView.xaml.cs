@@ -1,9 +1,5 @@
-using com.AutomatedBuilding.BarcodeScanner.Controls;
-using Retread.Mobile.Mvvm.Input;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
-using Retread.Mobile.Mvvm.ViewModels.Input;
-using Retread.Mobile.Mvvm.ViewModels.Input.UI;
 
 namespace Retread.Mobile.Views.Collection;
 

@@ -5,6 +5,7 @@ using Retread.Mobile.Api.Models;
 using Retread.Mobile.Api.Models.Constants;
 using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Data;
+using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.Utilities;
 using Retread.Mobile.Mvvm.ViewModels.Search;
@@ -103,15 +104,17 @@ public partial class AddEditWorkOrderViewModel : BaseValidatableViewModel<AddEdi
                     LocalLabel);
             }
 
-            SelectedCollector = await _masterDataService.GetCollectorByIdAsync(_workOrder.CollectorUserId);
+            // A collection request that names no collector is collected by the user.
+            SelectedCollector = await _masterDataService.GetCollectorByIdAsync(_workOrder.CollectorUserId ?? context.User.Id);
             CustomerReferenceNumber = _workOrder.CustomerReferenceNo;
             OrderDate = (_workOrder.CollectionDate ?? _workOrder.CreatedAt).ToLocalTime().Date;
             RequestedDeliveryDate = _workOrder.RequestDeliveryDate;
             HasCasings = (await _workOrderService.GetLocalCasingsAsync(_workOrder.Id))?.Count > 0;
         }
 
+        var navigating = await base.OnNavigatingTo(parameter);
         StartTrackingChanges();
-        return await base.OnNavigatingTo(parameter);
+        return navigating;
     }
 
     partial void OnSelectedAccountChanged(AccountSearchListItemViewModel? value)
@@ -140,6 +143,23 @@ public partial class AddEditWorkOrderViewModel : BaseValidatableViewModel<AddEdi
     {
         if (!HasCasings)
             SelectedAccount = null;
+    }
+
+    /// <summary>The site's collectors, in the generic picker.</summary>
+    [RelayCommand]
+    private async Task SearchForCollectorAsync()
+    {
+        if (IsReadOnlyCollector)
+            return;
+
+        var collectors = await _masterDataService.GetCollectorsForRetreadShopAsync(_userSessionService.CurrentUserContext.SiteId ?? 0);
+        var picked = await NavigationService.PushModalAsync<BaseSearchViewModel, SearchParameter, BaseSearchListItemViewModel>(new SearchParameter
+        {
+            PageTitle = LocalizationManager.GetString(MessageKeys.SelectCollector),
+            Items = collectors.Select(x => new BaseSearchListItemViewModel { DisplayText = x.DisplayName, Item = x, IsSelected = x.Id == SelectedCollector?.Id }),
+        });
+        if (picked?.Item is Collector collector)
+            SelectedCollector = collector;
     }
 
     [RelayCommand]

@@ -24,5 +24,10 @@ public partial class BaseSearchListItemViewModel : BaseListItemViewModel
     [ObservableProperty]
     private bool _isDividerEnabled;
 
+    /// <summary>The city and dealer number of an external dealer's row.</summary>
+    public string? City { get; set; }
+
+    public string? DealerNumber { get; set; }
+
     public object? Item { get; set; }
 }
