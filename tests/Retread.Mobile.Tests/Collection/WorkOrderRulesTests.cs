@@ -2,6 +2,8 @@ using Microsoft.Extensions.DependencyInjection;
 using Retread.Mobile.Api.Models;
 using Retread.Mobile.Api.Models.Constants;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Mvvm.ViewModels.Search;
 using Retread.Mobile.Tests.Core;
 using RetreadApi;
 
@@ -55,5 +57,28 @@ public class WorkOrderRulesTests
         Assert.NotNull(await workOrders.GetWorkOrderByIdAsync(99));
         Assert.Equal(1, (await workOrders.GetLocalWorkOrderSummaryByIdAsync(7002))!.CollectedCasingCount);
         Assert.NotNull(noAccount.WorkOrderNumber);
+    }
+
+    /// <summary>The location's preference decides, unless it defers to (or has none besides) its account's.</summary>
+    [Theory]
+    [InlineData(AccountLocationPreferenceIds.RequireAtCollection, AccountPreferenceIds.NotRequired, true)]
+    [InlineData(AccountLocationPreferenceIds.NotRequired, AccountPreferenceIds.RequireAtCollection, false)]
+    [InlineData(AccountLocationPreferenceIds.UseParentPreference, AccountPreferenceIds.RequireAtCollection, true)]
+    [InlineData((AccountLocationPreferenceIds)0, AccountPreferenceIds.RequireAtInitialInspection, false)]
+    public async Task TheCustomerReferenceIsRequiredAsTheAccountsPreferenceSays(AccountLocationPreferenceIds location, AccountPreferenceIds account, bool required)
+    {
+        var (app, _) = await SignedInAsync();
+        using var _ = app;
+        var form = ActivatorUtilities.CreateInstance<AddEditWorkOrderViewModel>(app.Start());
+
+        form.SelectedAccount = new AccountSearchListItemViewModel(new AccountLocationSearchItem
+        {
+            Account = new Account { Id = 501, CustomerReferenceNumberAccountPreferenceId = (int)account },
+            Location = new AccountLocation { Id = 1001, CustomerReferenceNumberAccountLocationPreferenceId = (byte)location },
+        }, "Cash", "Local");
+        await form.HasErrorsAsync();
+
+        Assert.Equal(required, form.IsCustomerReferenceNumberRequired);
+        Assert.Equal(required, form.Errors["CustomerReferenceNumber"].Any());
     }
 }
