@@ -35,6 +35,9 @@ public static class MvvmModule
         services.AddSingleton<IConnectivityService, ConnectivityService>();
         services.AddSingleton<IStorageService, StorageService>();
         services.AddSingleton<IMasterDataService, MasterDataService>();
+        services.AddSingleton<IWorkOrderService, WorkOrderService>();
+        services.AddSingleton<IAccountService, AccountService>();
+        services.AddSingleton<ILocationService, LocationService>();
 
         // The labels library: the label layouts and the network label printer.
         services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
@@ -58,6 +61,7 @@ public static class MvvmModule
         services.AddSingleton<ILocationRepository, LocationRepository>();
         services.AddSingleton<IReceivingRepository, ReceivingRepository>();
         services.AddSingleton<IReceivingService, ReceivingService>();
+        services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.
