@@ -35,8 +35,8 @@ public class WorkOrderJobTests
         using var app = OnWorkOrderList();
 
         var screen = app.Do("screen");
-        Assert.Contains("item    WorkOrder | 5001 | Fleet One | 100501-1 - Fleet One Depot | ReqDelivery | 02/01/2025 | Local | 0/3", screen);
-        Assert.Contains("item    WorkOrder | 5002 | Haulage Two | 100502-1 - Haulage Two Yard | National | 0/1", screen);
+        Assert.Contains("item    Work order | 5001 | Fleet One | 100501-1 - Fleet One Depot | ReqDelivery | 02/01/2025 | Local | 0/3", screen);
+        Assert.Contains("item    Work order | 5002 | Haulage Two | 100502-1 - Haulage Two Yard | National | 0/1", screen);
         Assert.DoesNotContain("5003", screen);
     }
 
@@ -58,7 +58,7 @@ public class WorkOrderJobTests
         app.Tap("Erin Old");
         app.Type("ReqDeliveryDate", DateTime.Today.AddDays(6).ToString("yyyy-MM-dd"));
         app.Tap("<f00c>");
-        Assert.Contains($"WorkOrder | 5005 | Fleet One | 100501-2 - Fleet One Yard | ReqDelivery | {DateTime.Today.AddDays(6):d} | Local | 0", app.Do("screen"));
+        Assert.Contains($"Work order | 5005 | Fleet One | 100501-2 - Fleet One Yard | ReqDelivery | {DateTime.Today.AddDays(6):d} | Local | 0", app.Do("screen"));
 
         app.Do($"tap {int.Parse(app.N("| 5005 |")) + 1}");
         app.Tap("Edit");
@@ -97,7 +97,7 @@ public class WorkOrderJobTests
         Assert.Contains("Fleet One Depot", app.Do("screen"));
         app.Do("back");
         app.Do("scan 999");
-        Assert.Contains("BarcodeNotFoundMessage", app.Do("screen"));
+        Assert.Contains("Barcode not found.", app.Do("screen"));
     }
 
     [Fact]
@@ -108,7 +108,7 @@ public class WorkOrderJobTests
         app.Tap("UploadAndSendEmail");
         app.Type("RecipientEmail", "not-an-address");
         app.Tap("<e20a>");
-        Assert.Contains("InvalidEmail", app.Do("screen"));
+        Assert.Contains("Enter valid e-mail addresses.", app.Do("screen"));
         app.Type("RecipientEmail", "fleet@one.test, ops@one.test");
         app.Type("Comments", "Casings not found on site");
         app.Tap("<e20a>");

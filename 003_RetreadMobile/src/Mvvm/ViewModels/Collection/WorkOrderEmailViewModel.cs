@@ -4,6 +4,7 @@ using Retread.Mobile.Api.Models.Constants;
 using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.Utilities;
+using Retread.Mobile.Mvvm.ViewModels.Support;
 
 namespace Retread.Mobile.Mvvm.ViewModels.Collection;
 
