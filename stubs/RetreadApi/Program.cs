@@ -27,6 +27,26 @@
 //   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user
 //   POST   api/userfavorites/locations/{id}     -> the user's favourite account location (UserAccountLocationMapping)
 //   DELETE api/userfavorites/locations/{id}     -> the same, marked Deleted
+//   POST   api/receiving/lookup                 ReceivingCasingQuery -> ReceivingCasingQueryResult (the casing
+//                                                and its document) or ErrorCode NotFound, CasingAlreadyReceived,
+//                                                CasingWrongRetreadShop / CasingInTransferToAnotherDestination
+//   POST   api/receiving/lookup/batch           ReceivingCasingBatchQuery -> ReceivingCasingBatchResult
+//   GET    api/receiving/documents/{id}?type=   -> ReceivingDocumentSummary (seed key "Receiving")
+//   POST   api/receiving/upload                 UploadReceivingSessionQuery -> UploadReceivingSessionResult;
+//                                                receives the casings and records the receipt
+// Collection (CollectionRoutes.cs; work orders from the seed's "WorkOrders", profiles from its "AccountProfiles"):
+//   GET    api/workorders/requests/{shopId}     -> List<WorkOrder>: the shop's collection requests with their casings
+//   GET    api/workorders/number/{billingShopId} -> int: the next work order number
+//   GET    api/workorders/{id}                  -> WorkOrder
+//   POST   api/workorders/upload                UploadWorkOrdersQuery -> UploadWorkOrdersResult: stores the orders
+//                                                (numbered, open) with casings, sign-offs, photos, claims, e-mails;
+//                                                unscanned casings as UnscannedCasingOption says; no account: Failed
+//   GET    api/workorders/uploaded?date=        -> List<WorkOrderSummary> the token's user uploaded that day
+//   GET    api/workorders/{id}/pdf              -> byte[]: the PDF report of the stored order
+//   POST   api/casings/duplicates               CasingBarcodeDuplicateQuery -> List<CasingBarcodeDuplicate> of stored orders
+//   POST   api/accounts/search                  AdvancedAccountSearchParameters -> List<AccountLocationSearchItem> (at most 100)
+//   POST   api/accounts/locations               AccountLocation -> the stored location (a new name within its account)
+//   GET    api/accounts/{id}/profile?accountLocationId= -> AccountProfileSummary of the location, else of the account
 // Load truck (LoadTruckRoutes.cs; notes waiting at the shops and casings in stock from the seed's "LoadTruck"):
 //   GET    api/loadtruck/notes                  -> List<DeliveryNote>: the waiting notes of the user's shops, with casings
 //   GET    api/loadtruck/notes/{id}/casings     -> List<DeliveryNoteCasing> of the note
@@ -61,6 +81,7 @@ namespace RetreadApi
             var seedPath = Path.Combine(AppContext.BaseDirectory, builder.Configuration.GetValue("Seed", "seed.json"));
             var store = new ApiStore(seedPath, builder.Configuration.GetValue("MaxPageSize", 5000));
             builder.Services.AddSingleton(store);
+            builder.Services.AddSingleton(new CollectionStore(store, seedPath));
             builder.Services.AddSingleton(new LoadTruckStore(store, seedPath));
 
             var app = builder.Build();
@@ -77,6 +98,8 @@ namespace RetreadApi
             app.MapPut("api/usersettings", (UserSetting x, HttpContext http) => WithUser(http, user => store.SaveUserSetting(user, x)));
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
+            ReceivingRoutes.Map(app);
+            CollectionRoutes.Map(app);
             LoadTruckRoutes.Map(app);
             app.Start();
             return app;
@@ -85,7 +108,7 @@ namespace RetreadApi
         private static string Token(HttpContext http)
             => http.Request.Headers.Authorization.ToString().Replace("Bearer ", string.Empty);
 
-        private static IResult WithUser(HttpContext http, Func<SeedUser, APIResponse> answer)
+        internal static IResult WithUser(HttpContext http, Func<SeedUser, APIResponse> answer)
         {
             var user = http.RequestServices.GetRequiredService<ApiStore>().UserOf(Token(http));
             return user == null ? Answer(ApiStore.Refused(ApiStore.AccessDenied)) : Results.Ok(answer(user));

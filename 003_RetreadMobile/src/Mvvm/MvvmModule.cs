@@ -35,6 +35,9 @@ public static class MvvmModule
         services.AddSingleton<IConnectivityService, ConnectivityService>();
         services.AddSingleton<IStorageService, StorageService>();
         services.AddSingleton<IMasterDataService, MasterDataService>();
+        services.AddSingleton<IWorkOrderService, WorkOrderService>();
+        services.AddSingleton<IAccountService, AccountService>();
+        services.AddSingleton<ILocationService, LocationService>();
 
         // The labels library: the label layouts and the network label printer.
         services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
@@ -56,6 +59,9 @@ public static class MvvmModule
         services.AddSingleton<IUserFavoriteRepository, UserFavoriteRepository>();
         services.AddSingleton<IMasterDataRepository, MasterDataRepository>();
         services.AddSingleton<ILocationRepository, LocationRepository>();
+        services.AddSingleton<IReceivingRepository, ReceivingRepository>();
+        services.AddSingleton<IReceivingService, ReceivingService>();
+        services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();
         services.AddSingleton<IDeliveryNoteRepository, DeliveryNoteRepository>();
         services.AddSingleton<IDeliveryNoteService, DeliveryNoteService>();
 

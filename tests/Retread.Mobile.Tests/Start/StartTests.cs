@@ -23,8 +23,10 @@ public class StartTests
         Assert.Equal("""
             == DashboardView: Home ==
               1 label   Welcome Anna Admin
-              2 label   No modules are available to you on this device.
-              3 button  Settings
+              2 button  Collection
+              3 button  Receiving
+              4 button  LoadTruck
+              5 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");

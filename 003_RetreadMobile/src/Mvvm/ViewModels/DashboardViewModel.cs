@@ -5,8 +5,10 @@ using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Extensions;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Mvvm.ViewModels.Collection;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
+using Retread.Mobile.Mvvm.ViewModels.Receiving;
 using Retread.Mobile.Mvvm.ViewModels.Settings;
 
 namespace Retread.Mobile.Mvvm.ViewModels;
@@ -37,8 +39,8 @@ public partial class DashboardViewModel : BaseViewModel
     /// </summary>
     private IEnumerable<(string LabelKey, string? Feature, Func<Task<bool>> Open)> Entries =>
     [
-        // joins in issue 8: (MessageKeys.Collection, MobilePermission.Collection.Feature, NavigationService.PushAsync<WorkOrderListViewModel>),
-        // joins in issue 11: (MessageKeys.Receiving, MobilePermission.Receiving.Feature, NavigationService.PushAsync<ReceivingSummaryViewModel>),
+        (MessageKeys.Collection, MobilePermission.Collection.Feature, NavigationService.PushAsync<WorkOrderListViewModel>),
+        (MessageKeys.Receiving, MobilePermission.Receiving.Feature, NavigationService.PushAsync<ReceivingBarcodeListViewModel>),
         (MessageKeys.LoadTruck, MobilePermission.LoadTruck.Feature, NavigationService.PushAsync<LoadTruckDocumentListViewModel>),
         // joins in issue 13: (MessageKeys.Delivery, MobilePermission.Delivery.Feature, NavigationService.PushAsync<DeliveryListViewModel>),
         // joins in issue 17: (MessageKeys.PendingNRTReview, MobilePermission.PendingNRT.Feature, NavigationService.PushAsync<PendingNRTReviewSelectionViewModel>),

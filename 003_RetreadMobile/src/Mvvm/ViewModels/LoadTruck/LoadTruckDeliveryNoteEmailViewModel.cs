@@ -5,6 +5,7 @@ using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.Utilities;
 using Retread.Mobile.Mvvm.ViewModels.Documents;
+using Retread.Mobile.Mvvm.ViewModels.Support;
 
 namespace Retread.Mobile.Mvvm.ViewModels.LoadTruck;
 

@@ -28,6 +28,7 @@ public partial class SettingsViewModel : BaseViewModel
     private readonly IMasterDataService _masterDataService;
     private readonly ILabelCreator _labelCreator;
     private readonly ILabelPrinter _labelPrinter;
+    private readonly ILoadTruckDeliveryNoteService _loadTruckDeliveryNoteService;
     private RetreadShopPrinter? _labelPrinterOfShop;
 
     [ObservableProperty] private string? _userFullName;
@@ -75,7 +76,8 @@ public partial class SettingsViewModel : BaseViewModel
         ISettingsService settingsService,
         IMasterDataService masterDataService,
         ILabelCreator labelCreator,
-        ILabelPrinter labelPrinter)
+        ILabelPrinter labelPrinter,
+        ILoadTruckDeliveryNoteService loadTruckDeliveryNoteService)
         : base(navigationService, localizationManager)
     {
         _userSessionService = userSessionService;
@@ -84,6 +86,7 @@ public partial class SettingsViewModel : BaseViewModel
         _masterDataService = masterDataService;
         _labelCreator = labelCreator;
         _labelPrinter = labelPrinter;
+        _loadTruckDeliveryNoteService = loadTruckDeliveryNoteService;
     }
 
     private User User => _userSessionService.CurrentUserContext.User;
@@ -373,7 +376,6 @@ public partial class SettingsViewModel : BaseViewModel
     /// adds its check here as it joins:
     /// joins in issue 8: IWorkOrderService.GetLocalWorkOrdersCountAsync() &gt; 0
     /// joins in issue 11: IReceivingService.HasLocalReceivingSessionCasingsAsync()
-    /// joins in issue 12: ILoadTruckDeliveryNoteService.GetLocalLoadTruckDeliveryNoteCountAsync() &gt; 0
     /// </summary>
-    private Task<bool> HasPendingWorkAsync() => Task.FromResult(false);
+    private async Task<bool> HasPendingWorkAsync() => await _loadTruckDeliveryNoteService.GetLocalLoadTruckDeliveryNoteCountAsync() > 0;
 }
