@@ -29,6 +29,93 @@ public class LoadTruckTests
 
     private static string[] Barcodes(string screen) => Regex.Matches(screen, @"\b3\d{8}\b").Select(x => x.Value).ToArray();
 
+    /// <summary>Adds a document of the type through the list's add button; its form opens.</summary>
+    private static void Add(AppOnDevice app, string type)
+    {
+        app.Do($"tap {app.N("AddNew")}");
+        app.Do($"tap {app.N(type)}");
+    }
+
+    /// <summary>Taps the line <paramref name="below"/> lines under the first one holding the text, then the item holding the other text.</summary>
+    private static void Pick(AppOnDevice app, string text, string item, int below = 0)
+    {
+        app.Do($"tap {int.Parse(app.N(text)) + below}");
+        app.Do($"tap {app.N(item)}");
+    }
+
+    private static void SaveAndBack(AppOnDevice app)
+    {
+        app.Do($"tap {app.N("<f00c>")}");
+        app.Do("back");
+    }
+
+    [Fact]
+    public void EveryKindOfDocumentIsCreatedOneEditedAndANoteWithoutCustomerRefused()
+    {
+        using var app = OnLoadTruck();
+        Add(app, "DeliveryNote");
+        app.Do($"tap {app.N("<f00c>")}");
+        Assert.Contains("errFleetLocationRequired", app.Do("screen"));
+        Pick(app, "<f002>", "Fleet One Depot");
+        SaveAndBack(app);
+        Add(app, "DeliveryNote");
+        Pick(app, "Fleet", "Dealer");
+        Pick(app, "Dealer", "Apply", -1);
+        Pick(app, "<f002>", "Dealer Tyres Main");
+        SaveAndBack(app);
+        Add(app, "lblTransfer");
+        Pick(app, "Select plant", "Plant North");
+        Pick(app, "StorageLocation", "Rack A", 1);
+        SaveAndBack(app);
+        Add(app, "lblTransfer");
+        Pick(app, "Select plant", "Plant East");
+        SaveAndBack(app);
+        Add(app, "ProductReturn");
+        Pick(app, "Select store", "Store South", 2);
+        SaveAndBack(app);
+
+        Pick(app, "Plant-to-plant transfer", "Edit", 1);
+        app.Do($"type {app.N("[]")} Dock 4");
+        app.Do($"tap {app.N("<f00c>")}");
+        var list = app.Do("screen");
+        foreach (var document in new[] { "DeliveryNote | Fleet One", "DeliveryNote | Dealer Tyres", "lblInternalTransfer | From: Plant North | To: Plant North", "Plant-to-plant transfer | From: Plant North | To: Plant East", "ProductReturn | To: Store South" })
+            Assert.Contains(document, list);
+        Pick(app, "Plant-to-plant transfer", "Edit", 1);
+        Assert.Contains("[Dock 4]", app.Do("screen"));
+
+        app.Do("back");
+        app.Do("back");
+        Pick(app, "Settings", "Log out");
+        Assert.Contains("There is work on this device that has not been uploaded.", app.Do("screen"));
+    }
+
+    [Fact]
+    public void ANoteIsEmailedAndUploadedAndTheRestUploadedAsDeliveredLeavingTheDevice()
+    {
+        using var app = OnLoadTruck();
+        Options(app, "Refresh");
+        Pick(app, "DN-8001", "EmailNote", 1);
+        app.Do($"type {app.N("(Recipients)")} ops@fleet.test; yard@fleet.test");
+        app.Do($"tap {app.N("<e20a>")}");
+        app.Do($"tap {app.N("DN-8001")}");
+        app.Do("scan 300000011");
+        app.Do("back");
+        Pick(app, "DN-8001", "lblUpload", 1);
+        app.Do("tap 2");
+        app.Do("wait");
+        Options(app, "UploadAll");
+        app.Do($"tap {app.N("MarkAllAsDelivered")}");
+        app.Do("tap 2");
+        app.Do("wait");
+
+        Assert.Contains("AddDocumentToStart", app.Do("screen"));
+        var server = app.Api.Services.GetRequiredService<LoadTruckStore>();
+        var note = server.Notes.Single(x => x.Id == 8001);
+        Assert.Equal((DeliveryNoteStatus.InDelivery, "300000011"), (note.Status, note.Casings.Single().Barcode));
+        Assert.Equal("ops@fleet.test,yard@fleet.test", server.Emails.Single().CustomerEmailAddress);
+        Assert.Equal(DeliveryNoteStatus.Delivered, server.Notes.Single(x => x.Id == 8002).Status);
+    }
+
     [Fact]
     public void ServerNotesComeDownAndCasingsAreScannedOntoThemDuplicatesResolvedAndSorted()
     {
@@ -66,7 +153,7 @@ public class LoadTruckTests
         var screen = app.Do("screen");
         Assert.Contains("LoadTruckError (4)", screen);
         Assert.Contains("999 | BarCodeNotFound", screen);
-        Assert.Contains("300000021 | WrongSite: Plant East", screen);
+        Assert.Contains("300000021 | This casing is for another site.: Plant East", screen);
         Assert.Contains("300000012 | CasingNotPartOfFleet", screen);
         Assert.Contains("300000003 | msgCasingIsInTransferDN", screen);
 
