@@ -27,6 +27,13 @@
 //   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user
 //   POST   api/userfavorites/locations/{id}     -> the user's favourite account location (UserAccountLocationMapping)
 //   DELETE api/userfavorites/locations/{id}     -> the same, marked Deleted
+// Tire inquiry (TireInquiryRoutes.cs; casings from the seed's "TireInquiryCasings"):
+//   GET    api/tireinquiry/casings?barcode=     -> TireInquiryCasing of the barcode; NotFound when none
+//   POST   api/tireinquiry/casings/{id}/returntoinventory -> the casing, back in stock (final inspection or
+//                                                repair completed); another status: CasingInvalidStatus
+//   POST   api/tireinquiry/report/pdf           TireInquiryReportQuery -> byte[]: the report of the casings
+//   POST   api/tireinquiry/report/email         TireInquiryReportQuery -> sends the report (ReportFormat PDF
+//                                                or CSV) to EmailRecipients; kept in TireInquiryStore.SentReports
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -53,6 +60,7 @@ namespace RetreadApi
                 Path.Combine(AppContext.BaseDirectory, builder.Configuration.GetValue("Seed", "seed.json")),
                 builder.Configuration.GetValue("MaxPageSize", 5000));
             builder.Services.AddSingleton(store);
+            builder.Services.AddSingleton(new TireInquiryStore(store, Path.Combine(AppContext.BaseDirectory, builder.Configuration.GetValue("Seed", "seed.json"))));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -68,6 +76,7 @@ namespace RetreadApi
             app.MapPut("api/usersettings", (UserSetting x, HttpContext http) => WithUser(http, user => store.SaveUserSetting(user, x)));
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
+            TireInquiryRoutes.Map(app);
             app.Start();
             return app;
         }
