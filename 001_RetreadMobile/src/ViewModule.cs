@@ -19,7 +19,7 @@ using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
 using Retread.Mobile.Mvvm.ViewModels.Settings;
 // joins in issue 7: using Retread.Mobile.Mvvm.ViewModels.Signature;
 using Retread.Mobile.Mvvm.ViewModels.Support;
-// joins in issue 10: using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
+using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
 using Retread.Mobile.Services;
 using Retread.Mobile.Views;
 // joins in issue 9: using Retread.Mobile.Views.AdjustmentsClaim;
@@ -39,7 +39,7 @@ using Retread.Mobile.Views.Popups;
 // joins in issue 7: using Retread.Mobile.Views.Settings;
 // joins in issue 7: using Retread.Mobile.Views.Signature;
 using Retread.Mobile.Views.Support;
-// joins in issue 10: using Retread.Mobile.Views.TireInquiry;
+using Retread.Mobile.Views.TireInquiry;
 
 namespace Retread.Mobile;
 
@@ -115,9 +115,9 @@ public static class ViewModule
             // joins in issue 17: .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
             // joins in issue 17: .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
             // joins in issue 17: .AddTransient<PendingNRTCompleteReviewView, PendingNRTCompleteReviewViewModel>()
-            // joins in issue 10: .AddTransient<ScannedBarcodeListView, ScannedBarcodeListViewModel>()
-            // joins in issue 10: .AddTransient<TireInquiryEmailView, TireInquiryEmailViewModel>()
-            // joins in issue 10: .AddTransient<BarcodeDetailsView, BarcodeDetailsViewModel>()
+            .AddTransient<ScannedBarcodeListView, ScannedBarcodeListViewModel>()
+            .AddTransient<TireInquiryEmailView, TireInquiryEmailViewModel>()
+            .AddTransient<BarcodeDetailsView, BarcodeDetailsViewModel>()
             // joins in issue 15: .AddTransient<ActiveAuditListView, ActiveAuditListViewModel>()
             // joins in issue 15: .AddTransient<InventoryListView, InventoryListViewModel>()
             // joins in issue 15: .AddTransient<AddInventoryItemView, AddInventoryItemViewModel>()
@@ -220,9 +220,9 @@ public static class ViewModule
         // joins in issue 17: navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
         // joins in issue 17: navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();
         // joins in issue 17: navigationService.Register<PendingNRTCompleteReviewViewModel, PendingNRTCompleteReviewView>();
-        // joins in issue 10: navigationService.Register<ScannedBarcodeListViewModel, ScannedBarcodeListView>();
-        // joins in issue 10: navigationService.Register<TireInquiryEmailViewModel, TireInquiryEmailView>();
-        // joins in issue 10: navigationService.Register<BarcodeDetailsViewModel, BarcodeDetailsView>();
+        navigationService.Register<ScannedBarcodeListViewModel, ScannedBarcodeListView>();
+        navigationService.Register<TireInquiryEmailViewModel, TireInquiryEmailView>();
+        navigationService.Register<BarcodeDetailsViewModel, BarcodeDetailsView>();
         // The inventory audit screens come in three families: raw materials (InventoryList,
         // AddInventoryItem, RawMaterialSearch, InventoryReview, InventoryDetail), casings
         // (CasingSummaryList, CasingInventoryReview, CasingInventoryDetail) and finished goods

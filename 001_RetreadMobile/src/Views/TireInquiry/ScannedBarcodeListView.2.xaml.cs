@@ -10,14 +10,7 @@ namespace Retread.Mobile.Views.TireInquiry;
 
 public partial class ScannedBarcodeListView : BaseContentPage
 {
-	/// <summary>
-	/// Builds the page in code; bindings take their values from a ScannedBarcodeListViewModel set
-	/// as binding context.
-	/// </summary>
-	public ScannedBarcodeListView()
-	{
-		InitializeComponent();
-	}
+	private ScannedBarcodeListView view;
 
 	/// <summary>
 	/// Assigns view first so the MemberNotNull contract holds before any binding or child is built.
@@ -31,7 +24,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
 		{
 			{
 				"ScannedBarcodeListItem",
-				new DataTemplate(CreateScannedBarcodeListItem)
+				CreateScannedBarcodeItemTemplate()
 			}
 		};
 

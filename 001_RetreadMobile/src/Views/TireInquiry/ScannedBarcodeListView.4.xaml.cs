@@ -8,38 +8,6 @@ namespace Retread.Mobile.Views.TireInquiry;
 
 public partial class ScannedBarcodeListView : BaseContentPage
 {
-    private const string ScannedBarcodeItemTemplateKey = "ScannedBarcodeItemTemplate";
-
-    public ScannedBarcodeListView()
-    {
-        var viewModel = ContainerHelper.Resolve<ScannedBarcodeListViewModel>();
-        BindingContext = viewModel;
-
-        // The template is registered under this key so the page markup can look it up. The two
-        // names must stay identical or the list has no item template.
-        Resources.Add(ScannedBarcodeItemTemplateKey, CreateScannedBarcodeItemTemplate());
-
-        #region Event Handlers
-
-        // Loaded cannot await, so the task is discarded. Failures are reported through
-        // OnExceptionRaised, not here.
-        Loaded += (_, _) => { _ = viewModel.LoadedAsync(); };
-
-        // Cleanup runs on every unload, so LoadedAsync must be able to run again if the page is
-        // shown again.
-        Unloaded += (_, _) => { viewModel.CleanUp(); };
-
-        // The exception is reported first, then shown to the user, then written to debug output.
-        viewModel.OnExceptionRaised += (_, ex) =>
-        {
-            World.CaptureException(ex);
-            ViewHelper.DisplayBlockingErrorMessage(ex);
-            Debug.WriteLine(value: ex);
-        };
-
-        #endregion
-    }
-
     /// <summary>
     /// The factory runs once per realized item, so each row gets its own controls and bindings.
     /// </summary>

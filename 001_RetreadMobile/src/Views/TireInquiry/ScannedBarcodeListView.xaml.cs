@@ -1,5 +1,5 @@
 using Retread.Mobile.Mvvm.Services;
-using Retread.Mobile.ViewModels.TireInquiry;
+using Microsoft.Maui.Controls.Xaml;
 
 namespace Retread.Mobile.Views.TireInquiry;
 
