@@ -55,6 +55,14 @@ public static class BindingExtensions
     }
 
     /// <summary>
+    /// The getter form with a setter, which writes the control's changes back (TwoWay by default).
+    /// </summary>
+    public static TBindable Bind<TBindable, TBindingContext, TSource>(this TBindable bindable, BindableProperty targetProperty,
+        Func<TBindingContext, TSource> getter, Action<TBindingContext, TSource> setter, BindingMode mode = BindingMode.TwoWay)
+        where TBindable : BindableObject
+        => bindable.Bind(targetProperty, getter, null, setter, mode);
+
+    /// <summary>
     /// As the getter form, with the value converted on its way to the control (and back).
     /// </summary>
     public static TBindable Bind<TBindable, TBindingContext, TSource, TDest>(this TBindable bindable, BindableProperty targetProperty,

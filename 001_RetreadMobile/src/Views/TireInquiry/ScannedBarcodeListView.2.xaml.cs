@@ -79,7 +79,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
 
 		grid.Children.Add(carcassLabel);
 
-		AlternatingColorListView alternatingColorListView = new()
+		AlternatingColorListView alternatingColorListView = new AlternatingColorListView()
 		{
 			HorizontalOptions = LayoutOptions.FillAndExpand,
 			VerticalOptions = LayoutOptions.FillAndExpand,
@@ -88,7 +88,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
 		}.Bind(AlternatingColorListView.ItemsSourceProperty, static (ScannedBarcodeListViewModel tbl) => tbl.ScannedBarcodes);
 		Grid.SetRow(alternatingColorListView, 1);
 
-		EventToCommandBehavior tappedBehavior = new()
+		EventToCommandBehavior tappedBehavior = new EventToCommandBehavior()
 		{
 			EventName = "ItemTapped",
 			EventArgsConverter = (IValueConverter)Application.Current.Resources["ItemTappedEventArgsConverter"]
