@@ -53,8 +53,8 @@ public partial class ScannedBarcodeListView : BaseContentPage
 
         var rejectedLabel = new Label { Text = "Rejected", TextColor = Colors.Red, FontAttributes = FontAttributes.Bold };
         // Dotted paths resolve against the row's item view model. If Casing is null the binding
-        // yields default values, so this label stays hidden and the detail labels show no value.
-        rejectedLabel.SetBinding(VisualElement.IsVisibleProperty, "Casing.IsRejected");
+        // falls back, so this label stays hidden and the detail labels show no value.
+        rejectedLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Casing.IsRejected") { FallbackValue = false });
 
         var productionResultLabel = new Label();
         productionResultLabel.SetBinding(Label.TextProperty, "Casing.ProductionResult",
@@ -117,7 +117,8 @@ public partial class ScannedBarcodeListView : BaseContentPage
         // top-right corner of the content instead of taking its own row.
         itemGrid.Add(processingIndicator);
 
-        return itemGrid;
+        // A list's rows are cells.
+        return new ViewCell { View = itemGrid };
     });
 
     /// <summary>
