@@ -6,6 +6,7 @@ using Retread.Mobile.Mvvm.Extensions;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
+using Retread.Mobile.Mvvm.ViewModels.Settings;
 using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
 
 namespace Retread.Mobile.Mvvm.ViewModels;
@@ -45,7 +46,7 @@ public partial class DashboardViewModel : BaseViewModel
         // joins in issue 15: (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
         // joins in issue 14: (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
         // joins in issue 18: (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
-        // joins in issue 7: (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
+        (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
     ];
 
     public override Task<bool> OnNavigatingTo(object parameter)
