@@ -79,6 +79,7 @@ public class TireInquiryTests
 
         Action(app, "MoveToStock");
         Assert.Equal<long?>(CasingStatusIds.FinalInspectedStock, Server(app).Casings.Single(x => x.Id == 80001).StatusId);
+        Assert.Contains("entry   [Final inspected stock]", app.Do("screen"));
         app.Do("back");
         Assert.Contains("Status: Final inspected stock", app.Do("screen"));
 

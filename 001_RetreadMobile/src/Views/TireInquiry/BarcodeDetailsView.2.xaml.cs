@@ -117,7 +117,9 @@ namespace Retread.Mobile.Views.TireInquiry
 		{
 			FormField field = new FormField();
 			field.SetBinding(FormField.LabelTextProperty, new Binding(labelPath));
-			field.SetBinding(FormField.ValueTextProperty, new Binding(valuePath, BindingMode.OneWay, stringFormat: stringFormat));
+			// The field's own default mode: a one-way value would stay behind the one its entry
+			// hands back, so a changed casing (returned to inventory) would not show.
+			field.SetBinding(FormField.ValueTextProperty, new Binding(valuePath, stringFormat: stringFormat));
 			if (showPlaceholder)
 			{
 				// Read-only fields with no value show "--".
