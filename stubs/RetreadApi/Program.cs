@@ -34,6 +34,13 @@
 //   POST   api/tireinquiry/report/pdf           TireInquiryReportQuery -> byte[]: the report of the casings
 //   POST   api/tireinquiry/report/email         TireInquiryReportQuery -> sends the report (ReportFormat PDF
 //                                                or CSV) to EmailRecipients; kept in TireInquiryStore.SentReports
+//   POST   api/receiving/lookup                 ReceivingCasingQuery -> ReceivingCasingQueryResult (the casing
+//                                                and its document) or ErrorCode NotFound, CasingAlreadyReceived,
+//                                                CasingWrongRetreadShop / CasingInTransferToAnotherDestination
+//   POST   api/receiving/lookup/batch           ReceivingCasingBatchQuery -> ReceivingCasingBatchResult
+//   GET    api/receiving/documents/{id}?type=   -> ReceivingDocumentSummary (seed key "Receiving")
+//   POST   api/receiving/upload                 UploadReceivingSessionQuery -> UploadReceivingSessionResult;
+//                                                receives the casings and records the receipt
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -77,6 +84,7 @@ namespace RetreadApi
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
             TireInquiryRoutes.Map(app);
+            ReceivingRoutes.Map(app);
             app.Start();
             return app;
         }
@@ -84,7 +92,7 @@ namespace RetreadApi
         private static string Token(HttpContext http)
             => http.Request.Headers.Authorization.ToString().Replace("Bearer ", string.Empty);
 
-        private static IResult WithUser(HttpContext http, Func<SeedUser, APIResponse> answer)
+        internal static IResult WithUser(HttpContext http, Func<SeedUser, APIResponse> answer)
         {
             var user = http.RequestServices.GetRequiredService<ApiStore>().UserOf(Token(http));
             return user == null ? Answer(ApiStore.Refused(ApiStore.AccessDenied)) : Results.Ok(answer(user));

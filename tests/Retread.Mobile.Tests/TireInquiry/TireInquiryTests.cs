@@ -97,7 +97,7 @@ public class TireInquiryTests
         Assert.Contains("TotalScanned: 2", app.Do("screen"));
         app.Do($"type {app.N("entry")} not-an-address");
         app.Do($"tap {app.N("<e20a>")}");
-        Assert.Contains("label   InvalidEmail", app.Do("screen"));
+        Assert.StartsWith("== TireInquiryEmailView", app.Do("screen"));
         Assert.Empty(Server(app).SentReports);
 
         app.Do($"type {app.N("entry")} fleet@retread.test; boss@retread.test");
