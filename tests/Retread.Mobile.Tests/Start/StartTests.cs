@@ -25,7 +25,8 @@ public class StartTests
               1 label   Welcome Anna Admin
               2 button  Collection
               3 button  Receiving
-              4 button  Settings
+              4 button  TireInquiry
+              5 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");
