@@ -78,6 +78,11 @@ public class WorkOrderJobTests
         var list = app.Do("screen");
         Assert.DoesNotContain("5002", list);
         Assert.Contains("5001", list);
+
+        app.Do("back");
+        app.Tap("Settings");
+        app.Tap("Log out");
+        Assert.Contains("has not been uploaded", app.Do("screen"));
     }
 
     [Fact]

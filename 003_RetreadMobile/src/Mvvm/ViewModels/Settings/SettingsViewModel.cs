@@ -28,6 +28,8 @@ public partial class SettingsViewModel : BaseViewModel
     private readonly IMasterDataService _masterDataService;
     private readonly ILabelCreator _labelCreator;
     private readonly ILabelPrinter _labelPrinter;
+    private readonly IWorkOrderService _workOrderService;
+    private readonly IReceivingService _receivingService;
     private RetreadShopPrinter? _labelPrinterOfShop;
 
     [ObservableProperty] private string? _userFullName;
@@ -75,7 +77,9 @@ public partial class SettingsViewModel : BaseViewModel
         ISettingsService settingsService,
         IMasterDataService masterDataService,
         ILabelCreator labelCreator,
-        ILabelPrinter labelPrinter)
+        ILabelPrinter labelPrinter,
+        IWorkOrderService workOrderService,
+        IReceivingService receivingService)
         : base(navigationService, localizationManager)
     {
         _userSessionService = userSessionService;
@@ -84,6 +88,8 @@ public partial class SettingsViewModel : BaseViewModel
         _masterDataService = masterDataService;
         _labelCreator = labelCreator;
         _labelPrinter = labelPrinter;
+        _workOrderService = workOrderService;
+        _receivingService = receivingService;
     }
 
     private User User => _userSessionService.CurrentUserContext.User;
@@ -371,9 +377,9 @@ public partial class SettingsViewModel : BaseViewModel
     /// <summary>
     /// Work kept on the device that the server does not have yet. Each module that keeps such work
     /// adds its check here as it joins:
-    /// joins in issue 8: IWorkOrderService.GetLocalWorkOrdersCountAsync() &gt; 0
-    /// joins in issue 11: IReceivingService.HasLocalReceivingSessionCasingsAsync()
     /// joins in issue 12: ILoadTruckDeliveryNoteService.GetLocalLoadTruckDeliveryNoteCountAsync() &gt; 0
     /// </summary>
-    private Task<bool> HasPendingWorkAsync() => Task.FromResult(false);
+    private async Task<bool> HasPendingWorkAsync()
+        => await _workOrderService.GetLocalWorkOrdersCountAsync() > 0
+            || await _receivingService.HasLocalReceivingSessionCasingsAsync();
 }
