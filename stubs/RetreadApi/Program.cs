@@ -56,6 +56,13 @@
 //                                                on another note, wrong shop, unfit for the note's type)
 //   POST   api/loadtruck/upload                 UploadDeliveryNotesQuery -> UploadDeliveryNotesResult: stores the notes
 //                                                (numbered, in delivery or transfer, or delivered) with casings, e-mails
+// Tire inquiry (TireInquiryRoutes.cs; casings from the seed's "TireInquiryCasings"):
+//   GET    api/tireinquiry/casings?barcode=     -> TireInquiryCasing of the barcode; NotFound when none
+//   POST   api/tireinquiry/casings/{id}/returntoinventory -> the casing, back in stock (final inspection or
+//                                                repair completed); another status: CasingInvalidStatus
+//   POST   api/tireinquiry/report/pdf           TireInquiryReportQuery -> byte[]: the report of the casings
+//   POST   api/tireinquiry/report/email         TireInquiryReportQuery -> sends the report (ReportFormat PDF
+//                                                or CSV) to EmailRecipients; kept in TireInquiryStore.SentReports
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -83,6 +90,7 @@ namespace RetreadApi
             builder.Services.AddSingleton(store);
             builder.Services.AddSingleton(new CollectionStore(store, seedPath));
             builder.Services.AddSingleton(new LoadTruckStore(store, seedPath));
+            builder.Services.AddSingleton(new TireInquiryStore(store, seedPath));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -101,6 +109,7 @@ namespace RetreadApi
             ReceivingRoutes.Map(app);
             CollectionRoutes.Map(app);
             LoadTruckRoutes.Map(app);
+            TireInquiryRoutes.Map(app);
             app.Start();
             return app;
         }

@@ -8,38 +8,6 @@ namespace Retread.Mobile.Views.TireInquiry;
 
 public partial class ScannedBarcodeListView : BaseContentPage
 {
-    private const string ScannedBarcodeItemTemplateKey = "ScannedBarcodeItemTemplate";
-
-    public ScannedBarcodeListView()
-    {
-        var viewModel = ContainerHelper.Resolve<ScannedBarcodeListViewModel>();
-        BindingContext = viewModel;
-
-        // The template is registered under this key so the page markup can look it up. The two
-        // names must stay identical or the list has no item template.
-        Resources.Add(ScannedBarcodeItemTemplateKey, CreateScannedBarcodeItemTemplate());
-
-        #region Event Handlers
-
-        // Loaded cannot await, so the task is discarded. Failures are reported through
-        // OnExceptionRaised, not here.
-        Loaded += (_, _) => { _ = viewModel.LoadedAsync(); };
-
-        // Cleanup runs on every unload, so LoadedAsync must be able to run again if the page is
-        // shown again.
-        Unloaded += (_, _) => { viewModel.CleanUp(); };
-
-        // The exception is reported first, then shown to the user, then written to debug output.
-        viewModel.OnExceptionRaised += (_, ex) =>
-        {
-            World.CaptureException(ex);
-            ViewHelper.DisplayBlockingErrorMessage(ex);
-            Debug.WriteLine(value: ex);
-        };
-
-        #endregion
-    }
-
     /// <summary>
     /// The factory runs once per realized item, so each row gets its own controls and bindings.
     /// </summary>
@@ -85,8 +53,8 @@ public partial class ScannedBarcodeListView : BaseContentPage
 
         var rejectedLabel = new Label { Text = "Rejected", TextColor = Colors.Red, FontAttributes = FontAttributes.Bold };
         // Dotted paths resolve against the row's item view model. If Casing is null the binding
-        // yields default values, so this label stays hidden and the detail labels show no value.
-        rejectedLabel.SetBinding(VisualElement.IsVisibleProperty, "Casing.IsRejected");
+        // falls back, so this label stays hidden and the detail labels show no value.
+        rejectedLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("Casing.IsRejected") { FallbackValue = false });
 
         var productionResultLabel = new Label();
         productionResultLabel.SetBinding(Label.TextProperty, "Casing.ProductionResult",
@@ -149,7 +117,8 @@ public partial class ScannedBarcodeListView : BaseContentPage
         // top-right corner of the content instead of taking its own row.
         itemGrid.Add(processingIndicator);
 
-        return itemGrid;
+        // A list's rows are cells.
+        return new ViewCell { View = itemGrid };
     });
 
     /// <summary>
