@@ -26,6 +26,18 @@
 //   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user
 //   POST   api/userfavorites/locations/{id}     -> the user's favourite account location (UserAccountLocationMapping)
 //   DELETE api/userfavorites/locations/{id}     -> the same, marked Deleted
+//   Inventory audits (InventoryAuditRoutes.cs); an audit that is closed, deleted or unknown answers NotFound:
+//   GET    api/inventorysnapshots?retreadShopId= -> List<InventorySnapshot> open or under review at the shop
+//   GET    api/inventorysnapshots/{id}          -> InventorySnapshot
+//   POST   api/inventorysnapshots               CreateInventorySnapshotRequest -> the new InventorySnapshot;
+//                                                InventoryAuditConflictsExist while one of its type is open
+//   DELETE api/inventorysnapshots/{id}?snapshotType= -> marks it Deleted
+//   POST   api/inventorysnapshots/{id}/complete CompleteSnapshotQuery -> marks it Complete
+//   GET    api/inventorysnapshots/{id}/pct/snapshotdetails -> List<PCTInventorySnapshotDetail> (items and stock)
+//   POST   api/inventorysnapshots/{id}/pct/snapshotdetails PCTInventorySnapshotDetail -> the item, listed if it was not
+//   GET    api/inventorysnapshots/{id}/pct/details -> List<PCTInventoryDetail> (the counts)
+//   POST   api/inventorysnapshots/{id}/pct/details List<PCTInventoryDetail> -> the stored counts, new ones with ids
+//   GET    api/inventorysnapshots/{id}/pct/summary -> List<PCTInventorySummary>: counts against stock
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -67,6 +79,7 @@ namespace RetreadApi
             app.MapPut("api/usersettings", (UserSetting x, HttpContext http) => WithUser(http, user => store.SaveUserSetting(user, x)));
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
+            app.MapInventoryAuditRoutes(store);
             app.Start();
             return app;
         }
@@ -74,7 +87,7 @@ namespace RetreadApi
         private static string Token(HttpContext http)
             => http.Request.Headers.Authorization.ToString().Replace("Bearer ", string.Empty);
 
-        private static IResult WithUser(HttpContext http, Func<SeedUser, APIResponse> answer)
+        internal static IResult WithUser(HttpContext http, Func<SeedUser, APIResponse> answer)
         {
             var user = http.RequestServices.GetRequiredService<ApiStore>().UserOf(Token(http));
             return user == null ? Answer(ApiStore.Refused(ApiStore.AccessDenied)) : Results.Ok(answer(user));

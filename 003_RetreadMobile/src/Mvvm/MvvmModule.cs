@@ -32,6 +32,7 @@ public static class MvvmModule
         services.AddSingleton<IConnectivityService, ConnectivityService>();
         services.AddSingleton<IStorageService, StorageService>();
         services.AddSingleton<IMasterDataService, MasterDataService>();
+        services.AddSingleton<IInventorySnapshotService, InventorySnapshotService>();
 
         // Each user of the cache gets its own and disposes it.
         services.AddTransient<ICachedMasterDataProvider, CachedMasterDataProvider>();
@@ -49,6 +50,7 @@ public static class MvvmModule
         services.AddSingleton<IUserFavoriteRepository, UserFavoriteRepository>();
         services.AddSingleton<IMasterDataRepository, MasterDataRepository>();
         services.AddSingleton<ILocationRepository, LocationRepository>();
+        services.AddSingleton<IInventorySnapshotRepository, InventorySnapshotRepository>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.

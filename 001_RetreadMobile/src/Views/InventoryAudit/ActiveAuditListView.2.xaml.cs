@@ -14,12 +14,7 @@ namespace Retread.Mobile.Views.InventoryAudit;
 
 public partial class ActiveAuditListView : BaseContentPage
 {
-  public ActiveAuditListView()
-  {
-    InitializeComponent();
-
-    BindingContextChanged += OnBindingContextChanged;
-  }
+  private ActiveAuditListView view;
 
   /// <summary>
   /// Loads the audit list each time a view model is assigned.

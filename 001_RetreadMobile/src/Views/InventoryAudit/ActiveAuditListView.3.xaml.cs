@@ -1,18 +1,20 @@
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
-using Retread.Mobile.Views.Base;
 
 namespace Retread.Mobile.Views.InventoryAudit;
 
 public partial class ActiveAuditListView : BaseContentPage
 {
-	public ActiveAuditListView()
+	/// <summary>Builds the audit list's row; the options button reaches the page (root) for its command.</summary>
+	private sealed class AuditListItemTemplateLoader
 	{
-		InitializeComponent();
-		// The factory runs each time the list creates a cell, so every resource lookup below
+		public ActiveAuditListView root = null!;
+		public object[] parentValues = null!;
+
+		// The loader runs each time the list creates a cell, so every resource lookup below
 		// happens per row. A missing or mistyped resource key fails when the first row is built,
 		// not when the page is constructed.
-		var template = new DataTemplate(() =>
+		public object LoadDataTemplate()
 		{
 			var cell = new AlternatingColorViewCell();
 			var grid = new Grid
@@ -257,7 +259,7 @@ public partial class ActiveAuditListView : BaseContentPage
 			// it is assigned.
 			buttonClickedEventToCommandBehavior.SetBinding(
 				CommunityToolkit.Maui.Behaviors.EventToCommandBehavior.CommandProperty,
-				new Binding(path: "BindingContext.ShowAuditOptionsMenuCommand", source: this));
+				new Binding(path: "BindingContext.ShowAuditOptionsMenuCommand", source: root));
 			// The "." path passes the row item itself as the command parameter, so the menu knows
 			// which audit was tapped.
 			buttonClickedEventToCommandBehavior.SetBinding(
@@ -283,8 +285,6 @@ public partial class ActiveAuditListView : BaseContentPage
 
 			cell.View = separatorLineVerticalStackLayout;
 			return cell;
-		});
-		ViewModel.ActiveAuditListItemViewModelsCollectionView.ActiveCollectionView.ItemTemplate = template;
-		BindingContext = ViewModel = new(this);
+		}
 	}
 }

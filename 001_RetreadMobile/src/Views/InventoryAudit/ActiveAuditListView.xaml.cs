@@ -12,5 +12,7 @@ public partial class ActiveAuditListView : BaseContentPage
     {
         // Loads XAML; must run in constructor before controls are used.
         InitializeComponent();
+
+        BindingContextChanged += OnBindingContextChanged;
     }
 }

@@ -11,5 +11,8 @@ public partial class DuplicateBarcodeView : BaseContentPage
     {
         // Builds the XAML header and casing list declared for this page.
         InitializeComponent();
+
+        // The XAML's row template is empty: its rows are those LoadDataTemplate builds.
+        ((DataTemplate)Resources["DuplicateBarcodeItemTemplate"]).LoadTemplate = ((DataTemplate)LoadDataTemplate()).LoadTemplate;
     }
 }

@@ -1,3 +1,4 @@
+using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
 
@@ -6,6 +7,8 @@ namespace Retread.Mobile.Views.InventoryAudit.RawMaterials
     public partial class AddInventoryItemView : BaseContentPage
     {
         AddInventoryItemViewModel? _vm;
+        AddInventoryItemView view = null!;
+        FormField HiddenEntry = null!, QuantityField = null!, WeightField = null!;
 
         public AddInventoryItemView(INavigationService navigationService) : base(navigationService)
         {

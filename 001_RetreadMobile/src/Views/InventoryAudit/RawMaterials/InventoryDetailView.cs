@@ -11,14 +11,14 @@ namespace Retread.Mobile.Views.InventoryAudit.RawMaterials;
 
 public partial class InventoryDetailView : BaseContentPage
 {
-	private object LoadDataTemplate()
+	private object LoadInventoryDetailListItem()
 	{
 		AlternatingColorViewCell cell = new AlternatingColorViewCell();
 		// Gives each cell its own name scope, so names registered by one row's template cannot
 		// clash with another row's.
 		NameScope.SetNameScope(cell, new NameScope());
 
-		// The command is bound through the page element named "view", because the row's binding
+		// The command is bound through the page ("view"), because the row's binding
 		// context is the item and not the page view model. The parameter is the item itself, so
 		// the command receives the tapped row.
 		EventToCommandBehavior itemOptionsBehavior = new EventToCommandBehavior
@@ -27,7 +27,7 @@ public partial class InventoryDetailView : BaseContentPage
 		}
 		.Bind(EventToCommandBehavior.CommandProperty,
 			"BindingContext.ShowItemOptionsCommand",
-			source: FindByName("view"))
+			source: view)
 		.Bind(EventToCommandBehavior.CommandParameterProperty, Binding.SelfPath);
 
 		// Column 4 holds the options button across both rows. Columns 1 and 3 share the leftover
@@ -138,11 +138,4 @@ public partial class InventoryDetailView : BaseContentPage
 		return cell;
 	}
 
-	/// <summary>
-	/// Looks up the key in this page's resources first, then in the application's. The app-level
-	/// indexer throws if the key is in neither, so a mistyped style or colour key fails when the
-	/// row is built.
-	/// </summary>
-	private object GetStaticResource(string key) =>
-		Resources.TryGetValue(key, out object value) ? value : Application.Current!.Resources[key];
 }

@@ -3,6 +3,9 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 
+using CommunityToolkit.Maui.Behaviors;
+using Retread.Mobile.Converters;
+using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
 using Retread.Mobile.Controls;
 
@@ -10,8 +13,108 @@ using Retread.Mobile.Controls;
 namespace Retread.Mobile.Views.InventoryAudit.RawMaterials {
     public partial class InventoryReviewView : global::Retread.Mobile.Views.BaseContentPage {
 
+        public InventoryReviewView(INavigationService navigationService) : base(navigationService)
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The site, the audit's header, the chosen filter and sort with the button that changes
+        /// them, and the items; the action button completes the audit and tapping an item opens
+        /// its counts.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            Resources = new ResourceDictionary();
+            var varianceToColorConverter = new VarianceToColorConverter();
+            varianceToColorConverter.SetAppThemeColor(VarianceToColorConverter.ZeroColorProperty, Resource<Color>("Black"), Resource<Color>("White"));
+            varianceToColorConverter.SetAppThemeColor(VarianceToColorConverter.PositiveColorProperty, Resource<Color>("Green"), Resource<Color>("LightGreen"));
+            varianceToColorConverter.SetAppThemeColor(VarianceToColorConverter.NegativeColorProperty, Resource<Color>("Red"), Resource<Color>("Pink"));
+            Resources.Add("VarianceToColorConverter", varianceToColorConverter);
+            Resources.Add("InventoryReviewListItemTemplate", new DataTemplate(new ds { parentValues = [this] }.LoadDataTemplate));
+
+            SetValue(ShowActionButtonProperty, true);
+            SetValue(ActionButtonGlyphProperty, "\uF00C");
+            SetBinding(ActionButtonCommandProperty, new Binding("CompleteReviewCommand"));
+            SetValue(ShowBottomBorderProperty, false);
+
+            var contentGrid = new Grid
+            {
+                Style = Resource<Style>("ContentStyle"),
+                RowDefinitions = { new RowDefinition(GridLength.Auto), new RowDefinition(GridLength.Auto), new RowDefinition(GridLength.Auto), new RowDefinition(GridLength.Auto), new RowDefinition(GridLength.Star) },
+            };
+
+            var siteIconSpan = new Span { FontFamily = "FontAwesomeSolid" };
+            siteIconSpan.SetBinding(Span.TextProperty, new Binding("Site", converter: Resource<IValueConverter>("RetreadShopToIconConverter")));
+            var siteNameSpan = new Span();
+            siteNameSpan.SetBinding(Span.TextProperty, new Binding("Site.UniqueName"));
+            contentGrid.Add(new Label
+            {
+                Style = Resource<Style>("NavigationBarSubtitleStyle"),
+                HorizontalTextAlignment = TextAlignment.Center,
+                FormattedText = new FormattedString { Spans = { siteIconSpan, new Span { Text = " " }, siteNameSpan } },
+            }, 0, 0);
+            contentGrid.Add(new BoxView { HeightRequest = 3, BackgroundColor = Resource<Color>("Yellow") }, 0, 1);
+
+            var headerGrid = new Grid
+            {
+                Padding = new Thickness(20, 11),
+                RowSpacing = 0,
+                Style = Resource<Style>("HeaderGridStyle"),
+                ColumnDefinitions = { new ColumnDefinition(GridLength.Star), new ColumnDefinition(GridLength.Star) },
+                RowDefinitions = { new RowDefinition(GridLength.Auto), new RowDefinition(GridLength.Auto), new RowDefinition(GridLength.Auto) },
+            };
+            headerGrid.Add(HeaderLabel("ListItemInfoLabelStyle", new Binding("TypeLabel")), 0, 0);
+            headerGrid.Add(HeaderLabel("ListItemInfoLabelStyle", new Binding("StartDateLabel"), LayoutOptions.End), 1, 0);
+            headerGrid.Add(HeaderLabel("ListItemStrongLabelStyle", new Binding("ReferenceNumberLabel"), null, new Binding("Snapshot.ReferenceNumber")), 0, 1);
+            headerGrid.Add(HeaderLabel("ListItemLabelStyle", new Binding("Snapshot.UpdatedAt", stringFormat: "{0:d}"), LayoutOptions.End), 1, 1);
+            headerGrid.Add(HeaderLabel("ListItemInfoLabelStyle", new Binding("FilterByLabel"), null, new Binding("SelectedFilterOptionText")), 0, 2);
+            headerGrid.Add(HeaderLabel("ListItemInfoLabelStyle", new Binding("SortByLabel"), LayoutOptions.End, new Binding("SelectedSortOptionText")), 1, 2);
+            var optionsButton = new Button { Style = Resource<Style>("SecondaryHeaderIconButtonStyle"), Text = "\uF160", HorizontalOptions = LayoutOptions.End, Padding = new Thickness(3) };
+            optionsButton.SetBinding(Button.CommandProperty, new Binding("ShowFilterSortOptionsCommand"));
+            headerGrid.Add(optionsButton, 1, 0);
+            Grid.SetRowSpan(optionsButton, 2);
+            contentGrid.Add(headerGrid, 0, 2);
+
+            var border = new BoxView { HeightRequest = 3 };
+            border.SetAppThemeColor(VisualElement.BackgroundColorProperty, Resource<Color>("Gray2"), Resource<Color>("LightBlue"));
+            contentGrid.Add(border, 0, 3);
+
+            var reviewItemsListView = new AlternatingColorListView { ItemTemplate = Resource<DataTemplate>("InventoryReviewListItemTemplate") };
+            reviewItemsListView.SetBinding(ListView.ItemsSourceProperty, new Binding("ReviewItems"));
+            var itemTapped = new EventToCommandBehavior { EventName = "ItemTapped", EventArgsConverter = Resource<IValueConverter>("ItemTappedEventArgsConverter") };
+            itemTapped.SetBinding(EventToCommandBehavior.CommandProperty, new Binding("GoToDetailCommand"));
+            reviewItemsListView.Behaviors.Add(itemTapped);
+            contentGrid.Add(reviewItemsListView, 0, 4);
+
+            Content = contentGrid;
+        }
+
+        /// <summary>A header text, or a caption and its value ("caption: value").</summary>
+        private Label HeaderLabel(string style, Binding text, LayoutOptions? horizontalOptions = null, Binding? value = null)
+        {
+            var label = new Label { Style = Resource<Style>(style), Margin = new Thickness(0, 0, 0, 5), HorizontalOptions = horizontalOptions ?? LayoutOptions.Start };
+            if (value == null)
+            {
+                label.SetBinding(Label.TextProperty, text);
+                return label;
+            }
+
+            var caption = new Span();
+            caption.SetBinding(Span.TextProperty, text);
+            var shown = new Span { FontAttributes = FontAttributes.Bold };
+            shown.SetBinding(Span.TextProperty, value);
+            label.FormattedText = new FormattedString { Spans = { caption, new Span { Text = ": " }, shown } };
+            return label;
+        }
+
+        private T Resource<T>(string key) => (T)(Resources.TryGetValue(key, out var value) ? value : Application.Current!.Resources[key]);
+
         private sealed partial class ds
         {
+            /// <summary>The page, whose resources the row looks in first.</summary>
+            public object[] parentValues = null!;
+
             /// <summary>
             /// Builds one review row: recently updated notice, description, barcode with counted
             /// quantity, then quantity and weight variances split by a vertical separator, with a

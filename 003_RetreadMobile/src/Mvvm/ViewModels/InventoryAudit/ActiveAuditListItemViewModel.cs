@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using Retread.Mobile.Mvvm.ViewModels.Components;
 using Retread.Mobile.Api.Models;
 using Retread.Mobile.Api.Models.Constants;
 
@@ -16,11 +15,11 @@ namespace Retread.Mobile.Mvvm.ViewModels.InventoryAudit
         }
 
         /// <summary>
-        /// Truck counts show two decimals with grouping (1234.5 as "1,234.50"); other types round
+        /// Raw-material counts show two decimals with grouping (1234.5 as "1,234.50"); other types round
         /// to a whole number (12.4 as "12"). Separators follow the current culture.
         /// </summary>
         public string ScannedDetailQuantityDisplay =>
-            Snapshot.SnapshotType == InventorySnapshotType.Truck ?
+            Snapshot.SnapshotType == InventorySnapshotType.PCTInventory ?
             $"{Snapshot.ScannedDetailQuantity:#,##0.00}" :
             $"{Snapshot.ScannedDetailQuantity:#0}";
 

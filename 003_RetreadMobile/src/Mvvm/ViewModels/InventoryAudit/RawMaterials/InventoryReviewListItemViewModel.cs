@@ -34,10 +34,9 @@ public partial class InventoryReviewListItemViewModel : BaseListItemViewModel
     public decimal OnHandQuantity => InventorySummary.OnHandQuantity.GetValueOrDefault();
 
     /// <summary>
-    /// Throws InvalidCastException unless the summary is a PCTInventorySnapshotDetail at run time;
-    /// a missing level reads as 0.
+    /// The stock level times the average weight; a missing one reads as 0.
     /// </summary>
-    public decimal OnHandWeight => ((PCTInventorySnapshotDetail)InventorySummary).ComputerStockLevel.GetValueOrDefault();
+    public decimal OnHandWeight => (InventorySummary.ComputerStockLevel * InventorySummary.ComputerAverageWeight).GetValueOrDefault();
 
     public decimal Quantity => InventorySummary.ScannedQuantity.GetValueOrDefault();
 
