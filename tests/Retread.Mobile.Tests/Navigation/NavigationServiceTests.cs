@@ -103,7 +103,7 @@ public class NavigationServiceTests
         Assert.Equal(MessageKeys.lblCancel, await cancelled);
 
         var theme = app.On(() => navigation.ShowRadioSelectWithTitleAsync("Theme", null, MessageKeys.ThemeAuto, MessageKeys.ThemeAuto, MessageKeys.ThemeDark));
-        app.Do($"tap {int.Parse(app.N(MessageKeys.ThemeDark)) - 1}");
+        app.Do($"tap {int.Parse(app.N("Dark")) - 1}");
         app.Do($"tap {app.N("Apply")}");
         Assert.Equal(MessageKeys.ThemeDark, await theme);
 
@@ -118,6 +118,7 @@ public class NavigationServiceTests
     {
         using var app = new AppOnDevice();
         var typed = app.On(() => Navigation(app).ShowEnterBarcodeDialogAsync());
+        Assert.DoesNotContain("<f030>", app.Do("screen"));
         var field = app.N("[]");
         app.Do($"type {field} 12");
         app.Do($"type {field} 12x");
