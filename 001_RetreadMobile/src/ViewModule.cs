@@ -25,10 +25,10 @@ using Retread.Mobile.Views;
 // joins in issue 9: using Retread.Mobile.Views.AdjustmentsClaim;
 // joins in issue 8: using Retread.Mobile.Views.Collection;
 // joins in issue 13: using Retread.Mobile.Views.Delivery;
-// joins in issue 15: using Retread.Mobile.Views.InventoryAudit;
+using Retread.Mobile.Views.InventoryAudit;
 // joins in issue 16: using Retread.Mobile.Views.InventoryAudit.Casings;
 // joins in issue 16: using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
-// joins in issue 15: using Retread.Mobile.Views.InventoryAudit.RawMaterials;
+using Retread.Mobile.Views.InventoryAudit.RawMaterials;
 // joins in issue 12: using Retread.Mobile.Views.LoadTruck;
 // joins in issue 14: using Retread.Mobile.Views.MoveCasings;
 // joins in issue 17: using Retread.Mobile.Views.PendingNRT;
@@ -118,13 +118,13 @@ public static class ViewModule
             // joins in issue 10: .AddTransient<ScannedBarcodeListView, ScannedBarcodeListViewModel>()
             // joins in issue 10: .AddTransient<TireInquiryEmailView, TireInquiryEmailViewModel>()
             // joins in issue 10: .AddTransient<BarcodeDetailsView, BarcodeDetailsViewModel>()
-            // joins in issue 15: .AddTransient<ActiveAuditListView, ActiveAuditListViewModel>()
-            // joins in issue 15: .AddTransient<InventoryListView, InventoryListViewModel>()
-            // joins in issue 15: .AddTransient<AddInventoryItemView, AddInventoryItemViewModel>()
-            // joins in issue 15: .AddTransient<RawMaterialSearchView, RawMaterialSearchViewModel>()
-            // joins in issue 15: .AddTransient<InventoryReviewView, InventoryReviewViewModel>()
-            // joins in issue 15: .AddTransient<ReviewFilterSortOptionsView, ReviewFilterSortOptionsViewModel>()
-            // joins in issue 15: .AddTransient<InventoryDetailView, InventoryDetailViewModel>()
+            .AddTransient<ActiveAuditListView, ActiveAuditListViewModel>()
+            .AddTransient<InventoryListView, InventoryListViewModel>()
+            .AddTransient<AddInventoryItemView, AddInventoryItemViewModel>()
+            .AddTransient<RawMaterialSearchView, RawMaterialSearchViewModel>()
+            .AddTransient<InventoryReviewView, InventoryReviewViewModel>()
+            .AddTransient<ReviewFilterSortOptionsView, ReviewFilterSortOptionsViewModel>()
+            .AddTransient<InventoryDetailView, InventoryDetailViewModel>()
             // joins in issue 16: .AddTransient<FinishedGoodsListView, FinishedGoodsListViewModel>()
             // joins in issue 16: .AddTransient<FinishedGoodsReviewView, FinishedGoodsReviewViewModel>()
             // joins in issue 16: .AddTransient<FinishedGoodsDetailView, FinishedGoodsDetailViewModel>()
@@ -227,13 +227,13 @@ public static class ViewModule
         // AddInventoryItem, RawMaterialSearch, InventoryReview, InventoryDetail), casings
         // (CasingSummaryList, CasingInventoryReview, CasingInventoryDetail) and finished goods
         // (FinishedGoods*).
-        // joins in issue 15: navigationService.Register<ActiveAuditListViewModel, ActiveAuditListView>();
-        // joins in issue 15: navigationService.Register<InventoryListViewModel, InventoryListView>();
-        // joins in issue 15: navigationService.Register<AddInventoryItemViewModel, AddInventoryItemView>();
-        // joins in issue 15: navigationService.Register<RawMaterialSearchViewModel, RawMaterialSearchView>();
-        // joins in issue 15: navigationService.Register<InventoryReviewViewModel, InventoryReviewView>();
-        // joins in issue 15: navigationService.Register<ReviewFilterSortOptionsViewModel, ReviewFilterSortOptionsView>();
-        // joins in issue 15: navigationService.Register<InventoryDetailViewModel, InventoryDetailView>();
+        navigationService.Register<ActiveAuditListViewModel, ActiveAuditListView>();
+        navigationService.Register<InventoryListViewModel, InventoryListView>();
+        navigationService.Register<AddInventoryItemViewModel, AddInventoryItemView>();
+        navigationService.Register<RawMaterialSearchViewModel, RawMaterialSearchView>();
+        navigationService.Register<InventoryReviewViewModel, InventoryReviewView>();
+        navigationService.Register<ReviewFilterSortOptionsViewModel, ReviewFilterSortOptionsView>();
+        navigationService.Register<InventoryDetailViewModel, InventoryDetailView>();
         // joins in issue 16: navigationService.Register<CasingSummaryListViewModel, CasingSummaryListView>();
         // joins in issue 16: navigationService.Register<CasingInventoryReviewViewModel, CasingInventoryReviewView>();
         // joins in issue 16: navigationService.Register<CasingInventoryDetailViewModel, CasingInventoryDetailView>();

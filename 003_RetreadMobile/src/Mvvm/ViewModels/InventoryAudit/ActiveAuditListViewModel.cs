@@ -18,6 +18,7 @@ public partial class ActiveAuditListViewModel(
     ILocalizationManager localizationManager,
     IInventorySnapshotService inventorySnapshotService,
     ICachedMasterDataProvider cachedMasterData,
+    IMasterDataService masterDataService,
     IUserSessionService userSessionService,
     IConnectivityService connectivityService) : BaseViewModel(navigationService, localizationManager)
 {
@@ -48,12 +49,14 @@ public partial class ActiveAuditListViewModel(
     public string QtyLabel => LocalizationManager.GetString(MessageKeys.Qty);
     public string WeightLabel => LocalizationManager.GetString(MessageKeys.Weight);
 
-    /// <summary>The parameter is the site (RetreadShop) whose audits are shown.</summary>
-    public override Task<bool> OnNavigatingTo(object parameter)
+    /// <summary>The audits shown are those of the user's site.</summary>
+    public override async Task<bool> OnNavigatingTo(object parameter)
     {
         PageTitle = LocalizationManager.GetString(MessageKeys.InventoryAudit);
-        Site = (RetreadShop)parameter;
-        return base.OnNavigatingTo(parameter);
+        var context = userSessionService.CurrentUserContext;
+        var shopId = context.SiteId ?? context.User.DefaultRetreadShopId;
+        Site = (await masterDataService.GetRetreadShopsAsync(x => x.Id == shopId)).First();
+        return await base.OnNavigatingTo(parameter);
     }
 
     /// <summary>Runs on arrival and on each return from an audit.</summary>
