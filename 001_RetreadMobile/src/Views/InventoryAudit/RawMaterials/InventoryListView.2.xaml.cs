@@ -332,6 +332,7 @@ public partial class InventoryListView : BaseContentPage
 
         SetBinding(ShowActionButtonProperty, new Binding("ShowActionMenu"));
         SetBinding(ActionButtonCommandProperty, new Binding("ShowOptionsCommand"));
+        SetValue(ActionButtonGlyphProperty, "\uF141");
         SetValue(ShowBottomBorderProperty, false);
         SetBinding(EnableBarcodeScanProperty, new Binding("IsBusy", converter: FindResource<IValueConverter>("InvertedBoolConverter")));
         SetBinding(BarcodeScanCommandProperty, new Binding("HandleBarcodeScannedCommand"));

@@ -140,8 +140,10 @@ public partial class InventoryListViewModel(
         }
     }
 
+    /// <summary>The audit's items (for the check of a count's item) and counts, from the server when it answers.</summary>
     private async Task LoadAsync()
     {
+        await inventorySnapshotService.GetPCTInventorySnapshotDetailsAsync(Snapshot.Id);
         var counts = await inventorySnapshotService.GetPCTInventoryDetailsAsync(Snapshot.Id);
         var items = new List<InventoryListItemViewModel>();
         foreach (var count in counts)
