@@ -62,6 +62,7 @@ public class RawMaterialAuditTests
         app.Do($"type {Field(app, "Weight")} 21");
         app.Do($"tap {app.N("SaveItem")}");
         app.Do("back");
+        app.Do("wait");
         Assert.Contains("UnsyncedEntriesLabel: 2", app.Do("screen"));
 
         await using var api = RetreadApiServer.Start("--Port", $"{port}");
