@@ -23,7 +23,7 @@ public class StartTests
         Assert.Equal("""
             == DashboardView: Home ==
               1 label   Welcome Anna Admin
-              2 label   No modules are available to you on this device.
+              2 button  InventoryAudit
               3 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
