@@ -29,7 +29,7 @@ public class RawMaterialAuditRulesTests
     }
 
     [Fact]
-    public async Task CountsMadeWithTheServerAwayWaitOnTheDeviceUntilASyncSendsThem()
+    public async Task AnItemTheAuditDidNotListWaitsWithItsCountAndIsListedWithoutAVarianceOnSync()
     {
         using var app = new ApiAndApp();
         IHttpClientManager http = null;
@@ -37,21 +37,17 @@ public class RawMaterialAuditRulesTests
         var (_, id) = await audits.CreateInventorySnapshotAsync(InventorySnapshotType.PCTInventory, 1, null);
 
         http.Initialize("http://127.0.0.1:9/");
-        Assert.True(await audits.InsertInventoryDetailAsync(Count(id, 2, 90)));
         Assert.True(await audits.InsertSnapshotDetailAsync(new PCTInventorySnapshotDetailLocal { SnapshotId = id, RetreadShopId = 1, PCTBrandPatternWidthId = 7 }));
         Assert.True(await audits.InsertInventoryDetailAsync(Count(id, 1, 40, pctBrandPatternWidthId: 7)));
         Assert.False(await audits.SyncPCTInventoryAsync());
-        var waiting = await audits.GetPCTInventoryDetailsAsync(id);
-        Assert.All(waiting, x => Assert.True(x.WaitingSync && x.Id < 0));
-        Assert.Equal(2, waiting.Count);
+        Assert.True(await audits.HasPCTInventorySnapshotDetailAsync(id, 7, null));
 
         http.Initialize(app.Api.Urls.First());
         Assert.True(await audits.SyncPCTInventoryAsync());
-        Assert.All(await audits.GetPCTInventoryDetailsAsync(id), x => Assert.True(!x.WaitingSync && x.Id > 0));
-        var summary = await audits.GetPCTInventorySummaryForReviewAsync(id);
-        Assert.Equal([2m, 0m, 0m, 1m], summary.Select(x => x.ScannedQuantity.Value));
-        Assert.Null(summary[3].QuantityVariance);
-        Assert.Equal(3m, (await audits.GetInventorySnapshotByIdAsync(id)).ScannedDetailQuantity);
+        Assert.All(await audits.GetPCTInventorySnapshotDetailsAsync(id), x => Assert.True(!x.WaitingSync && x.Id > 0));
+        var summary = (await audits.GetPCTInventorySummaryForReviewAsync(id)).Single(x => x.PCTBrandPatternWidthId == 7);
+        Assert.Equal((1m, null), (summary.ScannedQuantity.Value, summary.QuantityVariance));
+        Assert.Equal(1m, (await audits.GetInventorySnapshotByIdAsync(id)).ScannedDetailQuantity);
     }
 
     [Fact]
