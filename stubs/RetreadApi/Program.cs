@@ -39,6 +39,13 @@
 //   GET    api/inventorysnapshots/{id}/pct/details -> List<PCTInventoryDetail> (the counts)
 //   POST   api/inventorysnapshots/{id}/pct/details List<PCTInventoryDetail> -> the stored counts, new ones with ids
 //   GET    api/inventorysnapshots/{id}/pct/summary -> List<PCTInventorySummary>: counts against stock
+//   POST   api/receiving/lookup                 ReceivingCasingQuery -> ReceivingCasingQueryResult (the casing
+//                                                and its document) or ErrorCode NotFound, CasingAlreadyReceived,
+//                                                CasingWrongRetreadShop / CasingInTransferToAnotherDestination
+//   POST   api/receiving/lookup/batch           ReceivingCasingBatchQuery -> ReceivingCasingBatchResult
+//   GET    api/receiving/documents/{id}?type=   -> ReceivingDocumentSummary (seed key "Receiving")
+//   POST   api/receiving/upload                 UploadReceivingSessionQuery -> UploadReceivingSessionResult;
+//                                                receives the casings and records the receipt
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -81,6 +88,7 @@ namespace RetreadApi
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
             app.MapInventoryAuditRoutes(store);
+            ReceivingRoutes.Map(app);
             app.Start();
             return app;
         }
