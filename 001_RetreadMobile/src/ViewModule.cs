@@ -23,7 +23,7 @@ using Retread.Mobile.Mvvm.ViewModels.Support;
 using Retread.Mobile.Services;
 using Retread.Mobile.Views;
 // joins in issue 9: using Retread.Mobile.Views.AdjustmentsClaim;
-// joins in issue 8: using Retread.Mobile.Views.Collection;
+using Retread.Mobile.Views.Collection;
 // joins in issue 13: using Retread.Mobile.Views.Delivery;
 using Retread.Mobile.Views.InventoryAudit;
 // joins in issue 16: using Retread.Mobile.Views.InventoryAudit.Casings;
@@ -69,29 +69,29 @@ public static class ViewModule
             .AddSingleton<SplashPage, SplashViewModel>()
             .AddSingleton<DashboardView, DashboardViewModel>()
             .AddTransient<LoginView, LoginViewModel>()
-            // joins in issue 8: .AddTransient<WorkOrderListView, WorkOrderListViewModel>()
+            .AddTransient<WorkOrderListView, WorkOrderListViewModel>()
             .AddTransient<UpdatePasswordView, UpdatePasswordViewModel>()
             .AddTransient<PrivacyPolicyPage, PrivacyPolicyViewModel>()
             .AddTransient<TermsAndConditionsPage, TermsAndConditionsViewModel>()
             .AddTransient<SiteSelectionView, SiteSelectionViewModel>()
-            // joins in issue 8: .AddTransient<AddEditWorkOrderView, AddEditWorkOrderViewModel>()
+            .AddTransient<AddEditWorkOrderView, AddEditWorkOrderViewModel>()
             .AddTransient<SearchView, BaseSearchViewModel>()
             .AddTransient<SignatureView, SignatureViewModel>()
-            // joins in issue 8: .AddTransient<AccountSearchView, AccountSearchViewModel>()
-            // joins in issue 8: .AddTransient<AccountAdvancedSearchView, AccountAdvancedSearchViewModel>()
+            .AddTransient<AccountSearchView, AccountSearchViewModel>()
+            .AddTransient<AccountAdvancedSearchView, AccountAdvancedSearchViewModel>()
             .AddTransient<UpdatePasswordViewModel>()
-            // joins in issue 8: .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
-            // joins in issue 8: .AddTransient<AddEditCashAccountView, AddEditCashAccountViewModel>()
+            .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
+            .AddTransient<AddEditCashAccountView, AddEditCashAccountViewModel>()
             .AddTransient<SettingsPage, SettingsViewModel>()
             // joins in issue 9: .AddTransient<CasingListView, CasingListViewModel>()
-            // joins in issue 8: .AddTransient<WorkOrderEmailView, WorkOrderEmailViewModel>()
+            .AddTransient<WorkOrderEmailView, WorkOrderEmailViewModel>()
             // joins in issue 9: .AddTransient<CopyCasingView, CopyCasingViewModel>()
             // joins in issue 9: .AddTransient<CopyCasingOptionsView, CopyCasingOptionsViewModel>()
             // joins in issue 9: .AddTransient<AddEditCasingView, AddEditCasingViewModel>()
             .AddTransient<BarcodeCaptureView, BarcodeCaptureViewModel>()
             // joins in issue 9: .AddTransient<DuplicateBarcodeListView, DuplicateBarcodeListViewModel>()
-            // joins in issue 8: .AddTransient<WorkOrderSearchView, WorkOrderSearchViewModel>()
-            // joins in issue 8: .AddTransient<UploadedWorkOrderListView, UploadedWorkOrderListViewModel>()
+            .AddTransient<WorkOrderSearchView, WorkOrderSearchViewModel>()
+            .AddTransient<UploadedWorkOrderListView, UploadedWorkOrderListViewModel>()
             .AddTransient<ReceivingBarcodeListView, ReceivingBarcodeListViewModel>()
             .AddTransient<ReceivingSummaryView, ReceivingSummaryViewModel>()
             .AddTransient<ReceivingDocumentView, ReceivingDocumentViewModel>()
@@ -140,7 +140,7 @@ public static class ViewModule
             // joins in issue 14: .AddTransient<MoveCasingsEmailView, MoveCasingsEmailViewModel>()
             // joins in issue 14: .AddTransient<MoveCasingsDuplicateBarcodeListView, MoveCasingsDuplicateBarcodeListViewModel>()
             // joins in issue 14: .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
-            // joins in issue 14: .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
+            .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
             // joins in issue 14: .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
             // joins in issue 9: .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
             // joins in issue 9: .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
@@ -173,29 +173,29 @@ public static class ViewModule
         navigationService.Register<SplashViewModel, SplashPage>();
         navigationService.Register<DashboardViewModel, DashboardView>();
         navigationService.Register<LoginViewModel, LoginView>();
-        // joins in issue 8: navigationService.Register<WorkOrderListViewModel, WorkOrderListView>();
-        // joins in issue 8: navigationService.Register<AddEditWorkOrderViewModel, AddEditWorkOrderView>();
+        navigationService.Register<WorkOrderListViewModel, WorkOrderListView>();
+        navigationService.Register<AddEditWorkOrderViewModel, AddEditWorkOrderView>();
         // SearchView is paired with BaseSearchViewModel itself, not with a derived search view
         // model, so navigation must request BaseSearchViewModel to reach this view.
         navigationService.Register<BaseSearchViewModel, SearchView>();
         navigationService.Register<SignatureViewModel, SignatureView>();
-        // joins in issue 8: navigationService.Register<AccountSearchViewModel, AccountSearchView>();
-        // joins in issue 8: navigationService.Register<AccountAdvancedSearchViewModel, AccountAdvancedSearchView>();
+        navigationService.Register<AccountSearchViewModel, AccountSearchView>();
+        navigationService.Register<AccountAdvancedSearchViewModel, AccountAdvancedSearchView>();
         navigationService.Register<UpdatePasswordViewModel, UpdatePasswordView>();
-        // joins in issue 8: navigationService.Register<CashAccountSearchViewModel, CashAccountSearchView>();
-        // joins in issue 8: navigationService.Register<AddEditCashAccountViewModel, AddEditCashAccountView>();
+        navigationService.Register<CashAccountSearchViewModel, CashAccountSearchView>();
+        navigationService.Register<AddEditCashAccountViewModel, AddEditCashAccountView>();
         navigationService.Register<PrivacyPolicyViewModel, PrivacyPolicyPage>();
         navigationService.Register<TermsAndConditionsViewModel, TermsAndConditionsPage>();
         navigationService.Register<SettingsViewModel, SettingsPage>();
         // joins in issue 9: navigationService.Register<CasingListViewModel, CasingListView>();
         // joins in issue 9: navigationService.Register<AddEditCasingViewModel, AddEditCasingView>();
         navigationService.Register<BarcodeCaptureViewModel, BarcodeCaptureView>();
-        // joins in issue 8: navigationService.Register<WorkOrderEmailViewModel, WorkOrderEmailView>();
+        navigationService.Register<WorkOrderEmailViewModel, WorkOrderEmailView>();
         // joins in issue 9: navigationService.Register<DuplicateBarcodeListViewModel, DuplicateBarcodeListView>();
-        // joins in issue 8: navigationService.Register<WorkOrderSearchViewModel, WorkOrderSearchView>();
+        navigationService.Register<WorkOrderSearchViewModel, WorkOrderSearchView>();
         // joins in issue 9: navigationService.Register<CopyCasingViewModel, CopyCasingView>();
         // joins in issue 9: navigationService.Register<CopyCasingOptionsViewModel, CopyCasingOptionsView>();
-        // joins in issue 8: navigationService.Register<UploadedWorkOrderListViewModel, UploadedWorkOrderListView>();
+        navigationService.Register<UploadedWorkOrderListViewModel, UploadedWorkOrderListView>();
         navigationService.Register<SiteSelectionViewModel, SiteSelectionView>();
         navigationService.Register<ReceivingBarcodeListViewModel, ReceivingBarcodeListView>();
         navigationService.Register<ReceivingSummaryViewModel, ReceivingSummaryView>();
@@ -249,7 +249,7 @@ public static class ViewModule
         // joins in issue 14: navigationService.Register<MoveCasingsDocumentSummaryViewModel, MoveCasingsDocumentSummaryView>();
         // joins in issue 14: navigationService.Register<MoveCasingsDuplicateBarcodeListViewModel, MoveCasingsDuplicateBarcodeListView>();
         // joins in issue 14: navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
-        // joins in issue 14: navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
+        navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
         // joins in issue 14: navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
         // joins in issue 9: navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
         // joins in issue 9: navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();

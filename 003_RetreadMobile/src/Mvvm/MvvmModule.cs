@@ -35,6 +35,9 @@ public static class MvvmModule
         services.AddSingleton<IConnectivityService, ConnectivityService>();
         services.AddSingleton<IStorageService, StorageService>();
         services.AddSingleton<IMasterDataService, MasterDataService>();
+        services.AddSingleton<IWorkOrderService, WorkOrderService>();
+        services.AddSingleton<IAccountService, AccountService>();
+        services.AddSingleton<ILocationService, LocationService>();
         services.AddSingleton<IInventorySnapshotService, InventorySnapshotService>();
 
         // The labels library: the label layouts and the network label printer.
@@ -60,6 +63,7 @@ public static class MvvmModule
         services.AddSingleton<IInventorySnapshotRepository, InventorySnapshotRepository>();
         services.AddSingleton<IReceivingRepository, ReceivingRepository>();
         services.AddSingleton<IReceivingService, ReceivingService>();
+        services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.

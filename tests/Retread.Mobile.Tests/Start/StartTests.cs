@@ -23,9 +23,10 @@ public class StartTests
         Assert.Equal("""
             == DashboardView: Home ==
               1 label   Welcome Anna Admin
-              2 button  Receiving
-              3 button  InventoryAudit
-              4 button  Settings
+              2 button  Collection
+              3 button  Receiving
+              4 button  InventoryAudit
+              5 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");
