@@ -25,8 +25,9 @@ public class StartTests
               1 label   Welcome Anna Admin
               2 button  Collection
               3 button  Receiving
-              4 button  InventoryAudit
-              5 button  Settings
+              4 button  TireInquiry
+              5 button  InventoryAudit
+              6 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");
