@@ -38,6 +38,7 @@ public static class MvvmModule
         services.AddSingleton<IWorkOrderService, WorkOrderService>();
         services.AddSingleton<IAccountService, AccountService>();
         services.AddSingleton<ILocationService, LocationService>();
+        services.AddSingleton<IInventorySnapshotService, InventorySnapshotService>();
         services.AddSingleton<ITireInquiryService, TireInquiryService>();
 
         // The labels library: the label layouts and the network label printer.
@@ -60,6 +61,7 @@ public static class MvvmModule
         services.AddSingleton<IUserFavoriteRepository, UserFavoriteRepository>();
         services.AddSingleton<IMasterDataRepository, MasterDataRepository>();
         services.AddSingleton<ILocationRepository, LocationRepository>();
+        services.AddSingleton<IInventorySnapshotRepository, InventorySnapshotRepository>();
         services.AddSingleton<ITireInquiryRepository, TireInquiryRepository>();
         services.AddSingleton<IReceivingRepository, ReceivingRepository>();
         services.AddSingleton<IReceivingService, ReceivingService>();
