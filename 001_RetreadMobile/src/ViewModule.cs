@@ -26,8 +26,8 @@ using Retread.Mobile.Views;
 using Retread.Mobile.Views.Collection;
 // joins in issue 13: using Retread.Mobile.Views.Delivery;
 using Retread.Mobile.Views.InventoryAudit;
-// joins in issue 16: using Retread.Mobile.Views.InventoryAudit.Casings;
-// joins in issue 16: using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
+using Retread.Mobile.Views.InventoryAudit.Casings;
+using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Views.InventoryAudit.RawMaterials;
 // joins in issue 12: using Retread.Mobile.Views.LoadTruck;
 // joins in issue 14: using Retread.Mobile.Views.MoveCasings;
@@ -125,14 +125,14 @@ public static class ViewModule
             .AddTransient<InventoryReviewView, InventoryReviewViewModel>()
             .AddTransient<ReviewFilterSortOptionsView, ReviewFilterSortOptionsViewModel>()
             .AddTransient<InventoryDetailView, InventoryDetailViewModel>()
-            // joins in issue 16: .AddTransient<FinishedGoodsListView, FinishedGoodsListViewModel>()
-            // joins in issue 16: .AddTransient<FinishedGoodsReviewView, FinishedGoodsReviewViewModel>()
-            // joins in issue 16: .AddTransient<FinishedGoodsDetailView, FinishedGoodsDetailViewModel>()
-            // joins in issue 16: .AddTransient<FinishedGoodsImportView, FinishedGoodsImportViewModel>()
-            // joins in issue 16: .AddTransient<CasingSummaryListView, CasingSummaryListViewModel>()
-            // joins in issue 16: .AddTransient<CasingInventoryReviewView, CasingInventoryReviewViewModel>()
-            // joins in issue 16: .AddTransient<CasingInventoryDetailView, CasingInventoryDetailViewModel>()
-            // joins in issue 16: .AddTransient<DuplicateBarcodeView, DuplicateBarcodeViewModel>()
+            .AddTransient<FinishedGoodsListView, FinishedGoodsListViewModel>()
+            .AddTransient<FinishedGoodsReviewView, FinishedGoodsReviewViewModel>()
+            .AddTransient<FinishedGoodsDetailView, FinishedGoodsDetailViewModel>()
+            .AddTransient<FinishedGoodsImportView, FinishedGoodsImportViewModel>()
+            .AddTransient<CasingSummaryListView, CasingSummaryListViewModel>()
+            .AddTransient<CasingInventoryReviewView, CasingInventoryReviewViewModel>()
+            .AddTransient<CasingInventoryDetailView, CasingInventoryDetailViewModel>()
+            .AddTransient<DuplicateBarcodeView, DuplicateBarcodeViewModel>()
             // joins in issue 14: .AddTransient<AddEditMoveCasingCasingView, AddEditMoveCasingCasingViewModel>()
             // joins in issue 14: .AddTransient<AddEditMoveCasingDeliveryNoteView, AddEditMoveCasingDeliveryNoteViewModel>()
             // joins in issue 14: .AddTransient<MoveCasingsListView, MoveCasingsListVewModel>()
@@ -234,14 +234,14 @@ public static class ViewModule
         navigationService.Register<InventoryReviewViewModel, InventoryReviewView>();
         navigationService.Register<ReviewFilterSortOptionsViewModel, ReviewFilterSortOptionsView>();
         navigationService.Register<InventoryDetailViewModel, InventoryDetailView>();
-        // joins in issue 16: navigationService.Register<CasingSummaryListViewModel, CasingSummaryListView>();
-        // joins in issue 16: navigationService.Register<CasingInventoryReviewViewModel, CasingInventoryReviewView>();
-        // joins in issue 16: navigationService.Register<CasingInventoryDetailViewModel, CasingInventoryDetailView>();
-        // joins in issue 16: navigationService.Register<FinishedGoodsListViewModel, FinishedGoodsListView>();
-        // joins in issue 16: navigationService.Register<FinishedGoodsReviewViewModel, FinishedGoodsReviewView>();
-        // joins in issue 16: navigationService.Register<FinishedGoodsDetailViewModel, FinishedGoodsDetailView>();
-        // joins in issue 16: navigationService.Register<FinishedGoodsImportViewModel, FinishedGoodsImportView>();
-        // joins in issue 16: navigationService.Register<DuplicateBarcodeViewModel, DuplicateBarcodeView>();
+        navigationService.Register<CasingSummaryListViewModel, CasingSummaryListView>();
+        navigationService.Register<CasingInventoryReviewViewModel, CasingInventoryReviewView>();
+        navigationService.Register<CasingInventoryDetailViewModel, CasingInventoryDetailView>();
+        navigationService.Register<FinishedGoodsListViewModel, FinishedGoodsListView>();
+        navigationService.Register<FinishedGoodsReviewViewModel, FinishedGoodsReviewView>();
+        navigationService.Register<FinishedGoodsDetailViewModel, FinishedGoodsDetailView>();
+        navigationService.Register<FinishedGoodsImportViewModel, FinishedGoodsImportView>();
+        navigationService.Register<DuplicateBarcodeViewModel, DuplicateBarcodeView>();
         // joins in issue 14: navigationService.Register<AddEditMoveCasingCasingViewModel, AddEditMoveCasingCasingView>();
         // joins in issue 14: navigationService.Register<AddEditMoveCasingDeliveryNoteViewModel, AddEditMoveCasingDeliveryNoteView>();
         // joins in issue 14: navigationService.Register<MoveCasingsListVewModel, MoveCasingsListView>();

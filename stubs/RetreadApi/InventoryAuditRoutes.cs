@@ -29,11 +29,12 @@ public static class InventoryAuditRoutes
         app.MapGet($"{Api}/{{id}}/pct/details", (long id, HttpContext http) => RetreadApiServer.WithUser(http, _ => audits.Counts(id)));
         app.MapPost($"{Api}/{{id}}/pct/details", (long id, List<PCTInventoryDetail> x, HttpContext http) => RetreadApiServer.WithUser(http, user => audits.SaveCounts(id, user, x)));
         app.MapGet($"{Api}/{{id}}/pct/summary", (long id, HttpContext http) => RetreadApiServer.WithUser(http, _ => audits.Summary(id)));
+        app.MapTireAuditRoutes(audits);
     }
 }
 
 /// <summary>The audits, their listed items (snapshot details) and their counts.</summary>
-public sealed class InventoryAudits
+public sealed partial class InventoryAudits
 {
     private readonly ApiStore _store;
     private readonly Lock _lock = new();
@@ -43,6 +44,7 @@ public sealed class InventoryAudits
     {
         _store = store;
         _data = JsonNode.Parse(File.ReadAllText(seedPath))["InventoryAudit"]?.Deserialize<Seed>(new JsonSerializerOptions { PropertyNameCaseInsensitive = true }) ?? new Seed();
+        LoadTires(seedPath);
     }
 
     /// <summary>The shop's audits that are open or under review, newest last.</summary>
@@ -105,6 +107,7 @@ public sealed class InventoryAudits
                 }
             }
 
+            TakeStock(snapshot);
             return new APIResponse<InventorySnapshot> { Data = snapshot };
         }
     }
@@ -125,6 +128,7 @@ public sealed class InventoryAudits
     public APIResponse Complete(long id) => WithOpen(id, x =>
     {
         x.SnapshotStatus = InventorySnapshotStatus.Complete;
+        ArchiveNotScanned(x);
         x.IsActive = false;
         x.UpdatedAt = DateTime.UtcNow;
         return new APIResponse();
@@ -207,6 +211,10 @@ public sealed class InventoryAudits
         {
             x.ScannedDetailQuantity = _data.PCTDetails.Where(d => d.SnapshotId == x.Id).Sum(d => d.Quantity);
             x.ScannedDetailWeight = _data.PCTDetails.Where(d => d.SnapshotId == x.Id).Sum(d => d.Weight);
+        }
+        else
+        {
+            x.ScannedDetailQuantity = Details(x.Id).Count(d => d.IsScanned);
         }
 
         return x;

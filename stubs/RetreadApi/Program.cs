@@ -39,6 +39,18 @@
 //   GET    api/inventorysnapshots/{id}/pct/details -> List<PCTInventoryDetail> (the counts)
 //   POST   api/inventorysnapshots/{id}/pct/details List<PCTInventoryDetail> -> the stored counts, new ones with ids
 //   GET    api/inventorysnapshots/{id}/pct/summary -> List<PCTInventorySummary>: counts against stock
+//   Casing and finished-goods audits (TireAuditRoutes.cs; {kind} is casings or finishedgoods):
+//   GET    api/inventorysnapshots/{id}/{kind}   -> List<TireInventorySnapshotDetail>, scanned or not
+//   POST   api/inventorysnapshots/{id}/{kind}/scan?retreadShopId=&barcode= (or &casingId=)
+//                                                -> TireInventorySnapshotDetailQueryResult; a barcode two tires
+//                                                carry: InventoryAuditDuplicateCasingBarcode with the tires
+//   DELETE api/inventorysnapshots/{id}/{kind}/{detailId} -> takes the scan back
+//   GET    api/inventorysnapshots/{id}/tire/summary -> List<TireInventorySummary>: scanned against listed
+//   POST   api/inventorysnapshots/{id}/tire/summarydetails TireInventorySummaryDetailRequestQuery
+//                                                -> List<TireInventorySummaryDetail> of one summary row
+//   GET    api/inventorysnapshots/{id}/finishedgoods/importfiles?retreadShopId= -> List<FinishedGoodsImportFile>
+//   POST   api/inventorysnapshots/{id}/finishedgoods/importfiles FinishedGoodsImportFileAssignmentRequest
+//                                                -> scans the files' barcodes into the audit
 //   POST   api/receiving/lookup                 ReceivingCasingQuery -> ReceivingCasingQueryResult (the casing
 //                                                and its document) or ErrorCode NotFound, CasingAlreadyReceived,
 //                                                CasingWrongRetreadShop / CasingInTransferToAnotherDestination

@@ -6,6 +6,7 @@ using Microsoft.Maui.Devices;
 using Retread.Mobile.Api.Models;
 using Retread.Mobile.Api.Models.Constants;
 using Retread.Mobile.Api.Models.Queries;
+using Retread.Mobile.Api.Models.Responses;
 using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Data;
 using Retread.Mobile.Mvvm.Extensions;
@@ -20,8 +21,8 @@ namespace Retread.Mobile.Mvvm.Repositories;
 /// A raw-material (PCT) count is sent to the server at once; without the server it is stored
 /// under a local (negative) id, waiting to sync, and SyncPCTInventoryAsync sends it later. The
 /// server's rows then replace the local ones. Calls that need the server answer the API's error
-/// code, or ServiceQueryFailure when it cannot be reached. The casing and finished-goods (tire)
-/// members are not written yet: they throw NotImplementedException.
+/// code, or ServiceQueryFailure when it cannot be reached. A casing or finished-goods (tire) scan
+/// goes to the server, which checks it; the audit's tires are stored as they are read.
 /// </summary>
 internal class InventorySnapshotRepository(
     IDbContextFactory<RetreadMobileDbContext> dbFactory,
@@ -235,30 +236,125 @@ internal class InventorySnapshotRepository(
         return synced;
     }
 
-    public Task<APIResponse<FinishedGoodsSnapshotDetailResult>> ScanFinishedGoodsSnapshotDetailAsync(long scannedAtRetreadShopId, long snapshotId, string barcode) => throw new NotImplementedException();
+    public async Task<APIResponse<FinishedGoodsSnapshotDetailResult>> ScanFinishedGoodsSnapshotDetailAsync(long scannedAtRetreadShopId, long snapshotId, string barcode)
+        => ToFinishedGoodsResult(await ScanAsync(snapshotId, "finishedgoods", $"retreadShopId={scannedAtRetreadShopId}&barcode={Uri.EscapeDataString(barcode)}"));
 
-    public Task<APIResponse<FinishedGoodsSnapshotDetailResult>> ScanFinishedGoodsSnapshotDetailByCasingIdAsync(long scannedAtRetreadShopId, long snapshotId, long casingId) => throw new NotImplementedException();
+    public async Task<APIResponse<FinishedGoodsSnapshotDetailResult>> ScanFinishedGoodsSnapshotDetailByCasingIdAsync(long scannedAtRetreadShopId, long snapshotId, long casingId)
+        => ToFinishedGoodsResult(await ScanAsync(snapshotId, "finishedgoods", $"retreadShopId={scannedAtRetreadShopId}&casingId={casingId}"));
 
-    public Task<APIResponse<CasingSnapshotDetailResult>> ScanCasingSnapshotDetailAsync(long scannedAtRetreadShopId, long snapshotId, string barcode) => throw new NotImplementedException();
+    public async Task<APIResponse<CasingSnapshotDetailResult>> ScanCasingSnapshotDetailAsync(long scannedAtRetreadShopId, long snapshotId, string barcode)
+        => ToCasingResult(await ScanAsync(snapshotId, "casings", $"retreadShopId={scannedAtRetreadShopId}&barcode={Uri.EscapeDataString(barcode)}"));
 
-    public Task<APIResponse<CasingSnapshotDetailResult>> ScanCasingSnapshotDetailByCasingIdAsync(long scannedAtRetreadShopId, long snapshotId, long casingId) => throw new NotImplementedException();
+    public async Task<APIResponse<CasingSnapshotDetailResult>> ScanCasingSnapshotDetailByCasingIdAsync(long scannedAtRetreadShopId, long snapshotId, long casingId)
+        => ToCasingResult(await ScanAsync(snapshotId, "casings", $"retreadShopId={scannedAtRetreadShopId}&casingId={casingId}"));
 
-    public Task<bool> DeleteFinishedGoodsSnapshotDetailAsync(long snapshotId, long snapshotDetailId) => throw new NotImplementedException();
+    public async Task<bool> DeleteFinishedGoodsSnapshotDetailAsync(long snapshotId, long snapshotDetailId)
+    {
+        var deleted = (await CallAsync(() => httpClientManager.Delete<APIResponse>($"{Api}/{snapshotId}/finishedgoods/{snapshotDetailId}")))?.IsSuccess == true;
+        await GetFinishedGoodsSnapshotDetailsAsync(snapshotId);
+        return deleted;
+    }
 
-    public Task<bool> DeleteCasingSnapshotDetailAsync(long snapshotId, long snapshotDetailId) => throw new NotImplementedException();
+    public async Task<bool> DeleteCasingSnapshotDetailAsync(long snapshotId, long snapshotDetailId)
+    {
+        var deleted = (await CallAsync(() => httpClientManager.Delete<APIResponse>($"{Api}/{snapshotId}/casings/{snapshotDetailId}")))?.IsSuccess == true;
+        await GetCasingSnapshotDetailsAsync(snapshotId);
+        return deleted;
+    }
 
-    public Task<List<TireInventorySummary>> GetTireInventorySummaryForReviewAsync(long snapshotId) => throw new NotImplementedException();
+    public async Task<List<TireInventorySummary>> GetTireInventorySummaryForReviewAsync(long snapshotId)
+    {
+        var response = await CallAsync(() => httpClientManager.Get<APIResponse<List<TireInventorySummary>>>($"{Api}/{snapshotId}/tire/summary"));
+        return response?.IsSuccess == true ? response.Data : [];
+    }
 
-    public Task<List<TireInventorySummaryDetail>> GetTireInventorySummaryDetailsForReviewAsync(long snapshotId, long itemCodeId, int? tireSizeId, int? tirePatternId,
-        long? retreadTirePatternId, string grade, string finishedGoodItemTwoOrThreePartCode) => throw new NotImplementedException();
+    public async Task<List<TireInventorySummaryDetail>> GetTireInventorySummaryDetailsForReviewAsync(long snapshotId, long itemCodeId, int? tireSizeId, int? tirePatternId,
+        long? retreadTirePatternId, string grade, string finishedGoodItemTwoOrThreePartCode)
+    {
+        var query = new TireInventorySummaryDetailRequestQuery
+        {
+            SnapshotId = snapshotId,
+            ItemCodeId = itemCodeId,
+            TireSizeId = tireSizeId,
+            TirePatternId = tirePatternId,
+            RetreadPatternId = retreadTirePatternId,
+            Grade = grade,
+            FinishedGoodItemTwoOrThreePartCode = finishedGoodItemTwoOrThreePartCode,
+        };
+        var response = await CallAsync(() => httpClientManager.Post<APIResponse<List<TireInventorySummaryDetail>>, TireInventorySummaryDetailRequestQuery>($"{Api}/{snapshotId}/tire/summarydetails", query));
+        return response?.IsSuccess == true ? response.Data : [];
+    }
 
-    public Task<List<FinishedGoodsSnapshotDetail>> GetFinishedGoodsSnapshotDetailsAsync(long snapshotId) => throw new NotImplementedException();
+    /// <summary>The audit's finished goods, scanned or not: the server's replace the stored ones; without it, the stored ones.</summary>
+    public async Task<List<FinishedGoodsSnapshotDetail>> GetFinishedGoodsSnapshotDetailsAsync(long snapshotId)
+    {
+        var response = await CallAsync(() => httpClientManager.Get<APIResponse<List<TireInventorySnapshotDetail>>>($"{Api}/{snapshotId}/finishedgoods"));
+        if (response?.IsSuccess == true)
+        {
+            await SaveAsync(async db =>
+            {
+                await db.FinishedGoodsSnapshotDetails.Where(x => x.SnapshotId == snapshotId).ExecuteDeleteAsync();
+                db.FinishedGoodsSnapshotDetails.AddRange(response.Data.Select(x => new FinishedGoodsSnapshotDetail(x)));
+            });
+        }
 
-    public Task<List<FinishedGoodsImportFile>> GetFinishedGoodsImportFileAsync(long snapshotId, long retreadShopId) => throw new NotImplementedException();
+        return await dbFactory.ReadAsync(db => db.FinishedGoodsSnapshotDetails.Where(x => x.SnapshotId == snapshotId).OrderBy(x => x.ScannedAt).ToListAsync());
+    }
 
-    public Task<bool> AssignFinishedGoodsImportFiles(long snapshotId, long retreadShopId, DateTime lastDownloadedDate, List<long> fileIds) => throw new NotImplementedException();
+    public async Task<List<FinishedGoodsImportFile>> GetFinishedGoodsImportFileAsync(long snapshotId, long retreadShopId)
+    {
+        var response = await CallAsync(() => httpClientManager.Get<APIResponse<List<FinishedGoodsImportFile>>>($"{Api}/{snapshotId}/finishedgoods/importfiles?retreadShopId={retreadShopId}"));
+        return response?.IsSuccess == true ? response.Data : [];
+    }
 
-    public Task<List<CasingSnapshotDetail>> GetCasingSnapshotDetailsAsync(long snapshotId) => throw new NotImplementedException();
+    public async Task<bool> AssignFinishedGoodsImportFiles(long snapshotId, long retreadShopId, DateTime lastDownloadedDate, List<long> fileIds)
+    {
+        var request = new FinishedGoodsImportFileAssignmentRequest { RetreadShopId = retreadShopId, ImportFileIds = fileIds, UpdatedAfter = lastDownloadedDate };
+        return (await CallAsync(() => httpClientManager.Post<APIResponse, FinishedGoodsImportFileAssignmentRequest>($"{Api}/{snapshotId}/finishedgoods/importfiles", request)))?.IsSuccess == true;
+    }
+
+    /// <summary>The audit's casings, scanned or not: the server's replace the stored ones; without it, the stored ones.</summary>
+    public async Task<List<CasingSnapshotDetail>> GetCasingSnapshotDetailsAsync(long snapshotId)
+    {
+        var response = await CallAsync(() => httpClientManager.Get<APIResponse<List<TireInventorySnapshotDetail>>>($"{Api}/{snapshotId}/casings"));
+        if (response?.IsSuccess == true)
+        {
+            await SaveAsync(async db =>
+            {
+                await db.CasingSnapshotDetails.Where(x => x.SnapshotId == snapshotId).ExecuteDeleteAsync();
+                db.CasingSnapshotDetails.AddRange(response.Data.Select(x => new CasingSnapshotDetail(x)));
+            });
+        }
+
+        return await dbFactory.ReadAsync(db => db.CasingSnapshotDetails.Where(x => x.SnapshotId == snapshotId).OrderBy(x => x.ScannedAt).ToListAsync());
+    }
+
+    /// <summary>A tire scan: the server's answer, or ServiceQueryFailure when it cannot be reached.</summary>
+    private async Task<APIResponse<TireInventorySnapshotDetailQueryResult>> ScanAsync(long snapshotId, string kind, string query)
+        => await CallAsync(() => httpClientManager.Post<APIResponse<TireInventorySnapshotDetailQueryResult>, object>($"{Api}/{snapshotId}/{kind}/scan?{query}", new { }))
+            ?? new APIResponse<TireInventorySnapshotDetailQueryResult> { ErrorCode = ErrorCodes.ServiceQueryFailure };
+
+    private static APIResponse<CasingSnapshotDetailResult> ToCasingResult(APIResponse<TireInventorySnapshotDetailQueryResult> response) => new()
+    {
+        ErrorCode = response.ErrorCode,
+        ErrorMessage = response.ErrorMessage,
+        Data = response.Data == null ? null! : new CasingSnapshotDetailResult
+        {
+            CasingSnapshotDetail = response.Data.TireInventorySnapshotDetail == null ? null! : new CasingSnapshotDetail(response.Data.TireInventorySnapshotDetail),
+            DuplicateBarcodeList = response.Data.DuplicateBarcodeList.Select(x => new CasingSnapshotDetail(x)).ToList(),
+        },
+    };
+
+    private static APIResponse<FinishedGoodsSnapshotDetailResult> ToFinishedGoodsResult(APIResponse<TireInventorySnapshotDetailQueryResult> response) => new()
+    {
+        ErrorCode = response.ErrorCode,
+        ErrorMessage = response.ErrorMessage,
+        Data = response.Data == null ? null! : new FinishedGoodsSnapshotDetailResult
+        {
+            FinishedGoodsSnapshotDetail = response.Data.TireInventorySnapshotDetail == null ? null! : new FinishedGoodsSnapshotDetail(response.Data.TireInventorySnapshotDetail),
+            DuplicateBarcodeList = response.Data.DuplicateBarcodeList.Select(x => new FinishedGoodsSnapshotDetail(x)).ToList(),
+        },
+    };
 
     /// <summary>The server's rows, or null when it answers a refusal or cannot be reached.</summary>
     private async Task<List<PCTInventoryDetailLocal>?> PostDetailsAsync(long snapshotId, List<PCTInventoryDetailLocal> counts)

@@ -11,8 +11,13 @@ public partial class CasingInventoryDetailView : BaseContentPage
 {
 	#region Private Classes
 
+	/// <summary>The casing rows (the list's item template); their resources are the page's.</summary>
+	private object LoadDataTemplate() => new dy { parentValues = [this] }.LoadDataTemplate();
+
 	private sealed partial class dy
 	{
+		public object[] parentValues = null!;
+
 		/// <summary>
 		/// Builds the cell for one list item. All bindings without a source resolve against the
 		/// item.
@@ -198,9 +203,7 @@ public partial class CasingInventoryDetailView : BaseContentPage
 		{
 			foreach (object parent in parentValues)
 			{
-				// Checking IsResourcesCreated first avoids creating an empty resource dictionary
-				// on a parent that never had one.
-				if (parent is IResourcesProvider { IsResourcesCreated: true } provider && provider.Resources.TryGetValue(key, out object value))
+				if (parent is VisualElement provider && provider.Resources.TryGetValue(key, out object value))
 				{
 					return value;
 				}

@@ -21,13 +21,6 @@ public partial class CasingInventoryReviewView : BaseContentPage
     private CasingInventoryReviewView view;
     private AlternatingColorListView reviewItemsListView;
 
-    public required CasingInventoryReviewViewModel ViewModel { get; set; }
-
-    public CasingInventoryReviewView()
-    {
-        InitializeComponent();
-    }
-
     /// <summary>
     /// Builds the page in code, so the view-local resources are added first and later lookups can
     /// find them before application resources.
@@ -47,7 +40,7 @@ public partial class CasingInventoryReviewView : BaseContentPage
 
         SetValue(ShowActionButtonProperty, true);
         SetValue(ActionButtonGlyphProperty, CheckGlyph);
-        SetBinding(ActionButtonCommandProperty, "CompleteReviewCommand");
+        SetBinding(ActionButtonCommandProperty, new Binding("CompleteReviewCommand"));
         SetValue(ShowBottomBorderProperty, false);
 
         var contentGrid = new Grid

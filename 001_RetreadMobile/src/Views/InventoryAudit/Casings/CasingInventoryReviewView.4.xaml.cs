@@ -1,25 +1,12 @@
 namespace Retread.Mobile.Views.InventoryAudit.Casings;
 
-using CommunityToolkit.Maui.Alerts;
-using CommunityToolkit.Maui.Core;
-using Retread.Mobile.Api.Models.InventoryAudit;
 using Retread.Mobile.Controls;
-using Retread.Mobile.Data.Api;
-using Retread.Mobile.Data.Enums;
-using Retread.Mobile.Data.Extensions;
-using Retread.Mobile.Data.Interface.InventoryAudit;
-using Retread.Mobile.Data.Workarounds;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
-using Retread.Mobile.Resources.Strings;
-using Retread.Mobile.Services;
-using Microsoft.Extensions.Logging;
 
 public partial class CasingInventoryReviewView : BaseContentPage
 {
-	public CasingInventoryReviewView()
-	{
-		this.InitializeComponent();
-	}
+	/// <summary>The review rows (the list's item template).</summary>
+	private object LoadReviewListItemTemplate() => CreateReviewItemCell();
 
 	/// <summary>
 	/// Builds the template for one review row: an optional notice, size and grade with the item

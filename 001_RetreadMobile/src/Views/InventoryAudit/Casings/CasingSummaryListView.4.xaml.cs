@@ -337,10 +337,9 @@ public partial class CasingSummaryListView : BaseContentPage
             Text = "\uF142"
         };
         var optionsBehavior = new EventToCommandBehavior { EventName = "Clicked" };
-        // The command is bound through the element named "view" so that it reaches the page's view
-        // model, while the parameter binding "." passes the row's own casing item as the command
+        // The command is bound through the page so that it reaches the page's view model, while the parameter binding "." passes the row's own casing item as the command
         // argument.
-        optionsBehavior.SetBinding(EventToCommandBehavior.CommandProperty, new Binding("BindingContext.ShowItemOptionsCommand", source: FindByName("view")));
+        optionsBehavior.SetBinding(EventToCommandBehavior.CommandProperty, new Binding("BindingContext.ShowItemOptionsCommand", source: this));
         optionsBehavior.SetBinding(EventToCommandBehavior.CommandParameterProperty, new Binding("."));
         optionsButton.Behaviors.Add(optionsBehavior);
         validGrid.Add(optionsButton, 3, 0);

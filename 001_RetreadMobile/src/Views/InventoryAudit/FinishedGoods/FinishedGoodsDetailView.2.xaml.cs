@@ -10,6 +10,9 @@ public partial class FinishedGoodsDetailView : BaseContentPage
 {
     private sealed partial class dt
     {
+        public FinishedGoodsDetailView root = null!;
+        public object[] parentValues = null!;
+
         /// <summary>
         /// Builds one list row. The grid has 21-unit side gutters in columns 0 and 3 and 11-unit
         /// spacer rows 0 and 6, so content sits in columns 1 and 2 and rows 1 to 5.

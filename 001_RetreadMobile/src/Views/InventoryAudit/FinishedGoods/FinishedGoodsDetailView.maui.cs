@@ -12,5 +12,10 @@ public partial class FinishedGoodsDetailView : BaseContentPage
     /// so the layout can rely on navigation being set up.
     /// </summary>
     public FinishedGoodsDetailView(Mvvm.Services.INavigationService navigationService) : base(navigationService)
-        => InitializeComponent();
+    {
+        InitializeComponent();
+        OnBuilt();
+    }
+
+    partial void OnBuilt();
 }

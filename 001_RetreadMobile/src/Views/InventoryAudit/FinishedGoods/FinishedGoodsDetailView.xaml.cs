@@ -9,13 +9,12 @@ namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
 public partial class FinishedGoodsDetailView : BaseContentPage
 {
-	public FinishedGoodsDetailView()
+	/// <summary>Called by the constructor (FinishedGoodsDetailView.maui.cs) once the page is built.</summary>
+	partial void OnBuilt()
 	{
-		InitializeComponent();
-
 		ShowActionButton = false;
-        ShowBottomBorder = false;
-    }
+		ShowBottomBorder = false;
+	}
 
 	/// <summary>
 	/// Builds the page in code; the converter and item template go into Resources before any

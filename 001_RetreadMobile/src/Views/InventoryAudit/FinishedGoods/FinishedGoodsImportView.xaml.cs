@@ -1,3 +1,4 @@
+using Microsoft.Maui.Controls.Internals;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
 
@@ -5,10 +6,15 @@ namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
 public partial class FinishedGoodsImportView : BaseContentPage
 {
+    private FinishedGoodsImportView view = null!;
+
     public FinishedGoodsImportView()
     {
         InitializeComponent();
     }
+
+    /// <summary>The file rows (the list's item template).</summary>
+    private object LoadDataTemplate() => CreateImportItemTemplate().CreateContent();
 
     private DataTemplate CreateImportItemTemplate()
     {

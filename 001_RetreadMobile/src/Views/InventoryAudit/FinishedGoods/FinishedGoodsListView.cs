@@ -13,6 +13,8 @@ public partial class FinishedGoodsListView : BaseContentPage
 {
     private sealed partial class ItemDataTemplate
     {
+        public object[] parentValues = null!;
+
         internal object LoadDataTemplate()
         {
             // Takes the first FinishedGoodsListView among parentValues; it is used only as the

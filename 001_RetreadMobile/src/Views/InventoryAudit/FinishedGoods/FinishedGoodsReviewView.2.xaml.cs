@@ -7,11 +7,11 @@ namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
 public partial class FinishedGoodsReviewView : BaseContentPage
 {
-    public FinishedGoodsReviewView(FinishedGoodsReviewViewModel viewModel)
-    {
-        InitializeComponent();
-        BindingContext = viewModel;
-    }
+    private FinishedGoodsReviewView view = null!;
+    private AlternatingColorListView reviewItemsListView = null!;
+
+    /// <summary>The review rows (the list's item template).</summary>
+    private object LoadReviewListItemTemplate() => new dx().LoadDataTemplate();
 
     private void InitializeComponent()
     {

@@ -1,15 +1,9 @@
 using CommunityToolkit.Maui.Markup;
 using Microsoft.Maui;
-using Retread.Mobile.Constants;
-using Retread.Mobile.CustomControls.BarcodeScanner;
-using Retread.Mobile.Interfaces;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
 using System.Collections.Specialized;
 using Microsoft.Maui.Storage;
-using Retread.Mobile.Mvvm.ViewModels.Common;
-using Retread.Mobile.Services.Api;
-using static Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods.FinishedGoodsReviewViewModel;
 
 namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 

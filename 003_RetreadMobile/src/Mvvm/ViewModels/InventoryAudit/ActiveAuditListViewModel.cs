@@ -5,7 +5,10 @@ using Retread.Mobile.Api.Models;
 using Retread.Mobile.Api.Models.Constants;
 using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
+using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
+using Retread.Mobile.Mvvm.ViewModels.Search;
 
 namespace Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
 
@@ -23,7 +26,7 @@ public partial class ActiveAuditListViewModel(
     IConnectivityService connectivityService) : BaseViewModel(navigationService, localizationManager)
 {
     /// <summary>Each audit type with its label and the permission that lets a user start and delete one.</summary>
-    private static readonly (InventorySnapshotType Type, string LabelKey, string Feature, string Administer)[] AuditTypes =
+    internal static readonly (InventorySnapshotType Type, string LabelKey, string Feature, string Administer)[] AuditTypes =
     [
         (InventorySnapshotType.PCTInventory, MessageKeys.RawMaterialsAudit, MobilePermission.InventoryAudit.RawMaterials.Feature, MobilePermission.InventoryAudit.RawMaterials.Operations.Administer),
         (InventorySnapshotType.FinishedGoodsInventory, MessageKeys.FinishedGoodsAudit, MobilePermission.InventoryAudit.FinishedGoods.Feature, MobilePermission.InventoryAudit.FinishedGoods.Operations.Administer),
@@ -103,11 +106,33 @@ public partial class ActiveAuditListViewModel(
                 SnapshotType = item.TypeLabel,
             });
         }
+        else if (item.Snapshot.SnapshotType is InventorySnapshotType.CasingInventory or InventorySnapshotType.CustomerCasingInventory)
+        {
+            await NavigationService.PushAsync<CasingSummaryListViewModel, CasingInventoryReviewViewModelParameters>(new CasingInventoryReviewViewModelParameters
+            {
+                SnapshotService = inventorySnapshotService,
+                CachedMasterData = cachedMasterData,
+                Site = Site,
+                Snapshot = item.Snapshot,
+                SnapshotType = item.TypeLabel,
+            });
+        }
+        else
+        {
+            await NavigationService.PushAsync<FinishedGoodsListViewModel, FinishedGoodsReviewViewModelParameters>(new FinishedGoodsReviewViewModelParameters
+            {
+                SnapshotService = inventorySnapshotService,
+                CachedMasterData = cachedMasterData,
+                Site = Site,
+                Snapshot = item.Snapshot,
+                SnapshotType = item.TypeLabel,
+            });
+        }
     }
 
     /// <summary>
-    /// Offers the types the user may start; one of a type already open is refused. The new audit
-    /// opens at once.
+    /// Offers the types the user may start; a customer audit is of the account picked. One of a
+    /// type (and account) already open is refused. The new audit opens at once.
     /// </summary>
     [RelayCommand]
     private async Task AddNew()
@@ -120,11 +145,19 @@ public partial class ActiveAuditListViewModel(
             return;
         }
 
+        var account = type.Type is InventorySnapshotType.CustomerCasingInventory or InventorySnapshotType.CustomerFinishedGoodsInventory
+            ? await NavigationService.PushModalAsync<AccountSearchViewModel, AccountSearchViewModelParameters, AccountSearchListItemViewModel>(new AccountSearchViewModelParameters { ShowCustomersOnly = true, BillingShopId = Site.Id })
+            : null;
+        if (account == null && type.Type is InventorySnapshotType.CustomerCasingInventory or InventorySnapshotType.CustomerFinishedGoodsInventory)
+        {
+            return;
+        }
+
         IsBusy = true;
         BusyMessage = LocalizationManager.GetString(MessageKeys.CreatingAudit);
-        var (result, id) = await inventorySnapshotService.AuditExistsAsync(Site.Id, type.Type)
+        var (result, id) = account == null && await inventorySnapshotService.AuditExistsAsync(Site.Id, type.Type)
             ? (ErrorCodes.InventoryAuditConflictsExist, 0)
-            : await inventorySnapshotService.CreateInventorySnapshotAsync(type.Type, Site.Id, null);
+            : await inventorySnapshotService.CreateInventorySnapshotAsync(type.Type, Site.Id, account?.Item.Account.Id);
         IsBusy = false;
         if (result == ErrorCodes.InventoryAuditConflictsExist)
         {

@@ -5,6 +5,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.Extensions.Logging;
 using Retread.Mobile.Api.Models;
+using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Services;
 
 namespace Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
@@ -47,4 +48,39 @@ public class CasingInventoryDetailViewModelParameters
 	public ICachedMasterDataProvider CachedMasterData { get; set; }
 	public TireInventorySummary TireInventorySummary { get; set; }
 	public InventorySnapshot Snapshot { get; set; }
+}
+
+/// <summary>The casings of one row of a casing audit's review; one not scanned shows its collection date.</summary>
+public partial class CasingInventoryDetailViewModel(
+    INavigationService navigationService,
+    ILocalizationManager localizationManager,
+    IInventorySnapshotService inventorySnapshotService,
+    ICachedMasterDataProvider cachedMasterData)
+    : TireAuditDetailViewModel<CasingInventoryDetailListItemViewModel>(navigationService, localizationManager, inventorySnapshotService, cachedMasterData)
+{
+    /// <summary>The row of the casing's grid that holds the collection date (that of the scan's user and time, which it replaces).</summary>
+    public int CollectionDateRow => 5;
+
+    public string CollectionDateLabel => LocalizationManager.GetString(MessageKeys.lblRequestedCollectionDate);
+
+    public override async Task<bool> OnNavigatingTo(object parameter)
+    {
+        var row = (CasingInventoryDetailViewModelParameters)parameter;
+        await OpenAsync(row.Site, row.Snapshot, row.TireInventorySummary);
+        return await base.OnNavigatingTo(parameter);
+    }
+
+    protected override CasingInventoryDetailListItemViewModel CreateItem(TireInventorySummaryDetail detail, string accountName, string accountLocationName) => new()
+    {
+        Barcode = detail.Barcode,
+        WorkOrderNumber = detail.WorkOrderNumber,
+        LineNumber = detail.LineNumber,
+        AccountName = accountName,
+        AccountLocationName = accountLocationName,
+        ScannedBy = detail.ScannedBy,
+        ScannedAt = detail.ScannedAt,
+        CollectionDate = detail.CollectionDate,
+        IsScanned = detail.IsScanned,
+        IsNotScannedLabelVisible = !detail.IsScanned,
+    };
 }
