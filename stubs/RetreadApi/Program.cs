@@ -71,6 +71,13 @@
 //   POST   api/accounts/search                  AdvancedAccountSearchParameters -> List<AccountLocationSearchItem> (at most 100)
 //   POST   api/accounts/locations               AccountLocation -> the stored location (a new name within its account)
 //   GET    api/accounts/{id}/profile?accountLocationId= -> AccountProfileSummary of the location, else of the account
+// Tire inquiry (TireInquiryRoutes.cs; casings from the seed's "TireInquiryCasings"):
+//   GET    api/tireinquiry/casings?barcode=     -> TireInquiryCasing of the barcode; NotFound when none
+//   POST   api/tireinquiry/casings/{id}/returntoinventory -> the casing, back in stock (final inspection or
+//                                                repair completed); another status: CasingInvalidStatus
+//   POST   api/tireinquiry/report/pdf           TireInquiryReportQuery -> byte[]: the report of the casings
+//   POST   api/tireinquiry/report/email         TireInquiryReportQuery -> sends the report (ReportFormat PDF
+//                                                or CSV) to EmailRecipients; kept in TireInquiryStore.SentReports
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -97,6 +104,7 @@ namespace RetreadApi
             var store = new ApiStore(seedPath, builder.Configuration.GetValue("MaxPageSize", 5000));
             builder.Services.AddSingleton(store);
             builder.Services.AddSingleton(new CollectionStore(store, seedPath));
+            builder.Services.AddSingleton(new TireInquiryStore(store, seedPath));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -115,6 +123,7 @@ namespace RetreadApi
             app.MapInventoryAuditRoutes(store);
             ReceivingRoutes.Map(app);
             CollectionRoutes.Map(app);
+            TireInquiryRoutes.Map(app);
             app.Start();
             return app;
         }

@@ -39,6 +39,7 @@ public static class MvvmModule
         services.AddSingleton<IAccountService, AccountService>();
         services.AddSingleton<ILocationService, LocationService>();
         services.AddSingleton<IInventorySnapshotService, InventorySnapshotService>();
+        services.AddSingleton<ITireInquiryService, TireInquiryService>();
 
         // The labels library: the label layouts and the network label printer.
         services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
@@ -61,6 +62,7 @@ public static class MvvmModule
         services.AddSingleton<IMasterDataRepository, MasterDataRepository>();
         services.AddSingleton<ILocationRepository, LocationRepository>();
         services.AddSingleton<IInventorySnapshotRepository, InventorySnapshotRepository>();
+        services.AddSingleton<ITireInquiryRepository, TireInquiryRepository>();
         services.AddSingleton<IReceivingRepository, ReceivingRepository>();
         services.AddSingleton<IReceivingService, ReceivingService>();
         services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();

@@ -10,14 +10,7 @@ namespace Retread.Mobile.Views.TireInquiry;
 
 public partial class ScannedBarcodeListView : BaseContentPage
 {
-	/// <summary>
-	/// Builds the page in code; bindings take their values from a ScannedBarcodeListViewModel set
-	/// as binding context.
-	/// </summary>
-	public ScannedBarcodeListView()
-	{
-		InitializeComponent();
-	}
+	private ScannedBarcodeListView view;
 
 	/// <summary>
 	/// Assigns view first so the MemberNotNull contract holds before any binding or child is built.
@@ -31,7 +24,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
 		{
 			{
 				"ScannedBarcodeListItem",
-				new DataTemplate(CreateScannedBarcodeListItem)
+				CreateScannedBarcodeItemTemplate()
 			}
 		};
 
@@ -86,7 +79,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
 
 		grid.Children.Add(carcassLabel);
 
-		AlternatingColorListView alternatingColorListView = new()
+		AlternatingColorListView alternatingColorListView = new AlternatingColorListView()
 		{
 			HorizontalOptions = LayoutOptions.FillAndExpand,
 			VerticalOptions = LayoutOptions.FillAndExpand,
@@ -95,7 +88,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
 		}.Bind(AlternatingColorListView.ItemsSourceProperty, static (ScannedBarcodeListViewModel tbl) => tbl.ScannedBarcodes);
 		Grid.SetRow(alternatingColorListView, 1);
 
-		EventToCommandBehavior tappedBehavior = new()
+		EventToCommandBehavior tappedBehavior = new EventToCommandBehavior()
 		{
 			EventName = "ItemTapped",
 			EventArgsConverter = (IValueConverter)Application.Current.Resources["ItemTappedEventArgsConverter"]
