@@ -26,6 +26,16 @@
 //   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user
 //   POST   api/userfavorites/locations/{id}     -> the user's favourite account location (UserAccountLocationMapping)
 //   DELETE api/userfavorites/locations/{id}     -> the same, marked Deleted
+//   POST   api/servicecheckpoint/lookup         ServiceCheckpointCasingQuery -> ServiceCheckpointCasingResult: the
+//                                                shop's casing of that barcode (leading zeros aside) and its
+//                                                services; NotFound, or DuplicateCasingsFoundForServiceCheckpoint
+//                                                with each casing in DuplicateCasings
+//   PUT    api/servicecheckpoint/casing         Casing -> the casing changed (ServiceCheckpointCasingResult); an
+//                                                unknown item code ServiceCheckpointInvalidItemCode
+//   GET    api/servicecheckpoint/nrtrule/{id}   -> the ScrappingRule of account location {id} (else its account's)
+//   POST   api/servicecheckpoint/complete       CompleteServiceCheckpointQuery -> Pass (stores the services), Fail
+//                                                (rejects under the location's rule), SendToPlant, ResetCasing;
+//                                                a completed casing ServiceCheckpointPreviouslyCompleted until reset
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -67,6 +77,7 @@ namespace RetreadApi
             app.MapPut("api/usersettings", (UserSetting x, HttpContext http) => WithUser(http, user => store.SaveUserSetting(user, x)));
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
+            ServiceCheckpointStore.Map(app, store);
             app.Start();
             return app;
         }
@@ -74,7 +85,7 @@ namespace RetreadApi
         private static string Token(HttpContext http)
             => http.Request.Headers.Authorization.ToString().Replace("Bearer ", string.Empty);
 
-        private static IResult WithUser(HttpContext http, Func<SeedUser, APIResponse> answer)
+        internal static IResult WithUser(HttpContext http, Func<SeedUser, APIResponse> answer)
         {
             var user = http.RequestServices.GetRequiredService<ApiStore>().UserOf(Token(http));
             return user == null ? Answer(ApiStore.Refused(ApiStore.AccessDenied)) : Results.Ok(answer(user));

@@ -5,6 +5,8 @@ using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Data;
 using Retread.Mobile.Mvvm.Repositories;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobility.Labels.Services;
+using Retread.Mobility.Labels.Zpl;
 
 namespace Retread.Mobile.Mvvm;
 
@@ -32,6 +34,11 @@ public static class MvvmModule
         services.AddSingleton<IConnectivityService, ConnectivityService>();
         services.AddSingleton<IStorageService, StorageService>();
         services.AddSingleton<IMasterDataService, MasterDataService>();
+        services.AddTransient<IServiceCheckpointService, ServiceCheckpointService>();
+
+        // Labels for the shop's label printer.
+        services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
+        services.AddSingleton<ILabelPrinter, ZplLabelPrinter>();
 
         // Each user of the cache gets its own and disposes it.
         services.AddTransient<ICachedMasterDataProvider, CachedMasterDataProvider>();
@@ -49,6 +56,7 @@ public static class MvvmModule
         services.AddSingleton<IUserFavoriteRepository, UserFavoriteRepository>();
         services.AddSingleton<IMasterDataRepository, MasterDataRepository>();
         services.AddSingleton<ILocationRepository, LocationRepository>();
+        services.AddSingleton<IServiceCheckpointRepository, ServiceCheckpointRepository>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.
