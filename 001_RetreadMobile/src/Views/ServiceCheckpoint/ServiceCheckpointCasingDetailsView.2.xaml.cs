@@ -4,42 +4,15 @@ using CommunityToolkit.Maui.Converters;
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Mvvm.Input;
-using Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific;
 using Retread.Mobile.Api.Models;
-using Retread.Mobile.Contracts.Services;
-using Retread.Mobile.Controls.Popups;
-using Retread.Mobile.Controls.Popups.RejectReasons;
-using Retread.Mobile.Extensions;
-using Retread.Mobile.Mvvm.Messages;
 using Retread.Mobile.Mvvm.ViewModels;
 using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
-using Retread.Mobile.Options;
 using FluentValidation;
 
 namespace Retread.Mobile.Views.ServiceCheckpoint;
 
 public partial class ServiceCheckpointCasingDetailsView : BaseContentPage
 {
-    public ServiceCheckpointCasingDetailsView(
-        ServiceCheckpointCasingDetailsViewModel viewModel
-    ) : base(viewModel)
-    {
-        InitializeComponent();
-        Messenger.Register<InvalidInputMessage>(this, (recipient, message) =>
-        {
-            viewModel.SaveCommand.CanExecute(true);
-        });
-        Messenger.Register<ConfirmBarcodeMessage>(this, async (recipient, message) =>
-        {
-            // A message with no unconfirmed barcode is ignored, so only a scanned value that still
-            // needs confirming reaches the view model.
-            if (message.Data.Unconfirmed != null)
-            {
-                await ViewModel.ConfirmBarcodeAsync(message.Data.Unconfirmed);
-            }
-        });
-    }
-
     /// <summary>
     /// Bindings resolve against the page's binding context. The reject reason and rule sections
     /// appear only while IsCasingFailed is true, and the clear button only once a reason is

@@ -10,11 +10,6 @@ public partial class ServiceCheckpointSummaryView : BaseContentPage
     private ServiceCheckpointSummaryView view;
     private AlternatingColorListView ServiceListView;
 
-    public ServiceCheckpointSummaryView()
-    {
-        InitializeComponent();
-    }
-
     /// <summary>
     /// The ServiceListItem template is added to page resources before the list view looks it up.
     /// Keep that order.
@@ -23,7 +18,7 @@ public partial class ServiceCheckpointSummaryView : BaseContentPage
     {
         view = this;
 
-        SetBinding(ActionButtonCommandProperty, "ShowPageOptionsCommand");
+        this.SetBinding(ActionButtonCommandProperty, "ShowPageOptionsCommand");
         SetValue(ShowActionButtonProperty, true);
 
         Resources.Add("ServiceListItem", new DataTemplate(LoadServiceListItemTemplate));
@@ -303,6 +298,26 @@ public partial class ServiceCheckpointSummaryView : BaseContentPage
         contentGrid.Children.Add(footerGrid);
 
         Content = contentGrid;
+    }
+
+    /// <summary>
+    /// One service row: its name, quantity and the button for its options.
+    /// </summary>
+    private object LoadServiceListItemTemplate()
+    {
+        var name = new Label { Style = (Style)GetStaticResource("ListItemStrongInfoLabelStyle"), HorizontalOptions = LayoutOptions.Start, VerticalTextAlignment = TextAlignment.Center, LineBreakMode = LineBreakMode.TailTruncation };
+        name.SetBinding(Label.TextProperty, nameof(ServiceCheckpointSummaryItemViewModel.ServiceName));
+        var quantity = new Label { Style = (Style)GetStaticResource("ListItemStrongInfoLabelStyle"), HorizontalOptions = LayoutOptions.Center, VerticalTextAlignment = TextAlignment.Center };
+        quantity.SetBinding(Label.TextProperty, nameof(ServiceCheckpointSummaryItemViewModel.Quantity));
+        var options = new Button { Text = "\uF142", Margin = new Thickness(12, 0, 0, 0), Padding = new Thickness(3), Style = (Style)GetStaticResource("ListItemEllipsisButtonStyle") };
+        options.SetBinding(Button.CommandProperty, new Binding("BindingContext.ShowItemOptionsCommand", source: this));
+        options.SetBinding(Button.CommandParameterProperty, ".");
+        var row = new Grid { Padding = new Thickness(20, 12, 14, 12), ColumnDefinitions = { new(GridLength.Star), new(GridLength.Auto), new(GridLength.Auto) } };
+        row.SetBinding(BackgroundColorProperty, nameof(ServiceCheckpointSummaryItemViewModel.BackgroundColor));
+        row.Add(name, 0);
+        row.Add(quantity, 1);
+        row.Add(options, 2);
+        return new AlternatingColorViewCell { View = row };
     }
 
     private object GetStaticResource(string key)

@@ -46,7 +46,7 @@ public partial class ServiceCheckpointSummaryView : BaseContentPage
                     }
                     .DynamicResource(Button.StyleProperty, "FormFieldIconButtonStyle")
                     .AppThemeColorBinding(Button.TextColorProperty, (Color)Application.Current?.Resources["White"], (Color)Application.Current?.Resources["Black"])
-                    .Bind(Button.CommandProperty, "BindingContext.RemoveServiceCommand", source: this.FindByName("view"))
+                    .Bind(Button.CommandProperty, "BindingContext.RemoveServiceCommand", source: view)
                     .Bind(Button.CommandParameterProperty, ".");
 
                     swipeItem.Content = deleteButton;
@@ -61,7 +61,7 @@ public partial class ServiceCheckpointSummaryView : BaseContentPage
             // has finished, not during construction.
             Device.BeginInvokeOnMainThread(() =>
             {
-                var listView = this.FindByName<AlternatingColorListView>("ServiceListView");
+                var listView = ServiceListView;
                 if (listView != null)
                 {
                     listView.ItemTemplate = swipeViewTemplate;
