@@ -35,7 +35,7 @@ using Retread.Mobile.Views;
 using Retread.Mobile.Views.Popups;
 // joins in issue 11: using Retread.Mobile.Views.Receiving;
 // joins in issue 7: using Retread.Mobile.Views.Search;
-// joins in issue 18: using Retread.Mobile.Views.ServiceCheckpoint;
+using Retread.Mobile.Views.ServiceCheckpoint;
 // joins in issue 7: using Retread.Mobile.Views.Settings;
 // joins in issue 7: using Retread.Mobile.Views.Signature;
 using Retread.Mobile.Views.Support;
@@ -144,13 +144,13 @@ public static class ViewModule
             // joins in issue 14: .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
             // joins in issue 9: .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
             // joins in issue 9: .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
-            // joins in issue 18: .AddTransient<ServiceCheckpointListView, ServiceCheckpointListViewModel>()
-            // joins in issue 18: .AddTransient<ServiceCheckpointSummaryView, ServiceCheckpointSummaryViewModel>()
+            .AddTransient<ServiceCheckpointListView, ServiceCheckpointListViewModel>()
+            .AddTransient<ServiceCheckpointSummaryView, ServiceCheckpointSummaryViewModel>()
             // joins in issue 18: .AddTransient<SelectCasingServiceView, SelectCasingServiceViewModel>()
             // joins in issue 18: .AddTransient<ServiceCheckpointPrinterSettingsView, ServiceCheckpointPrinterSettingsViewModel>()
-            // joins in issue 18: .AddTransient<ServiceCheckpointDuplicateBarcodeView, ServiceCheckpointDuplicateBarcodeViewModel>()
+            .AddTransient<ServiceCheckpointDuplicateBarcodeView, ServiceCheckpointDuplicateBarcodeViewModel>()
             // joins in issue 18: .AddTransient<ServiceCheckpointSelectItemCodeView, ServiceCheckpointSelectItemCodeViewModel>()
-            // joins in issue 18: .AddTransient<ServiceCheckpointCasingDetailsView, ServiceCheckpointCasingDetailsViewModel>()
+            .AddTransient<ServiceCheckpointCasingDetailsView, ServiceCheckpointCasingDetailsViewModel>()
             .AddTransientPopup<LoadingIndicatorView, LoadingIndicatorViewModel>()
             .AddTransientPopup<ActionSheetView, ActionSheetViewModel>()
             .AddTransientPopup<RadioSelectView, RadioSelectViewModel>()
@@ -253,13 +253,13 @@ public static class ViewModule
         // joins in issue 14: navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
         // joins in issue 9: navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
         // joins in issue 9: navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();
-        // joins in issue 18: navigationService.Register<ServiceCheckpointListViewModel, ServiceCheckpointListView>();
-        // joins in issue 18: navigationService.Register<ServiceCheckpointSummaryViewModel, ServiceCheckpointSummaryView>();
+        navigationService.Register<ServiceCheckpointListViewModel, ServiceCheckpointListView>();
+        navigationService.Register<ServiceCheckpointSummaryViewModel, ServiceCheckpointSummaryView>();
         // joins in issue 18: navigationService.Register<SelectCasingServiceViewModel, SelectCasingServiceView>();
-        // joins in issue 18: navigationService.Register<ServiceCheckpointDuplicateBarcodeViewModel, ServiceCheckpointDuplicateBarcodeView>();
+        navigationService.Register<ServiceCheckpointDuplicateBarcodeViewModel, ServiceCheckpointDuplicateBarcodeView>();
         // joins in issue 18: navigationService.Register<ServiceCheckpointPrinterSettingsViewModel, ServiceCheckpointPrinterSettingsView>();
         // joins in issue 18: navigationService.Register<ServiceCheckpointSelectItemCodeViewModel, ServiceCheckpointSelectItemCodeView>();
-        // joins in issue 18: navigationService.Register<ServiceCheckpointCasingDetailsViewModel, ServiceCheckpointCasingDetailsView>();
+        navigationService.Register<ServiceCheckpointCasingDetailsViewModel, ServiceCheckpointCasingDetailsView>();
         // The claim form is the last page pair here, matching its place at the end of
         // RegisterServices.
         // joins in issue 9: navigationService.Register<ClaimFormViewModel, ClaimFormView>();

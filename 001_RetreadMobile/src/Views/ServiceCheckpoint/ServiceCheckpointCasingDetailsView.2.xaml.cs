@@ -47,7 +47,7 @@ public partial class ServiceCheckpointCasingDetailsView : BaseContentPage
         rejectReasonLabel.SetBinding(Label.TextProperty, nameof(ServiceCheckpointCasingDetailsViewModel.RejectReasonLabel));
 
         var selectedRejectReasonLabel = new Label();
-        selectedRejectReasonLabel.SetBinding(Label.TextProperty, "SelectedRejectReason.DisplayName");
+        selectedRejectReasonLabel.SetBinding(Label.TextProperty, new Binding("SelectedRejectReason.DisplayName") { TargetNullValue = "--", FallbackValue = "--" });
         selectedRejectReasonLabel.SetBinding(VisualElement.IsEnabledProperty, nameof(ServiceCheckpointCasingDetailsViewModel.IsCasingFailed));
 
         var rejectReasonErrors = new VerticalStackLayout();

@@ -6,6 +6,7 @@ using Retread.Mobile.Mvvm.Extensions;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
+using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
 
 namespace Retread.Mobile.Mvvm.ViewModels;
 
@@ -43,7 +44,7 @@ public partial class DashboardViewModel : BaseViewModel
         // joins in issue 10: (MessageKeys.TireInquiry, MobilePermission.TireInquiry.Feature, NavigationService.PushAsync<ScannedBarcodeListViewModel>),
         // joins in issue 15: (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
         // joins in issue 14: (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
-        // joins in issue 18: (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
+        (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
         // joins in issue 7: (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
     ];
 
