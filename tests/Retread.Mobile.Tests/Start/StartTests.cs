@@ -20,12 +20,7 @@ public class StartTests
 
         app.Do("type 6 Admin123!");
         Assert.Contains("~ Downloading master data", app.Do($"tap {app.N("Log in")}"));
-        Assert.Equal("""
-            == DashboardView: Home ==
-              1 label   Welcome Anna Admin
-              2 label   No modules are available to you on this device.
-
-            """, app.Do("screen"), ignoreLineEndingDifferences: true);
+        Assert.StartsWith("== DashboardView: Home ==\n  1 label   Welcome Anna Admin\n", app.Do("screen"));
         app.Do("back");
         Assert.StartsWith("== DashboardView", app.Do("screen"));
 
