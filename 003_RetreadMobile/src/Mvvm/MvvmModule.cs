@@ -37,7 +37,7 @@ public static class MvvmModule
         services.AddSingleton<IMasterDataService, MasterDataService>();
         services.AddTransient<IServiceCheckpointService, ServiceCheckpointService>();
 
-        // Labels for the shop's label printer.
+        // The labels library: the label layouts and the network label printer.
         services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
         services.AddSingleton<ILabelPrinter, ZplLabelPrinter>();
 

@@ -18,6 +18,7 @@ public partial class SplashViewModel : BaseViewModel
     private readonly IUserSessionService _userSessionService;
     private readonly IFeatureToggleService _featureToggleService;
     private readonly IMasterDataService _masterDataService;
+    private readonly IUserSettingsService _userSettingsService;
 
     [ObservableProperty]
     private string _loginStateLabel;
@@ -29,13 +30,15 @@ public partial class SplashViewModel : BaseViewModel
         IAppUpgradeService appUpgradeService,
         IUserSessionService userSessionService,
         IFeatureToggleService featureToggleService,
-        IMasterDataService masterDataService) : base(navigationService, localizationManager)
+        IMasterDataService masterDataService,
+        IUserSettingsService userSettingsService) : base(navigationService, localizationManager)
     {
         _settingsService = settingsService;
         _appUpgradeService = appUpgradeService;
         _userSessionService = userSessionService;
         _featureToggleService = featureToggleService;
         _masterDataService = masterDataService;
+        _userSettingsService = userSettingsService;
     }
 
     public override async Task OnNavigatedTo()
@@ -49,7 +52,7 @@ public partial class SplashViewModel : BaseViewModel
         var (isCurrent, _) = await _appUpgradeService.CheckVersion();
 
         var restored = await _userSessionService.InitializeUserSessionAsync();
-        await LocalizationManager.InitializeTranslationsAsync(restored ? _userSessionService.CurrentUserContext.User.LanguageCode : CultureInfo.CurrentUICulture.Name);
+        await LocalizationManager.InitializeTranslationsAsync(restored ? await UserLanguageAsync() : CultureInfo.CurrentUICulture.Name);
         if (!isCurrent)
         {
             LoginStateLabel = LocalizationManager.GetString(MessageKeys.UnsupportedApplication);
@@ -69,6 +72,16 @@ public partial class SplashViewModel : BaseViewModel
         }
 
         await base.OnNavigatedTo();
+    }
+
+    /// <summary>
+    /// The language the user chose in the settings, else the user's language.
+    /// </summary>
+    private async Task<string> UserLanguageAsync()
+    {
+        var user = _userSessionService.CurrentUserContext.User;
+        var language = await _userSettingsService.GetLanguageSettingAsync(user.Id);
+        return string.IsNullOrEmpty(language) ? user.LanguageCode : language;
     }
 
     /// <summary>
