@@ -25,6 +25,7 @@ public partial class ServiceCheckpointCasingDetailsViewModel(
     IUserSettingsService userSettingsService) : BaseValidatableViewModel<ServiceCheckpointCasingDetailsViewModel>(navigationService, localizationManager)
 {
     private ServiceCheckpointCasing _casing = new();
+    private RetreadShop _shop = new();
     private List<LocalizedDamage> _rejectReasons = [];
     private List<ItemCode> _itemCodes = [];
     private List<DOTYear> _dotYears = [];
@@ -51,7 +52,7 @@ public partial class ServiceCheckpointCasingDetailsViewModel(
     {
         if (parameter is (ServiceCheckpointCasing casing, RetreadShop shop, bool isCasingFailed))
         {
-            (_casing, IsCasingFailed) = (casing, isCasingFailed);
+            (_casing, _shop, IsCasingFailed) = (casing, shop, isCasingFailed);
             if (isCasingFailed)
             {
                 _rejectReasons = await masterDataService.GetTireRejectConditionsAsync(shop.Id);
@@ -129,7 +130,9 @@ public partial class ServiceCheckpointCasingDetailsViewModel(
             return;
         }
 
-        await NavigationService.PopModalAsync(response.Data.Casing);
+        // A failed casing comes back as the server now holds it (its status under the NRT rule).
+        var casingNow = IsCasingFailed ? (await serviceCheckpointService.LookupBarcodeAsync(casing.Barcode, _shop.Id)).Data : null;
+        await NavigationService.PopModalAsync(casingNow?.DuplicateCasings.Append(casingNow.Casing).FirstOrDefault(x => x?.Id == casing.Id) ?? response.Data.Casing);
     }
 
     /// <summary>Week (01-53) and the two-digit year of a known DOT year: "1220".</summary>
