@@ -27,6 +27,13 @@
 //   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user
 //   POST   api/userfavorites/locations/{id}     -> the user's favourite account location (UserAccountLocationMapping)
 //   DELETE api/userfavorites/locations/{id}     -> the same, marked Deleted
+//   POST   api/receiving/lookup                 ReceivingCasingQuery -> ReceivingCasingQueryResult (the casing
+//                                                and its document) or ErrorCode NotFound, CasingAlreadyReceived,
+//                                                CasingWrongRetreadShop / CasingInTransferToAnotherDestination
+//   POST   api/receiving/lookup/batch           ReceivingCasingBatchQuery -> ReceivingCasingBatchResult
+//   GET    api/receiving/documents/{id}?type=   -> ReceivingDocumentSummary (seed key "Receiving")
+//   POST   api/receiving/upload                 UploadReceivingSessionQuery -> UploadReceivingSessionResult;
+//                                                receives the casings and records the receipt
 //   POST   api/servicecheckpoint/lookup         ServiceCheckpointCasingQuery -> ServiceCheckpointCasingResult: the
 //                                                shop's casing of that barcode (leading zeros aside) and its
 //                                                services; NotFound, or DuplicateCasingsFoundForServiceCheckpoint
@@ -78,6 +85,7 @@ namespace RetreadApi
             app.MapPut("api/usersettings", (UserSetting x, HttpContext http) => WithUser(http, user => store.SaveUserSetting(user, x)));
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
+            ReceivingRoutes.Map(app);
             ServiceCheckpointStore.Map(app, store);
             app.Start();
             return app;

@@ -57,6 +57,8 @@ public static class MvvmModule
         services.AddSingleton<IUserFavoriteRepository, UserFavoriteRepository>();
         services.AddSingleton<IMasterDataRepository, MasterDataRepository>();
         services.AddSingleton<ILocationRepository, LocationRepository>();
+        services.AddSingleton<IReceivingRepository, ReceivingRepository>();
+        services.AddSingleton<IReceivingService, ReceivingService>();
         services.AddSingleton<IServiceCheckpointRepository, ServiceCheckpointRepository>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local

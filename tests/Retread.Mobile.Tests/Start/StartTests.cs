@@ -20,7 +20,14 @@ public class StartTests
 
         app.Do("type 6 Admin123!");
         Assert.Contains("~ Downloading master data", app.Do($"tap {app.N("Log in")}"));
-        Assert.StartsWith("== DashboardView: Home ==\n  1 label   Welcome Anna Admin\n", app.Do("screen"));
+        Assert.Equal("""
+            == DashboardView: Home ==
+              1 label   Welcome Anna Admin
+              2 button  Receiving
+              3 button  ServiceCheckpoint
+              4 button  Settings
+
+            """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");
         Assert.StartsWith("== DashboardView", app.Do("screen"));
 
