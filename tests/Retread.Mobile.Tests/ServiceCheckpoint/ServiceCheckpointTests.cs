@@ -3,6 +3,7 @@ using System.Net.Sockets;
 using System.Text;
 using Microsoft.Extensions.DependencyInjection;
 using Retread.Mobile.Api.Models.Constants;
+using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Tests.Navigation;
 using RetreadApi;
@@ -25,9 +26,29 @@ public class ServiceCheckpointTests
         app.Do("type 3 admin");
         app.Do("type 6 Admin123!");
         app.Do($"tap {app.N("Log in")}");
-        app.Do($"tap {app.N("ServiceCheckpoint")}");
+        Tap(app, MessageKeys.ServiceCheckpoint);
         return app;
     }
+
+    static string T(AppOnDevice app, string key) => app.Phone.Services.GetRequiredService<ILocalizationManager>().GetString(key);
+
+    /// <summary>Taps the button of that text.</summary>
+    static void Tap(AppOnDevice app, string key) => app.Do($"tap {app.N($"button  {T(app, key)}")}");
+
+    static void Other(AppOnDevice app, string action)
+    {
+        Tap(app, MessageKeys.Other);
+        Tap(app, action);
+    }
+
+    static void Pick(AppOnDevice app, string option)
+    {
+        app.Do($"tap {int.Parse(app.N(option)) - 1}");
+        Tap(app, "Apply");
+    }
+
+    static Task ChoosePrinter(AppOnDevice app) => app.Phone.Services.GetRequiredService<IUserSettingsService>()
+        .SetDefaultPrinterSettingAsync(app.Phone.Services.GetRequiredService<IUserSessionService>().CurrentUserContext.User.Id, 1, 1);
 
     static async Task<string> Label(TcpListener printer)
     {
@@ -35,21 +56,12 @@ public class ServiceCheckpointTests
         return await new StreamReader(client.GetStream(), Encoding.UTF8).ReadToEndAsync();
     }
 
-    static Task ChoosePrinter(AppOnDevice app) => app.Phone.Services.GetRequiredService<IUserSettingsService>()
-        .SetDefaultPrinterSettingAsync(app.Phone.Services.GetRequiredService<IUserSessionService>().CurrentUserContext.User.Id, 1, 1);
-
-    static void Other(AppOnDevice app, string action)
-    {
-        app.Do($"tap {app.N("Other")}");
-        app.Do($"tap {app.N(action)}");
-    }
-
     [Fact]
     public void AScannedCasingOpensItsSummaryADuplicateBarcodeAsksWhichAndAnUnknownOneIsReported()
     {
         using var app = Open(out _);
         app.Do("scan 123");
-        Assert.Contains("BarcodeNotFoundMessage Barcode: 123", app.Do("screen"));
+        Assert.Contains($"{T(app, MessageKeys.BarcodeNotFoundMessage)} {T(app, MessageKeys.Barcode)}: 123", app.Do("screen"));
         app.Do("back");
 
         app.Do("scan 700002");
@@ -63,6 +75,37 @@ public class ServiceCheckpointTests
     }
 
     [Fact]
+    public void ServicesAreAddedWithQuantitiesEditedAndRemovedAndAZeroQuantityIsRefused()
+    {
+        using var app = Open(out _);
+        app.Do("scan 700001");
+        foreach (var (service, quantity) in new[] { ("Buffing", "0"), ("Valve stem", "3") })
+        {
+            Tap(app, MessageKeys.AddService);
+            app.Do("tap 3");
+            Pick(app, service);
+            app.Do($"type {app.N("entry")} {quantity}");
+            app.Do($"tap {app.N("<f00c>")}");
+            if (quantity == "0")
+            {
+                Assert.Contains(T(app, MessageKeys.MustBeGreaterThanZero), app.Do("screen"));
+                app.Do($"type {app.N("entry")} 2");
+                app.Do($"tap {app.N("<f00c>")}");
+            }
+        }
+
+        app.Do($"tap {app.N("Buffing")}");
+        app.Do($"type {app.N("entry")} 4");
+        app.Do($"tap {app.N("<f00c>")}");
+        Assert.Contains("13 item    Buffing | 4\n 14 button  <f142>\n 15 item    Valve stem | 3", app.Do("screen"));
+
+        app.Do("tap 16");
+        Tap(app, MessageKeys.Remove);
+        Tap(app, MessageKeys.Yes);
+        Assert.DoesNotContain("Valve stem", app.Do("screen"));
+    }
+
+    [Fact]
     public async Task APassedCasingIsRecordedAndItsServiceLabelPrintsWhenTheUserAsks()
     {
         using var app = Open(out var printer);
@@ -70,11 +113,11 @@ public class ServiceCheckpointTests
         app.Do("scan 700005");
         Assert.Contains("item    Buffing | 1", app.Do("screen"));
 
-        app.Do($"tap {app.N("Pass")}");
-        Assert.StartsWith("== alert: PrintLabel ==\n  1 label   DoYouWantToPrintALabel", app.Do("screen"));
+        Tap(app, MessageKeys.Pass);
+        Assert.Contains(T(app, MessageKeys.DoYouWantToPrintALabel), app.Do("screen"));
         var label = Label(printer);
         Assert.False(label.IsCompleted);
-        app.Do($"tap {app.N("button  Print")}");
+        Tap(app, MessageKeys.Print);
         Assert.Contains("^FD700005^FS", await label);
         Assert.Contains("^FDBuffing: 1^FS", await label);
         app.Do("wait");
@@ -82,8 +125,8 @@ public class ServiceCheckpointTests
 
         // The server holds the casing as passed: passing it again is refused.
         app.Do("scan 700005");
-        app.Do($"tap {app.N("Pass")}");
-        Assert.Contains("alert: Error", app.Do("screen"));
+        Tap(app, MessageKeys.Pass);
+        Assert.Contains($"alert: {T(app, MessageKeys.Error)}", app.Do("screen"));
     }
 
     [Fact]
@@ -91,72 +134,46 @@ public class ServiceCheckpointTests
     {
         using var app = Open(out _);
         app.Do("scan 700004");
-        Other(app, "Fail");
+        Other(app, MessageKeys.Fail);
         Assert.Contains("label   Scrap at retreader", app.Do("screen"));
-        app.Do($"tap {app.N("Save")}");
-        Assert.Contains("RejectCauserequired", app.Do("screen"));
+        Tap(app, "Save");
+        Assert.Contains(T(app, MessageKeys.RejectCauserequired), app.Do("screen"));
         app.Do("back");
         app.Do($"tap {app.N("--")}");
-        app.Do($"tap {app.N("button")}");
-        app.Do($"tap {app.N("Apply")}");
-        app.Do($"tap {app.N("Save")}");
-        app.Do($"tap {app.N("No")}");
+        Pick(app, "2401");
+        Tap(app, "Save");
+        Tap(app, MessageKeys.No);
         Assert.StartsWith("== ServiceCheckpointListView", app.Do("screen"));
         var failed = (await app.Phone.Services.GetRequiredService<IServiceCheckpointService>().LookupBarcodeAsync("700004", 1)).Data.Casing;
         Assert.Equal((CasingStatusIds.Scrapped, 201, 2), (failed.StatusId, failed.RejectCauseId, failed.ScrapRuleId));
 
         app.Do("scan 700002");
         app.Do($"tap {app.N("Fleet One Depot")}");
-        Other(app, "SendToPlant");
-        app.Do($"tap {app.N("button  Confirm")}");
+        Other(app, MessageKeys.SendToPlant);
+        Tap(app, MessageKeys.Confirm);
         Assert.StartsWith("== ServiceCheckpointListView", app.Do("screen"));
 
         app.Do("scan 700005");
-        Other(app, "BarcodeReset");
-        app.Do($"tap {app.N("button  Confirm")}");
+        Other(app, MessageKeys.BarcodeReset);
+        Tap(app, MessageKeys.Confirm);
         app.Do("wait");
-        Assert.Contains("AddServiceToStart", app.Do("screen"));
+        Assert.Contains(T(app, MessageKeys.AddServiceToStart), app.Do("screen"));
 
-        Other(app, "EditCasingDetails");
+        Other(app, MessageKeys.AssignNewItemCode);
+        app.Do($"tap {app.N("SVC")}");
+        Pick(app, "RT");
+        app.Do($"tap {app.N("<f00c>")}");
+        app.Do("wait");
+        Assert.Contains("2 label   RT", app.Do("screen"));
+
+        Other(app, MessageKeys.EditCasingDetails);
         app.Do($"type {app.N("[1220]")} 9920");
-        app.Do($"tap {app.N("Save")}");
-        Assert.Contains("DotAgeIncorrect", app.Do("screen"));
+        Tap(app, "Save");
+        Assert.Contains(T(app, MessageKeys.DotAgeIncorrect), app.Do("screen"));
         app.Do("back");
         app.Do($"type {app.N("[9920]")} 0521");
-        app.Do($"type {app.N("[SVC]")} RT");
-        app.Do($"tap {app.N("Save")}");
-        Assert.Matches("2 label   RT\n(.*\n)*.*label   0521", app.Do("screen"));
-    }
-
-    static void AddService(AppOnDevice app, int option, string quantity)
-    {
-        app.Do($"tap {app.N("AddService")}");
-        app.Do("tap 3");
-        app.Do($"tap {option}");
-        app.Do($"tap {app.N("Apply")}");
-        app.Do($"type {app.N("entry")} {quantity}");
-        app.Do($"tap {app.N("<f00c>")}");
-    }
-
-    [Fact]
-    public void ServicesAreAddedWithQuantitiesEditedAndRemovedAndAZeroQuantityIsRefused()
-    {
-        using var app = Open(out _);
-        app.Do("scan 700001");
-        AddService(app, 3, "0");
-        Assert.Contains("label   errLifeInvalid", app.Do("screen"));
-        app.Do($"type {app.N("entry")} 2");
-        app.Do($"tap {app.N("<f00c>")}");
-        AddService(app, 6, "3");
-        app.Do($"tap {app.N("Buffing")}");
-        app.Do($"type {app.N("entry")} 4");
-        app.Do($"tap {app.N("<f00c>")}");
-        Assert.Contains("13 item    Buffing | 4\n 14 button  <f142>\n 15 item    Valve stem | 3", app.Do("screen"));
-
-        app.Do("tap 16");
-        app.Do($"tap {app.N("Remove")}");
-        app.Do($"tap {app.N("Yes")}");
-        Assert.DoesNotContain("Valve stem", app.Do("screen"));
+        Tap(app, "Save");
+        Assert.Matches("label   0521", app.Do("screen"));
     }
 
     [Fact]
@@ -164,21 +181,20 @@ public class ServiceCheckpointTests
     {
         using var app = Open(out var printer);
         app.Do("tap 3");
-        app.Do($"tap {app.N("PrinterSettings")}");
+        Tap(app, MessageKeys.PrinterSettings);
         app.Do("tap 5");
-        app.Do("tap 3");
-        app.Do($"tap {app.N("Apply")}");
+        Pick(app, "Label printer 1");
         app.Do("tap 3");
 
         app.Start();
-        app.Do($"tap {app.N("ServiceCheckpoint")}");
+        Tap(app, MessageKeys.ServiceCheckpoint);
         app.Do("tap 3");
-        app.Do($"tap {app.N("PrinterSettings")}");
-        Assert.EndsWith("3 switch  on\n  4 label   SelectPrinter\n  5 button  Label printer 1\n", app.Do("screen"));
+        Tap(app, MessageKeys.PrinterSettings);
+        Assert.Matches("3 switch  on\n.*\n  5 button  Label printer 1\n$", app.Do("screen"));
         app.Do("back");
         app.Do("scan 700005");
         var label = Label(printer);
-        app.Do($"tap {app.N("Pass")}");
+        Tap(app, MessageKeys.Pass);
         Assert.Contains("^FDBuffing: 1^FS", await label);
     }
 
@@ -188,24 +204,24 @@ public class ServiceCheckpointTests
         using var app = Open(out var printer);
         app.Api.Services.GetRequiredService<ApiStore>().Update("accounts", 502, x => x.Remove("ScrappingRuleId"));
         app.Do("scan 700005");
-        Other(app, "Fail");
+        Other(app, MessageKeys.Fail);
         Assert.DoesNotContain("Scrap at", app.Do("screen"));
-        app.Do($"tap {app.N("Save")}");
-        Assert.Contains("ScrapRuleRequired", app.Do("screen"));
+        Tap(app, "Save");
+        Assert.Contains(T(app, MessageKeys.ScrapRuleRequired), app.Do("screen"));
         app.Do("back");
         app.Do("back");
 
-        app.Do($"tap {app.N("Pass")}");
-        app.Do($"tap {app.N("button  Print")}");
-        Assert.Contains("PrinterNotSelected", app.Do("screen"));
+        Tap(app, MessageKeys.Pass);
+        Tap(app, MessageKeys.Print);
+        Assert.Contains(T(app, MessageKeys.PrinterNotSelected), app.Do("screen"));
         app.Do("back");
         app.Do("wait");
 
         printer.Stop();
         await ChoosePrinter(app);
         app.Do("scan 700004");
-        app.Do($"tap {app.N("Pass")}");
-        app.Do($"tap {app.N("button  Print")}");
-        Assert.Contains("PrinterConnectIssue", app.Do("screen"));
+        Tap(app, MessageKeys.Pass);
+        Tap(app, MessageKeys.Print);
+        Assert.Contains(T(app, MessageKeys.PrinterConnectIssue), app.Do("screen"));
     }
 }
