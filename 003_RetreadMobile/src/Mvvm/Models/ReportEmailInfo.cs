@@ -1,3 +1,5 @@
+using Retread.Mobile.Api.Models.Constants;
+
 namespace Retread.Mobile.Mvvm.Models;
 
 /// <summary>
@@ -8,4 +10,7 @@ public class ReportEmailInfo
     public string? Recipients { get; set; }
     public string? Subject { get; set; }
     public string? Body { get; set; }
+
+    /// <summary>The format of the attached report, where the report has a choice.</summary>
+    public ReportFormat ReportFormat { get; set; }
 }

@@ -6,10 +6,12 @@ using Retread.Mobile.Mvvm.Extensions;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
 using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
 using Retread.Mobile.Mvvm.ViewModels.Settings;
+using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
 
 namespace Retread.Mobile.Mvvm.ViewModels;
 
@@ -44,8 +46,8 @@ public partial class DashboardViewModel : BaseViewModel
         // joins in issue 12: (MessageKeys.LoadTruck, MobilePermission.LoadTruck.Feature, NavigationService.PushAsync<LoadTruckDocumentListViewModel>),
         // joins in issue 13: (MessageKeys.Delivery, MobilePermission.Delivery.Feature, NavigationService.PushAsync<DeliveryListViewModel>),
         // joins in issue 17: (MessageKeys.PendingNRTReview, MobilePermission.PendingNRT.Feature, NavigationService.PushAsync<PendingNRTReviewSelectionViewModel>),
-        // joins in issue 10: (MessageKeys.TireInquiry, MobilePermission.TireInquiry.Feature, NavigationService.PushAsync<ScannedBarcodeListViewModel>),
-        // joins in issue 15: (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
+        (MessageKeys.TireInquiry, MobilePermission.TireInquiry.Feature, NavigationService.PushAsync<ScannedBarcodeListViewModel>),
+        (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
         // joins in issue 14: (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
         (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
         (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
