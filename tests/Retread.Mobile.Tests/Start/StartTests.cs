@@ -27,7 +27,8 @@ public class StartTests
               3 button  Receiving
               4 button  TireInquiry
               5 button  InventoryAudit
-              6 button  Settings
+              6 button  ServiceCheckpoint
+              7 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");
