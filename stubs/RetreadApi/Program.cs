@@ -58,6 +58,16 @@
 //   GET    api/receiving/documents/{id}?type=   -> ReceivingDocumentSummary (seed key "Receiving")
 //   POST   api/receiving/upload                 UploadReceivingSessionQuery -> UploadReceivingSessionResult;
 //                                                receives the casings and records the receipt
+//   POST   api/servicecheckpoint/lookup         ServiceCheckpointCasingQuery -> ServiceCheckpointCasingResult: the
+//                                                shop's casing of that barcode (leading zeros aside) and its
+//                                                services; NotFound, or DuplicateCasingsFoundForServiceCheckpoint
+//                                                with each casing in DuplicateCasings
+//   PUT    api/servicecheckpoint/casing         Casing -> the casing changed (ServiceCheckpointCasingResult); an
+//                                                unknown item code ServiceCheckpointInvalidItemCode
+//   GET    api/servicecheckpoint/nrtrule/{id}   -> the ScrappingRule of account location {id} (else its account's)
+//   POST   api/servicecheckpoint/complete       CompleteServiceCheckpointQuery -> Pass (stores the services), Fail
+//                                                (rejects under the location's rule), SendToPlant, ResetCasing;
+//                                                a completed casing ServiceCheckpointPreviouslyCompleted until reset
 // Collection (CollectionRoutes.cs; work orders from the seed's "WorkOrders", profiles from its "AccountProfiles"):
 //   GET    api/workorders/requests/{shopId}     -> List<WorkOrder>: the shop's collection requests with their casings
 //   GET    api/workorders/number/{billingShopId} -> int: the next work order number
@@ -135,6 +145,7 @@ namespace RetreadApi
             CollectionRoutes.Map(app);
             LoadTruckRoutes.Map(app);
             TireInquiryRoutes.Map(app);
+            ServiceCheckpointStore.Map(app, store);
             app.Start();
             return app;
         }

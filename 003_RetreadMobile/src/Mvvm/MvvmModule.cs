@@ -40,6 +40,7 @@ public static class MvvmModule
         services.AddSingleton<ILocationService, LocationService>();
         services.AddSingleton<IInventorySnapshotService, InventorySnapshotService>();
         services.AddSingleton<ITireInquiryService, TireInquiryService>();
+        services.AddTransient<IServiceCheckpointService, ServiceCheckpointService>();
 
         // The labels library: the label layouts and the network label printer.
         services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
@@ -66,6 +67,7 @@ public static class MvvmModule
         services.AddSingleton<IReceivingRepository, ReceivingRepository>();
         services.AddSingleton<IReceivingService, ReceivingService>();
         services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();
+        services.AddSingleton<IServiceCheckpointRepository, ServiceCheckpointRepository>();
         services.AddSingleton<IDeliveryNoteRepository, DeliveryNoteRepository>();
         services.AddSingleton<IDeliveryNoteService, DeliveryNoteService>();
 
