@@ -4,7 +4,7 @@ using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels;
 // joins in issue 9: using Retread.Mobile.Mvvm.ViewModels.AdjustmentsClaim;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
-// joins in issue 13: using Retread.Mobile.Mvvm.ViewModels.Delivery;
+using Retread.Mobile.Mvvm.ViewModels.Delivery;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
@@ -108,9 +108,9 @@ public static class ViewModule
             .AddTransient<LoadTruckDeliveryNoteEmailView, LoadTruckDeliveryNoteEmailViewModel>()
             .AddTransient<LoadTruckTransferEmailView, LoadTruckTransferEmailViewModel>()
             .AddTransient<LoadTruckDuplicateBarcodeView, LoadTruckDuplicateBarcodeViewModel>()
-            // joins in issue 13: .AddTransient<DeliveryListView, DeliveryListViewModel>()
-            // joins in issue 13: .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
-            // joins in issue 13: .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
+            .AddTransient<DeliveryListView, DeliveryListViewModel>()
+            .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
+            .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
             // joins in issue 17: .AddTransient<PendingNRTReviewSelectionView, PendingNRTReviewSelectionViewModel>()
             // joins in issue 17: .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
             // joins in issue 17: .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
@@ -213,9 +213,9 @@ public static class ViewModule
         navigationService.Register<LoadTruckTransferEmailViewModel, LoadTruckTransferEmailView>();
         navigationService.Register<LoadTruckDuplicateBarcodeViewModel, LoadTruckDuplicateBarcodeView>();
         navigationService.Register<AddEditProductReturnViewModel, AddEditProductReturnView>();
-        // joins in issue 13: navigationService.Register<DeliveryListViewModel, DeliveryListView>();
-        // joins in issue 13: navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
-        // joins in issue 13: navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();
+        navigationService.Register<DeliveryListViewModel, DeliveryListView>();
+        navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
+        navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();
         // joins in issue 17: navigationService.Register<PendingNRTReviewSelectionViewModel, PendingNRTReviewSelectionView>();
         // joins in issue 17: navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
         // joins in issue 17: navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();

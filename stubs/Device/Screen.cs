@@ -1,8 +1,8 @@
 // Stand-in for the phone's display and touch screen, as text. It shows what is on top (a dialog,
 // else a popup, else the page on screen): its title, then each visible label, entry, button,
-// switch, picker and list item with a number, and takes the user's actions on them:
+// switch, picker, list item and drawing pad with a number, and takes the user's actions on them:
 //   screen          show the top page, popup or dialog
-//   tap N           press a button, link, switch, picker, list item or field
+//   tap N           press a button, link, switch, picker, list item or field; draw a stroke on a pad
 //   type N TEXT     put TEXT into field N (what was there is replaced)
 //   back            the back button
 //   scan CODE       a hardware scanner: CODE and Enter as key events through the activity; keys
@@ -256,6 +256,9 @@ sealed class Screen(Window window, Activity activity)
                 return;
             case DatePicker date:
                 items.Add(new("date", $"{date.Date:yyyy-MM-dd}{Disabled(date)}", null, text => date.Date = DateTime.TryParse(text, out var day) ? day : throw new ScreenException("type a date as yyyy-mm-dd")));
+                return;
+            case DrawingView pad:
+                items.Add(new("pad", $"{pad.Lines.Count} strokes", () => pad.Draw([new PointF(10, 10), new PointF(120, 60)])));
                 return;
             case WebView web:
                 items.Add(new("web", (web.Source as UrlWebViewSource)?.Url ?? "", null));

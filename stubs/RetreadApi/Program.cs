@@ -56,6 +56,12 @@
 //                                                on another note, wrong shop, unfit for the note's type)
 //   POST   api/loadtruck/upload                 UploadDeliveryNotesQuery -> UploadDeliveryNotesResult: stores the notes
 //                                                (numbered, in delivery or transfer, or delivered) with casings, e-mails
+// Delivery (DeliveryRoutes.cs; the notes in delivery of the load-truck routes and the seed's "Delivery"):
+//   GET    api/delivery/pending                 -> List<DeliveryNote>: the delivery notes in delivery whose driver is
+//                                                the user, with casings
+//   POST   api/delivery/upload                  UploadPendingDeliveriesQuery -> UploadPendingDeliveryResult: marks the
+//                                                notes delivered with the casings handed over, keeps sign-offs, e-mails;
+//                                                a note not in delivery, or without both signatures, fails
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -83,6 +89,7 @@ namespace RetreadApi
             builder.Services.AddSingleton(store);
             builder.Services.AddSingleton(new CollectionStore(store, seedPath));
             builder.Services.AddSingleton(new LoadTruckStore(store, seedPath));
+            builder.Services.AddSingleton(x => new DeliveryStore(x.GetRequiredService<LoadTruckStore>(), seedPath));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -101,6 +108,7 @@ namespace RetreadApi
             ReceivingRoutes.Map(app);
             CollectionRoutes.Map(app);
             LoadTruckRoutes.Map(app);
+            DeliveryRoutes.Map(app);
             app.Start();
             return app;
         }

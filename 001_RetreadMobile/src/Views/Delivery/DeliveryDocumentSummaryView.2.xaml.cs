@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Retread.Mobile.Controls;
+using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Delivery;
 
 namespace Retread.Mobile.Views.Delivery;
@@ -9,9 +10,12 @@ namespace Retread.Mobile.Views.Delivery;
 // ReSharper disable once RedundantExtendsListEntry
 public partial class DeliveryDocumentSummaryView : BaseContentPage
 {
-    public DeliveryDocumentSummaryView()
+    public DeliveryDocumentSummaryView(INavigationService navigationService) : base(navigationService)
     {
         InitializeComponent();
+        // The hardware scanner's barcodes mark casings delivered.
+        EnableBarcodeScan = true;
+        SetBinding(BarcodeScanCommandProperty, new Binding(nameof(DeliveryDocumentSummaryViewModel.BarcodeScannedCommand)));
     }
 
     /// <summary>

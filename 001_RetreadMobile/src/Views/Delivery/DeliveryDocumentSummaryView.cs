@@ -34,12 +34,7 @@ namespace Retread.Mobile.Views.Delivery {
             this.SetValue(BaseContentPage.ActionButtonGlyphProperty, "\uf141");
             this.SetBinding(BaseContentPage.ActionButtonCommandProperty, new Binding("ShowOptionsCommand"));
 
-            var casingListItem = new DataTemplate();
-            var casingListItemLoader = new ec();
-            casingListItemLoader.parentValues = new object[] { casingListItem, this };
-            casingListItemLoader.root = this;
-            casingListItem.LoadTemplate = casingListItemLoader.LoadDataTemplate;
-            this.Resources.Add("CasingListItem", casingListItem);
+            this.Resources.Add("CasingListItem", CreateCasingItemTemplate());
 
             var contentGrid = new Grid();
             contentGrid.HorizontalOptions = LayoutOptions.Fill;

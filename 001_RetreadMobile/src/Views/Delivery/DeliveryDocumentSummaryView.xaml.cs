@@ -8,4 +8,6 @@ namespace Retread.Mobile.Views.Delivery;
 
 public partial class DeliveryDocumentSummaryView : BaseContentPage
 {
+    private DeliveryDocumentSummaryView view;
+    private Label deliveryByClickLabel;
 }

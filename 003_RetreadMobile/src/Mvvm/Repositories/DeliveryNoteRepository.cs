@@ -17,8 +17,9 @@ namespace Retread.Mobile.Mvvm.Repositories;
 /// their e-mail reports in DeliveryEmailReportHistory) and the API calls that download the
 /// notes waiting to be loaded at the user's sites (api/loadtruck/notes), the note holding a
 /// barcode, check a scanned casing against a note (api/loadtruck/casings/lookup) and upload the
-/// loaded notes, which then leave the device. The pending-delivery and move-casing members join
-/// with those screens.
+/// loaded notes, which then leave the device. The pending deliveries (PendingDeliveryNotes, their
+/// casings in DeliveryCasings, signatures in DeliverySignatures) come down and go up through
+/// api/delivery. The move-casing members join with those screens.
 /// </summary>
 internal class DeliveryNoteRepository(
     IDbContextFactory<RetreadMobileDbContext> dbFactory,
@@ -209,21 +210,146 @@ internal class DeliveryNoteRepository(
         await db.LoadTruckDeliveryNotes.Where(x => deliveryNoteIds.Contains(x.Id)).ExecuteDeleteAsync();
     }
 
-    // The pending deliveries (the delivery screens) and the casing moves (the move-casing screens)
-    // join with those screens.
-    public Task GetPendingDeliveryNotesAsync() => throw new NotImplementedException();
-    public Task<List<PendingDeliveryNote>> GetLocalPendingDeliveryNotesAsync() => throw new NotImplementedException();
-    public Task<int> GetPendingDeliveryCountAsync() => throw new NotImplementedException();
-    public Task<PendingDeliveryNote> GetLocalPendingDeliveryNoteByIdAsync(long deliveryNoteId) => throw new NotImplementedException();
-    public Task<List<DeliveryCasing>> GetLocalPendingDeliveryCasingsAsync(long deliveryNoteId) => throw new NotImplementedException();
-    public Task<DeliveryCasing> GetLocalPendingDeliveryCasingByIdAsync(long deliveryNoteCasingId) => throw new NotImplementedException();
-    public Task<Dictionary<long, int>> GetLocalPendingDeliveryScannedCasingCounts() => throw new NotImplementedException();
-    public Task<DeliverySignature> GetSignatureByIdAsync(long deliveryNoteId) => throw new NotImplementedException();
-    public Task<bool> AddUpdateSignatureAsync(DeliverySignature signature) => throw new NotImplementedException();
-    public Task DeleteSignatureByIdAsync(long deliveryNoteId) => throw new NotImplementedException();
-    public Task<bool> SaveDeliveryCasing(CasingSummary casingSummary) => throw new NotImplementedException();
-    public Task DeletePendingDeliveriesAsync(RetreadMobileDbContext dbContext, List<long> deliveryNoteIds) => throw new NotImplementedException();
-    public Task<APIResponse<UploadPendingDeliveryResult>> UploadPendingDeliveriesAsync(List<long> deliveryNoteIds) => throw new NotImplementedException();
+    #region Pending deliveries (the delivery screens)
+
+    private static readonly IMapper DeliveryMapper = new MapperConfiguration(config =>
+    {
+        config.AllowNullCollections = true;
+        config.CreateMap<DeliveryNote, PendingDeliveryNote>().ForMember(x => x.Casings, x => x.Ignore());
+        config.CreateMap<PendingDeliveryNote, DeliveryNote>().ForMember(x => x.Casings, x => x.Ignore());
+        config.CreateMap<DeliveryNoteCasing, DeliveryCasing>();
+        config.CreateMap<DeliveryCasing, DeliveryNoteCasing>();
+    }).CreateMapper();
+
+    /// <summary>
+    /// Stores the notes on the user's truck (api/delivery/pending) that are not on the device yet,
+    /// with their casings; those held keep the deliveries marked and the signatures taken on them.
+    /// </summary>
+    public async Task GetPendingDeliveryNotesAsync()
+    {
+        var response = await httpClientManager.Get<APIResponse<List<DeliveryNote>>>("api/delivery/pending");
+        if (!response.IsSuccess)
+        {
+            throw new HttpRequestException(response.ErrorMessage);
+        }
+
+        await using var db = await dbFactory.CreateDbContextAsync();
+        var held = await db.PendingDeliveryNotes.Select(x => x.Id).ToListAsync();
+        foreach (var note in response.Data.Where(x => !held.Contains(x.Id)))
+        {
+            db.PendingDeliveryNotes.Add(DeliveryMapper.Map<PendingDeliveryNote>(note));
+            db.DeliveryCasings.AddRange((note.Casings ?? []).Select(DeliveryMapper.Map<DeliveryCasing>));
+        }
+
+        await db.SaveChangesAsync();
+    }
+
+    public Task<List<PendingDeliveryNote>> GetLocalPendingDeliveryNotesAsync()
+        => dbFactory.ReadAsync(db => db.PendingDeliveryNotes.Where(x => !x.Deleted).OrderBy(x => x.DeliveryDate).ThenBy(x => x.Id).ToListAsync());
+
+    public Task<int> GetPendingDeliveryCountAsync() => dbFactory.ReadAsync(db => db.PendingDeliveryNotes.CountAsync(x => !x.Deleted));
+
+    public Task<PendingDeliveryNote> GetLocalPendingDeliveryNoteByIdAsync(long deliveryNoteId)
+        => dbFactory.ReadAsync(db => db.PendingDeliveryNotes.FirstOrDefaultAsync(x => x.Id == deliveryNoteId && !x.Deleted))!;
+
+    public Task<List<DeliveryCasing>> GetLocalPendingDeliveryCasingsAsync(long deliveryNoteId)
+        => dbFactory.ReadAsync(db => PendingCasings(db).Where(x => x.DeliveryNoteId == deliveryNoteId).OrderBy(x => x.LineNumber).ToListAsync());
+
+    public Task<DeliveryCasing> GetLocalPendingDeliveryCasingByIdAsync(long deliveryNoteCasingId)
+        => dbFactory.ReadAsync(db => PendingCasings(db).FirstOrDefaultAsync(x => x.Id == deliveryNoteCasingId))!;
+
+    public Task<Dictionary<long, int>> GetLocalPendingDeliveryScannedCasingCounts()
+        => dbFactory.ReadAsync(db => PendingCasings(db).Where(x => x.Scanned).GroupBy(x => x.DeliveryNoteId).ToDictionaryAsync(x => x.Key, x => x.Count()));
+
+    public Task<DeliverySignature> GetSignatureByIdAsync(long deliveryNoteId)
+        => dbFactory.ReadAsync(db => db.DeliverySignatures.FirstOrDefaultAsync(x => x.DeliveryNoteId == deliveryNoteId))!;
+
+    /// <summary>Adds the note's signature, or replaces the one the device holds.</summary>
+    public async Task<bool> AddUpdateSignatureAsync(DeliverySignature signature)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        signature.UpdatedAt = DateTime.Now;
+        db.DeliverySignatures.Add(signature);
+        return await db.SaveChangesAsync() > 0;
+    }
+
+    public async Task DeleteSignatureByIdAsync(long deliveryNoteId)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        await db.DeliverySignatures.Where(x => x.DeliveryNoteId == deliveryNoteId).ExecuteDeleteAsync();
+    }
+
+    /// <summary>Stores whether the casing is delivered (scanned) and when; false when the device does not hold it.</summary>
+    public async Task<bool> SaveDeliveryCasing(CasingSummary casingSummary)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        var casing = await PendingCasings(db).FirstOrDefaultAsync(x => x.Id == casingSummary.Id);
+        if (casing == null)
+        {
+            return false;
+        }
+
+        casing.Scanned = casingSummary.IsScanned;
+        casing.DeliveryAt = casingSummary.IsScanned ? casingSummary.ScannedAt ?? DateTime.UtcNow : null;
+        casing.UpdatedAt = DateTime.UtcNow;
+        await db.SaveChangesAsync();
+        return true;
+    }
+
+    /// <summary>Removes the notes with their casings, signatures and e-mail reports.</summary>
+    public async Task DeletePendingDeliveriesAsync(RetreadMobileDbContext dbContext, List<long> deliveryNoteIds)
+    {
+        // A bulk delete cannot single out the hierarchy's own rows, so they are read first.
+        dbContext.DeliveryCasings.RemoveRange(await PendingCasings(dbContext).Where(x => deliveryNoteIds.Contains(x.DeliveryNoteId)).ToListAsync());
+        await dbContext.SaveChangesAsync();
+        await dbContext.DeliverySignatures.Where(x => deliveryNoteIds.Contains(x.DeliveryNoteId)).ExecuteDeleteAsync();
+        await dbContext.DeliveryEmailReportHistory.Where(x => deliveryNoteIds.Contains(x.DeliveryNoteId)).ExecuteDeleteAsync();
+        await dbContext.PendingDeliveryNotes.Where(x => deliveryNoteIds.Contains(x.Id)).ExecuteDeleteAsync();
+    }
+
+    /// <summary>
+    /// Sends the notes with their casings (those delivered marked scanned), sign-offs and e-mail
+    /// reports (api/delivery/upload); those the server took leave the device.
+    /// </summary>
+    public async Task<APIResponse<UploadPendingDeliveryResult>> UploadPendingDeliveriesAsync(List<long> deliveryNoteIds)
+    {
+        await using var db = await dbFactory.CreateDbContextAsync();
+        var query = new UploadPendingDeliveriesQuery
+        {
+            PendingDeliveryNotes = (await db.PendingDeliveryNotes.AsNoTracking().Where(x => deliveryNoteIds.Contains(x.Id)).ToListAsync())
+                .Select(DeliveryMapper.Map<DeliveryNote>).ToList(),
+            PendingDeliveryNoteCasings = (await PendingCasings(db).AsNoTracking().Where(x => deliveryNoteIds.Contains(x.DeliveryNoteId)).ToListAsync())
+                .Select(DeliveryMapper.Map<DeliveryNoteCasing>).ToList(),
+            SignOffs = await db.DeliverySignatures.AsNoTracking().Where(x => deliveryNoteIds.Contains(x.DeliveryNoteId)).Select(x => new DriverCustomerSignOff
+            {
+                DeliveryNoteId = x.DeliveryNoteId,
+                DriverName = x.DriverName,
+                DriverSignature = x.DriverSignature,
+                CustomerName = x.CustomerName,
+                CustomerSignature = x.CustomerSignature,
+                UpdatedAt = x.UpdatedAt,
+            }).ToListAsync(),
+            Emails = await db.DeliveryEmailReportHistory.AsNoTracking().Where(x => deliveryNoteIds.Contains(x.DeliveryNoteId) && !x.Deleted).ToListAsync(),
+            RetreadShopId = userSessionService.CurrentUserContext.SiteId ?? 0,
+            TimeZone = TimeZoneInfo.Local.Id,
+        };
+
+        var response = await httpClientManager.Post<APIResponse<UploadPendingDeliveryResult>, UploadPendingDeliveriesQuery>("api/delivery/upload", query);
+        if (response.IsSuccess && response.Data?.Successful is { Count: > 0 } uploaded)
+        {
+            await DeletePendingDeliveriesAsync(db, uploaded);
+        }
+
+        return response;
+    }
+
+    /// <summary>The casings of pending deliveries: the hierarchy's own rows, without those of loaded or moved notes.</summary>
+    private static IQueryable<DeliveryCasing> PendingCasings(RetreadMobileDbContext db)
+        => db.DeliveryCasings.Where(x => !(x is LoadTruckCasing) && !(x is MoveCasingCasing) && !x.Deleted);
+
+    #endregion
+
+    // The casing moves (the move-casing screens) join with those screens.
     public Task<APIResponse> DeleteMoveCasingDeliveryNoteAsync(long deliveryNoteId) => throw new NotImplementedException();
     public Task<APIResponse> DeleteMoveCasingCasingAsync(long deliveryNoteId, long casingId) => throw new NotImplementedException();
     public Task<APIResponse<List<DeliveryNote>>> GetMoveCasingDeliveryNotesAsync(long retreadShopId) => throw new NotImplementedException();

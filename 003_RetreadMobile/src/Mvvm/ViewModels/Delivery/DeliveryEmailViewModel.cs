@@ -34,6 +34,7 @@ namespace Retread.Mobile.Mvvm.ViewModels.Delivery
         private string _deliveryNoteNumber;
 
         [ObservableProperty]
+        [NotifyPropertyChangedFor(nameof(DeliveryDateDisplay))]
         private System.DateTime _deliveryDate;
 
         [ObservableProperty]
@@ -56,9 +57,10 @@ namespace Retread.Mobile.Mvvm.ViewModels.Delivery
 
         public string DeliveryLabel => LocalizationManager.GetString("Delivery");
         /// <summary>
-        /// The date uses the current culture's short date format.
+        /// The date uses the current culture's short date format; the page binds it before the
+        /// note is given.
         /// </summary>
-        public string DeliveryDateDisplay => DeliveryDocumentSummary.DateLabel + ": " + this.DeliveryDate.ToShortDateString();
+        public string DeliveryDateDisplay => DeliveryDocumentSummary?.DateLabel + ": " + this.DeliveryDate.ToShortDateString();
 
         public override async Task<bool> OnNavigatingTo(object parameter)
         {
