@@ -62,6 +62,13 @@
 //   POST   api/delivery/upload                  UploadPendingDeliveriesQuery -> UploadPendingDeliveryResult: marks the
 //                                                notes delivered with the casings handed over, keeps sign-offs, e-mails;
 //                                                a note not in delivery, or without both signatures, fails
+// Tire inquiry (TireInquiryRoutes.cs; casings from the seed's "TireInquiryCasings"):
+//   GET    api/tireinquiry/casings?barcode=     -> TireInquiryCasing of the barcode; NotFound when none
+//   POST   api/tireinquiry/casings/{id}/returntoinventory -> the casing, back in stock (final inspection or
+//                                                repair completed); another status: CasingInvalidStatus
+//   POST   api/tireinquiry/report/pdf           TireInquiryReportQuery -> byte[]: the report of the casings
+//   POST   api/tireinquiry/report/email         TireInquiryReportQuery -> sends the report (ReportFormat PDF
+//                                                or CSV) to EmailRecipients; kept in TireInquiryStore.SentReports
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -90,6 +97,7 @@ namespace RetreadApi
             builder.Services.AddSingleton(new CollectionStore(store, seedPath));
             builder.Services.AddSingleton(new LoadTruckStore(store, seedPath));
             builder.Services.AddSingleton(x => new DeliveryStore(x.GetRequiredService<LoadTruckStore>(), seedPath));
+            builder.Services.AddSingleton(new TireInquiryStore(store, seedPath));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -109,6 +117,7 @@ namespace RetreadApi
             CollectionRoutes.Map(app);
             LoadTruckRoutes.Map(app);
             DeliveryRoutes.Map(app);
+            TireInquiryRoutes.Map(app);
             app.Start();
             return app;
         }

@@ -27,7 +27,8 @@ public class StartTests
               3 button  Receiving
               4 button  LoadTruck
               5 button  Delivery
-              6 button  Settings
+              6 button  TireInquiry
+              7 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");

@@ -28,6 +28,8 @@ public partial class SettingsViewModel : BaseViewModel
     private readonly IMasterDataService _masterDataService;
     private readonly ILabelCreator _labelCreator;
     private readonly ILabelPrinter _labelPrinter;
+    private readonly IWorkOrderService _workOrderService;
+    private readonly IReceivingService _receivingService;
     private readonly ILoadTruckDeliveryNoteService _loadTruckDeliveryNoteService;
     private RetreadShopPrinter? _labelPrinterOfShop;
 
@@ -77,6 +79,8 @@ public partial class SettingsViewModel : BaseViewModel
         IMasterDataService masterDataService,
         ILabelCreator labelCreator,
         ILabelPrinter labelPrinter,
+        IWorkOrderService workOrderService,
+        IReceivingService receivingService,
         ILoadTruckDeliveryNoteService loadTruckDeliveryNoteService)
         : base(navigationService, localizationManager)
     {
@@ -86,6 +90,8 @@ public partial class SettingsViewModel : BaseViewModel
         _masterDataService = masterDataService;
         _labelCreator = labelCreator;
         _labelPrinter = labelPrinter;
+        _workOrderService = workOrderService;
+        _receivingService = receivingService;
         _loadTruckDeliveryNoteService = loadTruckDeliveryNoteService;
     }
 
@@ -374,8 +380,9 @@ public partial class SettingsViewModel : BaseViewModel
     /// <summary>
     /// Work kept on the device that the server does not have yet. Each module that keeps such work
     /// adds its check here as it joins:
-    /// joins in issue 8: IWorkOrderService.GetLocalWorkOrdersCountAsync() &gt; 0
-    /// joins in issue 11: IReceivingService.HasLocalReceivingSessionCasingsAsync()
     /// </summary>
-    private async Task<bool> HasPendingWorkAsync() => await _loadTruckDeliveryNoteService.GetLocalLoadTruckDeliveryNoteCountAsync() > 0;
+    private async Task<bool> HasPendingWorkAsync()
+        => await _workOrderService.GetLocalWorkOrdersCountAsync() > 0
+            || await _receivingService.HasLocalReceivingSessionCasingsAsync()
+            || await _loadTruckDeliveryNoteService.GetLocalLoadTruckDeliveryNoteCountAsync() > 0;
 }
