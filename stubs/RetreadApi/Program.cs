@@ -90,6 +90,12 @@
 //                                                on another note, wrong shop, unfit for the note's type)
 //   POST   api/loadtruck/upload                 UploadDeliveryNotesQuery -> UploadDeliveryNotesResult: stores the notes
 //                                                (numbered, in delivery or transfer, or delivered) with casings, e-mails
+// Delivery (DeliveryRoutes.cs; the notes in delivery of the load-truck routes and the seed's "Delivery"):
+//   GET    api/delivery/pending                 -> List<DeliveryNote>: the delivery notes in delivery whose driver is
+//                                                the user, with casings
+//   POST   api/delivery/upload                  UploadPendingDeliveriesQuery -> UploadPendingDeliveryResult: marks the
+//                                                notes delivered with the casings handed over, keeps sign-offs, e-mails;
+//                                                a note not in delivery, or without both signatures, fails
 // Tire inquiry (TireInquiryRoutes.cs; casings from the seed's "TireInquiryCasings"):
 //   GET    api/tireinquiry/casings?barcode=     -> TireInquiryCasing of the barcode; NotFound when none
 //   POST   api/tireinquiry/casings/{id}/returntoinventory -> the casing, back in stock (final inspection or
@@ -124,6 +130,7 @@ namespace RetreadApi
             builder.Services.AddSingleton(store);
             builder.Services.AddSingleton(new CollectionStore(store, seedPath));
             builder.Services.AddSingleton(new LoadTruckStore(store, seedPath));
+            builder.Services.AddSingleton(x => new DeliveryStore(x.GetRequiredService<LoadTruckStore>(), seedPath));
             builder.Services.AddSingleton(new TireInquiryStore(store, seedPath));
 
             var app = builder.Build();
@@ -144,6 +151,7 @@ namespace RetreadApi
             ReceivingRoutes.Map(app);
             CollectionRoutes.Map(app);
             LoadTruckRoutes.Map(app);
+            DeliveryRoutes.Map(app);
             TireInquiryRoutes.Map(app);
             ServiceCheckpointStore.Map(app, store);
             app.Start();

@@ -26,10 +26,11 @@ public class StartTests
               2 button  Collection
               3 button  Receiving
               4 button  LoadTruck
-              5 button  TireInquiry
-              6 button  InventoryAudit
-              7 button  ServiceCheckpoint
-              8 button  Settings
+              5 button  Delivery
+              6 button  TireInquiry
+              7 button  InventoryAudit
+              8 button  ServiceCheckpoint
+              9 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");
