@@ -30,7 +30,7 @@ using Retread.Mobile.Views.Delivery;
 // joins in issue 16: using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 // joins in issue 15: using Retread.Mobile.Views.InventoryAudit.RawMaterials;
 using Retread.Mobile.Views.LoadTruck;
-// joins in issue 14: using Retread.Mobile.Views.MoveCasings;
+using Retread.Mobile.Views.MoveCasings;
 // joins in issue 17: using Retread.Mobile.Views.PendingNRT;
 using Retread.Mobile.Views.Popups;
 using Retread.Mobile.Views.Receiving;
@@ -133,15 +133,15 @@ public static class ViewModule
             // joins in issue 16: .AddTransient<CasingInventoryReviewView, CasingInventoryReviewViewModel>()
             // joins in issue 16: .AddTransient<CasingInventoryDetailView, CasingInventoryDetailViewModel>()
             // joins in issue 16: .AddTransient<DuplicateBarcodeView, DuplicateBarcodeViewModel>()
-            // joins in issue 14: .AddTransient<AddEditMoveCasingCasingView, AddEditMoveCasingCasingViewModel>()
-            // joins in issue 14: .AddTransient<AddEditMoveCasingDeliveryNoteView, AddEditMoveCasingDeliveryNoteViewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsListView, MoveCasingsListVewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsDocumentSummaryView, MoveCasingsDocumentSummaryViewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsEmailView, MoveCasingsEmailViewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsDuplicateBarcodeListView, MoveCasingsDuplicateBarcodeListViewModel>()
-            // joins in issue 14: .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
+            .AddTransient<AddEditMoveCasingCasingView, AddEditMoveCasingCasingViewModel>()
+            .AddTransient<AddEditMoveCasingDeliveryNoteView, AddEditMoveCasingDeliveryNoteViewModel>()
+            .AddTransient<MoveCasingsListView, MoveCasingsListVewModel>()
+            .AddTransient<MoveCasingsDocumentSummaryView, MoveCasingsDocumentSummaryViewModel>()
+            .AddTransient<MoveCasingsEmailView, MoveCasingsEmailViewModel>()
+            .AddTransient<MoveCasingsDuplicateBarcodeListView, MoveCasingsDuplicateBarcodeListViewModel>()
+            .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
             .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
-            // joins in issue 14: .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
+            .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
             // joins in issue 9: .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
             // joins in issue 9: .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
             // joins in issue 18: .AddTransient<ServiceCheckpointListView, ServiceCheckpointListViewModel>()
@@ -242,15 +242,15 @@ public static class ViewModule
         // joins in issue 16: navigationService.Register<FinishedGoodsDetailViewModel, FinishedGoodsDetailView>();
         // joins in issue 16: navigationService.Register<FinishedGoodsImportViewModel, FinishedGoodsImportView>();
         // joins in issue 16: navigationService.Register<DuplicateBarcodeViewModel, DuplicateBarcodeView>();
-        // joins in issue 14: navigationService.Register<AddEditMoveCasingCasingViewModel, AddEditMoveCasingCasingView>();
-        // joins in issue 14: navigationService.Register<AddEditMoveCasingDeliveryNoteViewModel, AddEditMoveCasingDeliveryNoteView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsListVewModel, MoveCasingsListView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsEmailViewModel, MoveCasingsEmailView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsDocumentSummaryViewModel, MoveCasingsDocumentSummaryView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsDuplicateBarcodeListViewModel, MoveCasingsDuplicateBarcodeListView>();
-        // joins in issue 14: navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
+        navigationService.Register<AddEditMoveCasingCasingViewModel, AddEditMoveCasingCasingView>();
+        navigationService.Register<AddEditMoveCasingDeliveryNoteViewModel, AddEditMoveCasingDeliveryNoteView>();
+        navigationService.Register<MoveCasingsListVewModel, MoveCasingsListView>();
+        navigationService.Register<MoveCasingsEmailViewModel, MoveCasingsEmailView>();
+        navigationService.Register<MoveCasingsDocumentSummaryViewModel, MoveCasingsDocumentSummaryView>();
+        navigationService.Register<MoveCasingsDuplicateBarcodeListViewModel, MoveCasingsDuplicateBarcodeListView>();
+        navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
         navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
-        // joins in issue 14: navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
+        navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
         // joins in issue 9: navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
         // joins in issue 9: navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();
         // joins in issue 18: navigationService.Register<ServiceCheckpointListViewModel, ServiceCheckpointListView>();

@@ -272,7 +272,7 @@ public sealed class CollectionStore
         => _store.Sets[set].FirstOrDefault(x => x["Id"].GetValue<long>() == id)?[column]?.ToString();
 
     /// <summary>A one-page PDF (PDF 1.4, Helvetica) showing the lines from the top down.</summary>
-    private static byte[] PdfOf(IEnumerable<string> lines)
+    internal static byte[] PdfOf(IEnumerable<string> lines)
     {
         var text = new StringBuilder("BT /F1 11 Tf 50 800 Td 14 TL\n");
         foreach (var line in lines)

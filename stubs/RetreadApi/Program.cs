@@ -56,6 +56,19 @@
 //                                                on another note, wrong shop, unfit for the note's type)
 //   POST   api/loadtruck/upload                 UploadDeliveryNotesQuery -> UploadDeliveryNotesResult: stores the notes
 //                                                (numbered, in delivery or transfer, or delivered) with casings, e-mails
+// Move casings (MoveCasingRoutes.cs; casings in stock and open notes from the seed's "MoveCasings"):
+//   GET    api/movecasings/notes?retreadShopId=  -> List<DeliveryNote>: the shop's open notes (stock to fleet, exports)
+//   GET    api/movecasings/completed?retreadShopId=&date= -> List<DeliveryNote>: the shop's notes completed that day or later
+//   GET    api/movecasings/notes/{id}/casings    -> List<DeliveryNoteCasing> of the note
+//   GET    api/movecasings/notes/{id}/pdf        -> byte[]: the PDF report of a completed note
+//   POST   api/movecasings/notes                 UploadDeliveryNoteCasingQuery -> UploadDeliveryNotesResult: creates (numbered)
+//                                                or changes an open note (Outstanding: the note stored), with a first casing
+//   POST   api/movecasings/casings               UploadDeliveryNoteCasingQuery -> the casing on the note (with its new barcode)
+//   POST   api/movecasings/casings/lookup        DeliveryNoteCasingQuery -> DeliveryNoteCasingsQueryResult: a stock casing of
+//                                                the note's shop; refused: not found, duplicates, invalid, not a finished good, on another note
+//   POST   api/movecasings/duplicates            CasingBarcodeDuplicateQuery -> List<CasingBarcodeDuplicate>: work orders, stock, new barcodes
+//   POST   api/movecasings/complete              UploadMoveCasingNoteQuery -> closes the note; its casings leave the stock
+//   DELETE api/movecasings/notes/{id}            deletes an open note; .../notes/{id}/casings/{casingId} takes a casing off
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -83,6 +96,7 @@ namespace RetreadApi
             builder.Services.AddSingleton(store);
             builder.Services.AddSingleton(new CollectionStore(store, seedPath));
             builder.Services.AddSingleton(new LoadTruckStore(store, seedPath));
+            builder.Services.AddSingleton(sp => new MoveCasingStore(store, sp.GetRequiredService<CollectionStore>(), seedPath));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -101,6 +115,7 @@ namespace RetreadApi
             ReceivingRoutes.Map(app);
             CollectionRoutes.Map(app);
             LoadTruckRoutes.Map(app);
+            MoveCasingRoutes.Map(app);
             app.Start();
             return app;
         }

@@ -67,6 +67,7 @@ public static class MvvmModule
 
         // Each user of the load-truck service gets its own (with its own cache of names) and disposes it.
         services.AddTransient<ILoadTruckDeliveryNoteService, LoadTruckDeliveryNoteService>();
+        services.AddTransient<IMoveCasingDeliveryNoteService, MoveCasingDeliveryNoteService>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.

@@ -23,10 +23,10 @@ public partial class MoveCasingsDuplicateBarcodeListView : BaseContentPage
     {
         view = this;
 
-        SetBinding(Page.TitleProperty, nameof(MoveCasingsDuplicateBarcodeListViewModel.PageTitle));
+        this.SetBinding(Page.TitleProperty, nameof(MoveCasingsDuplicateBarcodeListViewModel.PageTitle));
         SetValue(BaseContentPage.ShowActionButtonProperty, true);
         SetValue(BaseContentPage.ActionButtonGlyphProperty, "\uF00C");
-        SetBinding(BaseContentPage.ActionButtonCommandProperty, nameof(MoveCasingsDuplicateBarcodeListViewModel.DoneCommand));
+        this.SetBinding(BaseContentPage.ActionButtonCommandProperty, nameof(MoveCasingsDuplicateBarcodeListViewModel.DoneCommand));
 
         var contentGrid = new Grid
         {
@@ -97,21 +97,9 @@ public partial class MoveCasingsDuplicateBarcodeListView : BaseContentPage
         itemTappedBehavior.EventArgsConverter = (IValueConverter)FindResource("ItemTappedEventArgsConverter");
         duplicateBarcodeListView.Behaviors.Add(itemTappedBehavior);
 
-        duplicateBarcodeListView.ItemTemplate = new DataTemplate(LoadDuplicateBarcodeItemTemplate);
+        duplicateBarcodeListView.ItemTemplate = new DataTemplate(CreateDuplicateBarcodeCell);
         contentGrid.Children.Add(duplicateBarcodeListView);
 
         Content = contentGrid;
-    }
-
-    private object FindResource(string key)
-    {
-        if (Resources.TryGetValue(key, out var value))
-        {
-            return value;
-        }
-
-        // Page resources win over application resources; a key found in neither returns null, so
-        // the Style and converter casts at the call sites then yield null.
-        return Application.Current?.Resources.TryGetValue(key, out value) == true ? value : null;
     }
 }

@@ -57,6 +57,10 @@ namespace Retread.Mobile.Api.Models
         [Column(TypeName = "TEXT")]
         public DateTime UpdatedAt { get; set; } = DateTime.Now;
 
+        /// <summary>The dealer as a choice shows it: its DOT code and name.</summary>
+        [NotMapped]
+        public string DisplayName => $"{DOTNumber} - {Name}";
+
         #endregion properties
     }
 }

@@ -36,4 +36,11 @@ public class DeliveryNoteSummary
     public string DestinationShopName { get; set; }
     public string DealerDOT { get; set; }
     public string DealerDOTName { get; set; }
+
+    // The move-casing notes: the external dealer of an export, the note's instruction, and when
+    // the server made and closed it.
+    public int? DestinationDealerDOTId { get; set; }
+    public string SpecialInstruction { get; set; }
+    public DateTime? CreatedAt { get; set; }
+    public DateTime? CompletedAt { get; set; }
 }

@@ -1,6 +1,14 @@
+using Retread.Mobile.Api.Models;
+
 namespace Retread.Mobile.Mvvm.Models;
 
-/// <summary>A move-casing barcode that more than one casing holds (IDeliveryNoteRepository names it; its members join with the move-casing screens).</summary>
+/// <summary>A casing of a move-casing note whose new barcode other casings on the server already hold.</summary>
 public class MoveCasingsDuplicatedBarcode
 {
+    public string Barcode { get; set; }
+
+    public MoveCasingCasingSummary Casing { get; set; }
+
+    /// <summary>The other casings with that barcode.</summary>
+    public List<CasingBarcodeDuplicate> Duplicates { get; set; } = [];
 }

@@ -192,7 +192,8 @@ internal class DeliveryNoteRepository(
 
     /// <summary>Checks a scanned barcode against a note on the server.</summary>
     public Task<APIResponse<DeliveryNoteCasingsQueryResult>> LookupBarcodeAsync(DeliveryNoteCasingQuery request)
-        => httpClientManager.Post<APIResponse<DeliveryNoteCasingsQueryResult>, DeliveryNoteCasingQuery>("api/loadtruck/casings/lookup", request);
+        => httpClientManager.Post<APIResponse<DeliveryNoteCasingsQueryResult>, DeliveryNoteCasingQuery>(
+            IsMoveCasing(request.DeliveryNoteType) ? "api/movecasings/casings/lookup" : "api/loadtruck/casings/lookup", request);
 
     private static LoadTruckDeliveryNote Store(RetreadMobileDbContext db, DeliveryNote note)
     {
@@ -209,8 +210,7 @@ internal class DeliveryNoteRepository(
         await db.LoadTruckDeliveryNotes.Where(x => deliveryNoteIds.Contains(x.Id)).ExecuteDeleteAsync();
     }
 
-    // The pending deliveries (the delivery screens) and the casing moves (the move-casing screens)
-    // join with those screens.
+    // The pending deliveries (the delivery screens) join with those screens.
     public Task GetPendingDeliveryNotesAsync() => throw new NotImplementedException();
     public Task<List<PendingDeliveryNote>> GetLocalPendingDeliveryNotesAsync() => throw new NotImplementedException();
     public Task<int> GetPendingDeliveryCountAsync() => throw new NotImplementedException();
@@ -224,15 +224,139 @@ internal class DeliveryNoteRepository(
     public Task<bool> SaveDeliveryCasing(CasingSummary casingSummary) => throw new NotImplementedException();
     public Task DeletePendingDeliveriesAsync(RetreadMobileDbContext dbContext, List<long> deliveryNoteIds) => throw new NotImplementedException();
     public Task<APIResponse<UploadPendingDeliveryResult>> UploadPendingDeliveriesAsync(List<long> deliveryNoteIds) => throw new NotImplementedException();
-    public Task<APIResponse> DeleteMoveCasingDeliveryNoteAsync(long deliveryNoteId) => throw new NotImplementedException();
-    public Task<APIResponse> DeleteMoveCasingCasingAsync(long deliveryNoteId, long casingId) => throw new NotImplementedException();
-    public Task<APIResponse<List<DeliveryNote>>> GetMoveCasingDeliveryNotesAsync(long retreadShopId) => throw new NotImplementedException();
-    public Task<List<MoveCasingsDuplicatedBarcode>> CheckForDuplicateBarcodesAsync(List<MoveCasingCasingSummary> casings) => throw new NotImplementedException();
-    public Task<APIResponse<UploadDeliveryNotesResult>> UploadMoveCasingNoteAsync(DeliveryNote deliveryNote, MoveCasingCasing deliveryNoteCasing) => throw new NotImplementedException();
-    public Task<APIResponse> CompleteMoveCasingNoteAsync(long deliveryNoteId, DeliveryNoteEmailReportHistory emailData) => throw new NotImplementedException();
-    public Task<APIResponse> UploadMoveCasingCasingAsync(DeliveryNote deliveryNote, MoveCasingCasing deliveryNoteCasing) => throw new NotImplementedException();
-    public Task<List<MoveCasingCasing>> GetMoveCasingCasingsAsync(long deliveryNoteId) => throw new NotImplementedException();
-    public Task<List<DeliveryNote>> GetPreviousDocumentsByDateAsync(DateTime date, long retreadShopId) => throw new NotImplementedException();
-    public Task<byte[]> GetMoveCasingPDFAsBytesAsync(long documentId) => throw new NotImplementedException();
-    public Task<List<DealerDOT>> GetDealerDOTByShopIdAsync(long retreadShopId) => throw new NotImplementedException();
+
+    #region Move casings
+
+    // The move-casing notes live on the server (api/movecasings): the device keeps a copy of the
+    // open notes of the site it last listed, or created or edited, in MoveCasingDeliveryNotes.
+
+    private static bool IsMoveCasing(DeliveryNoteType type) => type is DeliveryNoteType.StockToFleet or DeliveryNoteType.RetreaderTransferExport;
+
+    /// <summary>The site's open notes on the server, which replace the device's copy of them.</summary>
+    public async Task<APIResponse<List<DeliveryNote>>> GetMoveCasingDeliveryNotesAsync(long retreadShopId)
+    {
+        var response = await httpClientManager.Get<APIResponse<List<DeliveryNote>>>($"api/movecasings/notes?retreadShopId={retreadShopId}");
+        if (response.IsSuccess)
+        {
+            await using var db = await dbFactory.CreateDbContextAsync();
+            await db.MoveCasingDeliveryNotes.Where(x => x.RetreadShopId == retreadShopId).ExecuteDeleteAsync();
+            db.MoveCasingDeliveryNotes.AddRange(response.Data.Select(MoveCasingMapper.Map<MoveCasingDeliveryNote>));
+            await db.SaveChangesAsync();
+        }
+
+        return response;
+    }
+
+    public async Task<List<MoveCasingCasing>> GetMoveCasingCasingsAsync(long deliveryNoteId)
+    {
+        var response = await httpClientManager.Get<APIResponse<List<DeliveryNoteCasing>>>($"api/movecasings/notes/{deliveryNoteId}/casings");
+        return response.IsSuccess ? response.Data.Select(MoveCasingMapper.Map<MoveCasingCasing>).ToList() : [];
+    }
+
+    /// <summary>Creates or changes the note on the server (with a first casing, when given); the note the server holds then stands on the device.</summary>
+    public async Task<APIResponse<UploadDeliveryNotesResult>> UploadMoveCasingNoteAsync(DeliveryNote deliveryNote, MoveCasingCasing deliveryNoteCasing)
+    {
+        var response = await httpClientManager.Post<APIResponse<UploadDeliveryNotesResult>, UploadDeliveryNoteCasingQuery>("api/movecasings/notes", Query(deliveryNote, deliveryNoteCasing));
+        if (response.IsSuccess && response.Data?.Outstanding?.FirstOrDefault(x => x.Id == deliveryNote.Id) is { } stored)
+        {
+            await using var db = await dbFactory.CreateDbContextAsync();
+            db.MoveCasingDeliveryNotes.Add(MoveCasingMapper.Map<MoveCasingDeliveryNote>(stored));
+            await db.SaveChangesAsync();
+        }
+
+        return response;
+    }
+
+    public Task<APIResponse> UploadMoveCasingCasingAsync(DeliveryNote deliveryNote, MoveCasingCasing deliveryNoteCasing)
+        => httpClientManager.Post<APIResponse, UploadDeliveryNoteCasingQuery>("api/movecasings/casings", Query(deliveryNote, deliveryNoteCasing));
+
+    public Task<APIResponse> DeleteMoveCasingCasingAsync(long deliveryNoteId, long casingId)
+        => httpClientManager.Delete<APIResponse>($"api/movecasings/notes/{deliveryNoteId}/casings/{casingId}");
+
+    public async Task<APIResponse> DeleteMoveCasingDeliveryNoteAsync(long deliveryNoteId)
+    {
+        var response = await httpClientManager.Delete<APIResponse>($"api/movecasings/notes/{deliveryNoteId}");
+        await ForgetMoveCasingNoteAsync(response, deliveryNoteId);
+        return response;
+    }
+
+    /// <summary>Closes the note on the server, which sends its e-mail report; the note leaves the device.</summary>
+    public async Task<APIResponse> CompleteMoveCasingNoteAsync(long deliveryNoteId, DeliveryNoteEmailReportHistory emailData)
+    {
+        var response = await httpClientManager.Post<APIResponse, UploadMoveCasingNoteQuery>("api/movecasings/complete", new UploadMoveCasingNoteQuery
+        {
+            DeliveryNoteId = deliveryNoteId,
+            Email = emailData == null ? [] : [emailData],
+            TimeZone = TimeZoneInfo.Local.Id,
+        });
+        await ForgetMoveCasingNoteAsync(response, deliveryNoteId);
+        return response;
+    }
+
+    /// <summary>The casings whose new barcode (or barcode, when none) other casings on the server hold.</summary>
+    public async Task<List<MoveCasingsDuplicatedBarcode>> CheckForDuplicateBarcodesAsync(List<MoveCasingCasingSummary> casings)
+    {
+        var barcodes = casings.Select(x => x.NewBarcode ?? x.Barcode).Where(x => !string.IsNullOrEmpty(x)).ToList();
+        if (barcodes.Count == 0)
+        {
+            return [];
+        }
+
+        var response = await httpClientManager.Post<APIResponse<List<CasingBarcodeDuplicate>>, CasingBarcodeDuplicateQuery>(
+            "api/movecasings/duplicates", new CasingBarcodeDuplicateQuery { Barcodes = barcodes });
+        var found = response.Data ?? [];
+        return casings
+            .Select(x => new MoveCasingsDuplicatedBarcode
+            {
+                Barcode = x.NewBarcode ?? x.Barcode,
+                Casing = x,
+                Duplicates = found.Where(d => d.CasingId != x.Id && string.Equals(d.Barcode, x.NewBarcode ?? x.Barcode, StringComparison.OrdinalIgnoreCase)).ToList(),
+            })
+            .Where(x => x.Duplicates.Count > 0)
+            .ToList();
+    }
+
+    /// <summary>The site's notes completed on the date or later.</summary>
+    public async Task<List<DeliveryNote>> GetPreviousDocumentsByDateAsync(DateTime date, long retreadShopId)
+    {
+        var response = await httpClientManager.Get<APIResponse<List<DeliveryNote>>>(
+            $"api/movecasings/completed?retreadShopId={retreadShopId}&date={date:yyyy-MM-dd}");
+        return response.IsSuccess ? response.Data : [];
+    }
+
+    public async Task<byte[]> GetMoveCasingPDFAsBytesAsync(long documentId)
+    {
+        var response = await httpClientManager.Get<APIResponse<byte[]>>($"api/movecasings/notes/{documentId}/pdf");
+        return response.IsSuccess ? response.Data : null!;
+    }
+
+    /// <summary>The external dealers of the site (master data on the device).</summary>
+    public Task<List<DealerDOT>> GetDealerDOTByShopIdAsync(long retreadShopId)
+        => dbFactory.ReadAsync(db => db.DealerDOTs.Where(x => x.RetreadShopId == retreadShopId && x.IsActive && !x.Deleted).OrderBy(x => x.Name).ToListAsync());
+
+    private static readonly IMapper MoveCasingMapper = new MapperConfiguration(config =>
+    {
+        config.AllowNullCollections = true;
+        config.CreateMap<DeliveryNote, MoveCasingDeliveryNote>().ForMember(x => x.Casings, x => x.Ignore());
+        config.CreateMap<DeliveryNoteCasing, MoveCasingCasing>();
+        config.CreateMap<MoveCasingCasing, DeliveryNoteCasing>();
+    }).CreateMapper();
+
+    private static UploadDeliveryNoteCasingQuery Query(DeliveryNote deliveryNote, MoveCasingCasing deliveryNoteCasing) => new()
+    {
+        DeliveryNote = deliveryNote,
+        DeliveryNoteCasing = deliveryNoteCasing == null ? null : MoveCasingMapper.Map<DeliveryNoteCasing>(deliveryNoteCasing),
+        TimeZone = TimeZoneInfo.Local.Id,
+    };
+
+    private async Task ForgetMoveCasingNoteAsync(APIResponse response, long deliveryNoteId)
+    {
+        if (response.IsSuccess)
+        {
+            await using var db = await dbFactory.CreateDbContextAsync();
+            await db.MoveCasingDeliveryNotes.Where(x => x.Id == deliveryNoteId).ExecuteDeleteAsync();
+        }
+    }
+
+    #endregion Move casings
 }

@@ -7,6 +7,7 @@ using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
 using Retread.Mobile.Mvvm.ViewModels.Settings;
@@ -46,7 +47,7 @@ public partial class DashboardViewModel : BaseViewModel
         // joins in issue 17: (MessageKeys.PendingNRTReview, MobilePermission.PendingNRT.Feature, NavigationService.PushAsync<PendingNRTReviewSelectionViewModel>),
         // joins in issue 10: (MessageKeys.TireInquiry, MobilePermission.TireInquiry.Feature, NavigationService.PushAsync<ScannedBarcodeListViewModel>),
         // joins in issue 15: (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
-        // joins in issue 14: (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
+        (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
         // joins in issue 18: (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
         (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
     ];
