@@ -26,7 +26,8 @@ public class StartTests
               2 button  Collection
               3 button  Receiving
               4 button  LoadTruck
-              5 button  Settings
+              5 button  MoveCasings
+              6 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");

@@ -1,4 +1,5 @@
 using System.Net.Http;
+using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Models;
@@ -16,6 +17,8 @@ public partial class MoveCasingsDuplicateBarcodeListViewModel : BaseViewModel
     private readonly IMoveCasingDeliveryNoteService _moveCasingService;
     private DeliveryNoteSummary _note;
 
+    [ObservableProperty] private string _documentTitle;
+
     public MoveCasingsDuplicateBarcodeListViewModel(INavigationService navigationService, ILocalizationManager localizationManager, IMoveCasingDeliveryNoteService moveCasingService)
         : base(navigationService, localizationManager)
     {
@@ -29,7 +32,6 @@ public partial class MoveCasingsDuplicateBarcodeListViewModel : BaseViewModel
     public string HeaderLine1 { get; }
     public string HeaderLine2 { get; }
     public string OriginalBarcodeText { get; }
-    public string DocumentTitle { get; private set; }
 
     public ObservableRangeCollection<MoveCasingsDuplicateBarcodeListItemViewModel> DuplicateBarcodes { get; } = [];
 
@@ -49,7 +51,8 @@ public partial class MoveCasingsDuplicateBarcodeListViewModel : BaseViewModel
                 TireBrand = x.Casing.TireBrand,
                 RetreadSummary = x.Casing.RequestedPattern,
                 FinishedGoodsCode = x.Casing.FinishedGoodItemTwoOrThreePartCode,
-                DuplicateSummary = string.Join(Environment.NewLine, x.Duplicates.Select(d => $"{d.RetreadShopName} {d.WorkOrderNumber}-{d.WorkOrderLine:000} {d.AccountLocationName}".Trim())),
+                DuplicateSummary = string.Join(Environment.NewLine, x.Duplicates.Select(d => string.Join(" ",
+                    new[] { d.RetreadShopName, d.WorkOrderNumber > 0 ? $"{d.WorkOrderNumber}-{d.WorkOrderLine:000}" : null, d.AccountLocationName }.Where(s => !string.IsNullOrEmpty(s))))),
             }));
         }
 
