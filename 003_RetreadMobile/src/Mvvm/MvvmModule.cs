@@ -38,6 +38,7 @@ public static class MvvmModule
         services.AddSingleton<IWorkOrderService, WorkOrderService>();
         services.AddSingleton<IAccountService, AccountService>();
         services.AddSingleton<ILocationService, LocationService>();
+        services.AddSingleton<ITireInquiryService, TireInquiryService>();
 
         // The labels library: the label layouts and the network label printer.
         services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
@@ -59,6 +60,7 @@ public static class MvvmModule
         services.AddSingleton<IUserFavoriteRepository, UserFavoriteRepository>();
         services.AddSingleton<IMasterDataRepository, MasterDataRepository>();
         services.AddSingleton<ILocationRepository, LocationRepository>();
+        services.AddSingleton<ITireInquiryRepository, TireInquiryRepository>();
         services.AddSingleton<IReceivingRepository, ReceivingRepository>();
         services.AddSingleton<IReceivingService, ReceivingService>();
         services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();

@@ -26,8 +26,9 @@ public class StartTests
               2 button  Collection
               3 button  Receiving
               4 button  LoadTruck
-              5 button  MoveCasings
-              6 button  Settings
+              5 button  TireInquiry
+              6 button  MoveCasings
+              7 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");
