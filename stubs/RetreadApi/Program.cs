@@ -103,6 +103,19 @@
 //   POST   api/tireinquiry/report/pdf           TireInquiryReportQuery -> byte[]: the report of the casings
 //   POST   api/tireinquiry/report/email         TireInquiryReportQuery -> sends the report (ReportFormat PDF
 //                                                or CSV) to EmailRecipients; kept in TireInquiryStore.SentReports
+// Move casings (MoveCasingRoutes.cs; casings in stock and open notes from the seed's "MoveCasings"):
+//   GET    api/movecasings/notes?retreadShopId=  -> List<DeliveryNote>: the shop's open notes (stock to fleet, exports)
+//   GET    api/movecasings/completed?retreadShopId=&date= -> List<DeliveryNote>: the shop's notes completed that day or later
+//   GET    api/movecasings/notes/{id}/casings    -> List<DeliveryNoteCasing> of the note
+//   GET    api/movecasings/notes/{id}/pdf        -> byte[]: the PDF report of a completed note
+//   POST   api/movecasings/notes                 UploadDeliveryNoteCasingQuery -> UploadDeliveryNotesResult: creates (numbered)
+//                                                or changes an open note (Outstanding: the note stored), with a first casing
+//   POST   api/movecasings/casings               UploadDeliveryNoteCasingQuery -> the casing on the note (with its new barcode)
+//   POST   api/movecasings/casings/lookup        DeliveryNoteCasingQuery -> DeliveryNoteCasingsQueryResult: a stock casing of
+//                                                the note's shop; refused: not found, duplicates, invalid, not a finished good, on another note
+//   POST   api/movecasings/duplicates            CasingBarcodeDuplicateQuery -> List<CasingBarcodeDuplicate>: work orders, stock, new barcodes
+//   POST   api/movecasings/complete              UploadMoveCasingNoteQuery -> closes the note; its casings leave the stock
+//   DELETE api/movecasings/notes/{id}            deletes an open note; .../notes/{id}/casings/{casingId} takes a casing off
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -132,6 +145,7 @@ namespace RetreadApi
             builder.Services.AddSingleton(new LoadTruckStore(store, seedPath));
             builder.Services.AddSingleton(x => new DeliveryStore(x.GetRequiredService<LoadTruckStore>(), seedPath));
             builder.Services.AddSingleton(new TireInquiryStore(store, seedPath));
+            builder.Services.AddSingleton(sp => new MoveCasingStore(store, sp.GetRequiredService<CollectionStore>(), seedPath));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -154,6 +168,7 @@ namespace RetreadApi
             DeliveryRoutes.Map(app);
             TireInquiryRoutes.Map(app);
             ServiceCheckpointStore.Map(app, store);
+            MoveCasingRoutes.Map(app);
             app.Start();
             return app;
         }

@@ -29,8 +29,9 @@ public class StartTests
               5 button  Delivery
               6 button  TireInquiry
               7 button  InventoryAudit
-              8 button  ServiceCheckpoint
-              9 button  Settings
+              8 button  MoveCasings
+              9 button  ServiceCheckpoint
+              10 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");

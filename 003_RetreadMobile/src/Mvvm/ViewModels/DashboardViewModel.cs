@@ -9,6 +9,7 @@ using Retread.Mobile.Mvvm.ViewModels.Collection;
 using Retread.Mobile.Mvvm.ViewModels.Delivery;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
 using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
@@ -50,7 +51,7 @@ public partial class DashboardViewModel : BaseViewModel
         // joins in issue 17: (MessageKeys.PendingNRTReview, MobilePermission.PendingNRT.Feature, NavigationService.PushAsync<PendingNRTReviewSelectionViewModel>),
         (MessageKeys.TireInquiry, MobilePermission.TireInquiry.Feature, NavigationService.PushAsync<ScannedBarcodeListViewModel>),
         (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
-        // joins in issue 14: (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
+        (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
         (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
         (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
     ];
