@@ -31,7 +31,7 @@ public class StartTests
               7 button  InventoryAudit
               8 button  MoveCasings
               9 button  ServiceCheckpoint
-              10 button  Settings
+             10 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");
