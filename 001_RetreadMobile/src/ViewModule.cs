@@ -2,7 +2,7 @@ using CommunityToolkit.Maui;
 using Microsoft.Extensions.DependencyInjection;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels;
-// joins in issue 9: using Retread.Mobile.Mvvm.ViewModels.AdjustmentsClaim;
+using Retread.Mobile.Mvvm.ViewModels.AdjustmentsClaim;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
 // joins in issue 13: using Retread.Mobile.Mvvm.ViewModels.Delivery;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
@@ -22,7 +22,7 @@ using Retread.Mobile.Mvvm.ViewModels.Support;
 // joins in issue 10: using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
 using Retread.Mobile.Services;
 using Retread.Mobile.Views;
-// joins in issue 9: using Retread.Mobile.Views.AdjustmentsClaim;
+using Retread.Mobile.Views.AdjustmentsClaim;
 using Retread.Mobile.Views.Collection;
 // joins in issue 13: using Retread.Mobile.Views.Delivery;
 // joins in issue 15: using Retread.Mobile.Views.InventoryAudit;
@@ -83,13 +83,13 @@ public static class ViewModule
             .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
             .AddTransient<AddEditCashAccountView, AddEditCashAccountViewModel>()
             .AddTransient<SettingsPage, SettingsViewModel>()
-            // joins in issue 9: .AddTransient<CasingListView, CasingListViewModel>()
+            .AddTransient<CasingListView, CasingListViewModel>()
             .AddTransient<WorkOrderEmailView, WorkOrderEmailViewModel>()
-            // joins in issue 9: .AddTransient<CopyCasingView, CopyCasingViewModel>()
-            // joins in issue 9: .AddTransient<CopyCasingOptionsView, CopyCasingOptionsViewModel>()
-            // joins in issue 9: .AddTransient<AddEditCasingView, AddEditCasingViewModel>()
+            .AddTransient<CopyCasingView, CopyCasingViewModel>()
+            .AddTransient<CopyCasingOptionsView, CopyCasingOptionsViewModel>()
+            .AddTransient<AddEditCasingView, AddEditCasingViewModel>()
             .AddTransient<BarcodeCaptureView, BarcodeCaptureViewModel>()
-            // joins in issue 9: .AddTransient<DuplicateBarcodeListView, DuplicateBarcodeListViewModel>()
+            .AddTransient<DuplicateBarcodeListView, DuplicateBarcodeListViewModel>()
             .AddTransient<WorkOrderSearchView, WorkOrderSearchViewModel>()
             .AddTransient<UploadedWorkOrderListView, UploadedWorkOrderListViewModel>()
             .AddTransient<ReceivingBarcodeListView, ReceivingBarcodeListViewModel>()
@@ -142,8 +142,8 @@ public static class ViewModule
             // joins in issue 14: .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
             .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
             // joins in issue 14: .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
-            // joins in issue 9: .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
-            // joins in issue 9: .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
+            .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
+            .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
             // joins in issue 18: .AddTransient<ServiceCheckpointListView, ServiceCheckpointListViewModel>()
             // joins in issue 18: .AddTransient<ServiceCheckpointSummaryView, ServiceCheckpointSummaryViewModel>()
             // joins in issue 18: .AddTransient<SelectCasingServiceView, SelectCasingServiceViewModel>()
@@ -156,8 +156,7 @@ public static class ViewModule
             .AddTransientPopup<RadioSelectView, RadioSelectViewModel>()
             .AddTransientPopup<EnterBarcodeView, EnterBarcodeViewModel>()
             .AddTransientPopup<ToastModalView, ToastModalViewModel>()
-            // joins in issue 9: .AddTransient<ClaimFormView, ClaimFormViewModel>();
-            ;  // ends the chain until issue 9 joins the line above
+            .AddTransient<ClaimFormView, ClaimFormViewModel>();
     }
 
     /// <summary>
@@ -187,14 +186,14 @@ public static class ViewModule
         navigationService.Register<PrivacyPolicyViewModel, PrivacyPolicyPage>();
         navigationService.Register<TermsAndConditionsViewModel, TermsAndConditionsPage>();
         navigationService.Register<SettingsViewModel, SettingsPage>();
-        // joins in issue 9: navigationService.Register<CasingListViewModel, CasingListView>();
-        // joins in issue 9: navigationService.Register<AddEditCasingViewModel, AddEditCasingView>();
+        navigationService.Register<CasingListViewModel, CasingListView>();
+        navigationService.Register<AddEditCasingViewModel, AddEditCasingView>();
         navigationService.Register<BarcodeCaptureViewModel, BarcodeCaptureView>();
         navigationService.Register<WorkOrderEmailViewModel, WorkOrderEmailView>();
-        // joins in issue 9: navigationService.Register<DuplicateBarcodeListViewModel, DuplicateBarcodeListView>();
+        navigationService.Register<DuplicateBarcodeListViewModel, DuplicateBarcodeListView>();
         navigationService.Register<WorkOrderSearchViewModel, WorkOrderSearchView>();
-        // joins in issue 9: navigationService.Register<CopyCasingViewModel, CopyCasingView>();
-        // joins in issue 9: navigationService.Register<CopyCasingOptionsViewModel, CopyCasingOptionsView>();
+        navigationService.Register<CopyCasingViewModel, CopyCasingView>();
+        navigationService.Register<CopyCasingOptionsViewModel, CopyCasingOptionsView>();
         navigationService.Register<UploadedWorkOrderListViewModel, UploadedWorkOrderListView>();
         navigationService.Register<SiteSelectionViewModel, SiteSelectionView>();
         navigationService.Register<ReceivingBarcodeListViewModel, ReceivingBarcodeListView>();
@@ -251,8 +250,8 @@ public static class ViewModule
         // joins in issue 14: navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
         navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
         // joins in issue 14: navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
-        // joins in issue 9: navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
-        // joins in issue 9: navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();
+        navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
+        navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();
         // joins in issue 18: navigationService.Register<ServiceCheckpointListViewModel, ServiceCheckpointListView>();
         // joins in issue 18: navigationService.Register<ServiceCheckpointSummaryViewModel, ServiceCheckpointSummaryView>();
         // joins in issue 18: navigationService.Register<SelectCasingServiceViewModel, SelectCasingServiceView>();
@@ -262,6 +261,6 @@ public static class ViewModule
         // joins in issue 18: navigationService.Register<ServiceCheckpointCasingDetailsViewModel, ServiceCheckpointCasingDetailsView>();
         // The claim form is the last page pair here, matching its place at the end of
         // RegisterServices.
-        // joins in issue 9: navigationService.Register<ClaimFormViewModel, ClaimFormView>();
+        navigationService.Register<ClaimFormViewModel, ClaimFormView>();
     }
 }

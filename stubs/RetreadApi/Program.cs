@@ -47,6 +47,11 @@
 //   POST   api/accounts/search                  AdvancedAccountSearchParameters -> List<AccountLocationSearchItem> (at most 100)
 //   POST   api/accounts/locations               AccountLocation -> the stored location (a new name within its account)
 //   GET    api/accounts/{id}/profile?accountLocationId= -> AccountProfileSummary of the location, else of the account
+// New tire products (NewTireRoutes.cs; categories from the seed set "tirecategories"):
+//   GET    api/newtireproducts/categories       -> List<TireCategory>
+//   POST   api/newtireproducts/requests         NewTireProductRequest -> kept in the set "newtireproductrequests";
+//                                                ErrorCode NewTireProductExist when the catalogue has the size,
+//                                                brand and series, NewTireProductRequestAlreadyRaised when asked before
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -90,6 +95,7 @@ namespace RetreadApi
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
             ReceivingRoutes.Map(app);
             CollectionRoutes.Map(app);
+            NewTireRoutes.Map(app);
             app.Start();
             return app;
         }

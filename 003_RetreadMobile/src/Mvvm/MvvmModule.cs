@@ -38,6 +38,7 @@ public static class MvvmModule
         services.AddSingleton<IWorkOrderService, WorkOrderService>();
         services.AddSingleton<IAccountService, AccountService>();
         services.AddSingleton<ILocationService, LocationService>();
+        services.AddSingleton<INewTireRequestService, NewTireRequestService>();
 
         // The labels library: the label layouts and the network label printer.
         services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
@@ -62,6 +63,7 @@ public static class MvvmModule
         services.AddSingleton<IReceivingRepository, ReceivingRepository>();
         services.AddSingleton<IReceivingService, ReceivingService>();
         services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();
+        services.AddSingleton<INewTireRequestRepository, NewTireRequestRepository>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.

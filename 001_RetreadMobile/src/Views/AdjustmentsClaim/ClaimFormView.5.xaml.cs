@@ -7,17 +7,11 @@ namespace Retread.Mobile.Views.AdjustmentsClaim;
 public partial class ClaimFormView : BaseContentPage
 {
     /// <summary>
-    /// Page takes its view model by constructor injection; every binding below resolves against it,
-    /// so no binding has a source of its own.
+    /// Binds the failure pickers and the readings of the XAML against the page's view model, so
+    /// no binding has a source of its own; it runs after InitializeComponent.
     /// </summary>
-    public ClaimFormView(ClaimFormViewModel viewModel)
+    private void BindReadings()
     {
-        this.InitializeComponent();
-
-        // BindingContext is set before the SetBinding calls, so each binding resolves immediately
-        // against this view model.
-        this.BindingContext = viewModel;
-
         FailureInformationPicker.SetBinding(Picker.SelectedItemProperty, nameof(ClaimFormViewModel.SelectedFailureInformation));
 
         TypeOfFailurePicker.SetBinding(Picker.SelectedItemProperty, nameof(ClaimFormViewModel.SelectedTypeOfFailure));

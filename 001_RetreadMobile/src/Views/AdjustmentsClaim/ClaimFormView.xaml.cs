@@ -17,6 +17,8 @@ public partial class ClaimFormView : BaseContentPage
 		: base(navigationService)
 	{
 		this.InitializeComponent();
+        BindNamedElements();
+        BindReadings();
     }
     #endregion
 

@@ -184,9 +184,8 @@ namespace Retread.Mobile.Views.Collection
                 Grid.SetColumn(optionsButton, 5);
                 Grid.SetRowSpan(optionsButton, 3);
                 Grid.SetRow(optionsButton, 1);
+                // The visible glyph comes from the button style.
                 optionsButton.Style = FindResource<Style>("ListItemEllipsisButtonStyle");
-                // As with the scanned label, the visible glyph is expected from the button style.
-                optionsButton.Text = "";
 
                 var optionsBehavior = new EventToCommandBehavior
                 {

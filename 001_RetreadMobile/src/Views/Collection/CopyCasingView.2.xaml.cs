@@ -1,27 +1,13 @@
-using CommunityToolkit.Mvvm.DependencyInjection;
 using Microsoft.Maui.Controls;
-using Retread.Mobile.Helpers;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
 
 namespace Retread.Mobile.Views.Collection;
 
 public partial class CopyCasingView : BaseContentPage
 {
-    /// <summary>
-    /// The view model comes from the CommunityToolkit Ioc container; BaseContentPage receives it
-    /// through its constructor, and the bindings below resolve against that view model.
-    /// </summary>
-    public CopyCasingView()
-        : base(Ioc.Default.GetService<CopyCasingViewModel>())
-    {
-        InitializeComponent();
-
-        BuildLayout();
-    }
-
     private void BuildLayout()
     {
-        SetBinding(TitleProperty, nameof(CopyCasingViewModel.PageTitle));
+        this.SetBinding(TitleProperty, nameof(CopyCasingViewModel.PageTitle));
 
         var doneItem = new ToolbarItem { Text = "Done" };
         doneItem.SetBinding(MenuItem.CommandProperty, nameof(CopyCasingViewModel.DoneCommand));

@@ -222,11 +222,9 @@ public partial class CopyCasingView : BaseContentPage
 	{
 		for (Element element = this; element != null; element = element.Parent)
 		{
-			// The IsResourcesCreated check comes first so that a lookup never forces an empty
-			// Resources dictionary into being on each element it passes.
-			if (element is IResourcesProvider provider
-				&& provider.IsResourcesCreated
-				&& provider.Resources.TryGetValue(key, out var value))
+			// Each element's own dictionary (created empty on first use) is searched.
+			if (element is VisualElement visual
+				&& visual.Resources.TryGetValue(key, out var value))
 			{
 				return value;
 			}

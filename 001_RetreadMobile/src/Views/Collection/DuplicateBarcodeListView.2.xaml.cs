@@ -11,10 +11,7 @@ namespace Retread.Mobile.Views.Collection;
 
 public partial class DuplicateBarcodeListView : BaseContentPage
 {
-	public DuplicateBarcodeListView()
-	{
-		InitializeComponent();
-	}
+	private DuplicateBarcodeListView view;
 
 	/// <summary>
 	/// Builds the page in code and registers it under the name "view" so bindings can reach it.
@@ -39,10 +36,10 @@ public partial class DuplicateBarcodeListView : BaseContentPage
 		pageHeaderLabelStyle.Setters.Add(new Setter { Property = Label.FontAttributesProperty, Value = FontAttributes.Bold });
 		Resources.Add("PageHeaderLabelStyle", pageHeaderLabelStyle);
 
-		SetBinding(TitleProperty, nameof(DuplicateBarcodeListViewModel.PageTitle));
+		this.SetBinding(TitleProperty, nameof(DuplicateBarcodeListViewModel.PageTitle));
 		SetValue(ShowActionButtonProperty, true);
 		SetValue(ActionButtonGlyphProperty, "\uF00C");
-		SetBinding(ActionButtonCommandProperty, nameof(DuplicateBarcodeListViewModel.DoneCommand));
+		this.SetBinding(ActionButtonCommandProperty, nameof(DuplicateBarcodeListViewModel.DoneCommand));
 
 		var contentGrid = new Grid
 		{

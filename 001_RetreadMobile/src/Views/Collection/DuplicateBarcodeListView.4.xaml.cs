@@ -10,11 +10,6 @@ namespace Retread.Mobile.Views.Collection;
 
 public partial class DuplicateBarcodeListView : BaseContentPage
 {
-    public DuplicateBarcodeListView(DuplicateBarcodeListViewModel viewModel) : base(viewModel)
-	{
-		InitializeComponent();
-	}
-
     /// <summary>
     /// Looks in the page resources first and then the application resources, so a page-level key
     /// overrides an app-wide key of the same name.

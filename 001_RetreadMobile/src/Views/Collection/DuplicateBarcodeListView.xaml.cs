@@ -9,4 +9,13 @@ public partial class DuplicateBarcodeListView : BaseContentPage
         // Builds the XAML layout; named controls are null until this runs.
         InitializeComponent();
     }
+
+    /// <summary>The row loader of the duplicate list: a cell of the row template (the .4 piece).</summary>
+    private sealed class ItemTemplateLoader
+    {
+        public DuplicateBarcodeListView root;
+        public object[] parentValues;
+
+        public object LoadDataTemplate() => root.CreateDuplicateBarcodeCell();
+    }
 }

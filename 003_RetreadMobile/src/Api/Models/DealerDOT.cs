@@ -57,6 +57,10 @@ namespace Retread.Mobile.Api.Models
         [Column(TypeName = "TEXT")]
         public DateTime UpdatedAt { get; set; } = DateTime.Now;
 
+        /// <summary>The DOT number and the dealer's name, as the pickers and forms show a dealer.</summary>
+        [NotMapped]
+        public string DisplayName => $"{DOTNumber} - {Name}";
+
         #endregion properties
     }
 }

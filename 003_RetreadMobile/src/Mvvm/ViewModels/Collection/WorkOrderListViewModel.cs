@@ -132,10 +132,10 @@ public partial class WorkOrderListViewModel : BaseViewModel
         }
     }
 
-    /// <summary>Opens the work order: its header, until the casing list (issue 9) takes this over.</summary>
+    /// <summary>Opens the work order's casings.</summary>
     [RelayCommand]
     private Task GoToWorkOrderAsync(WorkOrderListItemViewModel item)
-        => NavigationService.PushAsync<AddEditWorkOrderViewModel, long?>(item.Id);
+        => NavigationService.PushAsync<CasingListViewModel, long>(item.Id);
 
     [RelayCommand]
     private Task AddNewWorkOrderAsync() => NavigationService.PushAsync<AddEditWorkOrderViewModel, long?>(null);
@@ -194,8 +194,9 @@ public partial class WorkOrderListViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// Uploads the work orders once their barcodes are free on the server and the user has said
-    /// what happens to the casings not scanned; true when all went up.
+    /// Uploads the work orders once their barcodes are free on the server (the user reconciles
+    /// those that are not) and the user has said what happens to the casings not scanned; true
+    /// when all went up.
     /// </summary>
     private async Task<bool> UploadAsync(List<WorkOrderListItemViewModel> items)
     {
@@ -204,7 +205,8 @@ public partial class WorkOrderListViewModel : BaseViewModel
 
         foreach (var item in items)
         {
-            if ((await _workOrderService.CheckForDuplicateBarcodesAsync(item.Id)).Count > 0)
+            if ((await _workOrderService.CheckForDuplicateBarcodesAsync(item.Id)).Count > 0
+                && !await NavigationService.PushModalAsync<DuplicateBarcodeListViewModel, WorkOrderListItemViewModel, bool>(item))
             {
                 await NavigationService.ShowDialogAsync(
                     LocalizationManager.GetString(MessageKeys.ProcessIncompleteDueToDuplicateBarcodes),
