@@ -19,16 +19,16 @@ using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
 using Retread.Mobile.Mvvm.ViewModels.Settings;
 using Retread.Mobile.Mvvm.ViewModels.Signature;
 using Retread.Mobile.Mvvm.ViewModels.Support;
-// joins in issue 10: using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
+using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
 using Retread.Mobile.Services;
 using Retread.Mobile.Views;
 using Retread.Mobile.Views.AdjustmentsClaim;
 using Retread.Mobile.Views.Collection;
 // joins in issue 13: using Retread.Mobile.Views.Delivery;
-// joins in issue 15: using Retread.Mobile.Views.InventoryAudit;
-// joins in issue 16: using Retread.Mobile.Views.InventoryAudit.Casings;
-// joins in issue 16: using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
-// joins in issue 15: using Retread.Mobile.Views.InventoryAudit.RawMaterials;
+using Retread.Mobile.Views.InventoryAudit;
+using Retread.Mobile.Views.InventoryAudit.Casings;
+using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
+using Retread.Mobile.Views.InventoryAudit.RawMaterials;
 // joins in issue 12: using Retread.Mobile.Views.LoadTruck;
 // joins in issue 14: using Retread.Mobile.Views.MoveCasings;
 // joins in issue 17: using Retread.Mobile.Views.PendingNRT;
@@ -39,7 +39,7 @@ using Retread.Mobile.Views.Search;
 using Retread.Mobile.Views.Settings;
 using Retread.Mobile.Views.Signature;
 using Retread.Mobile.Views.Support;
-// joins in issue 10: using Retread.Mobile.Views.TireInquiry;
+using Retread.Mobile.Views.TireInquiry;
 
 namespace Retread.Mobile;
 
@@ -115,24 +115,24 @@ public static class ViewModule
             // joins in issue 17: .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
             // joins in issue 17: .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
             // joins in issue 17: .AddTransient<PendingNRTCompleteReviewView, PendingNRTCompleteReviewViewModel>()
-            // joins in issue 10: .AddTransient<ScannedBarcodeListView, ScannedBarcodeListViewModel>()
-            // joins in issue 10: .AddTransient<TireInquiryEmailView, TireInquiryEmailViewModel>()
-            // joins in issue 10: .AddTransient<BarcodeDetailsView, BarcodeDetailsViewModel>()
-            // joins in issue 15: .AddTransient<ActiveAuditListView, ActiveAuditListViewModel>()
-            // joins in issue 15: .AddTransient<InventoryListView, InventoryListViewModel>()
-            // joins in issue 15: .AddTransient<AddInventoryItemView, AddInventoryItemViewModel>()
-            // joins in issue 15: .AddTransient<RawMaterialSearchView, RawMaterialSearchViewModel>()
-            // joins in issue 15: .AddTransient<InventoryReviewView, InventoryReviewViewModel>()
-            // joins in issue 15: .AddTransient<ReviewFilterSortOptionsView, ReviewFilterSortOptionsViewModel>()
-            // joins in issue 15: .AddTransient<InventoryDetailView, InventoryDetailViewModel>()
-            // joins in issue 16: .AddTransient<FinishedGoodsListView, FinishedGoodsListViewModel>()
-            // joins in issue 16: .AddTransient<FinishedGoodsReviewView, FinishedGoodsReviewViewModel>()
-            // joins in issue 16: .AddTransient<FinishedGoodsDetailView, FinishedGoodsDetailViewModel>()
-            // joins in issue 16: .AddTransient<FinishedGoodsImportView, FinishedGoodsImportViewModel>()
-            // joins in issue 16: .AddTransient<CasingSummaryListView, CasingSummaryListViewModel>()
-            // joins in issue 16: .AddTransient<CasingInventoryReviewView, CasingInventoryReviewViewModel>()
-            // joins in issue 16: .AddTransient<CasingInventoryDetailView, CasingInventoryDetailViewModel>()
-            // joins in issue 16: .AddTransient<DuplicateBarcodeView, DuplicateBarcodeViewModel>()
+            .AddTransient<ScannedBarcodeListView, ScannedBarcodeListViewModel>()
+            .AddTransient<TireInquiryEmailView, TireInquiryEmailViewModel>()
+            .AddTransient<BarcodeDetailsView, BarcodeDetailsViewModel>()
+            .AddTransient<ActiveAuditListView, ActiveAuditListViewModel>()
+            .AddTransient<InventoryListView, InventoryListViewModel>()
+            .AddTransient<AddInventoryItemView, AddInventoryItemViewModel>()
+            .AddTransient<RawMaterialSearchView, RawMaterialSearchViewModel>()
+            .AddTransient<InventoryReviewView, InventoryReviewViewModel>()
+            .AddTransient<ReviewFilterSortOptionsView, ReviewFilterSortOptionsViewModel>()
+            .AddTransient<InventoryDetailView, InventoryDetailViewModel>()
+            .AddTransient<FinishedGoodsListView, FinishedGoodsListViewModel>()
+            .AddTransient<FinishedGoodsReviewView, FinishedGoodsReviewViewModel>()
+            .AddTransient<FinishedGoodsDetailView, FinishedGoodsDetailViewModel>()
+            .AddTransient<FinishedGoodsImportView, FinishedGoodsImportViewModel>()
+            .AddTransient<CasingSummaryListView, CasingSummaryListViewModel>()
+            .AddTransient<CasingInventoryReviewView, CasingInventoryReviewViewModel>()
+            .AddTransient<CasingInventoryDetailView, CasingInventoryDetailViewModel>()
+            .AddTransient<DuplicateBarcodeView, DuplicateBarcodeViewModel>()
             // joins in issue 14: .AddTransient<AddEditMoveCasingCasingView, AddEditMoveCasingCasingViewModel>()
             // joins in issue 14: .AddTransient<AddEditMoveCasingDeliveryNoteView, AddEditMoveCasingDeliveryNoteViewModel>()
             // joins in issue 14: .AddTransient<MoveCasingsListView, MoveCasingsListVewModel>()
@@ -219,28 +219,28 @@ public static class ViewModule
         // joins in issue 17: navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
         // joins in issue 17: navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();
         // joins in issue 17: navigationService.Register<PendingNRTCompleteReviewViewModel, PendingNRTCompleteReviewView>();
-        // joins in issue 10: navigationService.Register<ScannedBarcodeListViewModel, ScannedBarcodeListView>();
-        // joins in issue 10: navigationService.Register<TireInquiryEmailViewModel, TireInquiryEmailView>();
-        // joins in issue 10: navigationService.Register<BarcodeDetailsViewModel, BarcodeDetailsView>();
+        navigationService.Register<ScannedBarcodeListViewModel, ScannedBarcodeListView>();
+        navigationService.Register<TireInquiryEmailViewModel, TireInquiryEmailView>();
+        navigationService.Register<BarcodeDetailsViewModel, BarcodeDetailsView>();
         // The inventory audit screens come in three families: raw materials (InventoryList,
         // AddInventoryItem, RawMaterialSearch, InventoryReview, InventoryDetail), casings
         // (CasingSummaryList, CasingInventoryReview, CasingInventoryDetail) and finished goods
         // (FinishedGoods*).
-        // joins in issue 15: navigationService.Register<ActiveAuditListViewModel, ActiveAuditListView>();
-        // joins in issue 15: navigationService.Register<InventoryListViewModel, InventoryListView>();
-        // joins in issue 15: navigationService.Register<AddInventoryItemViewModel, AddInventoryItemView>();
-        // joins in issue 15: navigationService.Register<RawMaterialSearchViewModel, RawMaterialSearchView>();
-        // joins in issue 15: navigationService.Register<InventoryReviewViewModel, InventoryReviewView>();
-        // joins in issue 15: navigationService.Register<ReviewFilterSortOptionsViewModel, ReviewFilterSortOptionsView>();
-        // joins in issue 15: navigationService.Register<InventoryDetailViewModel, InventoryDetailView>();
-        // joins in issue 16: navigationService.Register<CasingSummaryListViewModel, CasingSummaryListView>();
-        // joins in issue 16: navigationService.Register<CasingInventoryReviewViewModel, CasingInventoryReviewView>();
-        // joins in issue 16: navigationService.Register<CasingInventoryDetailViewModel, CasingInventoryDetailView>();
-        // joins in issue 16: navigationService.Register<FinishedGoodsListViewModel, FinishedGoodsListView>();
-        // joins in issue 16: navigationService.Register<FinishedGoodsReviewViewModel, FinishedGoodsReviewView>();
-        // joins in issue 16: navigationService.Register<FinishedGoodsDetailViewModel, FinishedGoodsDetailView>();
-        // joins in issue 16: navigationService.Register<FinishedGoodsImportViewModel, FinishedGoodsImportView>();
-        // joins in issue 16: navigationService.Register<DuplicateBarcodeViewModel, DuplicateBarcodeView>();
+        navigationService.Register<ActiveAuditListViewModel, ActiveAuditListView>();
+        navigationService.Register<InventoryListViewModel, InventoryListView>();
+        navigationService.Register<AddInventoryItemViewModel, AddInventoryItemView>();
+        navigationService.Register<RawMaterialSearchViewModel, RawMaterialSearchView>();
+        navigationService.Register<InventoryReviewViewModel, InventoryReviewView>();
+        navigationService.Register<ReviewFilterSortOptionsViewModel, ReviewFilterSortOptionsView>();
+        navigationService.Register<InventoryDetailViewModel, InventoryDetailView>();
+        navigationService.Register<CasingSummaryListViewModel, CasingSummaryListView>();
+        navigationService.Register<CasingInventoryReviewViewModel, CasingInventoryReviewView>();
+        navigationService.Register<CasingInventoryDetailViewModel, CasingInventoryDetailView>();
+        navigationService.Register<FinishedGoodsListViewModel, FinishedGoodsListView>();
+        navigationService.Register<FinishedGoodsReviewViewModel, FinishedGoodsReviewView>();
+        navigationService.Register<FinishedGoodsDetailViewModel, FinishedGoodsDetailView>();
+        navigationService.Register<FinishedGoodsImportViewModel, FinishedGoodsImportView>();
+        navigationService.Register<DuplicateBarcodeViewModel, DuplicateBarcodeView>();
         // joins in issue 14: navigationService.Register<AddEditMoveCasingCasingViewModel, AddEditMoveCasingCasingView>();
         // joins in issue 14: navigationService.Register<AddEditMoveCasingDeliveryNoteViewModel, AddEditMoveCasingDeliveryNoteView>();
         // joins in issue 14: navigationService.Register<MoveCasingsListVewModel, MoveCasingsListView>();

@@ -27,6 +27,30 @@
 //   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user
 //   POST   api/userfavorites/locations/{id}     -> the user's favourite account location (UserAccountLocationMapping)
 //   DELETE api/userfavorites/locations/{id}     -> the same, marked Deleted
+//   Inventory audits (InventoryAuditRoutes.cs); an audit that is closed, deleted or unknown answers NotFound:
+//   GET    api/inventorysnapshots?retreadShopId= -> List<InventorySnapshot> open or under review at the shop
+//   GET    api/inventorysnapshots/{id}          -> InventorySnapshot
+//   POST   api/inventorysnapshots               CreateInventorySnapshotRequest -> the new InventorySnapshot;
+//                                                InventoryAuditConflictsExist while one of its type is open
+//   DELETE api/inventorysnapshots/{id}?snapshotType= -> marks it Deleted
+//   POST   api/inventorysnapshots/{id}/complete CompleteSnapshotQuery -> marks it Complete
+//   GET    api/inventorysnapshots/{id}/pct/snapshotdetails -> List<PCTInventorySnapshotDetail> (items and stock)
+//   POST   api/inventorysnapshots/{id}/pct/snapshotdetails PCTInventorySnapshotDetail -> the item, listed if it was not
+//   GET    api/inventorysnapshots/{id}/pct/details -> List<PCTInventoryDetail> (the counts)
+//   POST   api/inventorysnapshots/{id}/pct/details List<PCTInventoryDetail> -> the stored counts, new ones with ids
+//   GET    api/inventorysnapshots/{id}/pct/summary -> List<PCTInventorySummary>: counts against stock
+//   Casing and finished-goods audits (TireAuditRoutes.cs; {kind} is casings or finishedgoods):
+//   GET    api/inventorysnapshots/{id}/{kind}   -> List<TireInventorySnapshotDetail>, scanned or not
+//   POST   api/inventorysnapshots/{id}/{kind}/scan?retreadShopId=&barcode= (or &casingId=)
+//                                                -> TireInventorySnapshotDetailQueryResult; a barcode two tires
+//                                                carry: InventoryAuditDuplicateCasingBarcode with the tires
+//   DELETE api/inventorysnapshots/{id}/{kind}/{detailId} -> takes the scan back
+//   GET    api/inventorysnapshots/{id}/tire/summary -> List<TireInventorySummary>: scanned against listed
+//   POST   api/inventorysnapshots/{id}/tire/summarydetails TireInventorySummaryDetailRequestQuery
+//                                                -> List<TireInventorySummaryDetail> of one summary row
+//   GET    api/inventorysnapshots/{id}/finishedgoods/importfiles?retreadShopId= -> List<FinishedGoodsImportFile>
+//   POST   api/inventorysnapshots/{id}/finishedgoods/importfiles FinishedGoodsImportFileAssignmentRequest
+//                                                -> scans the files' barcodes into the audit
 //   POST   api/receiving/lookup                 ReceivingCasingQuery -> ReceivingCasingQueryResult (the casing
 //                                                and its document) or ErrorCode NotFound, CasingAlreadyReceived,
 //                                                CasingWrongRetreadShop / CasingInTransferToAnotherDestination
@@ -52,6 +76,13 @@
 //   POST   api/newtireproducts/requests         NewTireProductRequest -> kept in the set "newtireproductrequests";
 //                                                ErrorCode NewTireProductExist when the catalogue has the size,
 //                                                brand and series, NewTireProductRequestAlreadyRaised when asked before
+// Tire inquiry (TireInquiryRoutes.cs; casings from the seed's "TireInquiryCasings"):
+//   GET    api/tireinquiry/casings?barcode=     -> TireInquiryCasing of the barcode; NotFound when none
+//   POST   api/tireinquiry/casings/{id}/returntoinventory -> the casing, back in stock (final inspection or
+//                                                repair completed); another status: CasingInvalidStatus
+//   POST   api/tireinquiry/report/pdf           TireInquiryReportQuery -> byte[]: the report of the casings
+//   POST   api/tireinquiry/report/email         TireInquiryReportQuery -> sends the report (ReportFormat PDF
+//                                                or CSV) to EmailRecipients; kept in TireInquiryStore.SentReports
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -78,6 +109,7 @@ namespace RetreadApi
             var store = new ApiStore(seedPath, builder.Configuration.GetValue("MaxPageSize", 5000));
             builder.Services.AddSingleton(store);
             builder.Services.AddSingleton(new CollectionStore(store, seedPath));
+            builder.Services.AddSingleton(new TireInquiryStore(store, seedPath));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -93,9 +125,11 @@ namespace RetreadApi
             app.MapPut("api/usersettings", (UserSetting x, HttpContext http) => WithUser(http, user => store.SaveUserSetting(user, x)));
             app.MapPost("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, true)));
             app.MapDelete("api/userfavorites/locations/{id}", (long id, HttpContext http) => WithUser(http, user => store.SetFavoriteLocation(user, id, false)));
+            app.MapInventoryAuditRoutes(store);
             ReceivingRoutes.Map(app);
             CollectionRoutes.Map(app);
             NewTireRoutes.Map(app);
+            TireInquiryRoutes.Map(app);
             app.Start();
             return app;
         }
