@@ -11,7 +11,7 @@ using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
 // joins in issue 12: using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
 using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
-// joins in issue 17: using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
+using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
 using Retread.Mobile.Mvvm.ViewModels.Search;
@@ -31,7 +31,7 @@ using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Views.InventoryAudit.RawMaterials;
 // joins in issue 12: using Retread.Mobile.Views.LoadTruck;
 // joins in issue 14: using Retread.Mobile.Views.MoveCasings;
-// joins in issue 17: using Retread.Mobile.Views.PendingNRT;
+using Retread.Mobile.Views.PendingNRT;
 using Retread.Mobile.Views.Popups;
 using Retread.Mobile.Views.Receiving;
 using Retread.Mobile.Views.Search;
@@ -111,10 +111,10 @@ public static class ViewModule
             // joins in issue 13: .AddTransient<DeliveryListView, DeliveryListViewModel>()
             // joins in issue 13: .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
             // joins in issue 13: .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
-            // joins in issue 17: .AddTransient<PendingNRTReviewSelectionView, PendingNRTReviewSelectionViewModel>()
-            // joins in issue 17: .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
-            // joins in issue 17: .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
-            // joins in issue 17: .AddTransient<PendingNRTCompleteReviewView, PendingNRTCompleteReviewViewModel>()
+            .AddTransient<PendingNRTReviewSelectionView, PendingNRTReviewSelectionViewModel>()
+            .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
+            .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
+            .AddTransient<PendingNRTCompleteReviewView, PendingNRTCompleteReviewViewModel>()
             .AddTransient<ScannedBarcodeListView, ScannedBarcodeListViewModel>()
             .AddTransient<TireInquiryEmailView, TireInquiryEmailViewModel>()
             .AddTransient<BarcodeDetailsView, BarcodeDetailsViewModel>()
@@ -215,10 +215,10 @@ public static class ViewModule
         // joins in issue 13: navigationService.Register<DeliveryListViewModel, DeliveryListView>();
         // joins in issue 13: navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
         // joins in issue 13: navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();
-        // joins in issue 17: navigationService.Register<PendingNRTReviewSelectionViewModel, PendingNRTReviewSelectionView>();
-        // joins in issue 17: navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
-        // joins in issue 17: navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();
-        // joins in issue 17: navigationService.Register<PendingNRTCompleteReviewViewModel, PendingNRTCompleteReviewView>();
+        navigationService.Register<PendingNRTReviewSelectionViewModel, PendingNRTReviewSelectionView>();
+        navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
+        navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();
+        navigationService.Register<PendingNRTCompleteReviewViewModel, PendingNRTCompleteReviewView>();
         navigationService.Register<ScannedBarcodeListViewModel, ScannedBarcodeListView>();
         navigationService.Register<TireInquiryEmailViewModel, TireInquiryEmailView>();
         navigationService.Register<BarcodeDetailsViewModel, BarcodeDetailsView>();

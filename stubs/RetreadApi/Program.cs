@@ -83,6 +83,16 @@
 //   POST   api/tireinquiry/report/pdf           TireInquiryReportQuery -> byte[]: the report of the casings
 //   POST   api/tireinquiry/report/email         TireInquiryReportQuery -> sends the report (ReportFormat PDF
 //                                                or CSV) to EmailRecipients; kept in TireInquiryStore.SentReports
+// Pending NRT reviews (PendingNRTRoutes.cs; casings and open reviews from the seed's "PendingNRT"):
+//   GET    api/pendingnrt/casings?barcode=      -> PendingNRTCasingDetails of the barcode; NotFound when none
+//   GET    api/pendingnrt/headers?retreadShopId= -> List<PendingNRTHeader>: the shop's open reviews with details
+//   GET    api/pendingnrt/headers/{id}          -> PendingNRTHeader (completed ones too)
+//   POST   api/pendingnrt/headers               PendingNRTHeaderCreateRequest -> the new PendingNRTHeader;
+//                                                PendingNRTReviewExistsForAccount / ForLocation when one is open
+//   POST   api/pendingnrt/details               PendingNRTDetail -> stored in its open review (same casing replaced)
+//   DELETE api/pendingnrt/headers/{id}          -> marks the review Deleted
+//   DELETE api/pendingnrt/details/{id}          -> takes the casing out of its review
+//   POST   api/pendingnrt/headers/{id}/complete PendingNRTCompleteReviewQuery -> records CompletedBy/CompletedDate
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -130,6 +140,7 @@ namespace RetreadApi
             CollectionRoutes.Map(app);
             NewTireRoutes.Map(app);
             TireInquiryRoutes.Map(app);
+            PendingNRTStore.Map(app);
             app.Start();
             return app;
         }

@@ -41,6 +41,7 @@ public static class MvvmModule
         services.AddSingleton<INewTireRequestService, NewTireRequestService>();
         services.AddSingleton<IInventorySnapshotService, InventorySnapshotService>();
         services.AddSingleton<ITireInquiryService, TireInquiryService>();
+        services.AddSingleton<IPendingNRTService, PendingNRTService>();
 
         // The labels library: the label layouts and the network label printer.
         services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
@@ -68,6 +69,7 @@ public static class MvvmModule
         services.AddSingleton<IReceivingService, ReceivingService>();
         services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();
         services.AddSingleton<INewTireRequestRepository, NewTireRequestRepository>();
+        services.AddSingleton<IPendingNRTRepository, PendingNRTRepository>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.

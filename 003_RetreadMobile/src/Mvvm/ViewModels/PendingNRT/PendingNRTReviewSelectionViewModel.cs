@@ -6,6 +6,7 @@ using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels;
+using Retread.Mobile.Mvvm.ViewModels.Search;
 
 namespace Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 
@@ -36,15 +37,19 @@ public partial class PendingNRTReviewSelectionViewModel(
     private ObservableCollection<PendingNRTReviewSelectionListItemViewModel> _reviewSelectionOptions;
 
     /// <summary>
-    /// The parameter must be a RetreadShop. Any other type makes the cast throw.
+    /// The parameter is the site; without one (the dashboard) the user picks it, and the page does
+    /// not open when none is picked.
     /// </summary>
-    public override Task<bool> OnNavigatingTo(object parameter)
+    public override async Task<bool> OnNavigatingTo(object parameter)
     {
+        Site = parameter as RetreadShop ?? await NavigationService.PushModalAsync<SiteSelectionViewModel, object, RetreadShop>(null!);
+        if (Site is null)
+            return false;
+
         IsBusy = true;
         PageTitle = LocalizationManager.GetString(MessageKeys.NRTReviews);
-        Site = (RetreadShop)parameter;
 
-        return base.OnNavigatingTo(parameter);
+        return await base.OnNavigatingTo(parameter);
     }
 
     public override async Task OnNavigatedTo()
@@ -98,7 +103,7 @@ public partial class PendingNRTReviewSelectionViewModel(
     {
         var buttonResult = await NavigationService.ShowActionSheetAsync($"{LocalizationManager.GetString(MessageKeys.OptionsMenuTitle)} {vm.AccountName} ({vm.LocationName})", new List<string>() { "Delete" }, "Delete");
 
-        var isDelete = string.Equals(buttonResult, LocalizationManager.GetString("Delete"));
+        var isDelete = string.Equals(buttonResult, MessageKeys.Delete);
 
         if (isDelete)
         {

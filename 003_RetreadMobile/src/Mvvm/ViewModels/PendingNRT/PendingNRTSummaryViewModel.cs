@@ -6,7 +6,6 @@ using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Extensions;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
-using Retread.Mobile.Mvvm.ValidationRules;
 
 namespace Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 
@@ -230,7 +229,7 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
     private async Task ShowCasingOptions(PendingNRTSummaryListItemViewModel vm)
     {
         var actionTaken = await NavigationService.ShowActionSheetAsync($"{LocalizationManager.GetString(MessageKeys.OptionsMenuTitle)} {vm.Barcode}", ["Remove"], "Remove");
-        var shouldRemove = string.Equals(actionTaken, LocalizationManager.GetString("Remove"));
+        var shouldRemove = string.Equals(actionTaken, MessageKeys.Remove);
         if (shouldRemove)
         {
             shouldRemove = await NavigationService.ShowConfirmationAsync($"{LocalizationManager.GetString("Delete")} {vm.Barcode}?", LocalizationManager.GetString(MessageKeys.DeletePendingReview), LocalizationManager.GetString(MessageKeys.Yes), LocalizationManager.GetString(MessageKeys.No));

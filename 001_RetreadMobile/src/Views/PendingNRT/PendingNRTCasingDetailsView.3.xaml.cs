@@ -1,9 +1,7 @@
-using Microsoft.Maui.Controls.Xaml;
 using Retread.Mobile.Mvvm.Services;
 
 namespace Retread.Mobile.Views.PendingNRT;
 
-[XamlFilePath("Views/PendingNRT/PendingNRTCasingDetailsView.xaml")]
 public partial class PendingNRTCasingDetailsView : BaseContentPage
 {
     /// <summary>
