@@ -25,9 +25,10 @@ public class StartTests
               1 label   Welcome Anna Admin
               2 button  Collection
               3 button  Receiving
-              4 button  TireInquiry
-              5 button  InventoryAudit
-              6 button  Settings
+              4 button  PendingNRTReview
+              5 button  TireInquiry
+              6 button  InventoryAudit
+              7 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");
