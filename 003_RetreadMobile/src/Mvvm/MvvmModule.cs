@@ -42,6 +42,7 @@ public static class MvvmModule
         services.AddSingleton<IInventorySnapshotService, InventorySnapshotService>();
         services.AddSingleton<ITireInquiryService, TireInquiryService>();
         services.AddSingleton<IPendingNRTService, PendingNRTService>();
+        services.AddTransient<IServiceCheckpointService, ServiceCheckpointService>();
 
         // The labels library: the label layouts and the network label printer.
         services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
@@ -70,6 +71,7 @@ public static class MvvmModule
         services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();
         services.AddSingleton<INewTireRequestRepository, NewTireRequestRepository>();
         services.AddSingleton<IPendingNRTRepository, PendingNRTRepository>();
+        services.AddSingleton<IServiceCheckpointRepository, ServiceCheckpointRepository>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.

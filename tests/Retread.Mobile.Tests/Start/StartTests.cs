@@ -28,7 +28,8 @@ public class StartTests
               4 button  PendingNRTReview
               5 button  TireInquiry
               6 button  InventoryAudit
-              7 button  Settings
+              7 button  ServiceCheckpoint
+              8 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");

@@ -10,6 +10,7 @@ using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
 using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
+using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
 using Retread.Mobile.Mvvm.ViewModels.Settings;
 using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
 
@@ -49,7 +50,7 @@ public partial class DashboardViewModel : BaseViewModel
         (MessageKeys.TireInquiry, MobilePermission.TireInquiry.Feature, NavigationService.PushAsync<ScannedBarcodeListViewModel>),
         (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
         // joins in issue 14: (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
-        // joins in issue 18: (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
+        (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
         (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
     ];
 
