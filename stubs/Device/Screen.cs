@@ -1,8 +1,8 @@
 // Stand-in for the phone's display and touch screen, as text. It shows what is on top (a dialog,
 // else a popup, else the page on screen): its title, then each visible label, entry, button,
-// switch, picker and list item with a number, and takes the user's actions on them:
+// switch, picker, list item and drawing pad with a number, and takes the user's actions on them:
 //   screen          show the top page, popup or dialog
-//   tap N           press a button, link, switch, picker, list item or field
+//   tap N           press a button, link, switch, picker, list item or field; on a pad, draw a stroke
 //   type N TEXT     put TEXT into field N (what was there is replaced)
 //   back            the back button
 //   scan CODE       a hardware scanner: CODE and Enter as key events through the activity; keys
@@ -253,6 +253,9 @@ sealed class Screen(Window window, Activity activity)
             case Picker picker:
                 items.Add(new("picker", $"{picker.Title}: {(picker.SelectedIndex >= 0 ? picker.Items[picker.SelectedIndex] : "")}{Disabled(picker)}", () => Open(new Dialog(
                     "picker", picker.Title, null, [.. picker.Items], x => picker.SelectedIndex = x ?? picker.SelectedIndex))));
+                return;
+            case DrawingView pad:
+                items.Add(new("pad", $"{pad.Lines.Count} strokes", () => pad.Draw([new(10, 40), new(60, 10), new(110, 40)])));
                 return;
             case DatePicker date:
                 items.Add(new("date", $"{date.Date:yyyy-MM-dd}{Disabled(date)}", null, text => date.Date = DateTime.TryParse(text, out var day) ? day : throw new ScreenException("type a date as yyyy-mm-dd")));

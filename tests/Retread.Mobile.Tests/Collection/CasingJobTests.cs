@@ -1,7 +1,4 @@
-using CommunityToolkit.Maui.Views;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Maui.Controls;
-using Microsoft.Maui.Graphics;
 using Retread.Mobile.Api.Models.Constants;
 using Retread.Mobile.Mvvm.Data;
 using Retread.Mobile.Mvvm.Services;
@@ -159,8 +156,7 @@ public class CasingJobTests
         {
             app.Tap(button);
             app.Type(signee, name);
-            var pad = app.Shown.GetVisualTreeDescendants().OfType<DrawingView>().Single();
-            app.On(() => { pad.Draw([new PointF(1, 1), new PointF(40, 20)]); return true; });
+            app.Tap("pad");
             app.Tap("<f00c>");
         }
 

@@ -5,6 +5,7 @@ using FluentValidation;
 using Retread.Mobile.Api.Models;
 using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Mvvm.Utilities;
 using Retread.Mobile.Mvvm.ViewModels.Search;
 using System.Diagnostics.CodeAnalysis;
 using Retread.Mobile.Mvvm.Models;
@@ -15,8 +16,8 @@ namespace Retread.Mobile.Mvvm.ViewModels.AdjustmentsClaim;
 /// The adjustment claim of a casing (see ClaimFormViewModelParameters): the manufacturing dealer,
 /// the customer (the casing's owner or another, typed in), the type of adjustment with the
 /// retread's brand, pattern and width, the failure, the tread depth readings, the last retread
-/// date, the casing value and notes. Save returns the filled claim to the caller (PopModalAsync),
-/// which stores it with the casing.
+/// date, the casing value and notes. Save returns the filled claim (with its id) to the caller
+/// (PopModalAsync), which stores it with the casing.
 /// </summary>
 public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormViewModel>
 {
@@ -213,6 +214,7 @@ public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormView
             return;
 
         var user = _userSessionService.CurrentUserContext.User.Username;
+        _claim.Id = _claim.Id == 0 ? UniqueIdGenerator.GetUniqueId() : _claim.Id;
         _claim.CasingId = _casing.Id;
         _claim.RetreadShopId = _casing.RetreadShopId;
         _claim.ManufacturingDealerDOTId = (int?)SelectedManufacturingDealer?.Id;

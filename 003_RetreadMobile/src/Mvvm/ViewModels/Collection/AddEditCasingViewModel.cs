@@ -406,14 +406,7 @@ public partial class AddEditCasingViewModel : BaseValidatableViewModel<AddEditCa
             casing.ImageUpdated = false;
         }
 
-        var claim = casing.ItemCodeId == ItemCodeIds.Adjustment ? _claim : null;
-        if (claim != null)
-        {
-            claim.Id = claim.Id == 0 ? UniqueIdGenerator.GetUniqueId() : claim.Id;
-            claim.RetreadShopId = casing.RetreadShopId;
-        }
-
-        if (!await _workOrderService.AddUpdateCasingAsync(casing, _photoBytes, claim))
+        if (!await _workOrderService.AddUpdateCasingAsync(casing, _photoBytes, casing.ItemCodeId == ItemCodeIds.Adjustment ? _claim : null))
         {
             await NavigationService.ShowDialogAsync(LocalizationManager.GetString(MessageKeys.SaveFailed));
             return;
