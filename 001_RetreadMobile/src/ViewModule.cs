@@ -4,12 +4,12 @@ using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels;
 using Retread.Mobile.Mvvm.ViewModels.AdjustmentsClaim;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
-// joins in issue 13: using Retread.Mobile.Mvvm.ViewModels.Delivery;
+using Retread.Mobile.Mvvm.ViewModels.Delivery;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
-// joins in issue 12: using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
 using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
 // joins in issue 17: using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
@@ -24,18 +24,18 @@ using Retread.Mobile.Services;
 using Retread.Mobile.Views;
 using Retread.Mobile.Views.AdjustmentsClaim;
 using Retread.Mobile.Views.Collection;
-// joins in issue 13: using Retread.Mobile.Views.Delivery;
+using Retread.Mobile.Views.Delivery;
 using Retread.Mobile.Views.InventoryAudit;
 using Retread.Mobile.Views.InventoryAudit.Casings;
 using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Views.InventoryAudit.RawMaterials;
-// joins in issue 12: using Retread.Mobile.Views.LoadTruck;
-// joins in issue 14: using Retread.Mobile.Views.MoveCasings;
+using Retread.Mobile.Views.LoadTruck;
+using Retread.Mobile.Views.MoveCasings;
 // joins in issue 17: using Retread.Mobile.Views.PendingNRT;
 using Retread.Mobile.Views.Popups;
 using Retread.Mobile.Views.Receiving;
 using Retread.Mobile.Views.Search;
-// joins in issue 18: using Retread.Mobile.Views.ServiceCheckpoint;
+using Retread.Mobile.Views.ServiceCheckpoint;
 using Retread.Mobile.Views.Settings;
 using Retread.Mobile.Views.Signature;
 using Retread.Mobile.Views.Support;
@@ -96,21 +96,21 @@ public static class ViewModule
             .AddTransient<ReceivingSummaryView, ReceivingSummaryViewModel>()
             .AddTransient<ReceivingDocumentView, ReceivingDocumentViewModel>()
             .AddTransient<ReceivingEmailView, ReceivingEmailViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDocumentListView, LoadTruckDocumentListViewModel>()
-            // joins in issue 12: .AddTransient<AddEditDeliveryNoteView, AddEditDeliveryNoteViewModel>()
-            // joins in issue 12: .AddTransient<AddEditTransferView, AddEditTransferViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDeliveryNoteSummaryView, LoadTruckDeliveryNoteSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckInternalTransferSummaryView, LoadTruckInternalTransferSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckPlantToPlantTransferSummaryView, LoadTruckPlantToPlantTransferSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckPendingNRTTransferSummaryView, LoadTruckPendingNRTTransferSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckProductReturnSummaryView, LoadTruckProductReturnSummaryViewModel>()
-            // joins in issue 12: .AddTransient<AddEditProductReturnView, AddEditProductReturnViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDeliveryNoteEmailView, LoadTruckDeliveryNoteEmailViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckTransferEmailView, LoadTruckTransferEmailViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDuplicateBarcodeView, LoadTruckDuplicateBarcodeViewModel>()
-            // joins in issue 13: .AddTransient<DeliveryListView, DeliveryListViewModel>()
-            // joins in issue 13: .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
-            // joins in issue 13: .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
+            .AddTransient<LoadTruckDocumentListView, LoadTruckDocumentListViewModel>()
+            .AddTransient<AddEditDeliveryNoteView, AddEditDeliveryNoteViewModel>()
+            .AddTransient<AddEditTransferView, AddEditTransferViewModel>()
+            .AddTransient<LoadTruckDeliveryNoteSummaryView, LoadTruckDeliveryNoteSummaryViewModel>()
+            .AddTransient<LoadTruckInternalTransferSummaryView, LoadTruckInternalTransferSummaryViewModel>()
+            .AddTransient<LoadTruckPlantToPlantTransferSummaryView, LoadTruckPlantToPlantTransferSummaryViewModel>()
+            .AddTransient<LoadTruckPendingNRTTransferSummaryView, LoadTruckPendingNRTTransferSummaryViewModel>()
+            .AddTransient<LoadTruckProductReturnSummaryView, LoadTruckProductReturnSummaryViewModel>()
+            .AddTransient<AddEditProductReturnView, AddEditProductReturnViewModel>()
+            .AddTransient<LoadTruckDeliveryNoteEmailView, LoadTruckDeliveryNoteEmailViewModel>()
+            .AddTransient<LoadTruckTransferEmailView, LoadTruckTransferEmailViewModel>()
+            .AddTransient<LoadTruckDuplicateBarcodeView, LoadTruckDuplicateBarcodeViewModel>()
+            .AddTransient<DeliveryListView, DeliveryListViewModel>()
+            .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
+            .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
             // joins in issue 17: .AddTransient<PendingNRTReviewSelectionView, PendingNRTReviewSelectionViewModel>()
             // joins in issue 17: .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
             // joins in issue 17: .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
@@ -133,24 +133,24 @@ public static class ViewModule
             .AddTransient<CasingInventoryReviewView, CasingInventoryReviewViewModel>()
             .AddTransient<CasingInventoryDetailView, CasingInventoryDetailViewModel>()
             .AddTransient<DuplicateBarcodeView, DuplicateBarcodeViewModel>()
-            // joins in issue 14: .AddTransient<AddEditMoveCasingCasingView, AddEditMoveCasingCasingViewModel>()
-            // joins in issue 14: .AddTransient<AddEditMoveCasingDeliveryNoteView, AddEditMoveCasingDeliveryNoteViewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsListView, MoveCasingsListVewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsDocumentSummaryView, MoveCasingsDocumentSummaryViewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsEmailView, MoveCasingsEmailViewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsDuplicateBarcodeListView, MoveCasingsDuplicateBarcodeListViewModel>()
-            // joins in issue 14: .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
+            .AddTransient<AddEditMoveCasingCasingView, AddEditMoveCasingCasingViewModel>()
+            .AddTransient<AddEditMoveCasingDeliveryNoteView, AddEditMoveCasingDeliveryNoteViewModel>()
+            .AddTransient<MoveCasingsListView, MoveCasingsListVewModel>()
+            .AddTransient<MoveCasingsDocumentSummaryView, MoveCasingsDocumentSummaryViewModel>()
+            .AddTransient<MoveCasingsEmailView, MoveCasingsEmailViewModel>()
+            .AddTransient<MoveCasingsDuplicateBarcodeListView, MoveCasingsDuplicateBarcodeListViewModel>()
+            .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
             .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
-            // joins in issue 14: .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
+            .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
             .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
             .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
-            // joins in issue 18: .AddTransient<ServiceCheckpointListView, ServiceCheckpointListViewModel>()
-            // joins in issue 18: .AddTransient<ServiceCheckpointSummaryView, ServiceCheckpointSummaryViewModel>()
-            // joins in issue 18: .AddTransient<SelectCasingServiceView, SelectCasingServiceViewModel>()
-            // joins in issue 18: .AddTransient<ServiceCheckpointPrinterSettingsView, ServiceCheckpointPrinterSettingsViewModel>()
-            // joins in issue 18: .AddTransient<ServiceCheckpointDuplicateBarcodeView, ServiceCheckpointDuplicateBarcodeViewModel>()
-            // joins in issue 18: .AddTransient<ServiceCheckpointSelectItemCodeView, ServiceCheckpointSelectItemCodeViewModel>()
-            // joins in issue 18: .AddTransient<ServiceCheckpointCasingDetailsView, ServiceCheckpointCasingDetailsViewModel>()
+            .AddTransient<ServiceCheckpointListView, ServiceCheckpointListViewModel>()
+            .AddTransient<ServiceCheckpointSummaryView, ServiceCheckpointSummaryViewModel>()
+            .AddTransient<SelectCasingServiceView, SelectCasingServiceViewModel>()
+            .AddTransient<ServiceCheckpointPrinterSettingsView, ServiceCheckpointPrinterSettingsViewModel>()
+            .AddTransient<ServiceCheckpointDuplicateBarcodeView, ServiceCheckpointDuplicateBarcodeViewModel>()
+            .AddTransient<ServiceCheckpointSelectItemCodeView, ServiceCheckpointSelectItemCodeViewModel>()
+            .AddTransient<ServiceCheckpointCasingDetailsView, ServiceCheckpointCasingDetailsViewModel>()
             .AddTransientPopup<LoadingIndicatorView, LoadingIndicatorViewModel>()
             .AddTransientPopup<ActionSheetView, ActionSheetViewModel>()
             .AddTransientPopup<RadioSelectView, RadioSelectViewModel>()
@@ -200,21 +200,21 @@ public static class ViewModule
         navigationService.Register<ReceivingSummaryViewModel, ReceivingSummaryView>();
         navigationService.Register<ReceivingDocumentViewModel, ReceivingDocumentView>();
         navigationService.Register<ReceivingEmailViewModel, ReceivingEmailView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDocumentListViewModel, LoadTruckDocumentListView>();
-        // joins in issue 12: navigationService.Register<AddEditDeliveryNoteViewModel, AddEditDeliveryNoteView>();
-        // joins in issue 12: navigationService.Register<AddEditTransferViewModel, AddEditTransferView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDeliveryNoteSummaryViewModel, LoadTruckDeliveryNoteSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckInternalTransferSummaryViewModel, LoadTruckInternalTransferSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckPlantToPlantTransferSummaryViewModel, LoadTruckPlantToPlantTransferSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckPendingNRTTransferSummaryViewModel, LoadTruckPendingNRTTransferSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckProductReturnSummaryViewModel, LoadTruckProductReturnSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDeliveryNoteEmailViewModel, LoadTruckDeliveryNoteEmailView>();
-        // joins in issue 12: navigationService.Register<LoadTruckTransferEmailViewModel, LoadTruckTransferEmailView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDuplicateBarcodeViewModel, LoadTruckDuplicateBarcodeView>();
-        // joins in issue 12: navigationService.Register<AddEditProductReturnViewModel, AddEditProductReturnView>();
-        // joins in issue 13: navigationService.Register<DeliveryListViewModel, DeliveryListView>();
-        // joins in issue 13: navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
-        // joins in issue 13: navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();
+        navigationService.Register<LoadTruckDocumentListViewModel, LoadTruckDocumentListView>();
+        navigationService.Register<AddEditDeliveryNoteViewModel, AddEditDeliveryNoteView>();
+        navigationService.Register<AddEditTransferViewModel, AddEditTransferView>();
+        navigationService.Register<LoadTruckDeliveryNoteSummaryViewModel, LoadTruckDeliveryNoteSummaryView>();
+        navigationService.Register<LoadTruckInternalTransferSummaryViewModel, LoadTruckInternalTransferSummaryView>();
+        navigationService.Register<LoadTruckPlantToPlantTransferSummaryViewModel, LoadTruckPlantToPlantTransferSummaryView>();
+        navigationService.Register<LoadTruckPendingNRTTransferSummaryViewModel, LoadTruckPendingNRTTransferSummaryView>();
+        navigationService.Register<LoadTruckProductReturnSummaryViewModel, LoadTruckProductReturnSummaryView>();
+        navigationService.Register<LoadTruckDeliveryNoteEmailViewModel, LoadTruckDeliveryNoteEmailView>();
+        navigationService.Register<LoadTruckTransferEmailViewModel, LoadTruckTransferEmailView>();
+        navigationService.Register<LoadTruckDuplicateBarcodeViewModel, LoadTruckDuplicateBarcodeView>();
+        navigationService.Register<AddEditProductReturnViewModel, AddEditProductReturnView>();
+        navigationService.Register<DeliveryListViewModel, DeliveryListView>();
+        navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
+        navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();
         // joins in issue 17: navigationService.Register<PendingNRTReviewSelectionViewModel, PendingNRTReviewSelectionView>();
         // joins in issue 17: navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
         // joins in issue 17: navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();
@@ -241,24 +241,24 @@ public static class ViewModule
         navigationService.Register<FinishedGoodsDetailViewModel, FinishedGoodsDetailView>();
         navigationService.Register<FinishedGoodsImportViewModel, FinishedGoodsImportView>();
         navigationService.Register<DuplicateBarcodeViewModel, DuplicateBarcodeView>();
-        // joins in issue 14: navigationService.Register<AddEditMoveCasingCasingViewModel, AddEditMoveCasingCasingView>();
-        // joins in issue 14: navigationService.Register<AddEditMoveCasingDeliveryNoteViewModel, AddEditMoveCasingDeliveryNoteView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsListVewModel, MoveCasingsListView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsEmailViewModel, MoveCasingsEmailView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsDocumentSummaryViewModel, MoveCasingsDocumentSummaryView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsDuplicateBarcodeListViewModel, MoveCasingsDuplicateBarcodeListView>();
-        // joins in issue 14: navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
+        navigationService.Register<AddEditMoveCasingCasingViewModel, AddEditMoveCasingCasingView>();
+        navigationService.Register<AddEditMoveCasingDeliveryNoteViewModel, AddEditMoveCasingDeliveryNoteView>();
+        navigationService.Register<MoveCasingsListVewModel, MoveCasingsListView>();
+        navigationService.Register<MoveCasingsEmailViewModel, MoveCasingsEmailView>();
+        navigationService.Register<MoveCasingsDocumentSummaryViewModel, MoveCasingsDocumentSummaryView>();
+        navigationService.Register<MoveCasingsDuplicateBarcodeListViewModel, MoveCasingsDuplicateBarcodeListView>();
+        navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
         navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
-        // joins in issue 14: navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
+        navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
         navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
         navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();
-        // joins in issue 18: navigationService.Register<ServiceCheckpointListViewModel, ServiceCheckpointListView>();
-        // joins in issue 18: navigationService.Register<ServiceCheckpointSummaryViewModel, ServiceCheckpointSummaryView>();
-        // joins in issue 18: navigationService.Register<SelectCasingServiceViewModel, SelectCasingServiceView>();
-        // joins in issue 18: navigationService.Register<ServiceCheckpointDuplicateBarcodeViewModel, ServiceCheckpointDuplicateBarcodeView>();
-        // joins in issue 18: navigationService.Register<ServiceCheckpointPrinterSettingsViewModel, ServiceCheckpointPrinterSettingsView>();
-        // joins in issue 18: navigationService.Register<ServiceCheckpointSelectItemCodeViewModel, ServiceCheckpointSelectItemCodeView>();
-        // joins in issue 18: navigationService.Register<ServiceCheckpointCasingDetailsViewModel, ServiceCheckpointCasingDetailsView>();
+        navigationService.Register<ServiceCheckpointListViewModel, ServiceCheckpointListView>();
+        navigationService.Register<ServiceCheckpointSummaryViewModel, ServiceCheckpointSummaryView>();
+        navigationService.Register<SelectCasingServiceViewModel, SelectCasingServiceView>();
+        navigationService.Register<ServiceCheckpointDuplicateBarcodeViewModel, ServiceCheckpointDuplicateBarcodeView>();
+        navigationService.Register<ServiceCheckpointPrinterSettingsViewModel, ServiceCheckpointPrinterSettingsView>();
+        navigationService.Register<ServiceCheckpointSelectItemCodeViewModel, ServiceCheckpointSelectItemCodeView>();
+        navigationService.Register<ServiceCheckpointCasingDetailsViewModel, ServiceCheckpointCasingDetailsView>();
         // The claim form is the last page pair here, matching its place at the end of
         // RegisterServices.
         navigationService.Register<ClaimFormViewModel, ClaimFormView>();

@@ -2,7 +2,7 @@
 // else a popup, else the page on screen): its title, then each visible label, entry, button,
 // switch, picker, list item and drawing pad with a number, and takes the user's actions on them:
 //   screen          show the top page, popup or dialog
-//   tap N           press a button, link, switch, picker, list item or field; on a pad, draw a stroke
+//   tap N           press a button, link, switch, picker, list item or field; draw a stroke on a pad
 //   type N TEXT     put TEXT into field N (what was there is replaced)
 //   back            the back button
 //   scan CODE       a hardware scanner: CODE and Enter as key events through the activity; keys
@@ -254,11 +254,11 @@ sealed class Screen(Window window, Activity activity)
                 items.Add(new("picker", $"{picker.Title}: {(picker.SelectedIndex >= 0 ? picker.Items[picker.SelectedIndex] : "")}{Disabled(picker)}", () => Open(new Dialog(
                     "picker", picker.Title, null, [.. picker.Items], x => picker.SelectedIndex = x ?? picker.SelectedIndex))));
                 return;
-            case DrawingView pad:
-                items.Add(new("pad", $"{pad.Lines.Count} strokes", () => pad.Draw([new(10, 40), new(60, 10), new(110, 40)])));
-                return;
             case DatePicker date:
                 items.Add(new("date", $"{date.Date:yyyy-MM-dd}{Disabled(date)}", null, text => date.Date = DateTime.TryParse(text, out var day) ? day : throw new ScreenException("type a date as yyyy-mm-dd")));
+                return;
+            case DrawingView pad:
+                items.Add(new("pad", $"{pad.Lines.Count} strokes", () => pad.Draw([new PointF(10, 10), new PointF(120, 60)])));
                 return;
             case WebView web:
                 items.Add(new("web", (web.Source as UrlWebViewSource)?.Url ?? "", null));

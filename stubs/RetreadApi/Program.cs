@@ -58,6 +58,16 @@
 //   GET    api/receiving/documents/{id}?type=   -> ReceivingDocumentSummary (seed key "Receiving")
 //   POST   api/receiving/upload                 UploadReceivingSessionQuery -> UploadReceivingSessionResult;
 //                                                receives the casings and records the receipt
+//   POST   api/servicecheckpoint/lookup         ServiceCheckpointCasingQuery -> ServiceCheckpointCasingResult: the
+//                                                shop's casing of that barcode (leading zeros aside) and its
+//                                                services; NotFound, or DuplicateCasingsFoundForServiceCheckpoint
+//                                                with each casing in DuplicateCasings
+//   PUT    api/servicecheckpoint/casing         Casing -> the casing changed (ServiceCheckpointCasingResult); an
+//                                                unknown item code ServiceCheckpointInvalidItemCode
+//   GET    api/servicecheckpoint/nrtrule/{id}   -> the ScrappingRule of account location {id} (else its account's)
+//   POST   api/servicecheckpoint/complete       CompleteServiceCheckpointQuery -> Pass (stores the services), Fail
+//                                                (rejects under the location's rule), SendToPlant, ResetCasing;
+//                                                a completed casing ServiceCheckpointPreviouslyCompleted until reset
 // Collection (CollectionRoutes.cs; work orders from the seed's "WorkOrders", profiles from its "AccountProfiles"):
 //   GET    api/workorders/requests/{shopId}     -> List<WorkOrder>: the shop's collection requests with their casings
 //   GET    api/workorders/number/{billingShopId} -> int: the next work order number
@@ -76,6 +86,21 @@
 //   POST   api/newtireproducts/requests         NewTireProductRequest -> kept in the set "newtireproductrequests";
 //                                                ErrorCode NewTireProductExist when the catalogue has the size,
 //                                                brand and series, NewTireProductRequestAlreadyRaised when asked before
+// Load truck (LoadTruckRoutes.cs; notes waiting at the shops and casings in stock from the seed's "LoadTruck"):
+//   GET    api/loadtruck/notes                  -> List<DeliveryNote>: the waiting notes of the user's shops, with casings
+//   GET    api/loadtruck/notes/{id}/casings     -> List<DeliveryNoteCasing> of the note
+//   GET    api/loadtruck/notes/barcode/{barcode} -> DeliveryNote: the waiting note holding a casing of the barcode
+//   POST   api/loadtruck/casings/lookup         DeliveryNoteCasingQuery -> DeliveryNoteCasingsQueryResult: the casing
+//                                                for the note; refused with its error code (not found, duplicates,
+//                                                on another note, wrong shop, unfit for the note's type)
+//   POST   api/loadtruck/upload                 UploadDeliveryNotesQuery -> UploadDeliveryNotesResult: stores the notes
+//                                                (numbered, in delivery or transfer, or delivered) with casings, e-mails
+// Delivery (DeliveryRoutes.cs; the notes in delivery of the load-truck routes and the seed's "Delivery"):
+//   GET    api/delivery/pending                 -> List<DeliveryNote>: the delivery notes in delivery whose driver is
+//                                                the user, with casings
+//   POST   api/delivery/upload                  UploadPendingDeliveriesQuery -> UploadPendingDeliveryResult: marks the
+//                                                notes delivered with the casings handed over, keeps sign-offs, e-mails;
+//                                                a note not in delivery, or without both signatures, fails
 // Tire inquiry (TireInquiryRoutes.cs; casings from the seed's "TireInquiryCasings"):
 //   GET    api/tireinquiry/casings?barcode=     -> TireInquiryCasing of the barcode; NotFound when none
 //   POST   api/tireinquiry/casings/{id}/returntoinventory -> the casing, back in stock (final inspection or
@@ -83,6 +108,19 @@
 //   POST   api/tireinquiry/report/pdf           TireInquiryReportQuery -> byte[]: the report of the casings
 //   POST   api/tireinquiry/report/email         TireInquiryReportQuery -> sends the report (ReportFormat PDF
 //                                                or CSV) to EmailRecipients; kept in TireInquiryStore.SentReports
+// Move casings (MoveCasingRoutes.cs; casings in stock and open notes from the seed's "MoveCasings"):
+//   GET    api/movecasings/notes?retreadShopId=  -> List<DeliveryNote>: the shop's open notes (stock to fleet, exports)
+//   GET    api/movecasings/completed?retreadShopId=&date= -> List<DeliveryNote>: the shop's notes completed that day or later
+//   GET    api/movecasings/notes/{id}/casings    -> List<DeliveryNoteCasing> of the note
+//   GET    api/movecasings/notes/{id}/pdf        -> byte[]: the PDF report of a completed note
+//   POST   api/movecasings/notes                 UploadDeliveryNoteCasingQuery -> UploadDeliveryNotesResult: creates (numbered)
+//                                                or changes an open note (Outstanding: the note stored), with a first casing
+//   POST   api/movecasings/casings               UploadDeliveryNoteCasingQuery -> the casing on the note (with its new barcode)
+//   POST   api/movecasings/casings/lookup        DeliveryNoteCasingQuery -> DeliveryNoteCasingsQueryResult: a stock casing of
+//                                                the note's shop; refused: not found, duplicates, invalid, not a finished good, on another note
+//   POST   api/movecasings/duplicates            CasingBarcodeDuplicateQuery -> List<CasingBarcodeDuplicate>: work orders, stock, new barcodes
+//   POST   api/movecasings/complete              UploadMoveCasingNoteQuery -> closes the note; its casings leave the stock
+//   DELETE api/movecasings/notes/{id}            deletes an open note; .../notes/{id}/casings/{casingId} takes a casing off
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Retread.Mobile.Api.Models;
@@ -109,7 +147,10 @@ namespace RetreadApi
             var store = new ApiStore(seedPath, builder.Configuration.GetValue("MaxPageSize", 5000));
             builder.Services.AddSingleton(store);
             builder.Services.AddSingleton(new CollectionStore(store, seedPath));
+            builder.Services.AddSingleton(new LoadTruckStore(store, seedPath));
+            builder.Services.AddSingleton(x => new DeliveryStore(x.GetRequiredService<LoadTruckStore>(), seedPath));
             builder.Services.AddSingleton(new TireInquiryStore(store, seedPath));
+            builder.Services.AddSingleton(sp => new MoveCasingStore(store, sp.GetRequiredService<CollectionStore>(), seedPath));
 
             var app = builder.Build();
             app.MapPost("api/auth/login", (Credentials x) => store.Login(x.Username, x.Password));
@@ -129,7 +170,11 @@ namespace RetreadApi
             ReceivingRoutes.Map(app);
             CollectionRoutes.Map(app);
             NewTireRoutes.Map(app);
+            LoadTruckRoutes.Map(app);
+            DeliveryRoutes.Map(app);
             TireInquiryRoutes.Map(app);
+            ServiceCheckpointStore.Map(app, store);
+            MoveCasingRoutes.Map(app);
             app.Start();
             return app;
         }

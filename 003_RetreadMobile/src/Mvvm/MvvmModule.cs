@@ -41,6 +41,7 @@ public static class MvvmModule
         services.AddSingleton<INewTireRequestService, NewTireRequestService>();
         services.AddSingleton<IInventorySnapshotService, InventorySnapshotService>();
         services.AddSingleton<ITireInquiryService, TireInquiryService>();
+        services.AddTransient<IServiceCheckpointService, ServiceCheckpointService>();
 
         // The labels library: the label layouts and the network label printer.
         services.AddSingleton<ILabelCreator>(_ => new DefaultLabelCreator());
@@ -68,6 +69,13 @@ public static class MvvmModule
         services.AddSingleton<IReceivingService, ReceivingService>();
         services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();
         services.AddSingleton<INewTireRequestRepository, NewTireRequestRepository>();
+        services.AddSingleton<IServiceCheckpointRepository, ServiceCheckpointRepository>();
+        services.AddSingleton<IDeliveryNoteRepository, DeliveryNoteRepository>();
+        services.AddSingleton<IDeliveryNoteService, DeliveryNoteService>();
+
+        // Each user of the load-truck service gets its own (with its own cache of names) and disposes it.
+        services.AddTransient<ILoadTruckDeliveryNoteService, LoadTruckDeliveryNoteService>();
+        services.AddTransient<IMoveCasingDeliveryNoteService, MoveCasingDeliveryNoteService>();
 
         // The master-data sets, in the order a refresh pulls them: the API's set name, the local
         // rows, the text shown meanwhile. The user's own sets are dropped when the user signs out.

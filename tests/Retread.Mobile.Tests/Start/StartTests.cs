@@ -25,9 +25,13 @@ public class StartTests
               1 label   Welcome Anna Admin
               2 button  Collection
               3 button  Receiving
-              4 button  TireInquiry
-              5 button  InventoryAudit
-              6 button  Settings
+              4 button  LoadTruck
+              5 button  Delivery
+              6 button  TireInquiry
+              7 button  InventoryAudit
+              8 button  MoveCasings
+              9 button  ServiceCheckpoint
+              10 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");

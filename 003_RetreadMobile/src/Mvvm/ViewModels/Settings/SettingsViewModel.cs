@@ -30,6 +30,7 @@ public partial class SettingsViewModel : BaseViewModel
     private readonly ILabelPrinter _labelPrinter;
     private readonly IWorkOrderService _workOrderService;
     private readonly IReceivingService _receivingService;
+    private readonly ILoadTruckDeliveryNoteService _loadTruckDeliveryNoteService;
     private RetreadShopPrinter? _labelPrinterOfShop;
 
     [ObservableProperty] private string? _userFullName;
@@ -79,7 +80,8 @@ public partial class SettingsViewModel : BaseViewModel
         ILabelCreator labelCreator,
         ILabelPrinter labelPrinter,
         IWorkOrderService workOrderService,
-        IReceivingService receivingService)
+        IReceivingService receivingService,
+        ILoadTruckDeliveryNoteService loadTruckDeliveryNoteService)
         : base(navigationService, localizationManager)
     {
         _userSessionService = userSessionService;
@@ -90,6 +92,7 @@ public partial class SettingsViewModel : BaseViewModel
         _labelPrinter = labelPrinter;
         _workOrderService = workOrderService;
         _receivingService = receivingService;
+        _loadTruckDeliveryNoteService = loadTruckDeliveryNoteService;
     }
 
     private User User => _userSessionService.CurrentUserContext.User;
@@ -377,9 +380,9 @@ public partial class SettingsViewModel : BaseViewModel
     /// <summary>
     /// Work kept on the device that the server does not have yet. Each module that keeps such work
     /// adds its check here as it joins:
-    /// joins in issue 12: ILoadTruckDeliveryNoteService.GetLocalLoadTruckDeliveryNoteCountAsync() &gt; 0
     /// </summary>
     private async Task<bool> HasPendingWorkAsync()
         => await _workOrderService.GetLocalWorkOrdersCountAsync() > 0
-            || await _receivingService.HasLocalReceivingSessionCasingsAsync();
+            || await _receivingService.HasLocalReceivingSessionCasingsAsync()
+            || await _loadTruckDeliveryNoteService.GetLocalLoadTruckDeliveryNoteCountAsync() > 0;
 }
