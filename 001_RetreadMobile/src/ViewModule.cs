@@ -4,12 +4,12 @@ using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels;
 using Retread.Mobile.Mvvm.ViewModels.AdjustmentsClaim;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
-// joins in issue 13: using Retread.Mobile.Mvvm.ViewModels.Delivery;
+using Retread.Mobile.Mvvm.ViewModels.Delivery;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
-// joins in issue 12: using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
 using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
 using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
@@ -24,13 +24,13 @@ using Retread.Mobile.Services;
 using Retread.Mobile.Views;
 using Retread.Mobile.Views.AdjustmentsClaim;
 using Retread.Mobile.Views.Collection;
-// joins in issue 13: using Retread.Mobile.Views.Delivery;
+using Retread.Mobile.Views.Delivery;
 using Retread.Mobile.Views.InventoryAudit;
 using Retread.Mobile.Views.InventoryAudit.Casings;
 using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Views.InventoryAudit.RawMaterials;
-// joins in issue 12: using Retread.Mobile.Views.LoadTruck;
-// joins in issue 14: using Retread.Mobile.Views.MoveCasings;
+using Retread.Mobile.Views.LoadTruck;
+using Retread.Mobile.Views.MoveCasings;
 using Retread.Mobile.Views.PendingNRT;
 using Retread.Mobile.Views.Popups;
 using Retread.Mobile.Views.Receiving;
@@ -96,21 +96,21 @@ public static class ViewModule
             .AddTransient<ReceivingSummaryView, ReceivingSummaryViewModel>()
             .AddTransient<ReceivingDocumentView, ReceivingDocumentViewModel>()
             .AddTransient<ReceivingEmailView, ReceivingEmailViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDocumentListView, LoadTruckDocumentListViewModel>()
-            // joins in issue 12: .AddTransient<AddEditDeliveryNoteView, AddEditDeliveryNoteViewModel>()
-            // joins in issue 12: .AddTransient<AddEditTransferView, AddEditTransferViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDeliveryNoteSummaryView, LoadTruckDeliveryNoteSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckInternalTransferSummaryView, LoadTruckInternalTransferSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckPlantToPlantTransferSummaryView, LoadTruckPlantToPlantTransferSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckPendingNRTTransferSummaryView, LoadTruckPendingNRTTransferSummaryViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckProductReturnSummaryView, LoadTruckProductReturnSummaryViewModel>()
-            // joins in issue 12: .AddTransient<AddEditProductReturnView, AddEditProductReturnViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDeliveryNoteEmailView, LoadTruckDeliveryNoteEmailViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckTransferEmailView, LoadTruckTransferEmailViewModel>()
-            // joins in issue 12: .AddTransient<LoadTruckDuplicateBarcodeView, LoadTruckDuplicateBarcodeViewModel>()
-            // joins in issue 13: .AddTransient<DeliveryListView, DeliveryListViewModel>()
-            // joins in issue 13: .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
-            // joins in issue 13: .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
+            .AddTransient<LoadTruckDocumentListView, LoadTruckDocumentListViewModel>()
+            .AddTransient<AddEditDeliveryNoteView, AddEditDeliveryNoteViewModel>()
+            .AddTransient<AddEditTransferView, AddEditTransferViewModel>()
+            .AddTransient<LoadTruckDeliveryNoteSummaryView, LoadTruckDeliveryNoteSummaryViewModel>()
+            .AddTransient<LoadTruckInternalTransferSummaryView, LoadTruckInternalTransferSummaryViewModel>()
+            .AddTransient<LoadTruckPlantToPlantTransferSummaryView, LoadTruckPlantToPlantTransferSummaryViewModel>()
+            .AddTransient<LoadTruckPendingNRTTransferSummaryView, LoadTruckPendingNRTTransferSummaryViewModel>()
+            .AddTransient<LoadTruckProductReturnSummaryView, LoadTruckProductReturnSummaryViewModel>()
+            .AddTransient<AddEditProductReturnView, AddEditProductReturnViewModel>()
+            .AddTransient<LoadTruckDeliveryNoteEmailView, LoadTruckDeliveryNoteEmailViewModel>()
+            .AddTransient<LoadTruckTransferEmailView, LoadTruckTransferEmailViewModel>()
+            .AddTransient<LoadTruckDuplicateBarcodeView, LoadTruckDuplicateBarcodeViewModel>()
+            .AddTransient<DeliveryListView, DeliveryListViewModel>()
+            .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
+            .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
             .AddTransient<PendingNRTReviewSelectionView, PendingNRTReviewSelectionViewModel>()
             .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
             .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
@@ -133,15 +133,15 @@ public static class ViewModule
             .AddTransient<CasingInventoryReviewView, CasingInventoryReviewViewModel>()
             .AddTransient<CasingInventoryDetailView, CasingInventoryDetailViewModel>()
             .AddTransient<DuplicateBarcodeView, DuplicateBarcodeViewModel>()
-            // joins in issue 14: .AddTransient<AddEditMoveCasingCasingView, AddEditMoveCasingCasingViewModel>()
-            // joins in issue 14: .AddTransient<AddEditMoveCasingDeliveryNoteView, AddEditMoveCasingDeliveryNoteViewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsListView, MoveCasingsListVewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsDocumentSummaryView, MoveCasingsDocumentSummaryViewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsEmailView, MoveCasingsEmailViewModel>()
-            // joins in issue 14: .AddTransient<MoveCasingsDuplicateBarcodeListView, MoveCasingsDuplicateBarcodeListViewModel>()
-            // joins in issue 14: .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
+            .AddTransient<AddEditMoveCasingCasingView, AddEditMoveCasingCasingViewModel>()
+            .AddTransient<AddEditMoveCasingDeliveryNoteView, AddEditMoveCasingDeliveryNoteViewModel>()
+            .AddTransient<MoveCasingsListView, MoveCasingsListVewModel>()
+            .AddTransient<MoveCasingsDocumentSummaryView, MoveCasingsDocumentSummaryViewModel>()
+            .AddTransient<MoveCasingsEmailView, MoveCasingsEmailViewModel>()
+            .AddTransient<MoveCasingsDuplicateBarcodeListView, MoveCasingsDuplicateBarcodeListViewModel>()
+            .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
             .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
-            // joins in issue 14: .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
+            .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
             .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
             .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
             .AddTransient<ServiceCheckpointListView, ServiceCheckpointListViewModel>()
@@ -200,21 +200,21 @@ public static class ViewModule
         navigationService.Register<ReceivingSummaryViewModel, ReceivingSummaryView>();
         navigationService.Register<ReceivingDocumentViewModel, ReceivingDocumentView>();
         navigationService.Register<ReceivingEmailViewModel, ReceivingEmailView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDocumentListViewModel, LoadTruckDocumentListView>();
-        // joins in issue 12: navigationService.Register<AddEditDeliveryNoteViewModel, AddEditDeliveryNoteView>();
-        // joins in issue 12: navigationService.Register<AddEditTransferViewModel, AddEditTransferView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDeliveryNoteSummaryViewModel, LoadTruckDeliveryNoteSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckInternalTransferSummaryViewModel, LoadTruckInternalTransferSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckPlantToPlantTransferSummaryViewModel, LoadTruckPlantToPlantTransferSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckPendingNRTTransferSummaryViewModel, LoadTruckPendingNRTTransferSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckProductReturnSummaryViewModel, LoadTruckProductReturnSummaryView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDeliveryNoteEmailViewModel, LoadTruckDeliveryNoteEmailView>();
-        // joins in issue 12: navigationService.Register<LoadTruckTransferEmailViewModel, LoadTruckTransferEmailView>();
-        // joins in issue 12: navigationService.Register<LoadTruckDuplicateBarcodeViewModel, LoadTruckDuplicateBarcodeView>();
-        // joins in issue 12: navigationService.Register<AddEditProductReturnViewModel, AddEditProductReturnView>();
-        // joins in issue 13: navigationService.Register<DeliveryListViewModel, DeliveryListView>();
-        // joins in issue 13: navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
-        // joins in issue 13: navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();
+        navigationService.Register<LoadTruckDocumentListViewModel, LoadTruckDocumentListView>();
+        navigationService.Register<AddEditDeliveryNoteViewModel, AddEditDeliveryNoteView>();
+        navigationService.Register<AddEditTransferViewModel, AddEditTransferView>();
+        navigationService.Register<LoadTruckDeliveryNoteSummaryViewModel, LoadTruckDeliveryNoteSummaryView>();
+        navigationService.Register<LoadTruckInternalTransferSummaryViewModel, LoadTruckInternalTransferSummaryView>();
+        navigationService.Register<LoadTruckPlantToPlantTransferSummaryViewModel, LoadTruckPlantToPlantTransferSummaryView>();
+        navigationService.Register<LoadTruckPendingNRTTransferSummaryViewModel, LoadTruckPendingNRTTransferSummaryView>();
+        navigationService.Register<LoadTruckProductReturnSummaryViewModel, LoadTruckProductReturnSummaryView>();
+        navigationService.Register<LoadTruckDeliveryNoteEmailViewModel, LoadTruckDeliveryNoteEmailView>();
+        navigationService.Register<LoadTruckTransferEmailViewModel, LoadTruckTransferEmailView>();
+        navigationService.Register<LoadTruckDuplicateBarcodeViewModel, LoadTruckDuplicateBarcodeView>();
+        navigationService.Register<AddEditProductReturnViewModel, AddEditProductReturnView>();
+        navigationService.Register<DeliveryListViewModel, DeliveryListView>();
+        navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
+        navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();
         navigationService.Register<PendingNRTReviewSelectionViewModel, PendingNRTReviewSelectionView>();
         navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
         navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();
@@ -241,15 +241,15 @@ public static class ViewModule
         navigationService.Register<FinishedGoodsDetailViewModel, FinishedGoodsDetailView>();
         navigationService.Register<FinishedGoodsImportViewModel, FinishedGoodsImportView>();
         navigationService.Register<DuplicateBarcodeViewModel, DuplicateBarcodeView>();
-        // joins in issue 14: navigationService.Register<AddEditMoveCasingCasingViewModel, AddEditMoveCasingCasingView>();
-        // joins in issue 14: navigationService.Register<AddEditMoveCasingDeliveryNoteViewModel, AddEditMoveCasingDeliveryNoteView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsListVewModel, MoveCasingsListView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsEmailViewModel, MoveCasingsEmailView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsDocumentSummaryViewModel, MoveCasingsDocumentSummaryView>();
-        // joins in issue 14: navigationService.Register<MoveCasingsDuplicateBarcodeListViewModel, MoveCasingsDuplicateBarcodeListView>();
-        // joins in issue 14: navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
+        navigationService.Register<AddEditMoveCasingCasingViewModel, AddEditMoveCasingCasingView>();
+        navigationService.Register<AddEditMoveCasingDeliveryNoteViewModel, AddEditMoveCasingDeliveryNoteView>();
+        navigationService.Register<MoveCasingsListVewModel, MoveCasingsListView>();
+        navigationService.Register<MoveCasingsEmailViewModel, MoveCasingsEmailView>();
+        navigationService.Register<MoveCasingsDocumentSummaryViewModel, MoveCasingsDocumentSummaryView>();
+        navigationService.Register<MoveCasingsDuplicateBarcodeListViewModel, MoveCasingsDuplicateBarcodeListView>();
+        navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
         navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
-        // joins in issue 14: navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
+        navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
         navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
         navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();
         navigationService.Register<ServiceCheckpointListViewModel, ServiceCheckpointListView>();

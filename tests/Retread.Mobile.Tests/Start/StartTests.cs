@@ -25,11 +25,14 @@ public class StartTests
               1 label   Welcome Anna Admin
               2 button  Collection
               3 button  Receiving
-              4 button  PendingNRTReview
-              5 button  TireInquiry
-              6 button  InventoryAudit
-              7 button  ServiceCheckpoint
-              8 button  Settings
+              4 button  LoadTruck
+              5 button  Delivery
+              6 button  PendingNRTReview
+              7 button  TireInquiry
+              8 button  InventoryAudit
+              9 button  MoveCasings
+              10 button  ServiceCheckpoint
+              11 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");

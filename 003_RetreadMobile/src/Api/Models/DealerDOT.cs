@@ -57,7 +57,7 @@ namespace Retread.Mobile.Api.Models
         [Column(TypeName = "TEXT")]
         public DateTime UpdatedAt { get; set; } = DateTime.Now;
 
-        /// <summary>The DOT number and the dealer's name, as the pickers and forms show a dealer.</summary>
+        /// <summary>The dealer as a choice shows it: its DOT code and name.</summary>
         [NotMapped]
         public string DisplayName => $"{DOTNumber} - {Name}";
 

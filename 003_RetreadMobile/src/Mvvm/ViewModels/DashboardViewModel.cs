@@ -6,7 +6,10 @@ using Retread.Mobile.Mvvm.Extensions;
 using Retread.Mobile.Mvvm.Models;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Mvvm.ViewModels.Delivery;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
+using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
 using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
@@ -44,12 +47,12 @@ public partial class DashboardViewModel : BaseViewModel
     [
         (MessageKeys.Collection, MobilePermission.Collection.Feature, NavigationService.PushAsync<WorkOrderListViewModel>),
         (MessageKeys.Receiving, MobilePermission.Receiving.Feature, NavigationService.PushAsync<ReceivingBarcodeListViewModel>),
-        // joins in issue 12: (MessageKeys.LoadTruck, MobilePermission.LoadTruck.Feature, NavigationService.PushAsync<LoadTruckDocumentListViewModel>),
-        // joins in issue 13: (MessageKeys.Delivery, MobilePermission.Delivery.Feature, NavigationService.PushAsync<DeliveryListViewModel>),
+        (MessageKeys.LoadTruck, MobilePermission.LoadTruck.Feature, NavigationService.PushAsync<LoadTruckDocumentListViewModel>),
+        (MessageKeys.Delivery, MobilePermission.Delivery.Feature, NavigationService.PushAsync<DeliveryListViewModel>),
         (MessageKeys.PendingNRTReview, MobilePermission.PendingNRT.Feature, NavigationService.PushAsync<PendingNRTReviewSelectionViewModel>),
         (MessageKeys.TireInquiry, MobilePermission.TireInquiry.Feature, NavigationService.PushAsync<ScannedBarcodeListViewModel>),
         (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
-        // joins in issue 14: (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
+        (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
         (MessageKeys.ServiceCheckpoint, MobilePermission.ServiceCheckpoint.Feature, NavigationService.PushAsync<ServiceCheckpointListViewModel>),
         (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
     ];
