@@ -2,7 +2,7 @@ using CommunityToolkit.Maui;
 using Microsoft.Extensions.DependencyInjection;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels;
-// joins in issue 9: using Retread.Mobile.Mvvm.ViewModels.AdjustmentsClaim;
+using Retread.Mobile.Mvvm.ViewModels.AdjustmentsClaim;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
 using Retread.Mobile.Mvvm.ViewModels.Delivery;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
@@ -11,7 +11,7 @@ using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
 using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
-// joins in issue 17: using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
+using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
 using Retread.Mobile.Mvvm.ViewModels.Search;
@@ -22,7 +22,7 @@ using Retread.Mobile.Mvvm.ViewModels.Support;
 using Retread.Mobile.Mvvm.ViewModels.TireInquiry;
 using Retread.Mobile.Services;
 using Retread.Mobile.Views;
-// joins in issue 9: using Retread.Mobile.Views.AdjustmentsClaim;
+using Retread.Mobile.Views.AdjustmentsClaim;
 using Retread.Mobile.Views.Collection;
 using Retread.Mobile.Views.Delivery;
 using Retread.Mobile.Views.InventoryAudit;
@@ -31,7 +31,7 @@ using Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 using Retread.Mobile.Views.InventoryAudit.RawMaterials;
 using Retread.Mobile.Views.LoadTruck;
 using Retread.Mobile.Views.MoveCasings;
-// joins in issue 17: using Retread.Mobile.Views.PendingNRT;
+using Retread.Mobile.Views.PendingNRT;
 using Retread.Mobile.Views.Popups;
 using Retread.Mobile.Views.Receiving;
 using Retread.Mobile.Views.Search;
@@ -83,13 +83,13 @@ public static class ViewModule
             .AddTransient<CashAccountSearchView, CashAccountSearchViewModel>()
             .AddTransient<AddEditCashAccountView, AddEditCashAccountViewModel>()
             .AddTransient<SettingsPage, SettingsViewModel>()
-            // joins in issue 9: .AddTransient<CasingListView, CasingListViewModel>()
+            .AddTransient<CasingListView, CasingListViewModel>()
             .AddTransient<WorkOrderEmailView, WorkOrderEmailViewModel>()
-            // joins in issue 9: .AddTransient<CopyCasingView, CopyCasingViewModel>()
-            // joins in issue 9: .AddTransient<CopyCasingOptionsView, CopyCasingOptionsViewModel>()
-            // joins in issue 9: .AddTransient<AddEditCasingView, AddEditCasingViewModel>()
+            .AddTransient<CopyCasingView, CopyCasingViewModel>()
+            .AddTransient<CopyCasingOptionsView, CopyCasingOptionsViewModel>()
+            .AddTransient<AddEditCasingView, AddEditCasingViewModel>()
             .AddTransient<BarcodeCaptureView, BarcodeCaptureViewModel>()
-            // joins in issue 9: .AddTransient<DuplicateBarcodeListView, DuplicateBarcodeListViewModel>()
+            .AddTransient<DuplicateBarcodeListView, DuplicateBarcodeListViewModel>()
             .AddTransient<WorkOrderSearchView, WorkOrderSearchViewModel>()
             .AddTransient<UploadedWorkOrderListView, UploadedWorkOrderListViewModel>()
             .AddTransient<ReceivingBarcodeListView, ReceivingBarcodeListViewModel>()
@@ -111,10 +111,10 @@ public static class ViewModule
             .AddTransient<DeliveryListView, DeliveryListViewModel>()
             .AddTransient<DeliveryDocumentSummaryView, DeliveryDocumentSummaryViewModel>()
             .AddTransient<DeliveryEmailView, DeliveryEmailViewModel>()
-            // joins in issue 17: .AddTransient<PendingNRTReviewSelectionView, PendingNRTReviewSelectionViewModel>()
-            // joins in issue 17: .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
-            // joins in issue 17: .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
-            // joins in issue 17: .AddTransient<PendingNRTCompleteReviewView, PendingNRTCompleteReviewViewModel>()
+            .AddTransient<PendingNRTReviewSelectionView, PendingNRTReviewSelectionViewModel>()
+            .AddTransient<PendingNRTSummaryView, PendingNRTSummaryViewModel>()
+            .AddTransient<PendingNRTCasingDetailsView, PendingNRTCasingDetailsViewModel>()
+            .AddTransient<PendingNRTCompleteReviewView, PendingNRTCompleteReviewViewModel>()
             .AddTransient<ScannedBarcodeListView, ScannedBarcodeListViewModel>()
             .AddTransient<TireInquiryEmailView, TireInquiryEmailViewModel>()
             .AddTransient<BarcodeDetailsView, BarcodeDetailsViewModel>()
@@ -142,8 +142,8 @@ public static class ViewModule
             .AddTransient<PreviousDocumentsListView, PreviousDocumentsListViewModel>()
             .AddTransient<ExternalDealerSearchView, ExternalDealerSearchViewModel>()
             .AddTransient<RetreaderToRetreaderDuplicateBarcodeView, RetreaderToRetreaderDuplicateBarcodeViewModel>()
-            // joins in issue 9: .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
-            // joins in issue 9: .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
+            .AddTransient<NewTireProductSizeBrandPatternSearchView, NewTireProductSizeBrandPatternSearchViewModel>()
+            .AddTransient<NewTireRequestView, NewTireRequestViewModel>()
             .AddTransient<ServiceCheckpointListView, ServiceCheckpointListViewModel>()
             .AddTransient<ServiceCheckpointSummaryView, ServiceCheckpointSummaryViewModel>()
             .AddTransient<SelectCasingServiceView, SelectCasingServiceViewModel>()
@@ -156,8 +156,7 @@ public static class ViewModule
             .AddTransientPopup<RadioSelectView, RadioSelectViewModel>()
             .AddTransientPopup<EnterBarcodeView, EnterBarcodeViewModel>()
             .AddTransientPopup<ToastModalView, ToastModalViewModel>()
-            // joins in issue 9: .AddTransient<ClaimFormView, ClaimFormViewModel>();
-            ;  // ends the chain until issue 9 joins the line above
+            .AddTransient<ClaimFormView, ClaimFormViewModel>();
     }
 
     /// <summary>
@@ -187,14 +186,14 @@ public static class ViewModule
         navigationService.Register<PrivacyPolicyViewModel, PrivacyPolicyPage>();
         navigationService.Register<TermsAndConditionsViewModel, TermsAndConditionsPage>();
         navigationService.Register<SettingsViewModel, SettingsPage>();
-        // joins in issue 9: navigationService.Register<CasingListViewModel, CasingListView>();
-        // joins in issue 9: navigationService.Register<AddEditCasingViewModel, AddEditCasingView>();
+        navigationService.Register<CasingListViewModel, CasingListView>();
+        navigationService.Register<AddEditCasingViewModel, AddEditCasingView>();
         navigationService.Register<BarcodeCaptureViewModel, BarcodeCaptureView>();
         navigationService.Register<WorkOrderEmailViewModel, WorkOrderEmailView>();
-        // joins in issue 9: navigationService.Register<DuplicateBarcodeListViewModel, DuplicateBarcodeListView>();
+        navigationService.Register<DuplicateBarcodeListViewModel, DuplicateBarcodeListView>();
         navigationService.Register<WorkOrderSearchViewModel, WorkOrderSearchView>();
-        // joins in issue 9: navigationService.Register<CopyCasingViewModel, CopyCasingView>();
-        // joins in issue 9: navigationService.Register<CopyCasingOptionsViewModel, CopyCasingOptionsView>();
+        navigationService.Register<CopyCasingViewModel, CopyCasingView>();
+        navigationService.Register<CopyCasingOptionsViewModel, CopyCasingOptionsView>();
         navigationService.Register<UploadedWorkOrderListViewModel, UploadedWorkOrderListView>();
         navigationService.Register<SiteSelectionViewModel, SiteSelectionView>();
         navigationService.Register<ReceivingBarcodeListViewModel, ReceivingBarcodeListView>();
@@ -216,10 +215,10 @@ public static class ViewModule
         navigationService.Register<DeliveryListViewModel, DeliveryListView>();
         navigationService.Register<DeliveryDocumentSummaryViewModel, DeliveryDocumentSummaryView>();
         navigationService.Register<DeliveryEmailViewModel, DeliveryEmailView>();
-        // joins in issue 17: navigationService.Register<PendingNRTReviewSelectionViewModel, PendingNRTReviewSelectionView>();
-        // joins in issue 17: navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
-        // joins in issue 17: navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();
-        // joins in issue 17: navigationService.Register<PendingNRTCompleteReviewViewModel, PendingNRTCompleteReviewView>();
+        navigationService.Register<PendingNRTReviewSelectionViewModel, PendingNRTReviewSelectionView>();
+        navigationService.Register<PendingNRTSummaryViewModel, PendingNRTSummaryView>();
+        navigationService.Register<PendingNRTCasingDetailsViewModel, PendingNRTCasingDetailsView>();
+        navigationService.Register<PendingNRTCompleteReviewViewModel, PendingNRTCompleteReviewView>();
         navigationService.Register<ScannedBarcodeListViewModel, ScannedBarcodeListView>();
         navigationService.Register<TireInquiryEmailViewModel, TireInquiryEmailView>();
         navigationService.Register<BarcodeDetailsViewModel, BarcodeDetailsView>();
@@ -251,8 +250,8 @@ public static class ViewModule
         navigationService.Register<PreviousDocumentsListViewModel, PreviousDocumentsListView>();
         navigationService.Register<ExternalDealerSearchViewModel, ExternalDealerSearchView>();
         navigationService.Register<RetreaderToRetreaderDuplicateBarcodeViewModel, RetreaderToRetreaderDuplicateBarcodeView>();
-        // joins in issue 9: navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
-        // joins in issue 9: navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();
+        navigationService.Register<NewTireProductSizeBrandPatternSearchViewModel, NewTireProductSizeBrandPatternSearchView>();
+        navigationService.Register<NewTireRequestViewModel, NewTireRequestView>();
         navigationService.Register<ServiceCheckpointListViewModel, ServiceCheckpointListView>();
         navigationService.Register<ServiceCheckpointSummaryViewModel, ServiceCheckpointSummaryView>();
         navigationService.Register<SelectCasingServiceViewModel, SelectCasingServiceView>();
@@ -262,6 +261,6 @@ public static class ViewModule
         navigationService.Register<ServiceCheckpointCasingDetailsViewModel, ServiceCheckpointCasingDetailsView>();
         // The claim form is the last page pair here, matching its place at the end of
         // RegisterServices.
-        // joins in issue 9: navigationService.Register<ClaimFormViewModel, ClaimFormView>();
+        navigationService.Register<ClaimFormViewModel, ClaimFormView>();
     }
 }

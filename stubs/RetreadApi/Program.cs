@@ -81,6 +81,11 @@
 //   POST   api/accounts/search                  AdvancedAccountSearchParameters -> List<AccountLocationSearchItem> (at most 100)
 //   POST   api/accounts/locations               AccountLocation -> the stored location (a new name within its account)
 //   GET    api/accounts/{id}/profile?accountLocationId= -> AccountProfileSummary of the location, else of the account
+// New tire products (NewTireRoutes.cs; categories from the seed set "tirecategories"):
+//   GET    api/newtireproducts/categories       -> List<TireCategory>
+//   POST   api/newtireproducts/requests         NewTireProductRequest -> kept in the set "newtireproductrequests";
+//                                                ErrorCode NewTireProductExist when the catalogue has the size,
+//                                                brand and series, NewTireProductRequestAlreadyRaised when asked before
 // Load truck (LoadTruckRoutes.cs; notes waiting at the shops and casings in stock from the seed's "LoadTruck"):
 //   GET    api/loadtruck/notes                  -> List<DeliveryNote>: the waiting notes of the user's shops, with casings
 //   GET    api/loadtruck/notes/{id}/casings     -> List<DeliveryNoteCasing> of the note
@@ -103,6 +108,16 @@
 //   POST   api/tireinquiry/report/pdf           TireInquiryReportQuery -> byte[]: the report of the casings
 //   POST   api/tireinquiry/report/email         TireInquiryReportQuery -> sends the report (ReportFormat PDF
 //                                                or CSV) to EmailRecipients; kept in TireInquiryStore.SentReports
+// Pending NRT reviews (PendingNRTRoutes.cs; casings and open reviews from the seed's "PendingNRT"):
+//   GET    api/pendingnrt/casings?barcode=      -> PendingNRTCasingDetails of the barcode; NotFound when none
+//   GET    api/pendingnrt/headers?retreadShopId= -> List<PendingNRTHeader>: the shop's open reviews with details
+//   GET    api/pendingnrt/headers/{id}          -> PendingNRTHeader (completed ones too)
+//   POST   api/pendingnrt/headers               PendingNRTHeaderCreateRequest -> the new PendingNRTHeader;
+//                                                PendingNRTReviewExistsForAccount / ForLocation when one is open
+//   POST   api/pendingnrt/details               PendingNRTDetail -> stored in its open review (same casing replaced)
+//   DELETE api/pendingnrt/headers/{id}          -> marks the review Deleted
+//   DELETE api/pendingnrt/details/{id}          -> takes the casing out of its review
+//   POST   api/pendingnrt/headers/{id}/complete PendingNRTCompleteReviewQuery -> records CompletedBy/CompletedDate
 // Move casings (MoveCasingRoutes.cs; casings in stock and open notes from the seed's "MoveCasings"):
 //   GET    api/movecasings/notes?retreadShopId=  -> List<DeliveryNote>: the shop's open notes (stock to fleet, exports)
 //   GET    api/movecasings/completed?retreadShopId=&date= -> List<DeliveryNote>: the shop's notes completed that day or later
@@ -164,9 +179,11 @@ namespace RetreadApi
             app.MapInventoryAuditRoutes(store);
             ReceivingRoutes.Map(app);
             CollectionRoutes.Map(app);
+            NewTireRoutes.Map(app);
             LoadTruckRoutes.Map(app);
             DeliveryRoutes.Map(app);
             TireInquiryRoutes.Map(app);
+            PendingNRTStore.Map(app);
             ServiceCheckpointStore.Map(app, store);
             MoveCasingRoutes.Map(app);
             app.Start();

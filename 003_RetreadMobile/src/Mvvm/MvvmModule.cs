@@ -38,8 +38,10 @@ public static class MvvmModule
         services.AddSingleton<IWorkOrderService, WorkOrderService>();
         services.AddSingleton<IAccountService, AccountService>();
         services.AddSingleton<ILocationService, LocationService>();
+        services.AddSingleton<INewTireRequestService, NewTireRequestService>();
         services.AddSingleton<IInventorySnapshotService, InventorySnapshotService>();
         services.AddSingleton<ITireInquiryService, TireInquiryService>();
+        services.AddSingleton<IPendingNRTService, PendingNRTService>();
         services.AddTransient<IServiceCheckpointService, ServiceCheckpointService>();
 
         // The labels library: the label layouts and the network label printer.
@@ -67,6 +69,8 @@ public static class MvvmModule
         services.AddSingleton<IReceivingRepository, ReceivingRepository>();
         services.AddSingleton<IReceivingService, ReceivingService>();
         services.AddSingleton<IWorkOrderRepository, WorkOrderRepository>();
+        services.AddSingleton<INewTireRequestRepository, NewTireRequestRepository>();
+        services.AddSingleton<IPendingNRTRepository, PendingNRTRepository>();
         services.AddSingleton<IServiceCheckpointRepository, ServiceCheckpointRepository>();
         services.AddSingleton<IDeliveryNoteRepository, DeliveryNoteRepository>();
         services.AddSingleton<IDeliveryNoteService, DeliveryNoteService>();

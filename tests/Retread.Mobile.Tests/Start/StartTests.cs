@@ -27,11 +27,12 @@ public class StartTests
               3 button  Receiving
               4 button  LoadTruck
               5 button  Delivery
-              6 button  TireInquiry
-              7 button  InventoryAudit
-              8 button  MoveCasings
-              9 button  ServiceCheckpoint
-             10 button  Settings
+              6 button  PendingNRTReview
+              7 button  TireInquiry
+              8 button  InventoryAudit
+              9 button  MoveCasings
+             10 button  ServiceCheckpoint
+             11 button  Settings
 
             """, app.Do("screen"), ignoreLineEndingDifferences: true);
         app.Do("back");

@@ -10,6 +10,7 @@ using Retread.Mobile.Mvvm.ViewModels.Delivery;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
 using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
+using Retread.Mobile.Mvvm.ViewModels.PendingNRT;
 using Retread.Mobile.Mvvm.ViewModels.Popups;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
 using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
@@ -48,7 +49,7 @@ public partial class DashboardViewModel : BaseViewModel
         (MessageKeys.Receiving, MobilePermission.Receiving.Feature, NavigationService.PushAsync<ReceivingBarcodeListViewModel>),
         (MessageKeys.LoadTruck, MobilePermission.LoadTruck.Feature, NavigationService.PushAsync<LoadTruckDocumentListViewModel>),
         (MessageKeys.Delivery, MobilePermission.Delivery.Feature, NavigationService.PushAsync<DeliveryListViewModel>),
-        // joins in issue 17: (MessageKeys.PendingNRTReview, MobilePermission.PendingNRT.Feature, NavigationService.PushAsync<PendingNRTReviewSelectionViewModel>),
+        (MessageKeys.PendingNRTReview, MobilePermission.PendingNRT.Feature, NavigationService.PushAsync<PendingNRTReviewSelectionViewModel>),
         (MessageKeys.TireInquiry, MobilePermission.TireInquiry.Feature, NavigationService.PushAsync<ScannedBarcodeListViewModel>),
         (MessageKeys.InventoryAudit, MobilePermission.InventoryAudit.Feature, NavigationService.PushAsync<ActiveAuditListViewModel>),
         (MessageKeys.MoveCasings, MobilePermission.MoveCasings.Feature, NavigationService.PushAsync<MoveCasingsListVewModel>),
