@@ -68,7 +68,7 @@ public sealed class TireInquiryStore
     }
 
     public APIResponse Pdf(TireInquiryReportQuery query)
-        => Rows(query) is { } rows ? new APIResponse<byte[]> { Data = PdfOf(rows.Select(x => string.Join("  ", x))) } : NoReport();
+        => Rows(query) is { } rows ? new APIResponse<byte[]> { Data = CollectionStore.PdfOf(rows.Select(x => string.Join("  ", x))) } : NoReport();
 
     /// <summary>Sends the report in the asked format to the recipients (kept, as the stand-in's outbox).</summary>
     public APIResponse Email(SeedUser user, TireInquiryReportQuery query)
@@ -80,7 +80,7 @@ public sealed class TireInquiryStore
 
         var (name, file) = query.ReportFormat == ReportFormat.CSV
             ? ("TireInquiry.csv", Encoding.UTF8.GetBytes(string.Join("\n", rows.Skip(2).Select(x => string.Join(",", x.Select(Csv)))) + "\n"))
-            : ("TireInquiry.pdf", PdfOf(rows.Select(x => string.Join("  ", x))));
+            : ("TireInquiry.pdf", CollectionStore.PdfOf(rows.Select(x => string.Join("  ", x))));
         lock (_lock)
         {
             SentReports.Add(new SentTireInquiryReport(user.User.Id, query, name, file));
@@ -121,39 +121,6 @@ public sealed class TireInquiryStore
     private static string Csv(string value) => value.IndexOfAny([',', '"', '\n']) < 0 ? value : $"\"{value.Replace("\"", "\"\"")}\"";
 
     private static APIResponse NoReport() => new() { ErrorCode = ErrorCodes.GenerateReportFailure, ErrorMessage = "NoResultsFound" };
-
-    /// <summary>A one-page PDF (PDF 1.4, Helvetica) showing the lines from the top down.</summary>
-    private static byte[] PdfOf(IEnumerable<string> lines)
-    {
-        var text = new StringBuilder("BT /F1 11 Tf 50 800 Td 14 TL\n");
-        foreach (var line in lines)
-        {
-            text.Append('(').Append(line.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")).Append(") '\n");
-        }
-
-        text.Append("ET");
-        var objects = new[]
-        {
-            "<< /Type /Catalog /Pages 2 0 R >>",
-            "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
-            "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 5 0 R >> >> /Contents 4 0 R >>",
-            $"<< /Length {Encoding.Latin1.GetByteCount(text.ToString())} >>\nstream\n{text}\nendstream",
-            "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>",
-        };
-        var pdf = new StringBuilder("%PDF-1.4\n");
-        var offsets = new List<int>();
-        for (var i = 0; i < objects.Length; i++)
-        {
-            offsets.Add(Encoding.Latin1.GetByteCount(pdf.ToString()));
-            pdf.Append($"{i + 1} 0 obj\n{objects[i]}\nendobj\n");
-        }
-
-        var xref = Encoding.Latin1.GetByteCount(pdf.ToString());
-        pdf.Append($"xref\n0 {objects.Length + 1}\n0000000000 65535 f \n");
-        offsets.ForEach(x => pdf.Append($"{x:D10} 00000 n \n"));
-        pdf.Append($"trailer\n<< /Size {objects.Length + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
-        return Encoding.Latin1.GetBytes(pdf.ToString());
-    }
 }
 
 /// <summary>Maps the tire inquiry routes (listed at the top of Program.cs).</summary>
