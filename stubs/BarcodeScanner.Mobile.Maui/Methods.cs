@@ -32,7 +32,8 @@ public static class AppHostBuilderExtensions
 }
 
 /// <summary>
-/// The camera view's handler. The Device has no camera, so its platform view is an empty object.
+/// The camera view's handler. The Device's camera is its `camera CODE` command, so the platform view
+/// is an empty object.
 /// </summary>
 public class CameraViewHandler() : ViewHandler<CameraView, object>(ViewMapper)
 {

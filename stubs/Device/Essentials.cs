@@ -1,10 +1,13 @@
 // Stand-in for the phone's side of MAUI Essentials: the services that Android supplies, set through
 // Essentials' internal SetDefault/SetCurrent hooks as the platform build does. Files and
 // preferences live under the device's data folder (so they outlast a restart of the app); the
-// app package's files come from a folder (the app's Resources/Raw); there is no camera.
+// app package's files come from a folder (the app's Resources/Raw). The phone is an Android phone,
+// as the app is built for, and its camera takes a small blank picture into the cache folder.
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Text.Json;
 using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Devices;
 using Microsoft.Maui.Media;
 using Microsoft.Maui.Networking;
 using Microsoft.Maui.Storage;
@@ -25,15 +28,16 @@ public static class Essentials
 
     /// <summary>
     /// The rest of what the phone supplies: its main thread, the network, the app's identity (from
-    /// its assembly) and a camera that is absent.
+    /// its assembly), the phone itself (Android) and its camera, which notes each photo it takes.
     /// </summary>
-    public static void InstallDevice(MainThread mainThread, Assembly app)
+    public static void InstallDevice(MainThread mainThread, Assembly app, Action<string> note)
     {
         typeof(Microsoft.Maui.ApplicationModel.MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.NonPublic)!
             .Invoke(null, [new Func<bool>(() => mainThread.IsCurrent), new Action<Action>(x => mainThread.Dispatch(x))]);
         Hook(typeof(Connectivity), "SetCurrent", new Network());
         Hook(typeof(AppInfo), "SetCurrent", new Package(app));
-        Hook(typeof(MediaPicker), "SetDefault", new NoCamera());
+        Hook(typeof(DeviceInfo), "SetCurrent", new AndroidPhone());
+        Hook(typeof(MediaPicker), "SetDefault", new Camera(note));
     }
 
     static void Hook(Type essentials, string method, object implementation)
@@ -128,14 +132,65 @@ public static class Essentials
         }
     }
 
-    sealed class NoCamera : IMediaPicker
+    /// <summary>An Android phone.</summary>
+    sealed class AndroidPhone : IDeviceInfo
     {
-        public bool IsCaptureSupported => false;
+        public string Model => "Device";
+        public string Manufacturer => "Device";
+        public string Name => "Device";
+        public string VersionString => "14";
+        public Version Version => new(14, 0);
+        public DevicePlatform Platform => DevicePlatform.Android;
+        public DeviceIdiom Idiom => DeviceIdiom.Phone;
+        public DeviceType DeviceType => DeviceType.Virtual;
+    }
+
+    /// <summary>The camera: each photo is a small blank picture, written to a file in the cache folder.</summary>
+    sealed class Camera(Action<string> note) : IMediaPicker
+    {
+        static readonly byte[] Blank = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAADCAIAAAA7ljmRAAAADklEQVR42mP4jwQYcHIAu4cj3Y6RqkoAAAAASUVORK5CYII=");
+        static readonly Type PhotoFile = MakePhotoFile();
+
+        public bool IsCaptureSupported => true;
         public Task<FileResult?> PickPhotoAsync(MediaPickerOptions? options = null) => throw new NotSupportedException();
         public Task<List<FileResult>> PickPhotosAsync(MediaPickerOptions? options = null) => throw new NotSupportedException();
-        public Task<FileResult?> CapturePhotoAsync(MediaPickerOptions? options = null) => throw new NotSupportedException();
         public Task<FileResult?> PickVideoAsync(MediaPickerOptions? options = null) => throw new NotSupportedException();
         public Task<List<FileResult>> PickVideosAsync(MediaPickerOptions? options = null) => throw new NotSupportedException();
         public Task<FileResult?> CaptureVideoAsync(MediaPickerOptions? options = null) => throw new NotSupportedException();
+
+        public Task<FileResult?> CapturePhotoAsync(MediaPickerOptions? options = null)
+        {
+            var file = Path.Combine(FileSystem.CacheDirectory, $"IMG_{DateTime.Now:yyyyMMdd_HHmmss_fff}.png");
+            File.WriteAllBytes(file, Blank);
+            note($"camera: a photo was taken ({Path.GetFileName(file)}, 4x3 blank)");
+            return Task.FromResult((FileResult?)Activator.CreateInstance(PhotoFile, file));
+        }
+
+        /// <summary>
+        /// A FileResult that opens its file, as Android's does: the portable Essentials cannot open
+        /// one, and its opener is internal, so this type is made at run time with the opener
+        /// overridden (the runtime lets it, through IgnoresAccessChecksTo).
+        /// </summary>
+        static Type MakePhotoFile()
+        {
+            var assembly = AssemblyBuilder.DefineDynamicAssembly(new("DevicePhotoFile"), AssemblyBuilderAccess.Run);
+            assembly.SetCustomAttribute(new(typeof(System.Runtime.CompilerServices.IgnoresAccessChecksToAttribute).GetConstructor([typeof(string)])!, ["Microsoft.Maui.Essentials"]));
+            var type = assembly.DefineDynamicModule("DevicePhotoFile").DefineType("PhotoFile", TypeAttributes.Public | TypeAttributes.Sealed, typeof(FileResult));
+            var il = type.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, [typeof(string)]).GetILGenerator();
+            il.Emit(OpCodes.Ldarg_0);
+            il.Emit(OpCodes.Ldarg_1);
+            il.Emit(OpCodes.Call, typeof(FileResult).GetConstructor([typeof(string)])!);
+            il.Emit(OpCodes.Ret);
+            var opener = typeof(FileBase).GetMethod("PlatformOpenReadAsync", BindingFlags.Instance | BindingFlags.NonPublic)!;
+            var open = type.DefineMethod(opener.Name, MethodAttributes.Assembly | MethodAttributes.Virtual | MethodAttributes.HideBySig, typeof(Task<Stream>), []);
+            il = open.GetILGenerator();
+            il.Emit(OpCodes.Ldarg_0);
+            il.Emit(OpCodes.Call, typeof(FileBase).GetProperty(nameof(FileBase.FullPath))!.GetMethod!);
+            il.Emit(OpCodes.Call, typeof(File).GetMethod(nameof(File.OpenRead))!);
+            il.Emit(OpCodes.Call, typeof(Task).GetMethod(nameof(Task.FromResult))!.MakeGenericMethod(typeof(Stream)));
+            il.Emit(OpCodes.Ret);
+            type.DefineMethodOverride(open, opener);
+            return type.CreateType();
+        }
     }
 }

@@ -23,7 +23,7 @@ public sealed class Phone : IDisposable
     static readonly TimeSpan Settled = TimeSpan.FromMilliseconds(300);
     static readonly TimeSpan LongestWait = TimeSpan.FromSeconds(60);
 
-    readonly List<string> _failures = [];
+    readonly List<string> _notes = [];
     Screen _screen = null!;
 
     /// <summary>
@@ -33,7 +33,7 @@ public sealed class Phone : IDisposable
     /// </summary>
     public Phone(string dataFolder, string? packageFolder = null)
     {
-        MainThread.Crashed += e => { lock (_failures) _failures.Add($"! the app failed: {e}"); };
+        MainThread.Crashed += e => Note($"! the app failed: {e}");
         MainThread.WorkDone += () => _screen?.Sample();
         MainThread.Invoke(() => Start(dataFolder, packageFolder ?? Path.Combine(AppContext.BaseDirectory, "Raw"))).GetAwaiter().GetResult();
     }
@@ -48,7 +48,7 @@ public sealed class Phone : IDisposable
     /// <summary>
     /// Runs one command of the screen once the app is quiet, lets the app work until it is quiet
     /// again (longer for "wait"), and returns the screen's answer with the texts that appeared on
-    /// the screen meanwhile ("~").
+    /// the screen meanwhile ("~") and what the phone noted (a failure of the app, a photo taken).
     /// </summary>
     public string Do(string command)
     {
@@ -56,12 +56,18 @@ public sealed class Phone : IDisposable
         var answer = MainThread.Invoke(() => _screen.Do(command)).GetAwaiter().GetResult();
         MainThread.WaitUntilQuiet(command.Trim() == "wait" ? TimeSpan.FromSeconds(2) : Settled, LongestWait);
         var seen = MainThread.Invoke(_screen.StopWatching).GetAwaiter().GetResult();
-        lock (_failures)
+        lock (_notes)
         {
-            var failures = string.Concat(_failures.Select(x => x + "\n"));
-            _failures.Clear();
-            return answer + string.Concat(seen.Select(x => $"  ~ {x}\n")) + failures;
+            var notes = string.Concat(_notes.Select(x => x + "\n"));
+            _notes.Clear();
+            return answer + string.Concat(seen.Select(x => $"  ~ {x}\n")) + notes;
         }
+    }
+
+    void Note(string note)
+    {
+        lock (_notes)
+            _notes.Add(note);
     }
 
     /// <summary>Runs code of the caller on the app's main thread.</summary>
@@ -86,7 +92,7 @@ public sealed class Phone : IDisposable
         var (applicationType, activityType) = FindApp();
         DispatcherProvider.SetCurrent(MainThread);
         Essentials.InstallStorage(dataFolder, packageFolder);
-        Essentials.InstallDevice(MainThread, applicationType.Assembly);
+        Essentials.InstallDevice(MainThread, applicationType.Assembly, Note);
         Context.SystemServices[Context.PrintService] = new PrintManager(Path.Combine(dataFolder, "print"));
 
         var application = (Microsoft.Maui.MauiApplication)Activator.CreateInstance(applicationType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer)!;

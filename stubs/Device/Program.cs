@@ -9,7 +9,7 @@ if (args.Contains("--reset") && Directory.Exists(data))
     Directory.Delete(data, recursive: true);
 
 using var phone = new Phone(data);
-Console.WriteLine("Device: the app is starting (commands: screen, tap N, type N TEXT, back, scan CODE, wait, quit)");
+Console.WriteLine("Device: the app is starting (commands: screen, tap N, type N TEXT, swipe N, back, scan CODE, camera CODE, wait, quit)");
 while (Console.ReadLine() is { } command && command.Trim() != "quit")
 {
     Console.Write($"> {command}\n{phone.Do(command)}");

@@ -1,18 +1,22 @@
 // Stand-in for the phone's display and touch screen, as text. It shows what is on top (a dialog,
 // else a popup, else the page on screen): its title, then each visible label, entry, button,
-// switch, picker, list item and drawing pad with a number, and takes the user's actions on them:
+// switch, picker, list item, drawing pad, camera and picture with a number, and takes the user's
+// actions on them:
 //   screen          show the top page, popup or dialog
 //   tap N           press a button, link, switch, picker, list item or field; draw a stroke on a pad
 //   type N TEXT     put TEXT into field N (what was there is replaced)
 //   back            the back button
+//   swipe N         swipe list item N open (its hidden actions show after it) or shut again
 //   scan CODE       a hardware scanner: CODE and Enter as key events through the activity; keys
 //                   the activity does not take go to the field last tapped or typed into
+//   camera CODE     the camera of the page on screen reads CODE (a Code 128 barcode)
 //   wait            let the app work until it has been quiet for two seconds
 // It knows no screen of the app: only MAUI's controls.
 using System.Reflection;
 using System.Text;
 using Android.App;
 using Android.Views;
+using BarcodeScanner.Mobile;
 using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls.Internals;
@@ -21,13 +25,14 @@ namespace Device;
 
 sealed class Screen(Window window, Activity activity)
 {
-    const string Help = "commands: screen, tap N, type N TEXT, back, scan CODE, wait, quit\n";
+    const string Help = "commands: screen, tap N, type N TEXT, swipe N, back, scan CODE, camera CODE, wait, quit\n";
     static readonly MethodInfo SendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic)!;
 
     readonly List<Dialog> _dialogs = [];
     readonly List<string> _seen = [];
     HashSet<string>? _watched;
     InputView? _focused;
+    object? _swiped;
 
     public string Do(string command)
     {
@@ -42,7 +47,9 @@ sealed class Screen(Window window, Activity activity)
                 ("type", 3) => Type(Number(words[1]), words[2]),
                 ("type", 2) => Type(Number(words[1]), ""),
                 ("back", _) => Back(),
+                ("swipe", 2) => Swipe(Number(words[1])),
                 ("scan", 2) => Scan(words[1]),
+                ("camera", 2) => Camera(words[1]),
                 ("wait", _) or (null, _) => "",
                 _ => Help,
             };
@@ -162,8 +169,25 @@ sealed class Screen(Window window, Activity activity)
         if (item.Tap == null)
             throw new ScreenException($"{number} does nothing when tapped");
 
+        _swiped = null;
         item.Tap();
         return "";
+    }
+
+    string Swipe(int number)
+    {
+        // The row is known by its item: a list may build its rows anew each time it is looked at.
+        var swipe = Find(number).Swipe ?? throw new ScreenException($"{number} does not swipe");
+        _swiped = _swiped == swipe ? null : swipe;
+        return "";
+    }
+
+    /// <summary>The camera on the page reads the code, as the scanner's camera view reports a read.</summary>
+    string Camera(string code)
+    {
+        var camera = ((IVisualTreeElement)ShownPage()).GetVisualTreeDescendants().OfType<CameraView>().FirstOrDefault(x => x.IsVisible)
+            ?? throw new ScreenException("there is no camera on the screen");
+        return camera.Detect(new BarcodeResult(code, BarcodeFormats.Code128)) ? "camera: the camera read it\n" : "camera: the camera is not scanning\n";
     }
 
     string Type(int number, string text)
@@ -266,6 +290,20 @@ sealed class Screen(Window window, Activity activity)
             case ActivityIndicator { IsRunning: true }:
                 items.Add(new("busy", "", null));
                 return;
+            case CameraView camera:
+                items.Add(new("camera", camera.CameraEnabled && camera.IsScanning ? "scanning" : "off", null));
+                return;
+            case Image { Source: { } source and not FileImageSource }: // a photo, not the app's artwork
+                items.Add(new("picture", (source as UriImageSource)?.Uri.ToString() ?? "", null));
+                return;
+            case SwipeView swipe:
+                // Its actions lie under its content until it is swiped open.
+                if (swipe.Content != null)
+                    Walk(swipe.Content, items, inItem);
+                if (swipe.BindingContext != null && swipe.BindingContext == _swiped)
+                    foreach (var revealed in new[] { swipe.LeftItems, swipe.RightItems, swipe.TopItems, swipe.BottomItems }.SelectMany(x => x).OfType<SwipeItemView>())
+                        Walk(revealed, items, inItem);
+                return;
             case ListView list:
                 ListItems(list, items);
                 return;
@@ -308,7 +346,9 @@ sealed class Screen(Window window, Activity activity)
         void Row(string kind, Cell cell, Action tap)
         {
             var view = (cell as ViewCell)?.View;
-            items.Add(new(kind, cell is TextCell text ? $"{text.Text} {text.Detail}".Trim() : view != null ? TextsOf(view) : "", tap));
+            var swipe = view?.GetVisualTreeDescendants().OfType<SwipeView>().Any() == true;
+            var texts = cell is TextCell text ? $"{text.Text} {text.Detail}".Trim() : view != null ? TextsOf(view) : "";
+            items.Add(new(kind, swipe ? $"{texts}  (swipe)" : texts, tap) { Swipe = swipe ? cell.BindingContext : null });
             if (view != null)
                 Walk(view, items, true);
         }
@@ -379,7 +419,10 @@ sealed class Screen(Window window, Activity activity)
         _ => x.ToString(),
     }));
 
-    sealed record Item(string Kind, string Text, Action? Tap, Action<string>? Type = null);
+    sealed record Item(string Kind, string Text, Action? Tap, Action<string>? Type = null)
+    {
+        public object? Swipe { get; init; }
+    }
 
     sealed class ScreenException(string message) : Exception(message);
 

@@ -35,7 +35,11 @@ public class CasingJobTests
         app.Type("Barcode", "");
         Assert.Contains("Barcodeisrequired", app.Do("screen"));
 
-        app.Type("Barcode", "300000001");
+        app.Tap("<f030>");
+        Assert.Equal("camera: the camera read it\n", app.Do("camera 300000001"));
+        app.Tap("<f030>");
+        app.Do("back");
+        Assert.Contains("[300000001]", app.Do("screen"));
         app.Pick("Itemcode", "RT - Retread");
         app.Pick("TireSize", "295/80R22.5");
         app.Pick("Brand", "Roadmax");
@@ -56,6 +60,12 @@ public class CasingJobTests
         app.Pick("lblRejectReason", "2401");
         app.Pick("Grade", "B - Repair first");
         app.Type("Comments", "Cut in the shoulder");
+        var photo = int.Parse(app.N("label   Photo")) + 1;
+        Assert.StartsWith("camera: a photo was taken", app.Do($"tap {photo}"));
+        Assert.Contains($"{photo + 1} picture", app.Do("screen"));
+        app.Tap("DeletePhoto");
+        Assert.DoesNotContain("picture", app.Do("screen"));
+        app.Do($"tap {photo}");
         app.Tap("<f00c>");
         Assert.Contains("300000001 | RT | 4 | 295/80R22.5 | Roadmax | RM Steer", app.Do("screen"));
         var saved = Casings(app).Single(x => x.Barcode == "300000001");
@@ -76,6 +86,7 @@ public class CasingJobTests
         app.Tap("button  KeepEditing");
 
         app.Tap("300000001 | RT");
+        Assert.Contains("picture", app.Do("screen"));
         app.Type("VehicleNumberInWord", "TRUCK-10");
         app.Tap("<f00c>");
         Assert.Equal("TRUCK-10", Casings(app).Single(x => x.Barcode == "300000001").VehicleNumber);
@@ -212,12 +223,15 @@ public class CasingJobTests
         app.Open("Series");
         app.Do("type 1 NW Haul");
         app.Tap("button  NW Haul");
+        app.Tap("<f030>");
+        Assert.Contains("picture", app.Do("screen"));
         app.Tap("<f00c>");
         Assert.Contains("NewTireProductRequestSaveSuccess", app.Do("screen"));
         app.Do("wait");
 
         var request = app.Api.Services.GetRequiredService<ApiStore>().Sets["newtireproductrequests"].Single();
         Assert.Equal(("Truck", 11, "Northway", 0, "NW Haul"), (request["CategoryName"].GetValue<string>(), request["SizeId"].GetValue<int>(), request["BrandName"].GetValue<string>(), request["BrandId"].GetValue<int>(), request["PatternName"].GetValue<string>()));
+        Assert.NotEmpty(Convert.FromBase64String(request["PhotoBytes"].GetValue<string>()));
         Assert.StartsWith("== CasingListView", app.Do("screen"));
     }
 }

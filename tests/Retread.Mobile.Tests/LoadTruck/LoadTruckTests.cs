@@ -72,7 +72,12 @@ public class LoadTruckTests
         SaveAndBack(app);
         Add(app, "ProductReturn");
         Pick(app, "Select store", "Store South", 2);
-        SaveAndBack(app);
+        app.Do($"tap {app.N("<f00c>")}");
+        app.Do("scan 300000011");
+        app.Do($"swipe {app.N("300000011")}");
+        app.Do($"tap {app.N("<f2ed>")}");
+        Assert.DoesNotContain("300000011", app.Do("screen"));
+        app.Do("back");
 
         Pick(app, "Plant-to-plant transfer", "Edit", 1);
         app.Do($"type {app.N("[]")} Dock 4");

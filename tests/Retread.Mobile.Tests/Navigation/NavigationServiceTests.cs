@@ -1,4 +1,3 @@
-using BarcodeScanner.Mobile;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
@@ -27,10 +26,10 @@ public class NavigationServiceTests
         Assert.False(Assert.IsType<PrivacyPolicyViewModel>(page.BindingContext).IsBusy);
 
         var scan = app.On(() => navigation.PushModalAsync<BarcodeCaptureViewModel, object, string>(null));
-        var capture = Assert.IsType<BarcodeCaptureView>(app.Shown);
+        Assert.IsType<BarcodeCaptureView>(app.Shown);
         Assert.False(scan.IsCompleted);
-        app.On(() => ((BarcodeCaptureViewModel)capture.BindingContext).BarcodeDetectedCommand.ExecuteAsync(
-            new OnDetectedEventArgs([new BarcodeResult("4711", BarcodeFormats.Code128)])));
+        Assert.Equal("== BarcodeCaptureView ==\n  1 camera  scanning\n", app.Do("screen"));
+        Assert.Equal("camera: the camera read it\n", app.Do("camera 4711"));
 
         Assert.Equal("4711", await scan);
         Assert.Same(page, app.Shown);
@@ -117,18 +116,21 @@ public class NavigationServiceTests
     public async Task TheBarcodeDialogReturnsOnlyABarcodeThatPassesItsRules()
     {
         using var app = new AppOnDevice();
+        app.Do("type 3 admin");
+        app.Do("type 6 Admin123!");
+        app.Do($"tap {app.N("Log in")}");
         var typed = app.On(() => Navigation(app).ShowEnterBarcodeDialogAsync());
-        Assert.DoesNotContain("<f030>", app.Do("screen"));
+        Assert.Contains("<f030>", app.Do("screen"));
         var field = app.N("[]");
         app.Do($"type {field} 12");
         app.Do($"type {field} 12x");
         app.Do($"tap {app.N("OK")}");
         Assert.Contains("[12]", app.Do("screen"));
-        Assert.Contains(MessageKeys.BarcodeLengthMessage, app.Do("screen"));
+        Assert.Contains(MessageKeys.InvalidBarcode, app.Do("screen"));
         Assert.False(typed.IsCompleted);
 
         app.Do($"type {field} 123456");
-        Assert.DoesNotContain(MessageKeys.BarcodeLengthMessage, app.Do("screen"));
+        Assert.DoesNotContain(MessageKeys.InvalidBarcode, app.Do("screen"));
         app.Do($"tap {app.N("OK")}");
         Assert.Equal("123456", await typed);
     }

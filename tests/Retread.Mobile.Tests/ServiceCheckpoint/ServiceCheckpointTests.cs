@@ -97,12 +97,18 @@ public class ServiceCheckpointTests
         app.Do($"tap {app.N("Buffing")}");
         app.Do($"type {app.N("entry")} 4");
         app.Do($"tap {app.N("<f00c>")}");
-        Assert.Contains("13 item    Buffing | 4\n 14 button  <f142>\n 15 item    Valve stem | 3", app.Do("screen"));
+        Assert.Contains("13 item    Buffing | 4  (swipe)\n 14 button  <f142>\n 15 item    Valve stem | 3  (swipe)", app.Do("screen"));
 
         app.Do("tap 16");
         Tap(app, MessageKeys.Remove);
         Tap(app, MessageKeys.Yes);
         Assert.DoesNotContain("Valve stem", app.Do("screen"));
+
+        // The row's own delete lies under it until it is swiped open.
+        app.Do("swipe 13");
+        app.Do($"tap {app.N("<f2ed>")}");
+        Tap(app, MessageKeys.Yes);
+        Assert.DoesNotContain("Buffing", app.Do("screen"));
     }
 
     [Fact]

@@ -34,7 +34,7 @@ public class SharedScreenTests
         app.Do($"tap {app.N("Apply")}");
         app.Do($"tap {Next(app, "Default plant", 1)}");
         app.Do($"tap {app.N("Plant North")}");
-        foreach (var setting in new[] { "RFID", "Auto-increment barcode", "Delivery by click" })
+        foreach (var setting in new[] { "Camera barcode scanner", "RFID", "Auto-increment barcode", "Delivery by click" })
             app.Do($"tap {Next(app, setting, 1)}");
 
         app.Do($"tap {app.N("English")}");
@@ -49,6 +49,7 @@ public class SharedScreenTests
         var screen = app.Do("screen");
         Assert.All(new[] { "button  Español", "button  Plant North", "button  Oscuro", "button  Copiar escaneando" }, x => Assert.Contains(x, screen));
         Assert.Equal(3, screen.Split('\n').Count(x => x.EndsWith("switch  on")));
+        Assert.EndsWith("switch  off", screen.Split('\n')[Next(app, "Escáner de cámara", 1)]);
 
         app.Do($"tap {Next(app, "Plant North", 1)}");
         Assert.DoesNotContain("Plant North", app.Do("screen"));
@@ -122,8 +123,8 @@ public class SharedScreenTests
         app.Do($"tap {app.N("Configuración")}");
         var screen = app.Do("screen");
 
-        Assert.All(new[] { "Tienda predeterminada", "RFID", "Código de barras autoincremental" }, x => Assert.Contains(x, screen));
-        Assert.All(new[] { "Planta predeterminada", "Método de copia", "Entrega con un clic", "Escáner de cámara", "Imprimir etiqueta de prueba" },
+        Assert.All(new[] { "Tienda predeterminada", "RFID", "Código de barras autoincremental", "Escáner de cámara" }, x => Assert.Contains(x, screen));
+        Assert.All(new[] { "Planta predeterminada", "Método de copia", "Entrega con un clic", "Imprimir etiqueta de prueba" },
             x => Assert.DoesNotContain(x, screen));
     }
 
