@@ -135,6 +135,9 @@ public class LoadTruckTests
         app.Do($"tap {app.N("lblResolve")}");
         app.Do($"tap {app.N("100501-1 - Fleet One Depot | 5001 - 003")}");
         Assert.Contains("2/4", app.Do("screen"));
+        Options(app, "EmailNote");
+        Assert.Contains("label   2/4", app.Do("screen"));
+        app.Do("back");
 
         app.Do($"tap {app.N("<f160>")}");
         app.Do($"tap {app.N("BarcodeDescending")}");

@@ -119,6 +119,7 @@ public class ServiceCheckpointTests
         Assert.False(label.IsCompleted);
         Tap(app, MessageKeys.Print);
         Assert.Contains("^FD700005^FS", await label);
+        Assert.Contains("^FDPlant North^FS", await label);
         Assert.Contains("^FDBuffing: 1^FS", await label);
         app.Do("wait");
         Assert.StartsWith("== ServiceCheckpointListView", app.Do("screen"));

@@ -43,6 +43,8 @@ public class SharedScreenTests
         app.Do($"tap {app.N("Español")}");
         Assert.Contains("Se ha cambiado el idioma.", app.Do("screen"));
         app.Do("tap 2");
+        app.Do("back");
+        Assert.Contains("button  Configuración", app.Do("screen"));
 
         app.Start();
         app.Do($"tap {app.N("Configuración")}");
@@ -74,6 +76,8 @@ public class SharedScreenTests
         Assert.Contains("¿Desea cerrar sesión?", app.Do("screen"));
         app.Do("tap 2");
         Assert.StartsWith("== LoginView", app.Do("screen"));
+        app.Do($"tap {app.N("Política de privacidad")}");
+        Assert.Contains("web     https://retread.test/privacy", app.Do("screen"));
     }
 
     [Fact]

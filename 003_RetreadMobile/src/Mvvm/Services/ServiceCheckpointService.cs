@@ -77,6 +77,7 @@ internal class ServiceCheckpointService(
             LineNumber = $"{casing.LineNumber}",
             ItemCode = scannedCasing.ItemCode,
             ShopNumber = $"{shop?.ShopNumber}",
+            ShopName = shop?.UniqueName,
             CasingBrandSize = await cachedMasterData.GetTireSizeByIdAsync(casing.TireSizeId),
             CasingBrandName = await cachedMasterData.GetTireBrandByIdAsync(casing.TireBrandId),
             CasingBrandPattern = await cachedMasterData.GetTirePatternByIdAsync(casing.TirePatternId),

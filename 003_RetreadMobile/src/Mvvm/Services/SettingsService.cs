@@ -35,7 +35,7 @@ public class SettingsService(IConfiguration configuration) : ISettingsService
     private static readonly string[] UserKeys =
     [
         Authentication.RetreadJWTToken, Permissions, UserContext, LastMasterDataRefresh, DatacenterRegion,
-        PrivacyPolicyUrl, TermsAndConditionsUrl, ResetPasswordUserToken, MasterDataRefreshPending,
+        ResetPasswordUserToken, MasterDataRefreshPending,
     ];
 
     private static IPreferences Store => Preferences.Default;
@@ -104,6 +104,8 @@ public class SettingsService(IConfiguration configuration) : ISettingsService
         if (!File.Exists(marker))
         {
             ClearUserData();
+            Store.Remove(PrivacyPolicyUrl);
+            Store.Remove(TermsAndConditionsUrl);
             File.WriteAllText(marker, AppInfo.Current.VersionString);
         }
     }

@@ -57,7 +57,7 @@ public partial class DashboardViewModel : BaseViewModel
         (MessageKeys.Settings, null, NavigationService.PushAsync<SettingsViewModel>),
     ];
 
-    public override Task<bool> OnNavigatingTo(object parameter)
+    public override Task OnNavigatedTo()
     {
         var user = _userSessionService.CurrentUserContext.User;
         PageTitle = LocalizationManager.GetString(MessageKeys.WelcomeToBasysMobile);
@@ -67,7 +67,7 @@ public partial class DashboardViewModel : BaseViewModel
         var entries = Entries.Where(x => x.Feature is null || _userSessionService.UserHasAccess(x.Feature)).ToList();
         Modules.ReplaceRange(entries.Select(x => new ActionViewModel { Text = LocalizationManager.GetString(x.LabelKey), MessageKey = x.LabelKey }));
         HasNoModules = entries.All(x => x.Feature is null);
-        return base.OnNavigatingTo(parameter);
+        return base.OnNavigatedTo();
     }
 
     [RelayCommand]

@@ -188,6 +188,7 @@ public abstract partial class BaseLoadTruckSummaryViewModel : BaseViewModel
         }
         else if (key == MessageKeys.EmailNote)
         {
+            Note = await LoadTruckService.AugmentDeliveryNote(await LoadTruckService.GetLocalLoadTruckDeliveryNoteByIdAsync(Note.Id));
             if (await ComposeEmailAsync() is { } email)
             {
                 await LoadTruckService.AddDeliveryNoteEmailReportHistoryAsync(email);
