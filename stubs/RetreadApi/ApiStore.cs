@@ -234,7 +234,7 @@ public sealed class ApiStore
         {
             ["UserId"] = user.User.Id,
             ["SettingName"] = setting.SettingName,
-        });
+        }, setting.Id);
         row = Update("usersettings", row["Id"].GetValue<long>(), x => x["SettingValue"] = setting.SettingValue);
 
         // The language setting is the user's language, which the user's context carries.
@@ -259,8 +259,9 @@ public sealed class ApiStore
         return new APIResponse<JsonNode> { Data = row.DeepClone() };
     }
 
-    /// <summary>The user's row of a set that matches, or a new one with the next id.</summary>
-    private JsonObject Find(string set, SeedUser user, Func<JsonObject, bool> match, Func<JsonObject> create)
+    /// <summary>The user's row of a set that matches, or a new one: under the id it came with when no row
+    /// holds that id (a device keeps the ids of a server that has since restarted), else the next id.</summary>
+    private JsonObject Find(string set, SeedUser user, Func<JsonObject, bool> match, Func<JsonObject> create, long id = 0)
     {
         lock (_lock)
         {
@@ -269,7 +270,7 @@ public sealed class ApiStore
             if (row == null)
             {
                 row = create();
-                row["Id"] = rows.Select(x => x["Id"].GetValue<long>()).DefaultIfEmpty().Max() + 1;
+                row["Id"] = id > 0 && rows.All(x => x["Id"].GetValue<long>() != id) ? id : rows.Select(x => x["Id"].GetValue<long>()).DefaultIfEmpty().Max() + 1;
                 rows.Add(row);
             }
 

@@ -138,8 +138,9 @@ public sealed class LoadTruckStore
 
     /// <summary>
     /// Stores each note with its loaded casings (which leave the stock), numbered when it is new,
-    /// now in delivery or in transfer, or delivered when all are to be marked so; and keeps the
-    /// e-mail reports. A delivery note without its customer's location fails.
+    /// now in delivery (none of its casings delivered yet) or in transfer, or delivered when all
+    /// are to be marked so; and keeps the e-mail reports. A delivery note without its customer's
+    /// location fails.
     /// </summary>
     public APIResponse Upload(UploadDeliveryNotesQuery query)
     {
@@ -162,6 +163,7 @@ public sealed class LoadTruckStore
                 note.CasingCount = casings.Count;
                 note.Status = query.MarkAllAsDelivered ? DeliveryNoteStatus.Delivered
                     : note.DeliveryNoteType == DeliveryNoteType.DeliveryNote ? DeliveryNoteStatus.InDelivery : DeliveryNoteStatus.TransferInProgress;
+                casings.ForEach(x => x.Scanned = note.Status != DeliveryNoteStatus.InDelivery);
                 Notes.Add(note);
                 result.Successful.Add(note.Id);
             }

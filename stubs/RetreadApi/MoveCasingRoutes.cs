@@ -205,7 +205,7 @@ public sealed class MoveCasingStore
 
     /// <summary>
     /// Closes an open note that holds casings and keeps its e-mail report. Its casings leave the
-    /// stock: to the fleet's account under their new barcodes, or to the dealer.
+    /// stock: to the fleet's account (the note keeps their old and new barcodes), or to the dealer.
     /// </summary>
     public APIResponse Complete(UploadMoveCasingNoteQuery query)
     {
@@ -221,7 +221,6 @@ public sealed class MoveCasingStore
                 Stock.RemoveAll(x => x.Id == casing.Id);
                 if (note.DeliveryNoteType == DeliveryNoteType.StockToFleet)
                 {
-                    casing.Barcode = casing.DestinationBarcode;
                     casing.AccountId = note.AccountId;
                     casing.AccountLocationId = note.AccountLocationId;
                 }

@@ -24,7 +24,9 @@
 //                                                updated after UpdatedAfter, oldest first; rows holding
 //                                                a UserId only for that user. Sets: the "sets" of
 //                                                seed.json, and "collectors" (the seed's users)
-//   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user
+//   PUT    api/usersettings                     UserSetting -> the stored UserSetting of the token's user; one it
+//                                                does not hold keeps its id unless another holds that id (a
+//                                                device keeps the ids over a restart), new ids follow every id held
 //   POST   api/userfavorites/locations/{id}     -> the user's favourite account location (UserAccountLocationMapping)
 //   DELETE api/userfavorites/locations/{id}     -> the same, marked Deleted
 //   Inventory audits (InventoryAuditRoutes.cs); an audit that is closed, deleted or unknown answers NotFound:
@@ -94,7 +96,8 @@
 //                                                for the note; refused with its error code (not found, duplicates,
 //                                                on another note, wrong shop, unfit for the note's type)
 //   POST   api/loadtruck/upload                 UploadDeliveryNotesQuery -> UploadDeliveryNotesResult: stores the notes
-//                                                (numbered, in delivery or transfer, or delivered) with casings, e-mails
+//                                                (numbered, in delivery with no casing delivered yet, or in transfer,
+//                                                or delivered) with casings, e-mails
 // Delivery (DeliveryRoutes.cs; the notes in delivery of the load-truck routes and the seed's "Delivery"):
 //   GET    api/delivery/pending                 -> List<DeliveryNote>: the delivery notes in delivery whose driver is
 //                                                the user, with casings
@@ -122,7 +125,7 @@
 //   GET    api/movecasings/notes?retreadShopId=  -> List<DeliveryNote>: the shop's open notes (stock to fleet, exports)
 //   GET    api/movecasings/completed?retreadShopId=&date= -> List<DeliveryNote>: the shop's notes completed that day or later
 //   GET    api/movecasings/notes/{id}/casings    -> List<DeliveryNoteCasing> of the note
-//   GET    api/movecasings/notes/{id}/pdf        -> byte[]: the PDF report of a completed note
+//   GET    api/movecasings/notes/{id}/pdf        -> byte[]: the PDF report of a completed note (old and new barcodes)
 //   POST   api/movecasings/notes                 UploadDeliveryNoteCasingQuery -> UploadDeliveryNotesResult: creates (numbered)
 //                                                or changes an open note (Outstanding: the note stored), with a first casing
 //   POST   api/movecasings/casings               UploadDeliveryNoteCasingQuery -> the casing on the note (with its new barcode)

@@ -111,7 +111,7 @@ public class LoadTruckTests
         Assert.Contains("AddDocumentToStart", app.Do("screen"));
         var server = app.Api.Services.GetRequiredService<LoadTruckStore>();
         var note = server.Notes.Single(x => x.Id == 8001);
-        Assert.Equal((DeliveryNoteStatus.InDelivery, "300000011"), (note.Status, note.Casings.Single().Barcode));
+        Assert.Equal((DeliveryNoteStatus.InDelivery, "300000011", false), (note.Status, note.Casings.Single().Barcode, note.Casings.Single().Scanned));
         Assert.Equal("ops@fleet.test,yard@fleet.test", server.Emails.Single().CustomerEmailAddress);
         Assert.Equal(DeliveryNoteStatus.Delivered, server.Notes.Single(x => x.Id == 8002).Status);
     }

@@ -119,7 +119,6 @@ public class MoveCasingsTests
 
         var store = app.Api.Services.GetRequiredService<MoveCasingStore>();
         Assert.Equal("ops@fleet.example", store.Emails.Single().CustomerEmailAddress);
-        Assert.Equal(["450000003"], store.Notes.Single(x => x.Id == 9001).Casings.Select(x => x.Barcode));
         Assert.DoesNotContain(store.Stock, x => x.Id == 90103);
 
         Options(app, "PreviousDocuments");
@@ -127,6 +126,8 @@ public class MoveCasingsTests
         app.Tap("<f142>");
         app.Tap("Print");
         var spool = Path.Combine(Path.GetDirectoryName(app.On(() => FileSystem.AppDataDirectory)), "print");
-        Assert.Contains("(StockToFleet MC-9001)", File.ReadAllText(Directory.GetFiles(spool).Single()));
+        var pdf = File.ReadAllText(Directory.GetFiles(spool).Single());
+        Assert.Contains("(StockToFleet MC-9001)", pdf);
+        Assert.Contains("(1  910000003  450000003)", pdf);
     }
 }

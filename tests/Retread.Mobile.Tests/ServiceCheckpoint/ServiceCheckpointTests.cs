@@ -186,6 +186,8 @@ public class ServiceCheckpointTests
         Pick(app, "Label printer 1");
         app.Do("tap 3");
 
+        // The API stand-in restarts too: it holds the seed's settings only, the device its own.
+        app.Api.Services.GetRequiredService<ApiStore>().Sets["usersettings"].RemoveAll(x => x["Id"].GetValue<long>() > 1);
         app.Start();
         Tap(app, MessageKeys.ServiceCheckpoint);
         app.Do("tap 3");
@@ -196,6 +198,15 @@ public class ServiceCheckpointTests
         var label = Label(printer);
         Tap(app, MessageKeys.Pass);
         Assert.Contains("^FDBuffing: 1^FS", await label);
+
+        app.Do("wait");
+        app.Do("tap 3");
+        Tap(app, MessageKeys.PrinterSettings);
+        app.Do("tap 3");
+        app.Do("back");
+        app.Do("tap 3");
+        Tap(app, MessageKeys.PrinterSettings);
+        Assert.Matches("3 switch  off\n.*\n  5 button  Label printer 1\n$", app.Do("screen"));
     }
 
     [Fact]
