@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Microsoft.Maui.Controls.Internals;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Mvvm.ViewModels;
 
 namespace Retread.Mobile.Views;
 
@@ -9,8 +10,8 @@ namespace Retread.Mobile.Views;
 /// The base of the app's pages. Around the page's own content it shows, each when switched on: a
 /// border line under the navigation bar, a search bar (its entry is named "searchEntry" in the
 /// page), and a round action button over the content. It is the hardware scanner's target
-/// (ISupportBarcodeScanning), and the back button goes through the navigation service, so the
-/// view model may keep the user on the page.
+/// (ISupportBarcodeScanning), and the back button goes through the view model's GoBackCommand or
+/// the navigation service, so the view model may keep the user on the page.
 /// </summary>
 public class BaseContentPage : ContentPage, ISupportBarcodeScanning
 {
@@ -180,10 +181,17 @@ public class BaseContentPage : ContentPage, ISupportBarcodeScanning
     }
 
     /// <summary>
-    /// With a navigation service, back asks it to leave the page, which the view model may refuse.
+    /// Back goes through the view model's GoBackCommand; else, with a navigation service, back asks
+    /// it to leave the page, which the view model may refuse.
     /// </summary>
     protected override bool OnBackButtonPressed()
     {
+        if (BindingContext is BaseViewModel viewModel)
+        {
+            viewModel.GoBackCommand.Execute(null);
+            return true;
+        }
+
         if (NavigationService is null)
             return base.OnBackButtonPressed();
 

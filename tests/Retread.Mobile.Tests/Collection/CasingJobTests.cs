@@ -135,6 +135,11 @@ public class CasingJobTests
         app.Type("AdjustmentNotes", "Tread lifted");
         app.Tap("<f00c>");
         Assert.StartsWith("== AddEditCasingView", app.Do("screen"));
+        app.Tap("EditDraftClaim");
+        var reopened = app.Do("screen");
+        foreach (var picker in new[] { "TypeOfAdjustment: Post cure inflation", "TypeOfFailure: CasingRelated", "FailureInformation: 2202" })
+            Assert.Contains($"picker  {picker}", reopened);
+        app.Tap("<f00c>");
         app.Tap("<f00c>");
 
         var casing = Casings(app).Single(x => x.Barcode == "300000002");

@@ -32,6 +32,17 @@ public class PendingNRTTests
         app.Do($"tap {lines.Skip(lines.FindIndex(x => x.Contains(row))).First(x => x.EndsWith("<f142>")).Split(' ')[0]}");
     }
 
+    /// <summary>Back on a review with casings: its question (shown), confirmed, then the reviews of Plant North again.</summary>
+    private static string LeaveReview(AppOnDevice app)
+    {
+        app.Do("back");
+        var question = app.Do("screen");
+        app.Tap("Confirm");
+        app.Tap("PendingNRTReview");
+        app.Tap("Plant North");
+        return question;
+    }
+
     [Fact]
     public void AnOpenReviewIsPickedOrOneIsStartedByScanningACasingOfItsLocation()
     {
@@ -41,7 +52,7 @@ public class PendingNRTTests
         app.Do("scan 400000003");
         Assert.StartsWith("== alert: WrongAccountLocation ==\n  1 label   BarcodeCannotBeAdded Barcode: 400000003 Account: Fleet One Location: Fleet One Yard", app.Do("screen"));
         app.Tap("OK");
-        app.Do("back");
+        LeaveReview(app);
 
         app.Do("scan 400000003");
         app.Tap("ThisLocation");
@@ -79,8 +90,14 @@ public class PendingNRTTests
         Assert.DoesNotContain("400000001", app.Do("screen"));
         var detail = Header(app, 800001).Details.Single();
         Assert.Equal(("400000002", 6, "TRK-9", 1), (detail.Casing.Barcode, detail.DispositionId, detail.Casing.VehicleNumber, detail.Claim.ManufacturingDealerDOTId));
+        app.Tap("<f141>");
+        app.Tap("CompleteReview");
+        var counts = app.Do("screen");
+        Assert.Contains("label   Adjustment: 1", counts);
+        Assert.DoesNotContain("Scrap", counts);
 
         app.Do("back");
+        Assert.StartsWith("== alert: PendingNRTReviewIncomplete ==", LeaveReview(app));
         Options(app, "Fleet One Depot");
         app.Tap("Delete");
         app.Tap("Yes");
@@ -123,7 +140,7 @@ public class PendingNRTTests
         Assert.Contains("CasingExistsOnOpenPendingReview", app.Do("screen"));
         app.Tap("OpenReview");
         Assert.StartsWith("== PendingNRTSummaryView", app.Do("screen"));
-        app.Do("back");
+        LeaveReview(app);
 
         app.Do("scan 400000002");
         app.Tap("ThisLocation");

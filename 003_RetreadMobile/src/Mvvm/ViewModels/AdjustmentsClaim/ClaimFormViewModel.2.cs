@@ -41,7 +41,7 @@ public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormView
             IsOtherSelected = true;
         }
 
-        _typeOfAdjustments = await _masterDataService.GetClaimAdjustmentTypesAsync();
+        TypeOfAdjustments = _typeOfAdjustments = await _masterDataService.GetClaimAdjustmentTypesAsync();
 
         SelectedTypeOfAdjustment = _typeOfAdjustments?.FirstOrDefault(x => x.Id == _claim.ClaimAdjustmentTypeId);
         IsRetreadBrandVisible = SelectedTypeOfAdjustment?.Id == (int)ClaimAdjustmentTypes.PostCureInflation
@@ -90,6 +90,7 @@ public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormView
                 ?.OrderBy(x => x.Code, StringComparer.OrdinalIgnoreCase)
                 .ToList();
 
+            FailureInformation = _failureInformationList!;
             SelectedFailureInformation = _failureInformationList?.FirstOrDefault(x =>
                 x.Id == _claim.FailureDamageId);
         }

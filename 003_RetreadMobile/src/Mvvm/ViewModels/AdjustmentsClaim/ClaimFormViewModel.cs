@@ -146,10 +146,10 @@ public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormView
         ManufacturingDealers = await _masterDataService.GetDealerDOTsForCurrentUserAsync();
         SelectedManufacturingDealer = ManufacturingDealers.FirstOrDefault(x => x.Id == _claim.ManufacturingDealerDOTId);
         _typeOfFailures = await _masterDataService.GetDamageCategoriesAsync();
+        OnPropertyChanged(nameof(TypeOfFailures));
         _dotYears = await _masterDataService.GetDOTYearsAsync();
         RetreadBrandList = await _masterDataService.GetRetreadBrandsBySizeAsync(_casing.TireSizeId);
         await LoadAsync();
-        TypeOfAdjustments = _typeOfAdjustments;
         OnPropertyChanged(string.Empty);
         return await base.OnNavigatingTo(parameter);
     }

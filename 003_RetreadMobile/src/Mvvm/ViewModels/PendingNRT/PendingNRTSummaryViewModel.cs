@@ -240,6 +240,7 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
             // First throws unless the list item's casing is present in the header's details.
             var detail = Header.Details.First(x => x.Casing.Id == vm.CasingId);
             await _pendingNRTService.DeletePendingNRTDetailAsync(detail.Id);
+            Header.Details.Remove(detail);
             CasingListItems.Remove(vm);
         }
     }
