@@ -116,7 +116,7 @@ public class LoadTruckTests
         Assert.Contains("AddDocumentToStart", app.Do("screen"));
         var server = app.Api.Services.GetRequiredService<LoadTruckStore>();
         var note = server.Notes.Single(x => x.Id == 8001);
-        Assert.Equal((DeliveryNoteStatus.InDelivery, "300000011"), (note.Status, note.Casings.Single().Barcode));
+        Assert.Equal((DeliveryNoteStatus.InDelivery, "300000011", false), (note.Status, note.Casings.Single().Barcode, note.Casings.Single().Scanned));
         Assert.Equal("ops@fleet.test,yard@fleet.test", server.Emails.Single().CustomerEmailAddress);
         Assert.Equal(DeliveryNoteStatus.Delivered, server.Notes.Single(x => x.Id == 8002).Status);
     }
@@ -140,6 +140,9 @@ public class LoadTruckTests
         app.Do($"tap {app.N("lblResolve")}");
         app.Do($"tap {app.N("100501-1 - Fleet One Depot | 5001 - 003")}");
         Assert.Contains("2/4", app.Do("screen"));
+        Options(app, "EmailNote");
+        Assert.Contains("label   2/4", app.Do("screen"));
+        app.Do("back");
 
         app.Do($"tap {app.N("<f160>")}");
         app.Do($"tap {app.N("BarcodeDescending")}");
