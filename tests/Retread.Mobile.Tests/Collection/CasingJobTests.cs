@@ -138,6 +138,9 @@ public class CasingJobTests
         app.Tap("<f002>");
         app.Tap("AB12 - Dealer North");
         app.Choose("TypeOfAdjustment", "Post cure inflation");
+        app.Choose("RetreadBrand", "Retread Brand");
+        app.Choose("RetreadPattern", "XDA");
+        app.Choose("Width", "210");
         app.Choose("TypeOfFailure", "CasingRelated");
         app.Choose("FailureInformation", "2202");
         for (var reading = 1; reading <= 4; reading++)
@@ -148,7 +151,7 @@ public class CasingJobTests
         Assert.StartsWith("== AddEditCasingView", app.Do("screen"));
         app.Tap("EditDraftClaim");
         var reopened = app.Do("screen");
-        foreach (var picker in new[] { "TypeOfAdjustment: Post cure inflation", "TypeOfFailure: CasingRelated", "FailureInformation: 2202" })
+        foreach (var picker in new[] { "TypeOfAdjustment: Post cure inflation", "RetreadBrand: Retread Brand", "RetreadPattern: XDA", "Width: 210", "TypeOfFailure: CasingRelated", "FailureInformation: 2202" })
             Assert.Contains($"picker  {picker}", reopened);
         app.Tap("<f00c>");
         app.Tap("<f00c>");
@@ -157,6 +160,7 @@ public class CasingJobTests
         var claim = app.Phone.Run(() => app.Phone.Services.GetRequiredService<IMasterDataService>().GetClaimByCasingIdAsync(casing.Id)).Result;
         Assert.Equal((ItemCodeIds.Adjustment, 1, 1001L, 2, 101), (casing.ItemCodeId, claim.ManufacturingDealerDOTId, claim.AccountLocationId, claim.FailureDamageCategoryId, claim.FailureDamageId));
         Assert.Equal((5m, 8m, 12, 1L, "Tread lifted"), (claim.TreadRemainingReading1, claim.TreadRemainingReading4, claim.LastRetreadedWeekNumber, claim.LastRetreadedDOTYearId, claim.Notes));
+        Assert.Equal<(long?, long?, long?)>((1, 1, 1), (claim.PCTBrandId, claim.PCTPatternId, claim.PCTWidthId));
     }
 
     [Fact]

@@ -130,10 +130,17 @@ public class LoadTruckTests
         Assert.StartsWith("== LoadTruckPlantToPlantTransferSummaryView", note);
         Assert.Contains("<f058> | 300000003", note);
 
+        // Server documents are dated in the past: their edit form starts from today, and saves.
+        Options(app, "Edit");
+        app.Do($"tap {app.N("<f00c>")}");
+        Assert.StartsWith("== LoadTruckPlantToPlantTransferSummaryView", app.Do("screen"));
         app.Do("back");
         Options(app, "Refresh");
         Assert.Contains("DN-8001 | Fleet One | 100501-1 - Fleet One Depot", app.Do("screen"));
         app.Do($"tap {app.N("DN-8001")}");
+        Options(app, "Edit");
+        app.Do($"tap {app.N("<f00c>")}");
+        Assert.Contains($"DeliveryDate: {DateTime.Today:MM/dd/yyyy}", app.Do("screen"));
         app.Do("scan 300000011");
         app.Do("scan 300000019");
         Assert.Contains("300000019 | MultipleTiresAreAssignedThisBarcodePleaseSelectCorrectTire | lblResolve", app.Do("screen"));

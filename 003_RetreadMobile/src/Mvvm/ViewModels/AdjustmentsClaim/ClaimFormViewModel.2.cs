@@ -48,16 +48,6 @@ public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormView
                                 || SelectedTypeOfAdjustment?.Id == (int)ClaimAdjustmentTypes.MissingTreadRubber
                                 || SelectedTypeOfAdjustment?.Id == (int)ClaimAdjustmentTypes.Other;
 
-        // Without an enabled brand, the Unknown_Off_List brand replaces any stored brand.
-        if (!IsRetreadBrandEnabled)
-        {
-            SelectedRetreadBrand = await _masterDataService.GetRetreadBrandByIdAsync((int)RetreadBrands.Unknown_Off_List);
-        }
-        else
-        {
-            SelectedRetreadBrand = await _masterDataService.GetTireBrandByIdAsync((int?)_claim?.PCTBrandId);
-        }
-
         // A pattern id of -1 marks "not in list", so a local placeholder with the localized label
         // is built instead of a lookup.
         SelectedRetreadPattern = _claim?.PCTPatternId == -1L
@@ -73,6 +63,18 @@ public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormView
         SelectedWidth = _claim?.PCTWidthId == -1L
             ? new PCTWidth { Id = -1L, Name = LocalizationManager.GetString(MessageKeys.NotInList) }
             : (await _masterDataService.GetPCTWidthsByIdAsync(new List<long?> { _claim?.PCTWidthId }))?.FirstOrDefault();
+
+        // Without an enabled brand, the Unknown_Off_List brand replaces any stored brand. The brand
+        // comes last, so that its handler picks the pattern above, and through it the width, from
+        // their lists.
+        if (!IsRetreadBrandEnabled)
+        {
+            SelectedRetreadBrand = await _masterDataService.GetRetreadBrandByIdAsync((int)RetreadBrands.Unknown_Off_List);
+        }
+        else
+        {
+            SelectedRetreadBrand = RetreadBrandList.FirstOrDefault(x => x.Id == _claim?.PCTBrandId);
+        }
 
         // This relies on _typeOfFailures being loaded beforehand. If it is null, no failure type
         // or failure detail is selected.

@@ -287,18 +287,25 @@ public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormView
         SelectedFailureInformation = list.FirstOrDefault(x => x.Id == SelectedFailureInformation?.Id);
     }
 
+    /// <summary>The brand's patterns; the one chosen stays when the brand holds it (read first: a new list clears the picker's choice).</summary>
     private async Task RetreadPatternsOfAsync(TireBrand? brand)
     {
         var list = brand == null ? [] : await _masterDataService.GetPCTPatternsByBrandIdAsync(brand.Id);
+        var selected = SelectedRetreadPattern;
         RetreadPatternList = list;
-        SelectedRetreadPattern = list.FirstOrDefault(x => x.Id == SelectedRetreadPattern?.Id) ?? (SelectedRetreadPattern?.Id == -1L ? SelectedRetreadPattern : null!);
+        SelectedRetreadPattern = list.FirstOrDefault(x => x.Id == selected?.Id) ?? (selected?.Id == -1L ? selected : null!);
     }
 
+    /// <summary>The pattern's widths, kept as <see cref="RetreadPatternsOfAsync"/> keeps patterns; without a pattern (also while the brand's list changes) the width is hidden and stays.</summary>
     private async Task WidthsOfAsync(PCTPatternMapping? pattern)
     {
-        var list = pattern == null || pattern.Id == -1L ? [] : await _masterDataService.GetPCTWidthsByPatternIdAsync(pattern.Id);
+        if (pattern == null)
+            return;
+
+        var list = pattern.Id == -1L ? [] : await _masterDataService.GetPCTWidthsByPatternIdAsync(pattern.Id);
+        var selected = SelectedWidth;
         WidthList = list;
-        SelectedWidth = list.FirstOrDefault(x => x.Id == SelectedWidth?.Id) ?? (SelectedWidth?.Id == -1L ? SelectedWidth : null!);
+        SelectedWidth = list.FirstOrDefault(x => x.Id == selected?.Id) ?? (selected?.Id == -1L ? selected : null!);
     }
     [ObservableProperty]
     private bool isCasingOwnerSelected;

@@ -77,7 +77,7 @@ public partial class AddEditDeliveryNoteViewModel : BaseValidatableViewModel<Add
         {
             _note = note;
             SelectedShop = (await _masterDataService.GetRetreadShopsAsync(x => x.Id == note.RetreadShopId)).FirstOrDefault();
-            DeliveryDate = note.DeliveryDate ?? DateTime.Today;
+            DeliveryDate = note.DeliveryDate > DeliveryDateMinimum ? note.DeliveryDate.Value : DeliveryDateMinimum;
             if (await _accountService.GetAccountByIdAsync(note.AccountId) is { } account)
             {
                 var location = await _accountService.GetLocationByIdAsync(note.AccountLocationId);

@@ -80,7 +80,7 @@ public partial class AddEditTransferViewModel : BaseValidatableViewModel<AddEdit
             SelectedToShop = shops.FirstOrDefault(x => x.Id == note.DestinationShopId);
             SelectedStorageLocation = note.DestinationShopId == null || note.DestinationLocationId == null ? null
                 : (await _locationService.GetLocationsByRetreadShopIdAsync(note.DestinationShopId.Value)).FirstOrDefault(x => x.Id == note.DestinationLocationId);
-            TransferDate = note.DeliveryDate ?? DateTime.Today;
+            TransferDate = note.DeliveryDate > TransferDateMinimum ? note.DeliveryDate.Value : TransferDateMinimum;
             SpecialInstruction = note.SpecialInstruction;
         }
         else
