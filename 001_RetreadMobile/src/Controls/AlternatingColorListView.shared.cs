@@ -41,10 +41,10 @@ public class AlternatingColorListView : ListView
 		{
 			var items = ItemsSource
 							.OfType<IEnumerable>()
-							.SelectMany(x => x.OfType<BaseListItemViewModel>().Select((x, i) => (ViewModel: x, Index: i)));
+							.SelectMany(x => x.OfType<BaseListItemViewModel>())
+							.Select((x, i) => (ViewModel: x, Index: i));
 
-			// Each group restarts its index at zero, so the first row of every group takes
-			// CellBackgroundColor.
+			// Indices run on across groups, matching the flattened numbering the cells use.
 			foreach (var item in items)
 				Update(item.ViewModel, this, item.Index);
 		}

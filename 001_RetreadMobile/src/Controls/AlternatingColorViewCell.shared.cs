@@ -55,8 +55,8 @@ public class AlternatingColorViewCell : ViewCell
 
 		if (index is null)
 		{
-			// When grouped, the item's position is counted across all groups flattened, unlike the
-			// list's own pass, which counts per group.
+			// When grouped, the item's position is counted across all groups flattened, as the
+			// list's own pass counts it.
 			index = listView.IsGroupingEnabled
 						? (listView.ItemsSource.Cast<IEnumerable>()
 							.SelectMany(x => x.Cast<object>().ToList())
