@@ -20,7 +20,7 @@ public partial class RadioButton : ContentView
 
 				if (!string.IsNullOrWhiteSpace(btn.GroupName))
 				{
-					var co = btn.Parent;
+					var co = btn.Parent ?? btn;
 					// Climbs to the nearest Popup or ContentPage, or to the root when neither is
 					// found, so a named group covers the whole page or popup and not only the
 					// immediate layout.
