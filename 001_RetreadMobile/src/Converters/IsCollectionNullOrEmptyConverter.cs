@@ -10,8 +10,13 @@ public class IsCollectionNullOrEmptyConverter : IValueConverter
 {
     public object Convert(object value, Type? targetType, object parameter, CultureInfo? culture)
     {
-        // Anything that is not an ICollection, including null, counts as not empty and gives
+        // Null gives true; anything else that is not an ICollection counts as not empty and gives
         // false.
+        if (value is null)
+        {
+            return true;
+        }
+
         if (value is ICollection col)
         {
             return col.Count == 0;
