@@ -1,5 +1,7 @@
 using OpenQA.Selenium;
 using OpenQA.Selenium.Appium.Android;
+using OpenQA.Selenium.Appium.PageObjects;
+using OpenQA.Selenium.Appium.PageObjects.Attributes;
 using OpenQA.Selenium.Support.PageObjects;
 using OpenQA.Selenium.Support.Extensions;
 
@@ -28,10 +30,10 @@ namespace Harness.ApplicationPages.Android.PageObjects
 
       public AddEditCasingPage(AndroidDriver<AndroidElement> driver)
       {
-         // The fluent wait lets each element be looked up when it is used rather than here, so
+         // Each element is looked up when it is used rather than here, so
          // building this object before the form opens does not fail.
-         PageFactory.InitElements(new AppiumFluentWait<AndroidDriver<AndroidElement>>(driver),
-            this);
+         PageFactory.InitElements(driver,
+            this, new AppiumPageObjectMemberDecorator());
       }
 
       /// <summary>
