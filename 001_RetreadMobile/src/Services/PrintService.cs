@@ -85,14 +85,16 @@ public class PrintService : IPrintService
 
                 callback?.OnWriteFinished([PageRange.AllPages]);
             }
-            catch (System.IO.FileNotFoundException)
+            catch (System.IO.FileNotFoundException ex)
             {
                 // File not found
+                callback?.OnWriteFailed(ex.Message);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // The write callback is never invoked on failure, so the print job gets no
-                // finished or failed signal from this path.
+                // The write callback reports the failure so the print job gets a failed signal
+                // from this path.
+                callback?.OnWriteFailed(ex.Message);
                 return;
             }
             finally

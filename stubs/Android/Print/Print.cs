@@ -82,6 +82,11 @@ public abstract class PrintDocumentAdapter
         public PageRange[]? WrittenPages { get; private set; }
 
         public virtual void OnWriteFinished(PageRange[] pages) => WrittenPages = pages;
+
+        /// <summary>
+        /// The write failed: no pages are written, so the job is not completed.
+        /// </summary>
+        public virtual void OnWriteFailed(string? error) => WrittenPages = null;
     }
 }
 
