@@ -26,8 +26,8 @@ public partial class AddEditCasingView : BaseContentPage
             }
         };
 
-        // The size field binds no title or button text, so its select button shows no text.
-        grid.Add(CreateSelectionField(null, null, "SelectedTireSize", "SelectTireSizeCommand", "ClearTireSizeCommand", null), 0, 0);
+        // The size field binds its title and button text like the brand and series fields.
+        grid.Add(CreateSelectionField("TireSizeLabel", "SelectedTireSize.Name", "SelectedTireSize", "SelectTireSizeCommand", "ClearTireSizeCommand", null), 0, 0);
         // Brand selection is enabled only once a size is chosen, and series (next line) only once
         // a brand is chosen, so picks follow size, brand, series order.
         grid.Add(CreateSelectionField("TireBrandLabel", "SelectedTireBrand.Name", "SelectedTireBrand", "SelectTireBrandCommand", "ClearTireBrandCommand", "SelectedTireSize"), 0, 1);
