@@ -118,6 +118,7 @@ public partial class AddEditCasingView : BaseContentPage
 
         var deletePhotoButton = new Button();
         deletePhotoButton.SetBinding(Button.TextProperty, nameof(AddEditCasingViewModel.DeletePhotoLabel));
+        deletePhotoButton.SetBinding(Button.CommandProperty, nameof(AddEditCasingViewModel.DeletePhotoCommand));
 
         return new VerticalStackLayout
         {
