@@ -89,6 +89,14 @@ public partial class CasingListView : BaseContentPage
     // parameter is one item, or null when the selection is cleared.
     casingList.SetBinding(SelectableItemsView.SelectionChangedCommandProperty, nameof(CasingListViewModel.GoToCasingEditCommand));
     casingList.SetBinding(SelectableItemsView.SelectionChangedCommandParameterProperty, new Binding(nameof(SelectableItemsView.SelectedItem), source: casingList));
+    // Clearing the selection on return lets the same casing be chosen again. The command is
+    // unhooked meanwhile, since a cleared selection would hand it no casing to open.
+    Appearing += (s, e) =>
+    {
+      casingList.SelectionChangedCommand = null;
+      casingList.SelectedItem = null;
+      casingList.SetBinding(SelectableItemsView.SelectionChangedCommandProperty, nameof(CasingListViewModel.GoToCasingEditCommand));
+    };
 
     var scanToStart = new Label { HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center };
     // The prompt shows when the list is null or empty and sits in the same grid cell as the list,
