@@ -30,6 +30,7 @@ public partial class DuplicateBarcodeListView : BaseContentPage
                     {
                         {Star},
                         { Auto },
+                        { Auto },
                         { Auto }
                     },
                     Columns =
@@ -124,7 +125,7 @@ public partial class DuplicateBarcodeListView : BaseContentPage
                 .Margins(Styles.XSmallMarginValue)
                 .Bind(Label.TextProperty,
                     static (DuplicateBarcodeListItemViewModel b) => b.RetreadSummary)
-                .Row(2)
+                .Row(3)
                 .ColumnSpan(2);
 
                 grid.Children.Add(retreadSummaryLabel);
