@@ -174,7 +174,7 @@ public partial class CasingInventoryReviewView : BaseContentPage
             LineBreakMode = LineBreakMode.TailTruncation
         };
         scannedLabel.SetBinding(Label.TextProperty, "ScannedLabel");
-        scannedGrid.Add(scannedLabel, 0, 2);
+        scannedGrid.Add(scannedLabel, 0, 0);
 
         var scannedQuantityLabel = new Label
         {
