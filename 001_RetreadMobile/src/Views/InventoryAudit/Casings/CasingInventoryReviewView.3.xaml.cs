@@ -16,5 +16,6 @@ public partial class CasingInventoryReviewView : BaseContentPage
     public CasingInventoryReviewView(CasingInventoryReviewViewModel viewModel)
         : base(viewModel)
     {
+        InitializeComponent();
     }
 }
