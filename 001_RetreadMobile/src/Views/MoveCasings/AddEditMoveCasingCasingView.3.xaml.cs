@@ -102,6 +102,11 @@ public partial class AddEditMoveCasingCasingView : BaseContentPage
         var newBarcodeCaption = new Label();
         newBarcodeCaption.SetBinding(Label.TextProperty, nameof(AddEditMoveCasingCasingViewModel.NewBarcodeLabel));
 
+        var newBarcodeEntry = new Entry();
+        newBarcodeEntry.SetBinding(Entry.TextProperty,
+            new Binding(nameof(AddEditMoveCasingCasingViewModel.NewBarcode), BindingMode.TwoWay));
+        newBarcodeEntry.SetBinding(Entry.PlaceholderProperty, nameof(AddEditMoveCasingCasingViewModel.NewBarcodeLabel));
+
         var layout = new VerticalStackLayout { Spacing = 8, Padding = 16 };
         layout.Children.Add(offlineBanner);
         layout.Children.Add(currentBarcodeCaption);
@@ -113,6 +118,7 @@ public partial class AddEditMoveCasingCasingView : BaseContentPage
         layout.Children.Add(CreateDetailLabel(nameof(AddEditMoveCasingCasingViewModel.TreadDesign)));
         layout.Children.Add(CreateDetailLabel(nameof(AddEditMoveCasingCasingViewModel.FinishedGoodCode)));
         layout.Children.Add(newBarcodeCaption);
+        layout.Children.Add(newBarcodeEntry);
 
         return new ScrollView { Content = layout };
     }
