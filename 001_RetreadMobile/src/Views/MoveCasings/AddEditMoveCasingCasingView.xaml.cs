@@ -62,7 +62,7 @@ public partial class AddEditMoveCasingCasingView : BaseContentPage
 
         //  This was a weird hack to keep pasted barcode values from being entered into the New barcode field instead
         if (newValue.Length >= 3
-            && Math.Abs(newValue.Length - oldValue.Length) > 1)
+            && newValue.Length - oldValue.Length > 1)
         {
             // A length jump of more than one character in a single change means a paste or scan
             // rather than typing; saving here keeps the pasted value out of the new barcode field.
