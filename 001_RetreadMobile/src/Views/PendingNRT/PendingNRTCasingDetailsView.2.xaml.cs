@@ -47,6 +47,7 @@ public partial class PendingNRTCasingDetailsView : BaseContentPage {
             NonClearableDualCommandPickerView.SelectedItemProperty,
             static (PendingNRTCasingDetailsViewModel viewModel)
                 => viewModel.SelectedTireSeries,
+            static (viewModel, tireSeries) => viewModel.SelectedTireSeries = tireSeries,
             source: (PendingNRTCasingDetailsViewModel)BindingContext,
             mode: BindingMode.TwoWay);
         TireSeriesPicker.Bind(
@@ -74,6 +75,7 @@ public partial class PendingNRTCasingDetailsView : BaseContentPage {
             NonClearableDualCommandPickerView.SelectedItemProperty,
             static (PendingNRTCasingDetailsViewModel viewModel)
                 => viewModel.SelectedTireBrand,
+            static (viewModel, tireBrand) => viewModel.SelectedTireBrand = tireBrand,
             source: (PendingNRTCasingDetailsViewModel)BindingContext,
             mode: BindingMode.TwoWay);
         TireBrandPicker.Bind(
@@ -102,6 +104,7 @@ public partial class PendingNRTCasingDetailsView : BaseContentPage {
             DualCommandPickerView<int?>.SelectedItemProperty,
             static (PendingNRTCasingDetailsViewModel viewModel)
                 => viewModel.TimesRetreaded,
+            static (viewModel, timesRetreaded) => viewModel.TimesRetreaded = timesRetreaded,
             source: (PendingNRTCasingDetailsViewModel)BindingContext,
             mode: BindingMode.TwoWay);
         TimesRetreadedPicker.Bind(
@@ -182,6 +185,7 @@ public partial class PendingNRTCasingDetailsView : BaseContentPage {
         CasingGradeEntry.Bind(Entry.TextProperty,
            static (PendingNRTCasingDetailsViewModel viewModel)
                => viewModel.SelectedCasingGrade!.Grade,
+           static (viewModel, grade) => viewModel.SelectedCasingGrade!.Grade = grade,
            source: (PendingNRTCasingDetailsViewModel)BindingContext,
            mode: BindingMode.TwoWay);
     }
