@@ -119,7 +119,7 @@ public partial class ReceivingDocumentView : BaseContentPage
         Logger.LogStart();
         try
         {
-            if (sender is not ReceivingDocumentViewModel viewModel)
+            if (BindingContext is not ReceivingDocumentViewModel viewModel)
             {
                 return;
             }
@@ -179,7 +179,7 @@ public partial class ReceivingDocumentView : BaseContentPage
 
             ResetPageInCollectionView(page);
 
-            SetItemToVerify(viewModel);
+            SetItemToVerify(viewModel, filter);
         }
         catch (Exception exception)
         {
@@ -273,7 +273,7 @@ public partial class ReceivingDocumentView : BaseContentPage
             }
         }
 
-        void SetItemToVerify(ReceivingListItemViewModel viewModel)
+        void SetItemToVerify(ReceivingListItemViewModel viewModel, Filters.ReceivingListItemStatus? filter)
         {
             if (ReceivingListItemCollectionView is null)
             {
@@ -291,7 +291,7 @@ public partial class ReceivingDocumentView : BaseContentPage
                 // scratch rather than keeping earlier answers.
                 SetAllChecklistItemsUnverified(viewModel);
 
-                switch (_verifyAllFilter)
+                switch (filter)
                 {
                     case Filters.ReceivingListItemStatus.Good:
                         ReceivingListItemCollectionView.GoodTab.SetItemToVerify(viewModel);
