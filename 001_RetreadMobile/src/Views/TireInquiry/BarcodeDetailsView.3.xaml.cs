@@ -43,7 +43,7 @@ public partial class BarcodeDetailsView : BaseContentPage
         selectedAccount.SetBinding(VisualElement.IsVisibleProperty, nameof(BarcodeDetailsViewModel.AccountVisible));
 
         var repairOnly = new CheckBox { IsEnabled = false };
-        repairOnly.SetBinding(CheckBox.IsCheckedProperty, new Binding(nameof(BarcodeDetailsViewModel.IsRepairOnly), BindingMode.OneWay));
+        repairOnly.SetBinding(CheckBox.IsCheckedProperty, new Binding("BarcodeViewModel.Casing.IsUseAsIs", BindingMode.OneWay));
 
         var layout = new VerticalStackLayout
         {
