@@ -36,19 +36,15 @@ namespace Retread.Mobile.Mvvm.Data
         [Column(TypeName = "INTEGER")]
         public long SnapshotId { get; set; }
 
-        [Required]
         [Column(TypeName = "INTEGER")]
         public long? CushionGumId { get; set; }
 
-        [Required]
         [Column(TypeName = "INTEGER")]
         public long? PCTBrandPatternWidthId { get; set; }
 
-        [Required]
         [Column(TypeName = "INTEGER")]
         public long? RetreadShopFavoritePCTMappingId { get; set; }
 
-        [Required]
         [Column(TypeName = "INTEGER")]
         public long? RetreadShopFavoriteCushionGumMappingId { get; set; }
 
