@@ -4,7 +4,7 @@ using Retread.Mobile.Mvvm.Extensions;
 
 namespace Retread.Mobile.Mvvm.Data
 {
-    public class UserFavoriteAccountLocationMapping : UserAccountLocationMapping
+    public partial class UserFavoriteAccountLocationMapping : UserAccountLocationMapping
     {
         /// <summary>
         /// Maps one way only. AllowNullCollections keeps null collections null rather than empty.
