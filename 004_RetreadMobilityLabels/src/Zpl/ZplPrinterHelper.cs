@@ -111,8 +111,9 @@ namespace Retread.Mobility.Labels.Zpl
                 }
             }
 
-            // ^FH is always present here, so an underscore in the value starts a hex escape; the
-            // block allows 4 dots of extra line spacing.
+            // ^FH is always present here, so an underscore in the value is sent as its hex escape;
+            // the block allows 4 dots of extra line spacing.
+            fieldValue = fieldValue.Replace("_", "_5F");
             var stringFormat = $"^FO{xInDots},{yInDots}^FB{widthInDots},{labelElement.Lines},{4},{alignment},{lineMinWidthInDots}^A0N,{fontHeightDots},{fontWidthDots}^FH^FD{fieldValue}^FS";
 
             return stringFormat;
@@ -159,7 +160,7 @@ namespace Retread.Mobility.Labels.Zpl
                 // Now we need to allow interpretation of the hex tilde code
                 lineStringFormat = lineStringFormat.Insert(lineStringFormat.IndexOf("^FD"), "^FH");
                 // Interupted by the HEX conversion this is why we stop here
-                fieldValue = fieldValue.Replace("~", ZplPrinterConstants.TildeHexCode);
+                fieldValue = fieldValue.Replace("_", "_5F").Replace("~", ZplPrinterConstants.TildeHexCode);
             }
             return string.Format(lineStringFormat, fieldValue);
         }
