@@ -148,10 +148,12 @@ public class LabelPrintingTests
         var cut = new TextLabelElement(0, 10, "ACME HAULAGE NORTH", TextLabelFontSize.Medium, maxLength: 13).ToZplPrintString();
         var wrapped = new TextLabelElement(1, 10, "a long reason", TextLabelFontSize.Small, lines: 2).ToZplPrintString();
         var empty = new TextLabelElement(0, 10, "  ", alignment: TextLabelAlignment.Right).ToZplPrintString();
+        var underscored = new TextLabelElement(0, 10, "RT_22").ToZplPrintString();
 
         Assert.Equal("^FO0,80^FB545.6,1,4,L,609.6^A0N,44,34^FH^FDACME HAULAGE^FS", cut);
         Assert.Equal("^FO8,80^FB545.6,2,4,L,0^A0N,32,28^FH^FDa long reason^FS", wrapped);
         Assert.EndsWith(",1,4,R,609.6^A0N,44,34^FH^FD^FS", empty);
+        Assert.EndsWith("^FH^FDRT_5F22^FS", underscored);
     }
 
     [Fact]
