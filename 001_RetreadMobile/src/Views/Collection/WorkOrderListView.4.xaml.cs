@@ -15,7 +15,7 @@ namespace Retread.Mobile.Views.Collection;
 
 public partial class WorkOrderListView : BaseContentPage
 {
-    private sealed partial class ej
+    private sealed partial class WorkOrderListItemLoader
     {
         /// <summary>
         /// Builds one work-order row: a cell holding a grid of order details with a one-pixel

@@ -17,13 +17,13 @@ public partial class WorkOrderListView : BaseContentPage
 	}
 
 	/// <summary>One row of the lists: the row loader's cell.</summary>
-	private object CreateWorkOrderListItem() => new ej(this).LoadDataTemplate();
+	private object CreateWorkOrderListItem() => new WorkOrderListItemLoader(this).LoadDataTemplate();
 
 	/// <summary>One group header of the grouped list.</summary>
 	private object CreateGroupHeader() => CreateGroupHeaderTemplate().CreateContent();
 
 	/// <summary>The row loader finds resources on the page before the application, and "view" in the page's name scope.</summary>
-	private sealed partial class ej(WorkOrderListView page)
+	private sealed partial class WorkOrderListItemLoader(WorkOrderListView page)
 	{
 		private readonly object[] parentValues = [page];
 		private readonly object _scope0 = NameScope.GetNameScope(page);

@@ -5,7 +5,7 @@ namespace Retread.Mobile.Views.Receiving {
 
     public partial class ReceivingBarcodeListView : BaseContentPage {
 
-        private sealed partial class cp {
+        private sealed partial class GroupHeaderTemplateLoader {
 
             /// <summary>
             /// Builds one group header row; the binding context of each header is the group itself.

@@ -287,7 +287,7 @@ public partial class ReceivingDocumentView : BaseContentPage
 
 	private object LoadScannedBarcodeListItem() => CreateReceivingBarcodeListItemTemplate().CreateContent();
 
-	private object LoadCasingGroupHeader() => new cr(this).LoadDataTemplate();
+	private object LoadCasingGroupHeader() => new CasingGroupHeaderLoader(this).LoadDataTemplate();
 
     private DataTemplate CreateReceivingBarcodeListItemTemplate()
     {

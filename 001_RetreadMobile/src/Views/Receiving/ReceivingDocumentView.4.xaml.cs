@@ -4,12 +4,12 @@ namespace Retread.Mobile.Views.Receiving;
 
 public partial class ReceivingDocumentView : BaseContentPage
 {
-	private sealed partial class cr
+	private sealed partial class CasingGroupHeaderLoader
 	{
 		/// <summary>The page and the elements above the header, nearest first.</summary>
 		private readonly object[] parentValues;
 
-		public cr(params object[] parentValues) => this.parentValues = parentValues;
+		public CasingGroupHeaderLoader(params object[] parentValues) => this.parentValues = parentValues;
 
 		internal object LoadDataTemplate()
 		{

@@ -12,9 +12,9 @@ public partial class CasingInventoryDetailView : BaseContentPage
 	#region Private Classes
 
 	/// <summary>The casing rows (the list's item template); their resources are the page's.</summary>
-	private object LoadDataTemplate() => new dy { parentValues = [this] }.LoadDataTemplate();
+	private object LoadDataTemplate() => new DetailListItemTemplateLoader { parentValues = [this] }.LoadDataTemplate();
 
-	private sealed partial class dy
+	private sealed partial class DetailListItemTemplateLoader
 	{
 		public object[] parentValues = null!;
 

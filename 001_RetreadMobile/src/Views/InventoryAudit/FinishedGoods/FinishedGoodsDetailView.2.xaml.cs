@@ -8,7 +8,7 @@ namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
 public partial class FinishedGoodsDetailView : BaseContentPage
 {
-    private sealed partial class dt
+    private sealed partial class DetailListItemTemplateLoader
     {
         public FinishedGoodsDetailView root = null!;
         public object[] parentValues = null!;

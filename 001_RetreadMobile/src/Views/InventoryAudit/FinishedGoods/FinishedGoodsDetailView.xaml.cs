@@ -29,7 +29,7 @@ public partial class FinishedGoodsDetailView : BaseContentPage
 		Resources.Add("VarianceToColorConverter", varianceToColorConverter);
 
 		var listItemTemplate = new DataTemplate();
-		var templateLoader = new dt
+		var templateLoader = new DetailListItemTemplateLoader
 		{
 			root = this,
 			parentValues = new object[] { listItemTemplate, Resources, this }

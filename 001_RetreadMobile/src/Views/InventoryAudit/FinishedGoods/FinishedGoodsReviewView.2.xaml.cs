@@ -11,7 +11,7 @@ public partial class FinishedGoodsReviewView : BaseContentPage
     private AlternatingColorListView reviewItemsListView = null!;
 
     /// <summary>The review rows (the list's item template).</summary>
-    private object LoadReviewListItemTemplate() => new dx().LoadDataTemplate();
+    private object LoadReviewListItemTemplate() => new ReviewListItemTemplateLoader().LoadDataTemplate();
 
     private void InitializeComponent()
     {

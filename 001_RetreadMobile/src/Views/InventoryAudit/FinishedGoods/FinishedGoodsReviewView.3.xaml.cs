@@ -8,7 +8,7 @@ namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
 public partial class FinishedGoodsReviewView : BaseContentPage
 {
-  private sealed partial class dx
+  private sealed partial class ReviewListItemTemplateLoader
   {
     /// <summary>
     /// Builds the visual tree for one review-list row in code. Item fields bind to the row's own

@@ -29,7 +29,7 @@ public partial class InventoryListView : BaseContentPage
         var resources = new ResourceDictionary();
         Resources = resources;
         var itemTemplate = new DataTemplate();
-        var itemTemplateLoader = new dr();
+        var itemTemplateLoader = new ScannedItemTemplateLoader();
         itemTemplateLoader._scope0 = nameScope;
         itemTemplateLoader._scope1 = nameScope;
         itemTemplateLoader._scope2 = nameScope;

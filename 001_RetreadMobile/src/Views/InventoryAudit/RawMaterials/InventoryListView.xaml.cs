@@ -28,7 +28,7 @@ public partial class InventoryListView : BaseContentPage
     /// its scan order, its barcode, the quantity and weight, and the options button, which reaches
     /// the page (root) for its command. The captions come from the page's view model.
     /// </summary>
-    private sealed class dr
+    private sealed class ScannedItemTemplateLoader
     {
         public NameScope? _scope0, _scope1, _scope2, _scope3, _scope4, _scope5, _scope6, _scope7, _scope8, _scope9, _scope10, _scope11, _scope12, _scope13, _scope14;
         public NameScope? _scope15, _scope16, _scope17, _scope18, _scope19, _scope20, _scope21, _scope22, _scope23, _scope24, _scope25, _scope26, _scope27, _scope28, _scope29;

@@ -31,7 +31,7 @@ namespace Retread.Mobile.Views.InventoryAudit.RawMaterials {
             varianceToColorConverter.SetAppThemeColor(VarianceToColorConverter.PositiveColorProperty, Resource<Color>("Green"), Resource<Color>("LightGreen"));
             varianceToColorConverter.SetAppThemeColor(VarianceToColorConverter.NegativeColorProperty, Resource<Color>("Red"), Resource<Color>("Pink"));
             Resources.Add("VarianceToColorConverter", varianceToColorConverter);
-            Resources.Add("InventoryReviewListItemTemplate", new DataTemplate(new ds { parentValues = [this] }.LoadDataTemplate));
+            Resources.Add("InventoryReviewListItemTemplate", new DataTemplate(new ReviewListItemTemplateLoader { parentValues = [this] }.LoadDataTemplate));
 
             SetValue(ShowActionButtonProperty, true);
             SetValue(ActionButtonGlyphProperty, "\uF00C");
@@ -110,7 +110,7 @@ namespace Retread.Mobile.Views.InventoryAudit.RawMaterials {
 
         private T Resource<T>(string key) => (T)(Resources.TryGetValue(key, out var value) ? value : Application.Current!.Resources[key]);
 
-        private sealed partial class ds
+        private sealed partial class ReviewListItemTemplateLoader
         {
             /// <summary>The page, whose resources the row looks in first.</summary>
             public object[] parentValues = null!;
