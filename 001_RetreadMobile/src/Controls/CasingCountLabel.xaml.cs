@@ -23,8 +23,8 @@ public partial class CasingCountLabel : ContentView
             {
                 var label = (CasingCountLabel)bindable;
                 label.OnPropertyChanged(nameof(CountSummary));
-                label.SetValue(TextColorProperty, GetCasingCountTextColorBrush(label));
-                label.SetValue(FrameBackgroundProperty, GetCasingCountBackgroundColorBrush(label));
+                label.SetValue(TextColorProperty, GetCasingCountTextColor(label));
+                label.SetValue(FrameBackgroundProperty, GetCasingCountBackgroundColor(label));
                 label.SetValue(BorderColorProperty, GetCasingCountBorderColor(label));
             });
 
@@ -43,8 +43,8 @@ public partial class CasingCountLabel : ContentView
             {
                 var label = (CasingCountLabel)bindable;
                 label.OnPropertyChanged(nameof(CountSummary));
-                label.SetValue(TextColorProperty, GetCasingCountTextColorBrush(label));
-                label.SetValue(FrameBackgroundProperty, GetCasingCountBackgroundColorBrush(label));
+                label.SetValue(TextColorProperty, GetCasingCountTextColor(label));
+                label.SetValue(FrameBackgroundProperty, GetCasingCountBackgroundColor(label));
                 label.SetValue(BorderColorProperty, GetCasingCountBorderColor(label));
             });
 
@@ -57,7 +57,7 @@ public partial class CasingCountLabel : ContentView
             {
                 // This gives the initial colour from whatever state the control has when the value
                 // is first read.
-                return GetCasingCountBackgroundColorBrush(bindable as CasingCountLabel);
+                return GetCasingCountBackgroundColor(bindable as CasingCountLabel);
             });
 
     public static readonly BindableProperty TextColorProperty =
@@ -67,7 +67,7 @@ public partial class CasingCountLabel : ContentView
         typeof(CasingCountLabel),
         defaultValueCreator: (bindable) =>
         {
-            return GetCasingCountTextColorBrush(bindable as CasingCountLabel);
+            return GetCasingCountTextColor(bindable as CasingCountLabel);
         });
 
     public static readonly BindableProperty BorderColorProperty =
@@ -96,7 +96,7 @@ public partial class CasingCountLabel : ContentView
                 var label = (CasingCountLabel)bindable;
                 // This is the only refresh after the flag changes, so the background takes the new
                 // flag into account straight away.
-                label.SetValue(FrameBackgroundProperty, GetCasingCountBackgroundColorBrush(label));
+                label.SetValue(FrameBackgroundProperty, GetCasingCountBackgroundColor(label));
             });
 
     public CasingCountLabel()
@@ -155,7 +155,7 @@ public partial class CasingCountLabel : ContentView
     /// The flag or a tracked count with a positive total opens the progress colours. Every other
     /// case falls through to LightGreen.
     /// </summary>
-    private static Color GetCasingCountBackgroundColorBrush(CasingCountLabel label)
+    private static Color GetCasingCountBackgroundColor(CasingCountLabel label)
     {
         if (label.UseWhiteBackgroundWhenEmpty || (label.Count != null && label.TotalCount > 0))
         {
@@ -193,7 +193,7 @@ public partial class CasingCountLabel : ContentView
         return (Color)green;
     }
 
-    private static Color GetCasingCountTextColorBrush(CasingCountLabel label)
+    private static Color GetCasingCountTextColor(CasingCountLabel label)
     {
         // All branches here resolve the same Black resource.
         if (label.Count != null && label.TotalCount > 0)

@@ -40,7 +40,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
                 Content = casingSummaryCell.View
             };
 
-            var replaceButton = new Button
+            var removeButton = new Button
             {
                 Text = "\uF2ED",
                 BackgroundColor = Colors.Transparent,
@@ -48,25 +48,25 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
                 Margin = new Thickness(10, 0),
                 VerticalOptions = LayoutOptions.Center
             };
-            replaceButton.SetDynamicResource(StyleProperty, "FormFieldIconButtonStyle");
+            removeButton.SetDynamicResource(StyleProperty, "FormFieldIconButtonStyle");
 
-            replaceButton.SetAppThemeColor(Button.TextColorProperty, (Color)Application.Current!.Resources["White"],
+            removeButton.SetAppThemeColor(Button.TextColorProperty, (Color)Application.Current!.Resources["White"],
                 (Color)Application.Current!.Resources["Black"]);
 
             // The binding source is the page, because the item's own BindingContext is the casing
             // and has no RemoveCasingCommand.
-            replaceButton.SetBinding(Button.CommandProperty, new Binding("BindingContext.RemoveCasingCommand",
+            removeButton.SetBinding(Button.CommandProperty, new Binding("BindingContext.RemoveCasingCommand",
                 source: this));
             // "." passes the swiped casing itself as the command parameter.
-            replaceButton.SetBinding(Button.CommandParameterProperty, new Binding("."));
+            removeButton.SetBinding(Button.CommandParameterProperty, new Binding("."));
 
-            var replaceSwipeItem = new SwipeItemView
+            var removeSwipeItem = new SwipeItemView
             {
                 BackgroundColor = (Color)Application.Current!.Resources["Red"],
-                Content = replaceButton
+                Content = removeButton
             };
 
-            swipeView.RightItems = new SwipeItems { replaceSwipeItem };
+            swipeView.RightItems = new SwipeItems { removeSwipeItem };
 
             return new AlternatingColorViewCell
             {

@@ -10,7 +10,7 @@ namespace Retread.Mobile.Views.InventoryAudit.Casings;
 
 public partial class CasingInventoryReviewView : BaseContentPage
 {
-    private CasingInventoryReviewViewModel _previousVm;
+    private CasingInventoryReviewViewModel _vm;
 
     public CasingInventoryReviewView(INavigationService navigationService)
         : base(navigationService)
@@ -21,18 +21,16 @@ public partial class CasingInventoryReviewView : BaseContentPage
     protected override void OnBindingContextChanged()
     {
         // Detach from the old view model's collection so its changes no longer scroll this page.
-        if (_previousVm != null)
+        if (_vm != null)
         {
-            _previousVm.ReviewItems.CollectionChanged -= OnItemsCollectionChanged;
+            _vm.ReviewItems.CollectionChanged -= OnItemsCollectionChanged;
         }
 
-        // Despite its name, this field holds the current view model until the next binding context
-        // change.
-        _previousVm = this.BindingContext as CasingInventoryReviewViewModel;
+        _vm = this.BindingContext as CasingInventoryReviewViewModel;
 
-        if (_previousVm != null)
+        if (_vm != null)
         {
-            _previousVm.ReviewItems.CollectionChanged += OnItemsCollectionChanged;
+            _vm.ReviewItems.CollectionChanged += OnItemsCollectionChanged;
         }
 
         base.OnBindingContextChanged();
@@ -44,7 +42,7 @@ public partial class CasingInventoryReviewView : BaseContentPage
         await Task.Delay(100);
 
         this.reviewItemsListView.ScrollTo(
-            _previousVm.ReviewItems.FirstOrDefault(),
+            _vm.ReviewItems.FirstOrDefault(),
             ScrollToPosition.MakeVisible,
             animated: true);
     }

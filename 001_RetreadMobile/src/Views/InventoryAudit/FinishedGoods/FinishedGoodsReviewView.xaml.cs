@@ -9,7 +9,7 @@ namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
 public partial class FinishedGoodsReviewView : BaseContentPage
 {
-    private FinishedGoodsReviewViewModel? _previousVm = null;
+    private FinishedGoodsReviewViewModel? _vm = null;
 
     public FinishedGoodsReviewView(INavigationService navigationService) : base(navigationService)
     {
@@ -19,17 +19,17 @@ public partial class FinishedGoodsReviewView : BaseContentPage
     {
         // Detach from the view model bound before, otherwise the old ReviewItems would keep this
         // page alive and keep scrolling it after a rebind.
-        if(_previousVm != null)
+        if(_vm != null)
         {
-            _previousVm.ReviewItems.CollectionChanged -= OnItemsCollectionChanged;
+            _vm.ReviewItems.CollectionChanged -= OnItemsCollectionChanged;
         }
 
         // A binding context of any other type leaves this null, so no handler stays attached.
-        _previousVm = BindingContext as FinishedGoodsReviewViewModel;
+        _vm = BindingContext as FinishedGoodsReviewViewModel;
 
-        if(_previousVm != null)
+        if(_vm != null)
         {
-            _previousVm.ReviewItems.CollectionChanged += OnItemsCollectionChanged;
+            _vm.ReviewItems.CollectionChanged += OnItemsCollectionChanged;
         }
 
         base.OnBindingContextChanged();
@@ -40,6 +40,6 @@ public partial class FinishedGoodsReviewView : BaseContentPage
         // The short wait lets the list view take in the change before scrolling; scrolling at once
         // may target rows it has not laid out yet.
         await Task.Delay(100);
-        reviewItemsListView.ScrollTo(_previousVm!.ReviewItems.FirstOrDefault()!, Microsoft.Maui.Controls.ScrollToPosition.Start, true);
+        reviewItemsListView.ScrollTo(_vm!.ReviewItems.FirstOrDefault()!, Microsoft.Maui.Controls.ScrollToPosition.Start, true);
     }
 }
