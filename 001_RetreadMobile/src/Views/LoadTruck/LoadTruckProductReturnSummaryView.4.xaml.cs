@@ -97,7 +97,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
         wrapper.Add(statusGrid);
 
         // Columns: 21 for the warning icon, star for text, 50 for the resolve or close marker.
-        Grid listItemGrid = new()
+        Grid invalidGrid = new()
         {
             Margin = new Thickness(20, 12, 0, 12),
             ColumnDefinitions = new ColumnDefinitionCollection
@@ -116,13 +116,13 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
         // Shown when IsValid is false, so the barcode, status message and resolve or close icon
         // appear only for invalid items. It does not check IsProcessing; if an item is processing
         // and invalid at once, this grid and statusGrid both show.
-        listItemGrid.SetBinding(
+        invalidGrid.SetBinding(
             IsVisibleProperty,
             new Binding(
                 nameof(LoadTruckBarcodeListItemViewModel.IsValid),
                 converter: (IValueConverter)this.Resources["InvertedBoolConverter"]));
 
-        Label invalidBarcodeLabel = new()
+        Label warningIconLabel = new()
         {
             Style = (Style)this.Resources["ListItemIconLabelStyle"],
             Text = "\uF06A",
@@ -131,26 +131,26 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
             TextColor = (Color)this.Resources["Red"]
         };
 
-        Grid.SetRow(invalidBarcodeLabel, 0);
-        Grid.SetColumn(invalidBarcodeLabel, 0);
+        Grid.SetRow(warningIconLabel, 0);
+        Grid.SetColumn(warningIconLabel, 0);
 
-        listItemGrid.Add(invalidBarcodeLabel);
+        invalidGrid.Add(warningIconLabel);
 
-        Label csrDetailBarcodeLabel = new()
+        Label invalidBarcodeLabel = new()
         {
             Style = (Style)this.Resources["ListItemTitleLabelStyle"]
         };
 
-        Grid.SetRow(csrDetailBarcodeLabel, 0);
-        Grid.SetColumn(csrDetailBarcodeLabel, 1);
+        Grid.SetRow(invalidBarcodeLabel, 0);
+        Grid.SetColumn(invalidBarcodeLabel, 1);
 
-        csrDetailBarcodeLabel.SetBinding(
+        invalidBarcodeLabel.SetBinding(
             Label.TextProperty,
             new Binding(
                 nameof(LoadTruckBarcodeListItemViewModel.Barcode))
         );
 
-        listItemGrid.Add(csrDetailBarcodeLabel);
+        invalidGrid.Add(invalidBarcodeLabel);
 
         Label errorListItemLabel = new()
         {
@@ -171,7 +171,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
         errorListItemLabel.LineBreakMode = LineBreakMode.WordWrap;
         errorListItemLabel.Margin = new Thickness(0, 6, 0, 0);
 
-        listItemGrid.Add(errorListItemLabel);
+        invalidGrid.Add(errorListItemLabel);
 
         Label resolveLabel = new()
         {
@@ -207,7 +207,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
             IsVisibleProperty,
             new Binding(nameof(LoadTruckBarcodeListItemViewModel.ContainsDuplicateCasings)));
 
-        listItemGrid.Add(resolveLabel);
+        invalidGrid.Add(resolveLabel);
 
         Label invalidIconLabel = new()
         {
@@ -227,9 +227,9 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
                 nameof(LoadTruckBarcodeListItemViewModel.ContainsDuplicateCasings),
                 converter: new InvertedBoolConverter()));
 
-        listItemGrid.Add(invalidIconLabel);
+        invalidGrid.Add(invalidIconLabel);
 
-        wrapper.Add(listItemGrid);
+        wrapper.Add(invalidGrid);
 
         #region List item grid with details
 
@@ -269,7 +269,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
             ));
 
         // Details show only when the item is not processing and IsValid is true; both inputs must
-        // be true for AllAreTrueConverter. This is the complement of listItemGrid, which shows
+        // be true for AllAreTrueConverter. This is the complement of invalidGrid, which shows
         // when IsValid is false.
         detailsGrid.SetBinding(
             IsVisibleProperty,
@@ -406,26 +406,26 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
             }
         );
 
-        Label casingLabel = new()
+        Label requestedPatternLabel = new()
         {
             Style = (Style)this.Resources["ListItemStrongInfoLabelStyle"]
         };
 
-        casingLabel.SetBinding(
+        requestedPatternLabel.SetBinding(
             Label.TextProperty,
             new Binding(nameof(LoadTruckBarcodeListItemViewModel.RequestedPattern))
         );
 
-        casingLabel.LineBreakMode = LineBreakMode.TailTruncation;
+        requestedPatternLabel.LineBreakMode = LineBreakMode.TailTruncation;
 
-        casingLabel.SetBinding(
+        requestedPatternLabel.SetBinding(
             VisualElement.IsVisibleProperty,
             new Binding(
                 nameof(LoadTruckBarcodeListItemViewModel.RequestedPattern),
                 converter: (IValueConverter)this.Resources["IsStringNotNullOrWhiteSpaceConverter"])
         );
 
-        itemSpecifications.Add(casingLabel);
+        itemSpecifications.Add(requestedPatternLabel);
 
         Label widthLabel = new()
         {
@@ -516,7 +516,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
         // Need to be able to access the showCasingOptions command
         //  on the view's view model from an item in the LineItems
         //  collection.
-        EventToCommandBehavior eventToComnand = new()
+        EventToCommandBehavior optionsBehavior = new()
         {
             EventName = "Clicked",
         };
@@ -524,18 +524,18 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
         // Inside the template the binding context is the list item, so the command is read from
         // this page's BindingContext (a behavior takes no relative source); a plain path would
         // look for the command on the item.
-        eventToComnand.SetBinding(
+        optionsBehavior.SetBinding(
             EventToCommandBehavior.CommandProperty,
             new Binding(
                 path: "BindingContext.ShowCasingOptionsCommand",
                 source: this));
 
         // Also pass the corresponding view model
-        eventToComnand.SetBinding(
+        optionsBehavior.SetBinding(
             EventToCommandBehavior.CommandParameterProperty,
             new Binding());
 
-        ellipsisButton.Behaviors.Add(eventToComnand);
+        ellipsisButton.Behaviors.Add(optionsBehavior);
 
         detailsGrid.Add(ellipsisButton);
 
