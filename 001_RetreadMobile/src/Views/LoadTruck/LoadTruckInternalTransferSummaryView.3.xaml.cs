@@ -39,7 +39,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                     // controls its own colour rather than using a fixed value.
                                     otherInfoStackLayout.SetBinding(VisualElement.BackgroundColorProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.BackgroundColor)));
 
-                                    var viewCellGrid = new Grid
+                                    var processingGrid = new Grid
                                                        {
                                                            Margin = new Thickness(10, 16, 20, 17),
                                                            ColumnDefinitions =
@@ -50,7 +50,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                                        };
                                     // The progress row depends only on IsProcessing. It does not
                                     // check IsValid.
-                                    viewCellGrid.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.IsProcessing)));
+                                    processingGrid.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.IsProcessing)));
 
                                     var processingActivityIndicator = new ActivityIndicator
                                                                       {
@@ -59,7 +59,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                                                       };
                                     // The spinner sits in the fixed 20-unit first column, and the
                                     // barcode and processing text take the remaining width.
-                                    viewCellGrid.Add(processingActivityIndicator, 0, 0);
+                                    processingGrid.Add(processingActivityIndicator, 0, 0);
 
                                     var processingLabel = new Label
                                                           {
@@ -84,8 +84,8 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                     processingFormattedLabel.Spans[2].SetBinding(Span.TextProperty, new Binding(nameof(LoadTruckInternalTransferSummaryViewModel.ProcessingLabel),
                                                                                                                 source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(LoadTruckInternalTransferSummaryViewModel))));
                                     processingLabel.FormattedText = processingFormattedLabel;
-                                    viewCellGrid.Add(processingLabel, 1, 0);
-                                    otherInfoStackLayout.Add(viewCellGrid);
+                                    processingGrid.Add(processingLabel, 1, 0);
+                                    otherInfoStackLayout.Add(processingGrid);
 
                                     // Converters are looked up each time a cell is built. A key
                                     // missing from both resource scopes gives null here, and
@@ -93,7 +93,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                     var invertedBoolConverter = (Microsoft.Maui.Controls.IValueConverter)GetResource("InvertedBoolConverter");
                                     var isStringNotNullOrWhiteSpaceConverter = (Microsoft.Maui.Controls.IValueConverter)GetResource("IsStringNotNullOrWhiteSpaceConverter");
 
-                                    var barcodesGrid = new Grid
+                                    var invalidGrid = new Grid
                                                        {
                                                            ColumnDefinitions =
                                                            {
@@ -110,7 +110,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                                        };
                                     // The invalid layout is shown exactly when IsValid is false,
                                     // through the inverted converter.
-                                    barcodesGrid.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.IsValid),
+                                    invalidGrid.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.IsValid),
                                                                                                          converter: invertedBoolConverter));
 
                                     var validityImage = new Label
@@ -121,14 +121,14 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                                             VerticalOptions = LayoutOptions.Center,
                                                             TextColor = (Color)GetResource("Red")
                                                         };
-                                    barcodesGrid.Add(validityImage, 0, 0);
+                                    invalidGrid.Add(validityImage, 0, 0);
 
                                     var barcodeLabel = new Label
                                                        {
                                                            Style = (Style)GetResource("ListItemTitleLabelStyle")
                                                        };
                                     barcodeLabel.SetBinding(Label.TextProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.Barcode)));
-                                    barcodesGrid.Add(barcodeLabel, 1, 0);
+                                    invalidGrid.Add(barcodeLabel, 1, 0);
 
                                     var statusLabel = new Label
                                                       {
@@ -137,7 +137,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                                           Margin = new Thickness(0, 6, 0, 0)
                                                       };
                                     statusLabel.SetBinding(Label.TextProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.StatusMessage)));
-                                    barcodesGrid.Add(statusLabel, 0, 1);
+                                    invalidGrid.Add(statusLabel, 0, 1);
                                     // The status message spans the icon column and the barcode
                                     // column, so wrapped text starts under the icon rather than
                                     // under the barcode.
@@ -161,7 +161,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                     // second under the dark theme.
                                     duplicateCasingsIndicator.SetAppThemeColor(Label.TextColorProperty, (Color)GetResource("Red"), (Color)GetResource("Pink"));
                                     duplicateCasingsIndicator.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.ContainsDuplicateCasings)));
-                                    barcodesGrid.Add(duplicateCasingsIndicator, 1, 0);
+                                    invalidGrid.Add(duplicateCasingsIndicator, 1, 0);
                                     // Spanning both rows keeps the duplicate-casings text centred
                                     // vertically beside the barcode and the status message.
                                     Grid.SetRowSpan(duplicateCasingsIndicator, 2);
@@ -173,12 +173,12 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                                                VerticalOptions = LayoutOptions.Center,
                                                                HorizontalOptions = LayoutOptions.Center
                                                            };
-                                    barcodesGrid.Add(invalidIconLabel, 2, 0);
+                                    invalidGrid.Add(invalidIconLabel, 2, 0);
                                     // The icon spans both rows so it stays centred in the
                                     // right-hand 50-unit column, whatever number of lines the
                                     // status message wraps to.
                                     Grid.SetRowSpan(invalidIconLabel, 2);
-                                    otherInfoStackLayout.Add(barcodesGrid);
+                                    otherInfoStackLayout.Add(invalidGrid);
 
                                     // Rows 0 and 5 are fixed 10-unit spacers that give the top and
                                     // bottom padding. Content uses rows 1 to 4, which collapse
@@ -303,18 +303,18 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                     lineNumberLabel.SetBinding(Label.TextProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.LineNumber), stringFormat: "{0:000}"));
                                     detailsGrid.Add(lineNumberLabel, 4, 1);
 
-                                    var details1Label = new Label
+                                    var tireSizeBrandSeriesLabel = new Label
                                                         {
                                                             Style = (Style)GetResource("ListItemStrongLabelStyle"),
                                                             LineBreakMode = LineBreakMode.WordWrap,
                                                             HorizontalOptions = LayoutOptions.StartAndExpand
                                                         };
-                                    details1Label.SetBinding(Label.TextProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.TireSizeBrandSeries)));
-                                    detailsGrid.Add(details1Label, 1, 2);
+                                    tireSizeBrandSeriesLabel.SetBinding(Label.TextProperty, new Binding(nameof(LoadTruckBarcodeListItemViewModel.TireSizeBrandSeries)));
+                                    detailsGrid.Add(tireSizeBrandSeriesLabel, 1, 2);
                                     // Spanning four columns (1 to 4) lets the size, brand and
                                     // series text use the full width between the indicator column
                                     // and the button column.
-                                    Grid.SetColumnSpan(details1Label, 4);
+                                    Grid.SetColumnSpan(tireSizeBrandSeriesLabel, 4);
 
                                     var requestedPatternPctInfoHSL = new HorizontalStackLayout
                                     {
@@ -326,7 +326,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                     // the PCT width is non-blank. When both are null, empty or
                                     // whitespace, the line is hidden and its row collapses to zero
                                     // height.
-                                    var isRequestedPatternPattern = new MultiBinding
+                                    var requestedPatternVisibleBinding = new MultiBinding
                                                                     {
                                                                         Converter =
                                                                            (Microsoft.Maui.Controls.IMultiValueConverter)GetResource("AnyAreTrueConverter"),
@@ -338,7 +338,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                                                                         converter: isStringNotNullOrWhiteSpaceConverter)
                                                                         }
                                                                     };
-                                    requestedPatternPctInfoHSL.SetBinding(VisualElement.IsVisibleProperty, isRequestedPatternPattern);
+                                    requestedPatternPctInfoHSL.SetBinding(VisualElement.IsVisibleProperty, requestedPatternVisibleBinding);
 
                                     var requestedPatternLabel = new Label
                                                                 {
