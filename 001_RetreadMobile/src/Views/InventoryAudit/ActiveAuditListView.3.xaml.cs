@@ -153,21 +153,21 @@ public partial class ActiveAuditListView : BaseContentPage
 				HorizontalOptions = LayoutOptions.Start,
 				LineBreakMode = LineBreakMode.TailTruncation
 			};
-			var userTypeSpan = new Span();
-			userTypeSpan.SetBinding(
-				Span.TextProperty,
-				new Binding(path: "CreatedByLabel", source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(ActiveAuditListViewModel))));
 			var createdByTypeSpan = new Span();
 			createdByTypeSpan.SetBinding(
 				Span.TextProperty,
+				new Binding(path: "CreatedByLabel", source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(ActiveAuditListViewModel))));
+			var createdByValueSpan = new Span();
+			createdByValueSpan.SetBinding(
+				Span.TextProperty,
 				new Binding(path: "Snapshot.CreatedByName"));
 			formattedString = new FormattedString();
-			formattedString.Spans.Add(userTypeSpan);
+			formattedString.Spans.Add(createdByTypeSpan);
 			formattedString.Spans.Add(new Span
 			{
 				Text = ": "
 			});
-			formattedString.Spans.Add(createdByTypeSpan);
+			formattedString.Spans.Add(createdByValueSpan);
 			createdByValueLabel.SetValue(Label.FormattedTextProperty, formattedString);
 			Grid.SetColumn(createdByValueLabel, 0);
 			Grid.SetRow(createdByValueLabel, 3);
@@ -222,11 +222,11 @@ public partial class ActiveAuditListView : BaseContentPage
 			{
 				Text = ": "
 			});
-			var scannedDetailWeightTypeSpan = new Span() { FontAttributes = FontAttributes.Bold };
-			scannedDetailWeightTypeSpan.SetBinding(
+			var scannedDetailWeightValueSpan = new Span() { FontAttributes = FontAttributes.Bold };
+			scannedDetailWeightValueSpan.SetBinding(
 				Span.TextProperty,
 				new Binding(path: "Snapshot.ScannedDetailWeight", stringFormat: "{0:#,##0.00}"));
-			formattedString.Spans.Add(scannedDetailWeightTypeSpan);
+			formattedString.Spans.Add(scannedDetailWeightValueSpan);
 			weightValueLabel.SetValue(Label.FormattedTextProperty, formattedString);
 			Grid.SetColumn(weightValueLabel, 1);
 			Grid.SetRow(weightValueLabel, 4);
