@@ -20,14 +20,14 @@ public partial class RadioButton : ContentView
 
 				if (!string.IsNullOrWhiteSpace(btn.GroupName))
 				{
-					var co = btn.Parent ?? btn;
+					var container = btn.Parent ?? btn;
 					// Climbs to the nearest Popup or ContentPage, or to the root when neither is
 					// found, so a named group covers the whole page or popup and not only the
 					// immediate layout.
-					while (co.Parent != null && co is not (Popup or ContentPage)) 
-						co = co.Parent;
+					while (container.Parent != null && container is not (Popup or ContentPage)) 
+						container = container.Parent;
 
-					group = co.GetVisualTreeDescendants().OfType<RadioButton>()
+					group = container.GetVisualTreeDescendants().OfType<RadioButton>()
 						.Where(x => string.Equals(x.GroupName, btn.GroupName, StringComparison.OrdinalIgnoreCase)).ToList();
 				}
 				else

@@ -34,9 +34,9 @@ public class PrintService : IPrintService
     /// Streams the existing PDF unchanged to the printer rather than drawing pages, so the page
     /// count and page ranges are left to the print framework.
     /// </summary>
-    internal class CustomPrintDocumentAdapter(string fileDesc) : PrintDocumentAdapter
+    internal class CustomPrintDocumentAdapter(string filePath) : PrintDocumentAdapter
     {
-        internal string FileToPrint { get; set; } = fileDesc;
+        internal string FileToPrint { get; set; } = filePath;
 
         public override void OnLayout(PrintAttributes oldAttributes, PrintAttributes newAttributes,
             CancellationSignal cancellationSignal, LayoutResultCallback callback, Bundle extras)

@@ -217,8 +217,8 @@ public partial class WorkOrderListView : BaseContentPage
             // The inner scope is searched first, and the outer scope is only consulted when it
             // returns nothing. The result is null if neither scope is set or neither holds the
             // name.
-            return (_scope12 as Microsoft.Maui.Controls.Internals.INameScope)?.FindByName(name)
-                ?? (_scope0 as Microsoft.Maui.Controls.Internals.INameScope)?.FindByName(name);
+            return (_rowNameScope as Microsoft.Maui.Controls.Internals.INameScope)?.FindByName(name)
+                ?? (_pageNameScope as Microsoft.Maui.Controls.Internals.INameScope)?.FindByName(name);
         }
     }
 }

@@ -26,7 +26,7 @@ public partial class WorkOrderListView : BaseContentPage
 	private sealed partial class WorkOrderListItemLoader(WorkOrderListView page)
 	{
 		private readonly object[] parentValues = [page];
-		private readonly object _scope0 = NameScope.GetNameScope(page);
-		private readonly object _scope12 = null;
+		private readonly object _pageNameScope = NameScope.GetNameScope(page);
+		private readonly object _rowNameScope = null;
 	}
 }

@@ -132,13 +132,13 @@ namespace Retread.Mobile.Views.Delivery {
             };
             signOffGrid.SetAppTheme(VisualElement.BackgroundColorProperty, GetStaticResource("Gray3"), GetStaticResource("BlueGray"));
 
-            var lineSeperator = new BoxView();
-            Grid.SetColumnSpan(lineSeperator, 2);
-            lineSeperator.SetAppTheme(VisualElement.BackgroundColorProperty, GetStaticResource("Gray1"), GetStaticResource("LightBlue"));
-            lineSeperator.HeightRequest = 3d;
-            lineSeperator.HorizontalOptions = LayoutOptions.Fill;
-            lineSeperator.VerticalOptions = LayoutOptions.Start;
-            signOffGrid.Children.Add(lineSeperator);
+            var lineSeparator = new BoxView();
+            Grid.SetColumnSpan(lineSeparator, 2);
+            lineSeparator.SetAppTheme(VisualElement.BackgroundColorProperty, GetStaticResource("Gray1"), GetStaticResource("LightBlue"));
+            lineSeparator.HeightRequest = 3d;
+            lineSeparator.HorizontalOptions = LayoutOptions.Fill;
+            lineSeparator.VerticalOptions = LayoutOptions.Start;
+            signOffGrid.Children.Add(lineSeparator);
 
             var driverSignOffButton = new GlyphButton();
             driverSignOffButton.Margin = new Thickness(20, 10, 10, 10);

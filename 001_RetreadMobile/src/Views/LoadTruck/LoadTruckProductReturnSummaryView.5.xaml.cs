@@ -15,9 +15,9 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
     {
         // Runs on every binding context change; the entry already selected when the view model is
         // set gets its green highlight without a fresh selection event.
-        if (ProductReturnListView?.SelectedItem is LoadTruckBarcodeListItemViewModel o)
+        if (ProductReturnListView?.SelectedItem is LoadTruckBarcodeListItemViewModel selectedItem)
         {
-            o.BackgroundColor = Colors.LightGreen;
+            selectedItem.BackgroundColor = Colors.LightGreen;
         }
     }
 }

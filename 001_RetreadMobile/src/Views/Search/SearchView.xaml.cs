@@ -28,10 +28,10 @@ public partial class SearchView : BaseSearchView<BaseSearchListItemViewModel>
     async void SwipeGestureRecognizer_Swiped(object sender, Microsoft.Maui.Controls.SwipedEventArgs e)
     {
         // Dismiss the keyboard if it is showing for an Entry
-        var view = this.GetVisualTreeDescendants().OfType<Entry>().FirstOrDefault(x => x.IsSoftInputShowing());
-        if (view is not null)
+        var entry = this.GetVisualTreeDescendants().OfType<Entry>().FirstOrDefault(x => x.IsSoftInputShowing());
+        if (entry is not null)
         {
-            await view.HideSoftInputAsync(CancellationToken.None);
+            await entry.HideSoftInputAsync(CancellationToken.None);
         }
     }
 

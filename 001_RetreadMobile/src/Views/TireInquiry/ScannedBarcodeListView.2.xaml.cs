@@ -49,7 +49,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
 			}
 		};
 
-		Label carcassLabel = new Label
+		Label totalScannedLabel = new Label
 		{
 			Style = (Style)Application.Current.Resources["ListItemStrongLabelStyle"],
 			BackgroundColor = (Color)Application.Current.Resources["Gray3"],
@@ -62,7 +62,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
 					new Span
 					{
 						FontAttributes = FontAttributes.Bold
-					}.Bind(Span.TextProperty, static (ScannedBarcodeListViewModel tbl) => tbl.TotalScannedLabel),
+					}.Bind(Span.TextProperty, static (ScannedBarcodeListViewModel vm) => vm.TotalScannedLabel),
 					new Span
 					{
 						Text = ": ",
@@ -71,13 +71,13 @@ public partial class ScannedBarcodeListView : BaseContentPage
 					new Span
 					{
 						FontAttributes = FontAttributes.Bold
-					}.Bind(Span.TextProperty, static (ScannedBarcodeListViewModel tbl) => tbl.ScannedBarcodes.Count)
+					}.Bind(Span.TextProperty, static (ScannedBarcodeListViewModel vm) => vm.ScannedBarcodes.Count)
 				}
 			},
 			HorizontalOptions = LayoutOptions.Fill
 		};
 
-		grid.Children.Add(carcassLabel);
+		grid.Children.Add(totalScannedLabel);
 
 		AlternatingColorListView alternatingColorListView = new AlternatingColorListView()
 		{
@@ -85,7 +85,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
 			VerticalOptions = LayoutOptions.FillAndExpand,
 			ItemTemplate = (DataTemplate)Resources["ScannedBarcodeListItem"],
 			HasUnevenRows = true
-		}.Bind(AlternatingColorListView.ItemsSourceProperty, static (ScannedBarcodeListViewModel tbl) => tbl.ScannedBarcodes);
+		}.Bind(AlternatingColorListView.ItemsSourceProperty, static (ScannedBarcodeListViewModel vm) => vm.ScannedBarcodes);
 		Grid.SetRow(alternatingColorListView, 1);
 
 		EventToCommandBehavior tappedBehavior = new EventToCommandBehavior()
@@ -105,7 +105,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
 			HorizontalTextAlignment = TextAlignment.Center,
 			VerticalTextAlignment = TextAlignment.Center,
 
-		}.Bind(Label.TextProperty, static (ScannedBarcodeListViewModel tbl) => tbl.ScanToStartLabel)
+		}.Bind(Label.TextProperty, static (ScannedBarcodeListViewModel vm) => vm.ScanToStartLabel)
 		.Bind(VisualElement.IsVisibleProperty,
 			path: "ScannedBarcodes.Count",
 			converter: (IValueConverter)Application.Current.Resources["IsEqualConverter"],
