@@ -25,11 +25,9 @@ public class FilteredInputEntryBehavior : Behavior<Entry>
                                                 return;
                                             }
 
-                                            BindableObject bindable = (BindableObject)sender;
-
                                             // Clearing the cache forces the next text change to
                                             // rebuild the Regex from the new pattern.
-                                            SetValidCharactersRegex(bindable, null);
+                                            SetValidCharactersRegex(sender, null);
                                         });
 
     public static readonly BindableProperty ValidCharactersRegexProperty =

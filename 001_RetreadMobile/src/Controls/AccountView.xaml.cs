@@ -195,8 +195,6 @@ namespace Retread.Mobile.Controls
             var view = bindable as AccountView;
             if (view is not null)
             {
-                var isFavorite = (bool)newValue;
-
                 // The star reads both properties from the view instead of newValue because this
                 // handler serves both IsFavorite and ShowFavoriteIcon; the star shows only when
                 // both are true.
@@ -248,11 +246,9 @@ namespace Retread.Mobile.Controls
             var view = bindable as AccountView;
             if (view is not null)
             {
-                var accountTypeLabel = (string)newValue;
-
                 // Sets only the tag text; visibility is governed solely by IsLocal and
                 // IsCashAccount, so a set text stays hidden for accounts that are neither.
-                view.accountTypeLabel.Text = accountTypeLabel;
+                view.accountTypeLabel.Text = (string)newValue;
             }
         }
 

@@ -17,7 +17,8 @@ public partial class DuplicateBarcodeView : BaseContentPage
     {
         // Each cell gets a fresh grid, separator and wrapper. Views built in here must not be
         // shared between cells.
-        var template = new DataTemplate(() =>
+        // Returned as object so callers assign it where a template is expected.
+        return new DataTemplate(() =>
         {
             // Column 0 is Auto but holds no child, so it takes no width, and the left padding of
             // 20 sets the text inset. Column 3 is Auto, so its width follows the longest item code
@@ -251,9 +252,6 @@ public partial class DuplicateBarcodeView : BaseContentPage
                 ),
             };
         });
-
-        // Returned as object so callers assign it where a template is expected.
-        return template;
     }
 
     /// <summary>

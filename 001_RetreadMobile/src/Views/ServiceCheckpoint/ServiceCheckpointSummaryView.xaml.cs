@@ -61,10 +61,9 @@ public partial class ServiceCheckpointSummaryView : BaseContentPage
             // has finished, not during construction.
             Device.BeginInvokeOnMainThread(() =>
             {
-                var listView = ServiceListView;
-                if (listView != null)
+                if (ServiceListView != null)
                 {
-                    listView.ItemTemplate = swipeViewTemplate;
+                    ServiceListView.ItemTemplate = swipeViewTemplate;
                 }
             });
         }

@@ -288,17 +288,16 @@ public partial class FinishedGoodsReviewView : BaseContentPage
         contentGrid.Children.Add(varianceFilter);
 
         // Review items
-        var listView = new AlternatingColorListView();
-        reviewItemsListView = listView;
-        Grid.SetRow(listView, 6);
-        listView.ItemTemplate = FindStaticResource<DataTemplate>("FinishedGoodsReviewListItemTemplate");
-        listView.SetBinding(ListView.ItemsSourceProperty, new Binding("ReviewItems"));
+        reviewItemsListView = new AlternatingColorListView();
+        Grid.SetRow(reviewItemsListView, 6);
+        reviewItemsListView.ItemTemplate = FindStaticResource<DataTemplate>("FinishedGoodsReviewListItemTemplate");
+        reviewItemsListView.SetBinding(ListView.ItemsSourceProperty, new Binding("ReviewItems"));
 
         var itemTappedBehavior = new EventToCommandBehavior { EventName = "ItemTapped" };
         itemTappedBehavior.SetBinding(EventToCommandBehavior.CommandProperty, new Binding("GoToDetailCommand"));
         itemTappedBehavior.EventArgsConverter = FindStaticResource<IValueConverter>("ItemTappedEventArgsConverter");
-        listView.Behaviors.Add(itemTappedBehavior);
-        contentGrid.Children.Add(listView);
+        reviewItemsListView.Behaviors.Add(itemTappedBehavior);
+        contentGrid.Children.Add(reviewItemsListView);
 
         Content = contentGrid;
     }
