@@ -5,15 +5,12 @@ using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
+using Retread.Mobile.Resources.Fonts;
 
 /// <summary>Represents the update password view.</summary>
 [XamlFilePath("Views/UpdatePasswordView.xaml")]
 public partial class UpdatePasswordView : BaseContentPage
 {
-	/// <summary>
-	/// Rendered only through GlyphFontFamily.
-	/// </summary>
-	private const string KeyGlyph = "\uF084";
 	private const string GlyphFontFamily = "FontAwesomeSolid";
 
 	private void InitializeComponent()
@@ -126,7 +123,7 @@ public partial class UpdatePasswordView : BaseContentPage
 	private static FormattedString CreateGlyphCaption(string captionPath)
 	{
 		var caption = new FormattedString();
-		caption.Spans.Add(new Span { Text = KeyGlyph, FontFamily = GlyphFontFamily });
+		caption.Spans.Add(new Span { Text = FontAwesomeIcons.KEY, FontFamily = GlyphFontFamily });
 		caption.Spans.Add(new Span { Text = " " });
 		var captionSpan = new Span();
 		captionSpan.SetBinding(Span.TextProperty, new Binding(captionPath));
@@ -139,7 +136,7 @@ public partial class UpdatePasswordView : BaseContentPage
 	/// </summary>
 	private Grid CreatePasswordRuleItem()
 	{
-		var icon = new Label { Text = "\uF05A", Margin = new Thickness(0, 3, 0, 0), FontSize = 13, VerticalOptions = LayoutOptions.Start };
+		var icon = new Label { Text = FontAwesomeIcons.CIRCLE_INFO, Margin = new Thickness(0, 3, 0, 0), FontSize = 13, VerticalOptions = LayoutOptions.Start };
 		icon.Style = (Style)GetStaticResource("ListItemIconLabelStyle");
 
 		var rule = new Label { Margin = new Thickness(10, 0, 0, 0), VerticalOptions = LayoutOptions.Start, LineBreakMode = LineBreakMode.WordWrap, FontSize = 13 };

@@ -6,18 +6,12 @@ using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Converters;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.Casings;
 
 public partial class CasingInventoryReviewView : BaseContentPage
 {
-    /// <summary>
-    /// Glyphs index into the FontAwesomeSolid font and render only with a style that sets that font
-    /// family.
-    /// </summary>
-    private const string CheckGlyph = "\uF00C";
-    private const string SortGlyph = "\uF160";
-
     private CasingInventoryReviewView view;
     private AlternatingColorListView reviewItemsListView;
 
@@ -39,7 +33,7 @@ public partial class CasingInventoryReviewView : BaseContentPage
         Resources.Add("CasingInventoryReviewListItemTemplate", new DataTemplate(LoadReviewListItemTemplate));
 
         SetValue(ShowActionButtonProperty, true);
-        SetValue(ActionButtonGlyphProperty, CheckGlyph);
+        SetValue(ActionButtonGlyphProperty, FontAwesomeIcons.CHECK);
         SetBinding(ActionButtonCommandProperty, new Binding("CompleteReviewCommand"));
         SetValue(ShowBottomBorderProperty, false);
 
@@ -263,7 +257,7 @@ public partial class CasingInventoryReviewView : BaseContentPage
             VerticalOptions = LayoutOptions.Center,
             Padding = new Thickness(3),
             Style = GetResource<Style>("SecondaryHeaderIconButtonStyle"),
-            Text = SortGlyph
+            Text = FontAwesomeIcons.SORT_DOWN
         };
         sortButton.SetBinding(Button.CommandProperty, "ShowSortOptionsCommand");
         sortGrid.Add(sortButton, 2, 0);
