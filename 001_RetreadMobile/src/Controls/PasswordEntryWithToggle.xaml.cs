@@ -7,6 +7,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
+using Retread.Mobile.Resources.Fonts;
 
 public partial class PasswordEntryWithToggle : ContentView
 {
@@ -71,6 +72,6 @@ public partial class PasswordEntryWithToggle : ContentView
 
     private void UpdateIcon()
     {
-        this.ToggleIcon.Text = _isPasswordVisible ? "\uF070" : "\uF06E";
+        this.ToggleIcon.Text = _isPasswordVisible ? FontAwesomeIcons.EYE_SLASH : FontAwesomeIcons.EYE;
     }
 }

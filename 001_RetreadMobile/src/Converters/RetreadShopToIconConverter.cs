@@ -2,6 +2,7 @@ using System.Globalization;
 using CommunityToolkit.Maui.Converters;
 using Retread.Mobile.Api.Models;
 using Retread.Mobile.Api.Models.Constants;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Converters;
 
@@ -22,8 +23,8 @@ public class RetreadShopToIconConverter : BaseConverterOneWay<RetreadShop?, stri
 
         return value.ShopTypeId switch
         {
-            var shopType when shopType == ShopTypeIds.ProductionFacility => "\U0000f3b3",
-            var shopType when shopType == ShopTypeIds.PoS => "\U0000f54f",
+            var shopType when shopType == ShopTypeIds.ProductionFacility => FontAwesomeIcons.FACTORY,
+            var shopType when shopType == ShopTypeIds.PoS => FontAwesomeIcons.STORE,
             _ => string.Empty
         };
     }

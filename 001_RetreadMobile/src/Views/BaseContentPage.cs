@@ -3,6 +3,7 @@ using System.Windows.Input;
 using Microsoft.Maui.Controls.Internals;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views;
 
@@ -219,8 +220,8 @@ public class BaseContentPage : ContentPage, ISupportBarcodeScanning
         var border = new BoxView { HeightRequest = 1, Color = Colors.Black.WithAlpha(0.16f) };
         border.SetBinding(IsVisibleProperty, new Binding(nameof(ShowBottomBorder), source: this));
 
-        var searchButton = CreateIconButton("\uf002", nameof(SearchButtonCommand));
-        var optionsButton = CreateIconButton("\uf1de", nameof(SearchOptionsCommand));
+        var searchButton = CreateIconButton(FontAwesomeIcons.SEARCH, nameof(SearchButtonCommand));
+        var optionsButton = CreateIconButton(FontAwesomeIcons.SLIDERS, nameof(SearchOptionsCommand));
         optionsButton.SetBinding(IsVisibleProperty, new Binding(nameof(ShowSearchOptions), source: this));
 
         var searchBar = new Grid

@@ -5,5 +5,5 @@ namespace Retread.Mobile.Resources.Fonts;
 /// </summary>
 public static class FAFontFamilies
 {
-    public const string FAUser = "\uf007";
+    public const string FAUser = FontAwesomeIcons.USER;
 }
