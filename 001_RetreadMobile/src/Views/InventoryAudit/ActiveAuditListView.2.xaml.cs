@@ -9,6 +9,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit;
 
@@ -53,7 +54,7 @@ public partial class ActiveAuditListView : BaseContentPage
 
     SetBinding(TitleProperty, new Binding("PageTitle"));
     SetValue(ShowActionButtonProperty, true);
-    SetValue(ActionButtonGlyphProperty, "\uF2F1");
+    SetValue(ActionButtonGlyphProperty, FontAwesomeIcons.SYNC_ALT);
     SetBinding(ActionButtonCommandProperty, new Binding("GetAuditListCommand"));
     SetValue(ShowBottomBorderProperty, false);
 
@@ -149,7 +150,7 @@ public partial class ActiveAuditListView : BaseContentPage
       HorizontalOptions = LayoutOptions.Fill,
     };
     Grid.SetRow(addNewButton, 4);
-    addNewButton.SetValue(GlyphButton.GlyphProperty, "\uF067");
+    addNewButton.SetValue(GlyphButton.GlyphProperty, FontAwesomeIcons.PLUS);
     addNewButton.SetValue(GlyphButton.ButtonTypeProperty, GlyphButtonType.Default);
     addNewButton.SetBinding(GlyphButton.TextProperty, new Binding("AddNewLabel"));
     addNewButton.SetBinding(GlyphButton.CommandProperty, new Binding("AddNewCommand"));

@@ -1,5 +1,6 @@
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit;
 
@@ -239,7 +240,7 @@ public partial class ActiveAuditListView : BaseContentPage
 				Padding = new Thickness(3),
 				HorizontalOptions = LayoutOptions.Fill,
 				VerticalOptions = LayoutOptions.Fill,
-				Text = "\uF142"
+				Text = FontAwesomeIcons.VERTICAL_ELLIPSIS
 			};
 			optionsButton.Style = (Style)Application.Current.Resources["ListItemEllipsisButtonStyle"];
 			optionsButton.SetBinding(

@@ -4,6 +4,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.Casings;
 
@@ -62,7 +63,7 @@ public partial class CasingInventoryDetailView : BaseContentPage
 			barcodeLayout.Spacing = 8.0;
 
 			Label iconLabel = new Label();
-			iconLabel.Text = "\uF06A";
+			iconLabel.Text = FontAwesomeIcons.EXCLAMATION_CIRCLE;
 			iconLabel.VerticalOptions = LayoutOptions.Center;
 			iconLabel.Style = (Style)FindStaticResource("IconLabelStyle");
 			// Visible only while IsScanned is false. Together with the workorder and collection

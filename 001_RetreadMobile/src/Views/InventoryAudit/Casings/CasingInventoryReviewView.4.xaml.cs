@@ -2,6 +2,7 @@ namespace Retread.Mobile.Views.InventoryAudit.Casings;
 
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
+using Retread.Mobile.Resources.Fonts;
 
 public partial class CasingInventoryReviewView : BaseContentPage
 {
@@ -57,7 +58,7 @@ public partial class CasingInventoryReviewView : BaseContentPage
 		var recentlyUpdatedText = new FormattedString();
 		var iconSpan = new Span
 		{
-			Text = "\uF05A",
+			Text = FontAwesomeIcons.CIRCLE_INFO,
 			FontFamily = "FontAwesomeSolid",
 		};
 		// The first colour is used in the light theme and the second in the dark theme.

@@ -2,6 +2,7 @@ using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Markup;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.Casings;
 
@@ -20,7 +21,7 @@ public partial class CasingSummaryListView : BaseContentPage
         };
 
         ShowActionButton = true;
-        ActionButtonGlyph = "\uF141";
+        ActionButtonGlyph = FontAwesomeIcons.HORIZONTAL_ELLIPSIS;
         SetBinding(ActionButtonCommandProperty, new Binding("ShowPageOptionsCommand"));
         ShowBottomBorder = false;
         SetBinding(EnableBarcodeScanProperty, new Binding("IsBusy", converter: (IValueConverter)GetResource("InvertedBoolConverter")));
@@ -212,7 +213,7 @@ public partial class CasingSummaryListView : BaseContentPage
                         Spans = {
                             new Span
                             {
-                                Text = "\uF06A",
+                                Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
                                 FontFamily = "FontAwesomeSolid",
                             },
                             new Span { Text = "  " },

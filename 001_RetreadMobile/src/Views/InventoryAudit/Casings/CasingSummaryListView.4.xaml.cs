@@ -5,6 +5,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.Casings;
 
@@ -110,7 +111,7 @@ public partial class CasingSummaryListView : BaseContentPage
 
         var warningIcon = new Label
         {
-            Text = "\uF06A",
+            Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
             WidthRequest = 24,
             VerticalOptions = LayoutOptions.Center,
             Style = (Style)Resource("ListItemIconLabelStyle"),
@@ -157,7 +158,7 @@ public partial class CasingSummaryListView : BaseContentPage
 
         var closeIcon = new Label
         {
-            Text = "\uF00D",
+            Text = FontAwesomeIcons.TIMES,
             VerticalOptions = LayoutOptions.Center,
             HorizontalOptions = LayoutOptions.Center,
             Style = (Style)Resource("LargeIconLabelStyle")
@@ -334,7 +335,7 @@ public partial class CasingSummaryListView : BaseContentPage
             HorizontalOptions = LayoutOptions.Fill,
             VerticalOptions = LayoutOptions.Fill,
             Style = (Style)Resource("ListItemEllipsisButtonStyle"),
-            Text = "\uF142"
+            Text = FontAwesomeIcons.VERTICAL_ELLIPSIS
         };
         var optionsBehavior = new EventToCommandBehavior { EventName = "Clicked" };
         // The command is bound through the page so that it reaches the page's view model, while the parameter binding "." passes the row's own casing item as the command

@@ -3,6 +3,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
@@ -61,7 +62,7 @@ public partial class FinishedGoodsDetailView : BaseContentPage
 
             var warningIcon = new Label
             {
-                Text = "\uF06A",
+                Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
                 VerticalOptions = LayoutOptions.Center,
                 Style = GetResource<Style>("IconLabelStyle"),
                 TextColor = GetResource<Color>("Red"),

@@ -24,7 +24,7 @@ namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods
 				converter: (global::Microsoft.Maui.Controls.IValueConverter)GetStaticResource("IsNotEqualConverter"),
 				converterParameter: 0));
 			view.SetBinding(global::Retread.Mobile.Views.BaseContentPage.ActionButtonCommandProperty, new global::Microsoft.Maui.Controls.Binding("SaveCommand"));
-			view.SetValue(global::Retread.Mobile.Views.BaseContentPage.ActionButtonGlyphProperty, "\uF00C");
+			view.SetValue(global::Retread.Mobile.Views.BaseContentPage.ActionButtonGlyphProperty, global::Retread.Mobile.Resources.Fonts.FontAwesomeIcons.CHECK);
 			view.SetValue(global::Retread.Mobile.Views.BaseContentPage.ShowBottomBorderProperty, false);
 			view.Resources = __resources;
 

@@ -6,6 +6,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
@@ -99,7 +100,7 @@ public partial class FinishedGoodsListView : BaseContentPage
 
             var warningIconLabel = new Label
             {
-                Text = "\uF06A",
+                Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
                 WidthRequest = 24,
                 VerticalOptions = LayoutOptions.Center,
                 Style = FindResource<Style>("ListItemIconLabelStyle"),
@@ -155,7 +156,7 @@ public partial class FinishedGoodsListView : BaseContentPage
 
             var closeIconLabel = new Label
             {
-                Text = "\uF00D",
+                Text = FontAwesomeIcons.TIMES,
                 VerticalOptions = LayoutOptions.Center,
                 HorizontalOptions = LayoutOptions.Center,
                 Style = FindResource<Style>("LargeIconLabelStyle"),
@@ -368,7 +369,7 @@ public partial class FinishedGoodsListView : BaseContentPage
                 HorizontalOptions = LayoutOptions.Fill,
                 VerticalOptions = LayoutOptions.Fill,
                 Style = FindResource<Style>("ListItemEllipsisButtonStyle"),
-                Text = "\uF142",
+                Text = FontAwesomeIcons.VERTICAL_ELLIPSIS,
             };
             Grid.SetColumn(optionsButton, 5);
             // The button spans rows 1–3 so its tap area covers the whole content height of the

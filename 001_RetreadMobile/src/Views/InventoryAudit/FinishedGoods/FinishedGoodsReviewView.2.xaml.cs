@@ -2,6 +2,7 @@ using CommunityToolkit.Maui.Behaviors;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Converters;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
@@ -27,7 +28,7 @@ public partial class FinishedGoodsReviewView : BaseContentPage
 
         SetValue(BaseContentPage.ShowActionButtonProperty, true);
         SetBinding(BaseContentPage.ActionButtonCommandProperty, new Binding("CompleteReviewCommand"));
-        SetValue(BaseContentPage.ActionButtonGlyphProperty, "\uF00C");
+        SetValue(BaseContentPage.ActionButtonGlyphProperty, FontAwesomeIcons.CHECK);
         SetValue(BaseContentPage.ShowBottomBorderProperty, false);
 
         var contentGrid = new Grid
@@ -257,7 +258,7 @@ public partial class FinishedGoodsReviewView : BaseContentPage
             VerticalOptions = LayoutOptions.Center,
             Padding = new Thickness(3),
             Style = FindStaticResource<Style>("SecondaryHeaderIconButtonStyle"),
-            Text = "\uF160"
+            Text = FontAwesomeIcons.SORT_DOWN
         };
         sortButton.SetBinding(Button.CommandProperty, new Binding("ShowSortOptionsCommand"));
         Grid.SetColumn(sortButton, 2);

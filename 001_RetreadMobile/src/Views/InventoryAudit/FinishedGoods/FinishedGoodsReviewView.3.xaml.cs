@@ -3,6 +3,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
@@ -45,7 +46,7 @@ public partial class FinishedGoodsReviewView : BaseContentPage
 
       var infoIcon = new Span
       {
-        Text = "\uF05A",
+        Text = FontAwesomeIcons.CIRCLE_INFO,
         FontFamily = "FontAwesomeSolid"
       };
       infoIcon.SetAppThemeColor(Span.TextColorProperty, FindColor("Blue"), FindColor("LightBlue"));

@@ -1,6 +1,6 @@
 #nullable disable
 namespace Retread.Mobile.Views.InventoryAudit.RawMaterials;
-
+using Retread.Mobile.Resources.Fonts;
 
 public partial class AddInventoryItemView : BaseContentPage
 {
@@ -38,7 +38,7 @@ public partial class AddInventoryItemView : BaseContentPage
         this.QuantityField = QuantityField;
         this.WeightField = WeightField;
         this.SetValue(BaseContentPage.ShowActionButtonProperty, true);
-        this.SetValue(BaseContentPage.ActionButtonGlyphProperty, "\uF00C");
+        this.SetValue(BaseContentPage.ActionButtonGlyphProperty, FontAwesomeIcons.CHECK);
         this.SetBinding(BaseContentPage.ActionButtonCommandProperty, new global::Microsoft.Maui.Controls.Binding("SaveItemCommand"));
         this.SetBinding(BaseContentPage.EnableBarcodeScanProperty, new global::Microsoft.Maui.Controls.Binding("EnableBarcodeScanning"));
         this.SetBinding(BaseContentPage.BarcodeScanCommandProperty, new global::Microsoft.Maui.Controls.Binding("HandleBarcodeScanCommand"));

@@ -5,6 +5,7 @@ using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
+using Retread.Mobile.Resources.Fonts;
 using static CommunityToolkit.Maui.Markup.GridRowsColumns;
 
 namespace Retread.Mobile.Views.InventoryAudit.RawMaterials;
@@ -106,7 +107,7 @@ public partial class InventoryDetailView : BaseContentPage
 					Margin = new Thickness(12d, 0d, 0d, 0d),
 					Padding = new Thickness(3d),
 					Style = (Style)GetStaticResource("ListItemEllipsisButtonStyle"),
-					Text = "\uF142",
+					Text = FontAwesomeIcons.VERTICAL_ELLIPSIS,
 					Behaviors = { itemOptionsBehavior }
 				}
 				.Column(4)

@@ -4,6 +4,7 @@ using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
+using Retread.Mobile.Resources.Fonts;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Retread.Mobile.Views.InventoryAudit.RawMaterials;
@@ -37,7 +38,7 @@ public partial class InventoryListView : BaseContentPage
 
         SetBinding(ShowActionButtonProperty, new Binding("ShowActionMenu"));
         SetBinding(ActionButtonCommandProperty, new Binding("ShowOptionsCommand"));
-        SetValue(ActionButtonGlyphProperty, "\uF141");
+        SetValue(ActionButtonGlyphProperty, FontAwesomeIcons.HORIZONTAL_ELLIPSIS);
         SetValue(ShowBottomBorderProperty, false);
         SetBinding(EnableBarcodeScanProperty, new Binding("IsBusy", converter: FindResource<IValueConverter>("InvertedBoolConverter")));
         SetBinding(BarcodeScanCommandProperty, new Binding("HandleBarcodeScannedCommand"));
@@ -236,7 +237,7 @@ public partial class InventoryListView : BaseContentPage
         {
             FontFamily = "FontAwesomeSolid",
             Size = 15,
-            Glyph = "\uF2F9",
+            Glyph = FontAwesomeIcons.RETRY,
         };
         retryIcon.SetAppThemeColor(FontImageSource.ColorProperty, FindResource<Color>("White"), FindResource<Color>("Black"));
         var retryButton = new Button
@@ -318,7 +319,7 @@ public partial class InventoryListView : BaseContentPage
             HorizontalOptions = LayoutOptions.Fill,
         };
         Grid.SetRow(addNewButton, 7);
-        addNewButton.SetValue(GlyphButton.GlyphProperty, "\uF067");
+        addNewButton.SetValue(GlyphButton.GlyphProperty, FontAwesomeIcons.PLUS);
         addNewButton.SetBinding(GlyphButton.TextProperty, new Binding("AddNewLabel"));
         addNewButton.SetValue(GlyphButton.ButtonTypeProperty, GlyphButtonType.Default);
         addNewButton.SetBinding(GlyphButton.CommandProperty, new Binding("AddNewCommand"));

@@ -5,6 +5,7 @@ using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls.Internals;
 using Retread.Mobile.Controls;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.RawMaterials;
 
@@ -81,7 +82,7 @@ public partial class InventoryListView : BaseContentPage
                 HorizontalOptions = LayoutOptions.Fill,
                 VerticalOptions = LayoutOptions.Fill,
                 Style = FindResource<Style>("ListItemEllipsisButtonStyle"),
-                Text = "\uF142",
+                Text = FontAwesomeIcons.VERTICAL_ELLIPSIS,
                 Behaviors = { options },
             };
             grid.Add(optionsButton, 3, 0);

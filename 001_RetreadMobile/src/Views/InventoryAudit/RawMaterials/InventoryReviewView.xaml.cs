@@ -8,6 +8,7 @@ using Retread.Mobile.Converters;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.RawMaterials;
 using Retread.Mobile.Controls;
+using Retread.Mobile.Resources.Fonts;
 
 
 namespace Retread.Mobile.Views.InventoryAudit.RawMaterials {
@@ -34,7 +35,7 @@ namespace Retread.Mobile.Views.InventoryAudit.RawMaterials {
             Resources.Add("InventoryReviewListItemTemplate", new DataTemplate(new ReviewListItemTemplateLoader { parentValues = [this] }.LoadDataTemplate));
 
             SetValue(ShowActionButtonProperty, true);
-            SetValue(ActionButtonGlyphProperty, "\uF00C");
+            SetValue(ActionButtonGlyphProperty, FontAwesomeIcons.CHECK);
             SetBinding(ActionButtonCommandProperty, new Binding("CompleteReviewCommand"));
             SetValue(ShowBottomBorderProperty, false);
 
@@ -70,7 +71,7 @@ namespace Retread.Mobile.Views.InventoryAudit.RawMaterials {
             headerGrid.Add(HeaderLabel("ListItemLabelStyle", new Binding("Snapshot.UpdatedAt", stringFormat: "{0:d}"), LayoutOptions.End), 1, 1);
             headerGrid.Add(HeaderLabel("ListItemInfoLabelStyle", new Binding("FilterByLabel"), null, new Binding("SelectedFilterOptionText")), 0, 2);
             headerGrid.Add(HeaderLabel("ListItemInfoLabelStyle", new Binding("SortByLabel"), LayoutOptions.End, new Binding("SelectedSortOptionText")), 1, 2);
-            var optionsButton = new Button { Style = Resource<Style>("SecondaryHeaderIconButtonStyle"), Text = "\uF160", HorizontalOptions = LayoutOptions.End, Padding = new Thickness(3) };
+            var optionsButton = new Button { Style = Resource<Style>("SecondaryHeaderIconButtonStyle"), Text = FontAwesomeIcons.SORT_DOWN, HorizontalOptions = LayoutOptions.End, Padding = new Thickness(3) };
             optionsButton.SetBinding(Button.CommandProperty, new Binding("ShowFilterSortOptionsCommand"));
             headerGrid.Add(optionsButton, 1, 0);
             Grid.SetRowSpan(optionsButton, 2);
@@ -158,7 +159,7 @@ namespace Retread.Mobile.Views.InventoryAudit.RawMaterials {
                 recentlyUpdatedLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("NeedsReview"));
                 Span iconSpan = new Span
                 {
-                    Text = "\uF05A",
+                    Text = FontAwesomeIcons.CIRCLE_INFO,
                     FontFamily = "FontAwesomeSolid"
                 };
                 // The icon colour follows the theme: Blue in light mode, LightBlue in dark mode.
