@@ -4,6 +4,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.LoadTruck;
 
@@ -123,7 +124,7 @@ public partial class LoadTruckDeliveryNoteSummaryView : BaseContentPage
 
             var errorIcon = new Label
             {
-                Text = "\uF06A",
+                Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
                 WidthRequest = 24,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Resource("ListItemIconLabelStyle"),
@@ -175,7 +176,7 @@ public partial class LoadTruckDeliveryNoteSummaryView : BaseContentPage
 
             var closeIcon = new Label
             {
-                Text = "\uF00D",
+                Text = FontAwesomeIcons.TIMES,
                 VerticalOptions = LayoutOptions.Center,
                 HorizontalOptions = LayoutOptions.Center,
                 Style = (Style)Resource("LargeIconLabelStyle")
@@ -239,7 +240,7 @@ public partial class LoadTruckDeliveryNoteSummaryView : BaseContentPage
 
             var scannedIcon = new Label
             {
-                Text = "\uF058",
+                Text = FontAwesomeIcons.CHECK_CIRCLE,
                 HorizontalOptions = LayoutOptions.Start,
                 VerticalOptions = LayoutOptions.Center,
                 Style = (Style)Resource("IconLabelStyle"),
@@ -268,7 +269,7 @@ public partial class LoadTruckDeliveryNoteSummaryView : BaseContentPage
             var mountedWheelIcon = new Label
             {
                 Margin = new Thickness(8, 0, 0, 0),
-                Text = "\uF631",
+                Text = FontAwesomeIcons.WHEEL,
                 WidthRequest = 24,
                 VerticalOptions = LayoutOptions.Center,
                 HorizontalOptions = LayoutOptions.Start,
@@ -380,7 +381,7 @@ public partial class LoadTruckDeliveryNoteSummaryView : BaseContentPage
                 HorizontalOptions = LayoutOptions.Fill,
                 VerticalOptions = LayoutOptions.Fill,
                 Style = (Style)Resource("ListItemEllipsisButtonStyle"),
-                Text = "\uF142"
+                Text = FontAwesomeIcons.VERTICAL_ELLIPSIS
             };
             Grid.SetColumn(optionsButton, 5);
             // The button covers the same content rows 1 to 4 in the last Auto column, so it stays

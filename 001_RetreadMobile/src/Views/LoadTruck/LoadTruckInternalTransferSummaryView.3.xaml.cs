@@ -1,4 +1,5 @@
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.LoadTruck;
 
@@ -116,7 +117,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                     var validityImage = new Label
                                                         {
                                                             Style = (Style)GetResource("ListItemIconLabelStyle"),
-                                                            Text = "\uF06A",
+                                                            Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
                                                             WidthRequest = 24,
                                                             VerticalOptions = LayoutOptions.Center,
                                                             TextColor = (Color)GetResource("Red")
@@ -169,7 +170,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                     var invalidIconLabel = new Label
                                                            {
                                                                Style = (Style)GetResource("LargeIconLabelStyle"),
-                                                               Text = "\uF00D",
+                                                               Text = FontAwesomeIcons.TIMES,
                                                                VerticalOptions = LayoutOptions.Center,
                                                                HorizontalOptions = LayoutOptions.Center
                                                            };
@@ -242,7 +243,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
 
                                     var scannedIconLabel = new Label
                                                            {
-                                                               Text = "\uF058",
+                                                               Text = FontAwesomeIcons.CHECK_CIRCLE,
                                                                Style = (Style)GetResource("IconLabelStyle"),
                                                                HorizontalOptions = LayoutOptions.Start,
                                                                VerticalOptions = LayoutOptions.Center,
@@ -270,7 +271,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                                                 {
                                                                     Style = (Style)GetResource("ListItemIconLabelStyle"),
                                                                     Margin = new Thickness(8, 0, 0, 0),
-                                                                    Text = "\uF631",
+                                                                    Text = FontAwesomeIcons.WHEEL,
                                                                     WidthRequest = 24,
                                                                     VerticalOptions = LayoutOptions.Center,
                                                                     HorizontalOptions = LayoutOptions.Start
@@ -381,7 +382,7 @@ public partial class LoadTruckInternalTransferSummaryView : BaseContentPage
                                                                  Padding = new Thickness(3),
                                                                  HorizontalOptions = LayoutOptions.Fill,
                                                                  VerticalOptions = LayoutOptions.Fill,
-                                                                 Text = "\uF142"
+                                                                 Text = FontAwesomeIcons.VERTICAL_ELLIPSIS
                                                              };
                                     // EventToCommandBehavior hooks the button's "Clicked" event by
                                     // name. Renaming the event string would stop the command from

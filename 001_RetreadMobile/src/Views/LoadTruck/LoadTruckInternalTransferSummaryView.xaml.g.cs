@@ -5,6 +5,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.LoadTruck;
 
@@ -172,7 +173,7 @@ public partial class LoadTruckInternalTransferSummaryView
 		};
 		Grid.SetColumn(sortButton, 2);
 		sortButton.Style = FindResource<Style>("SecondaryHeaderIconButtonStyle");
-		sortButton.Text = "\uF160";
+		sortButton.Text = FontAwesomeIcons.SORT_DOWN;
 		sortButton.SetBinding(Button.CommandProperty, new Binding("ShowSortOptionsCommand"));
 		sortGrid.Children.Add(sortButton);
 		grid.Children.Add(sortGrid);
@@ -191,7 +192,7 @@ public partial class LoadTruckInternalTransferSummaryView
 			new Binding("ScanningErrorCount", converter: FindResource<IValueConverter>("IsNotEqualConverter"), converterParameter: 0));
 
 		var errorText = new FormattedString();
-		errorText.Spans.Add(new Span { Text = "\uF06A", FontFamily = "FontAwesomeSolid" });
+		errorText.Spans.Add(new Span { Text = FontAwesomeIcons.EXCLAMATION_CIRCLE, FontFamily = "FontAwesomeSolid" });
 		errorText.Spans.Add(new Span { Text = "  " });
 		var errorLabelSpan = new Span { FontAttributes = FontAttributes.Bold };
 		errorLabelSpan.SetBinding(Span.TextProperty, new Binding("ScanningErrorLabel"));

@@ -3,6 +3,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.LoadTruck;
 public partial class LoadTruckPendingNRTTransferSummaryView : BaseContentPage
@@ -127,7 +128,7 @@ public partial class LoadTruckPendingNRTTransferSummaryView : BaseContentPage
 
 		var warningIcon = new Label
 		{
-			Text = "\uF06A",
+			Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
 			WidthRequest = 24,
 			VerticalOptions = LayoutOptions.Center,
 			Style = FindStyle("ListItemIconLabelStyle"),
@@ -183,7 +184,7 @@ public partial class LoadTruckPendingNRTTransferSummaryView : BaseContentPage
 
 		var closeIcon = new Label
 		{
-			Text = "\uF00D",
+			Text = FontAwesomeIcons.TIMES,
 			VerticalOptions = LayoutOptions.Center,
 			HorizontalOptions = LayoutOptions.Center,
 			Style = FindStyle("LargeIconLabelStyle")
@@ -249,7 +250,7 @@ public partial class LoadTruckPendingNRTTransferSummaryView : BaseContentPage
 
 		var scannedIcon = new Label
 		{
-			Text = "\uF058",
+			Text = FontAwesomeIcons.CHECK_CIRCLE,
 			HorizontalOptions = LayoutOptions.Start,
 			VerticalOptions = LayoutOptions.Center,
 			Style = FindStyle("IconLabelStyle"),
@@ -278,7 +279,7 @@ public partial class LoadTruckPendingNRTTransferSummaryView : BaseContentPage
 		var mountedWheelIcon = new Label
 		{
 			Margin = new Thickness(8, 0, 0, 0),
-			Text = "\uF631",
+			Text = FontAwesomeIcons.WHEEL,
 			WidthRequest = 24,
 			VerticalOptions = LayoutOptions.Center,
 			HorizontalOptions = LayoutOptions.Start,
@@ -387,7 +388,7 @@ public partial class LoadTruckPendingNRTTransferSummaryView : BaseContentPage
 			HorizontalOptions = LayoutOptions.Fill,
 			VerticalOptions = LayoutOptions.Fill,
 			Style = FindStyle("ListItemEllipsisButtonStyle"),
-			Text = "\uF142"
+			Text = FontAwesomeIcons.VERTICAL_ELLIPSIS
 		};
 		Grid.SetColumn(optionsButton, 5);
 		// Spans content rows 1 to 4 in the last column, so the button is as tall as the item's

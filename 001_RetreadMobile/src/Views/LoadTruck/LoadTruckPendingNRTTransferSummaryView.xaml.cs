@@ -5,6 +5,7 @@ using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Resources.Fonts;
 using LoadTruckPendingNRTTransferSummaryViewModel = Retread.Mobile.Mvvm.ViewModels.LoadTruck.LoadTruckPendingNRTTransferSummaryViewModel;
 
 namespace Retread.Mobile.Views.LoadTruck;
@@ -168,7 +169,7 @@ public partial class LoadTruckPendingNRTTransferSummaryView : BaseContentPage
 			VerticalOptions = LayoutOptions.Center,
 			Padding = new Thickness(3),
 			Style = FindStaticResource<Style>("SecondaryHeaderIconButtonStyle"),
-			Text = "\uF160",
+			Text = FontAwesomeIcons.SORT_DOWN,
 		};
 		sortButton.SetBinding(Button.CommandProperty, "ShowSortOptionsCommand");
 		sortGrid.Add(sortButton, 2, 0);
@@ -196,7 +197,7 @@ public partial class LoadTruckPendingNRTTransferSummaryView : BaseContentPage
 		{
 			Spans =
 			{
-				new Span { Text = "\uF06A", FontFamily = "FontAwesomeSolid" },
+				new Span { Text = FontAwesomeIcons.EXCLAMATION_CIRCLE, FontFamily = "FontAwesomeSolid" },
 				new Span { Text = "  " },
 				scanningErrorTextSpan,
 				new Span { Text = " (", FontAttributes = FontAttributes.Bold },

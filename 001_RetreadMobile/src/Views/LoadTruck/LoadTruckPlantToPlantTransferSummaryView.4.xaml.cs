@@ -1,6 +1,7 @@
 using CommunityToolkit.Maui.Behaviors;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.LoadTruck;
 
@@ -119,7 +120,7 @@ public partial class LoadTruckPlantToPlantTransferSummaryView : BaseContentPage
 
         var errorIconLabel = new Label
         {
-            Text = "\uF06A",
+            Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
             WidthRequest = 24,
             VerticalOptions = LayoutOptions.Center,
             Style = FindResource<Style>("ListItemIconLabelStyle"),
@@ -154,7 +155,7 @@ public partial class LoadTruckPlantToPlantTransferSummaryView : BaseContentPage
 
         var closeIconLabel = new Label
         {
-            Text = "\uF00D",
+            Text = FontAwesomeIcons.TIMES,
             VerticalOptions = LayoutOptions.Center,
             HorizontalOptions = LayoutOptions.Center,
             Style = FindResource<Style>("LargeIconLabelStyle")
@@ -222,7 +223,7 @@ public partial class LoadTruckPlantToPlantTransferSummaryView : BaseContentPage
 
         var scannedIconLabel = new Label
         {
-            Text = "\uF058",
+            Text = FontAwesomeIcons.CHECK_CIRCLE,
             HorizontalOptions = LayoutOptions.Start,
             VerticalOptions = LayoutOptions.Center,
             Style = FindResource<Style>("IconLabelStyle"),
@@ -251,7 +252,7 @@ public partial class LoadTruckPlantToPlantTransferSummaryView : BaseContentPage
         var mountedWheelIconLabel = new Label
         {
             Margin = new Thickness(8, 0, 0, 0),
-            Text = "\uF631",
+            Text = FontAwesomeIcons.WHEEL,
             WidthRequest = 24,
             VerticalOptions = LayoutOptions.Center,
             HorizontalOptions = LayoutOptions.Start,
@@ -364,7 +365,7 @@ public partial class LoadTruckPlantToPlantTransferSummaryView : BaseContentPage
             HorizontalOptions = LayoutOptions.Fill,
             VerticalOptions = LayoutOptions.Fill,
             Style = FindResource<Style>("ListItemEllipsisButtonStyle"),
-            Text = "\uF142"
+            Text = FontAwesomeIcons.VERTICAL_ELLIPSIS
         };
         var optionsBehavior = new EventToCommandBehavior
         {

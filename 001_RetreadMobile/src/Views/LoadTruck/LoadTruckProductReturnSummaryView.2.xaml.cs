@@ -6,6 +6,7 @@ using Microsoft.Maui.Controls;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.LoadTruck;
 
@@ -114,7 +115,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
             converterParameter: 0));
 
         var errorText = new FormattedString();
-        errorText.Spans.Add(new Span { Text = "\uF06A", FontFamily = "FontAwesomeSolid", FontAttributes = FontAttributes.Bold });
+        errorText.Spans.Add(new Span { Text = FontAwesomeIcons.EXCLAMATION_CIRCLE, FontFamily = "FontAwesomeSolid", FontAttributes = FontAttributes.Bold });
         errorText.Spans.Add(new Span { Text = "  ", FontAttributes = FontAttributes.Bold });
         var errorLabelSpan = new Span { FontAttributes = FontAttributes.Bold };
         errorLabelSpan.SetBinding(Span.TextProperty, "ScanningErrorLabel");

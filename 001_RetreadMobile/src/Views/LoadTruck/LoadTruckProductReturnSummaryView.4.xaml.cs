@@ -3,6 +3,7 @@ using CommunityToolkit.Maui.Converters;
 using CommunityToolkit.Maui.Markup;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.LoadTruck;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.LoadTruck;
 
@@ -125,7 +126,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
         Label warningIconLabel = new()
         {
             Style = (Style)this.Resources["ListItemIconLabelStyle"],
-            Text = "\uF06A",
+            Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
             WidthRequest = 24,
             VerticalOptions = LayoutOptions.Center,
             TextColor = (Color)this.Resources["Red"]
@@ -212,7 +213,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
         Label invalidIconLabel = new()
         {
             Style = (Style)this.Resources["LargeIconLabelStyle"],
-            Text = "\uF00D",
+            Text = FontAwesomeIcons.TIMES,
             VerticalOptions = LayoutOptions.Center,
             HorizontalOptions = LayoutOptions.Center
         };
@@ -504,7 +505,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
             HorizontalOptions = LayoutOptions.Fill,
             VerticalOptions = LayoutOptions.Fill,
             Style = (Style) this.Resources["ListItemEllipsisButtonStyle"],
-            Text = "\uF142"
+            Text = FontAwesomeIcons.VERTICAL_ELLIPSIS
         };
 
         // Spans rows 1 to 4, the content rows between the two fixed 10-high spacer rows 0 and 5,

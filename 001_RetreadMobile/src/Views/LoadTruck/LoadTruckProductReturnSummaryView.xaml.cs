@@ -1,5 +1,6 @@
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Resources.Fonts;
 
 using Button = Microsoft.Maui.Controls.Button;
 using Application = Microsoft.Maui.Controls.Application;
@@ -42,7 +43,7 @@ public partial class LoadTruckProductReturnSummaryView : BaseContentPage
 
             var removeButton = new Button
             {
-                Text = "\uF2ED",
+                Text = FontAwesomeIcons.TRASH_CAN,
                 BackgroundColor = Colors.Transparent,
                 BorderColor = Colors.Transparent,
                 Margin = new Thickness(10, 0),
