@@ -1,6 +1,7 @@
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Collection;
 
@@ -23,7 +24,7 @@ public partial class AddEditWorkOrderView : BaseContentPage
 	{
 		this.SetBinding(TitleProperty, nameof(AddEditWorkOrderViewModel.PageTitle));
 		ShowActionButton = true;
-		ActionButtonGlyph = "\uF00C";
+		ActionButtonGlyph = FontAwesomeIcons.CHECK;
 		this.SetBinding(ActionButtonCommandProperty, nameof(AddEditWorkOrderViewModel.SaveWorkOrderCommand));
 		var errors = (IValueConverter)Application.Current!.Resources["ValidationFailuresConverter"];
 

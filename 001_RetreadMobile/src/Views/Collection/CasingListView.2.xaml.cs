@@ -2,6 +2,7 @@ using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Markup;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Resources.Fonts;
 using static CommunityToolkit.Maui.Markup.GridRowsColumns;
 
 namespace Retread.Mobile.Views.Collection;
@@ -171,7 +172,7 @@ public partial class CasingListView : BaseContentPage
                                     new Setter
                                     {
                                         Property = GlyphButton.GlyphProperty,
-                                        Value = "\uE211"
+                                        Value = FontAwesomeIcons.SIGNATURE
                                     },
                                     new Setter
                                     {
@@ -190,7 +191,7 @@ public partial class CasingListView : BaseContentPage
                                             new Setter
                                             {
                                                 Property = GlyphButton.GlyphProperty,
-                                                Value = "\uF00C",
+                                                Value = FontAwesomeIcons.CHECK,
                                             },
                                             new Setter
                                             {
@@ -202,7 +203,7 @@ public partial class CasingListView : BaseContentPage
                                 }
                             },
 
-                            Glyph = "\uE211",
+                            Glyph = FontAwesomeIcons.SIGNATURE,
                             ButtonType = GlyphButtonType.Neutral,
                         }
                         .Margins(20, 10, 10, 10)
@@ -219,7 +220,7 @@ public partial class CasingListView : BaseContentPage
                                     new Setter
                                     {
                                         Property = GlyphButton.GlyphProperty,
-                                        Value = "\uE211"
+                                        Value = FontAwesomeIcons.SIGNATURE
                                     },
                                     new Setter
                                     {
@@ -238,7 +239,7 @@ public partial class CasingListView : BaseContentPage
                                             new Setter
                                             {
                                         Property = GlyphButton.GlyphProperty,
-                                        Value = "\uF00C",
+                                        Value = FontAwesomeIcons.CHECK,
                                             },
                                             new Setter
                                             {
@@ -250,7 +251,7 @@ public partial class CasingListView : BaseContentPage
                                 }
                             },
 
-                            Glyph = "\uE211",
+                            Glyph = FontAwesomeIcons.SIGNATURE,
                             ButtonType = GlyphButtonType.Neutral,
                         }
                         .Column(1)
@@ -301,7 +302,7 @@ public partial class CasingListView : BaseContentPage
                         new Button
                         {
                             Style = (Style)FindResource("SecondaryHeaderIconButtonStyle"),
-                            Text = "\uF160",
+                            Text = FontAwesomeIcons.SORT_DOWN,
                             Padding = 3,
                         }
                         .Column(2)
@@ -363,7 +364,7 @@ public partial class CasingListView : BaseContentPage
 
                 new GlyphButton
                 {
-                    Glyph = "\uF067",
+                    Glyph = FontAwesomeIcons.PLUS,
                     VerticalOptions = LayoutOptions.Center,
                     HorizontalOptions = LayoutOptions.Fill,
                     ButtonType = GlyphButtonType.Default,

@@ -4,6 +4,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Collection;
 
@@ -54,7 +55,7 @@ public partial class CopyCasingView : BaseContentPage
 
 		var scannedLabel = new Label
 		{
-			Text = "\uf058",
+			Text = FontAwesomeIcons.CHECK_CIRCLE,
 			HorizontalOptions = LayoutOptions.Start,
 			VerticalOptions = LayoutOptions.Center,
 			Style = (Style)FindStaticResource("IconLabelStyle"),
@@ -167,7 +168,7 @@ public partial class CopyCasingView : BaseContentPage
 			HorizontalOptions = LayoutOptions.Fill,
 			VerticalOptions = LayoutOptions.Fill,
 			Style = (Style)FindStaticResource("ListItemEllipsisButtonStyle"),
-			Text = "\uf142"
+			Text = FontAwesomeIcons.VERTICAL_ELLIPSIS
 		};
 		Grid.SetColumn(optionsButton, 5);
 		// Rows 1 to 3 are the content rows, so the button stays clear of the spacer rows.

@@ -3,6 +3,7 @@ using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.Constants;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Collection;
 
@@ -40,7 +41,7 @@ public partial class CopyCasingView : BaseContentPage
         NameScope.SetNameScope(this, new NameScope());
         NameScope.GetNameScope(this).RegisterName("view", this);
         ShowActionButton = true;
-        ActionButtonGlyph = "\uF00C";
+        ActionButtonGlyph = FontAwesomeIcons.CHECK;
         this.SetBinding(ActionButtonCommandProperty, nameof(CopyCasingViewModel.DoneCommand));
         this.SetBinding(EnableBarcodeScanProperty, nameof(CopyCasingViewModel.EnableBarcodeScanning));
         this.SetBinding(BarcodeScanCommandProperty, nameof(CopyCasingViewModel.BarcodeScannedCommand));
@@ -53,7 +54,7 @@ public partial class CopyCasingView : BaseContentPage
         NumberOfCopiesField.SetBinding(FormField.ValueTextProperty, nameof(CopyCasingViewModel.NumberOfCopies));
         NumberOfCopiesField.SetBinding(FormField.ErrorLabelProperty, new Binding("Errors[NumberOfCopies]", converter: errors));
 
-        var firstBarcode = new FormField { IsRequired = true, Keyboard = Keyboard.Numeric, Icon = "\uF030" };
+        var firstBarcode = new FormField { IsRequired = true, Keyboard = Keyboard.Numeric, Icon = FontAwesomeIcons.CAMERA };
         firstBarcode.SetBinding(FormField.LabelTextProperty, nameof(CopyCasingViewModel.FirstBarcodeLabel));
         firstBarcode.SetBinding(FormField.ValueTextProperty, nameof(CopyCasingViewModel.FirstBarcodeValue));
         firstBarcode.SetBinding(FormField.ErrorLabelProperty, new Binding("Errors[FirstBarcodeValue]", converter: errors));

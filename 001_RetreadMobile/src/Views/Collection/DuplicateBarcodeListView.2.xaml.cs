@@ -6,6 +6,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Collection;
 
@@ -38,7 +39,7 @@ public partial class DuplicateBarcodeListView : BaseContentPage
 
 		this.SetBinding(TitleProperty, nameof(DuplicateBarcodeListViewModel.PageTitle));
 		SetValue(ShowActionButtonProperty, true);
-		SetValue(ActionButtonGlyphProperty, "\uF00C");
+		SetValue(ActionButtonGlyphProperty, FontAwesomeIcons.CHECK);
 		this.SetBinding(ActionButtonCommandProperty, nameof(DuplicateBarcodeListViewModel.DoneCommand));
 
 		var contentGrid = new Grid

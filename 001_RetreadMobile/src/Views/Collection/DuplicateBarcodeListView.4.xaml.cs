@@ -5,6 +5,7 @@ using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Collection;
 
@@ -69,7 +70,7 @@ public partial class DuplicateBarcodeListView : BaseContentPage
 
         var reconciledLabel = new Label
         {
-            Text = "\uF058",
+            Text = FontAwesomeIcons.CHECK_CIRCLE,
             WidthRequest = 24,
             VerticalOptions = LayoutOptions.Center,
             HorizontalOptions = LayoutOptions.Start,
@@ -89,7 +90,7 @@ public partial class DuplicateBarcodeListView : BaseContentPage
 
         var notReconciledLabel = new Label
         {
-            Text = "\uF06A",
+            Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
             WidthRequest = 24,
             VerticalOptions = LayoutOptions.Center,
             HorizontalOptions = LayoutOptions.Start,
@@ -204,7 +205,7 @@ public partial class DuplicateBarcodeListView : BaseContentPage
             Margin = new Thickness(0),
             Padding = new Thickness(3),
             Style = (Style)GetResource("ListItemEllipsisButtonStyle"),
-            Text = "\uF142"
+            Text = FontAwesomeIcons.VERTICAL_ELLIPSIS
         };
         Grid.SetColumn(optionsButton, 2);
         Grid.SetRow(optionsButton, 0);

@@ -4,6 +4,7 @@ using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Collection;
 
@@ -163,7 +164,7 @@ public partial class WorkOrderListView : BaseContentPage
             HorizontalOptions = LayoutOptions.Fill
         };
         Grid.SetRow(addNewButton, 4);
-        addNewButton.SetValue(GlyphButton.GlyphProperty, "\uF067");
+        addNewButton.SetValue(GlyphButton.GlyphProperty, FontAwesomeIcons.PLUS);
         addNewButton.SetBinding(GlyphButton.TextProperty, new Binding("AddNewLabel"));
         addNewButton.SetValue(GlyphButton.ButtonTypeProperty, GlyphButtonType.Default);
         addNewButton.SetBinding(IsVisibleProperty, new Binding("AddNewIsVisible"));

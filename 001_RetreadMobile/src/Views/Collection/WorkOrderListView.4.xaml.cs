@@ -10,6 +10,7 @@ using Retread.Mobile.Controls;
 using Retread.Mobile.Converters;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Collection;
 
@@ -152,7 +153,7 @@ public partial class WorkOrderListView : BaseContentPage
                 HorizontalOptions = LayoutOptions.Fill,
                 VerticalOptions = LayoutOptions.Fill,
                 Style = (Style)FindResource("ListItemEllipsisButtonStyle"),
-                Text = "\uF142",
+                Text = FontAwesomeIcons.VERTICAL_ELLIPSIS,
             };
             Grid.SetColumn(optionsButton, 2);
             // The button spans rows 0 to 3 and fills them, which gives a tall touch target. Row 4,

@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Delivery;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Delivery;
 
@@ -71,7 +72,7 @@ public partial class DeliveryDocumentSummaryView : BaseContentPage
 
         var scannedLabel = new Label
         {
-            Text = "\uF058",
+            Text = FontAwesomeIcons.CHECK_CIRCLE,
             HorizontalOptions = LayoutOptions.Start,
             VerticalOptions = LayoutOptions.Center,
             Style = (Style)FindResource("IconLabelStyle"),

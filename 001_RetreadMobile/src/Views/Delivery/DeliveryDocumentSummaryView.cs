@@ -4,6 +4,7 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using Retread.Mobile.Controls;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Delivery {
     public partial class DeliveryDocumentSummaryView : BaseContentPage {
@@ -31,7 +32,7 @@ namespace Retread.Mobile.Views.Delivery {
 
             this.SetValue(Page.TitleProperty, "");
             this.SetValue(BaseContentPage.ShowActionButtonProperty, true);
-            this.SetValue(BaseContentPage.ActionButtonGlyphProperty, "\uf141");
+            this.SetValue(BaseContentPage.ActionButtonGlyphProperty, FontAwesomeIcons.HORIZONTAL_ELLIPSIS);
             this.SetBinding(BaseContentPage.ActionButtonCommandProperty, new Binding("ShowOptionsCommand"));
 
             this.Resources.Add("CasingListItem", CreateCasingItemTemplate());
@@ -144,18 +145,18 @@ namespace Retread.Mobile.Views.Delivery {
             driverSignOffButton.Margin = new Thickness(20, 10, 10, 10);
             driverSignOffButton.SetBinding(GlyphButton.TextProperty, new Binding("DriverSignOffLabel"));
             driverSignOffButton.SetBinding(GlyphButton.CommandProperty, new Binding("ShowDriverSignoffCommand"));
-            driverSignOffButton.SetValue(GlyphButton.GlyphProperty, "\ue211");
+            driverSignOffButton.SetValue(GlyphButton.GlyphProperty, FontAwesomeIcons.SIGNATURE);
             driverSignOffButton.SetValue(GlyphButton.ButtonTypeProperty, GlyphButtonType.Neutral);
             driverSignOffButton.HorizontalOptions = LayoutOptions.Fill;
             var driverSignedOffTrigger = new DataTrigger(typeof(GlyphButton)) {
                 Binding = new Binding("DidDriverSignOff"),
                 Value = "True",
             };
-            driverSignedOffTrigger.Setters.Add(new Setter { Property = GlyphButton.GlyphProperty, Value = "\uf00c" });
+            driverSignedOffTrigger.Setters.Add(new Setter { Property = GlyphButton.GlyphProperty, Value = FontAwesomeIcons.CHECK });
             driverSignedOffTrigger.Setters.Add(new Setter { Property = GlyphButton.ButtonTypeProperty, Value = GlyphButtonType.Active });
             var driverSignOffGlyphButtonStyle = new Style(typeof(GlyphButton));
             driverSignOffGlyphButtonStyle.Triggers.Add(driverSignedOffTrigger);
-            driverSignOffGlyphButtonStyle.Setters.Add(new Setter { Property = GlyphButton.GlyphProperty, Value = "\ue211" });
+            driverSignOffGlyphButtonStyle.Setters.Add(new Setter { Property = GlyphButton.GlyphProperty, Value = FontAwesomeIcons.SIGNATURE });
             driverSignOffGlyphButtonStyle.Setters.Add(new Setter { Property = GlyphButton.ButtonTypeProperty, Value = GlyphButtonType.Neutral });
             driverSignOffButton.SetValue(VisualElement.StyleProperty, driverSignOffGlyphButtonStyle);
             signOffGrid.Children.Add(driverSignOffButton);
@@ -165,18 +166,18 @@ namespace Retread.Mobile.Views.Delivery {
             Grid.SetColumn(customerSignOffButton, 1);
             customerSignOffButton.SetBinding(GlyphButton.TextProperty, new Binding("CustomerSignOffLabel"));
             customerSignOffButton.SetBinding(GlyphButton.CommandProperty, new Binding("ShowCustomerSignoffCommand"));
-            customerSignOffButton.SetValue(GlyphButton.GlyphProperty, "\ue211");
+            customerSignOffButton.SetValue(GlyphButton.GlyphProperty, FontAwesomeIcons.SIGNATURE);
             customerSignOffButton.SetValue(GlyphButton.ButtonTypeProperty, GlyphButtonType.Neutral);
             customerSignOffButton.HorizontalOptions = LayoutOptions.Fill;
             var customerSignedOffTrigger = new DataTrigger(typeof(GlyphButton)) {
                 Binding = new Binding("DidCustomerSignOff"),
                 Value = "True",
             };
-            customerSignedOffTrigger.Setters.Add(new Setter { Property = GlyphButton.GlyphProperty, Value = "\uf00c" });
+            customerSignedOffTrigger.Setters.Add(new Setter { Property = GlyphButton.GlyphProperty, Value = FontAwesomeIcons.CHECK });
             customerSignedOffTrigger.Setters.Add(new Setter { Property = GlyphButton.ButtonTypeProperty, Value = GlyphButtonType.Active });
             var customerSignOffGlyphButtonStyle = new Style(typeof(GlyphButton));
             customerSignOffGlyphButtonStyle.Triggers.Add(customerSignedOffTrigger);
-            customerSignOffGlyphButtonStyle.Setters.Add(new Setter { Property = GlyphButton.GlyphProperty, Value = "\ue211" });
+            customerSignOffGlyphButtonStyle.Setters.Add(new Setter { Property = GlyphButton.GlyphProperty, Value = FontAwesomeIcons.SIGNATURE });
             customerSignOffGlyphButtonStyle.Setters.Add(new Setter { Property = GlyphButton.ButtonTypeProperty, Value = GlyphButtonType.Neutral });
             customerSignOffButton.SetValue(VisualElement.StyleProperty, customerSignOffGlyphButtonStyle);
             signOffGrid.Children.Add(customerSignOffButton);

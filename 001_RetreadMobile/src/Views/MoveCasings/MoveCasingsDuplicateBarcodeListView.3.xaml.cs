@@ -8,6 +8,7 @@ using Microsoft.Maui.Graphics;
 using Mvvm.ViewModels.MoveCasings;
 
 using Retread.Mobile.Controls;
+using Retread.Mobile.Resources.Fonts;
 
 [XamlFilePath("Views/MoveCasings/MoveCasingsDuplicateBarcodeListView.xaml")]
 public partial class MoveCasingsDuplicateBarcodeListView : BaseContentPage
@@ -42,7 +43,7 @@ public partial class MoveCasingsDuplicateBarcodeListView : BaseContentPage
 
         var reconciledIcon = new Label
         {
-            Text = "\uF058",
+            Text = FontAwesomeIcons.CHECK_CIRCLE,
             WidthRequest = 24,
             VerticalOptions = LayoutOptions.Center,
             HorizontalOptions = LayoutOptions.Start,
@@ -58,7 +59,7 @@ public partial class MoveCasingsDuplicateBarcodeListView : BaseContentPage
 
         var unreconciledIcon = new Label
         {
-            Text = "\uF06A",
+            Text = FontAwesomeIcons.EXCLAMATION_CIRCLE,
             WidthRequest = 24,
             VerticalOptions = LayoutOptions.Center,
             HorizontalOptions = LayoutOptions.Start,

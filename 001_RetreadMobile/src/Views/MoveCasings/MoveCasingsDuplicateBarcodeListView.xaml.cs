@@ -4,6 +4,7 @@ using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Platform;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.MoveCasings;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.MoveCasings;
 
@@ -25,7 +26,7 @@ public partial class MoveCasingsDuplicateBarcodeListView : BaseContentPage
 
         this.SetBinding(Page.TitleProperty, nameof(MoveCasingsDuplicateBarcodeListViewModel.PageTitle));
         SetValue(BaseContentPage.ShowActionButtonProperty, true);
-        SetValue(BaseContentPage.ActionButtonGlyphProperty, "\uF00C");
+        SetValue(BaseContentPage.ActionButtonGlyphProperty, FontAwesomeIcons.CHECK);
         this.SetBinding(BaseContentPage.ActionButtonCommandProperty, nameof(MoveCasingsDuplicateBarcodeListViewModel.DoneCommand));
 
         var contentGrid = new Grid

@@ -3,6 +3,7 @@ using Microsoft.Maui.Controls.Internals;
 using Retread.Mobile.Api.Models.Constants;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.Receiving;
+using Retread.Mobile.Resources.Fonts;
 using CommunityToolkit.Mvvm.Messaging;
 
 namespace Retread.Mobile.Views.Receiving;
@@ -195,7 +196,7 @@ public partial class ReceivingDocumentView : BaseContentPage
 			VerticalOptions = LayoutOptions.Center,
 			Padding = new Thickness(3),
 			Style = (Style)GetStaticResource("SecondaryHeaderIconButtonStyle"),
-			Text = "\uF1DE"
+			Text = FontAwesomeIcons.SLIDERS
 		};
 		Grid.SetColumn(filterButton, 2);
 		filterButton.SetBinding(Button.CommandProperty, "SetFilterOptionCommand");
@@ -336,7 +337,7 @@ public partial class ReceivingDocumentView : BaseContentPage
                         {
                             // This is a FontAwesome glyph code. It needs the FontAwesomeSolid font
                             // to render as an icon.
-                            Text = "\uF058",
+                            Text = FontAwesomeIcons.CHECK_CIRCLE,
                             TextColor = GetStaticResource<Color>("Green"),
                             FontFamily = "FontAwesomeSolid",
                         },

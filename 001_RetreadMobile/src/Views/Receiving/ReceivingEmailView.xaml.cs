@@ -17,7 +17,7 @@ public partial class ReceivingEmailView : BaseContentPage
 
 		SetValue(ShowBottomBorderProperty, false);
 		SetValue(ShowActionButtonProperty, true);
-		SetValue(ActionButtonGlyphProperty, "\uE20A");
+		SetValue(ActionButtonGlyphProperty, FontAwesomeIcons.SEND);
 		SetBinding(ActionButtonCommandProperty, new Binding("SendEmailCommand"));
 
 		var contentGrid = new Grid

@@ -2,6 +2,7 @@ using CommunityToolkit.Maui.Behaviors;
 using Microsoft.ApplicationInsights;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.ServiceCheckpoint;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.ServiceCheckpoint;
 
@@ -309,7 +310,7 @@ public partial class ServiceCheckpointSummaryView : BaseContentPage
         name.SetBinding(Label.TextProperty, nameof(ServiceCheckpointSummaryItemViewModel.ServiceName));
         var quantity = new Label { Style = (Style)GetStaticResource("ListItemStrongInfoLabelStyle"), HorizontalOptions = LayoutOptions.Center, VerticalTextAlignment = TextAlignment.Center };
         quantity.SetBinding(Label.TextProperty, nameof(ServiceCheckpointSummaryItemViewModel.Quantity));
-        var options = new Button { Text = "\uF142", Margin = new Thickness(12, 0, 0, 0), Padding = new Thickness(3), Style = (Style)GetStaticResource("ListItemEllipsisButtonStyle") };
+        var options = new Button { Text = FontAwesomeIcons.VERTICAL_ELLIPSIS, Margin = new Thickness(12, 0, 0, 0), Padding = new Thickness(3), Style = (Style)GetStaticResource("ListItemEllipsisButtonStyle") };
         options.SetBinding(Button.CommandProperty, new Binding("BindingContext.ShowItemOptionsCommand", source: this));
         options.SetBinding(Button.CommandParameterProperty, ".");
         var row = new Grid { Padding = new Thickness(20, 12, 14, 12), ColumnDefinitions = { new(GridLength.Star), new(GridLength.Auto), new(GridLength.Auto) } };

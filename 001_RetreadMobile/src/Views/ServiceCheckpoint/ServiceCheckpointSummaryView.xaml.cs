@@ -1,6 +1,7 @@
 using CommunityToolkit.Maui.Markup;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.Services;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.ServiceCheckpoint;
 
@@ -38,7 +39,7 @@ public partial class ServiceCheckpointSummaryView : BaseContentPage
                     };
                     var deleteButton = new Button
                     {
-                        Text = "\uF2ED",
+                        Text = FontAwesomeIcons.TRASH_CAN,
                         BackgroundColor = Colors.Transparent,
                         BorderColor = Colors.Transparent,
                         Margin = new Thickness(10, 0),
