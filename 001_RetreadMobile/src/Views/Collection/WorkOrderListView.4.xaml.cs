@@ -10,12 +10,13 @@ using Retread.Mobile.Controls;
 using Retread.Mobile.Converters;
 using Retread.Mobile.Mvvm.Services;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Collection;
 
 public partial class WorkOrderListView : BaseContentPage
 {
-    private sealed partial class ej
+    private sealed partial class WorkOrderListItemLoader
     {
         /// <summary>
         /// Builds one work-order row: a cell holding a grid of order details with a one-pixel
@@ -152,7 +153,7 @@ public partial class WorkOrderListView : BaseContentPage
                 HorizontalOptions = LayoutOptions.Fill,
                 VerticalOptions = LayoutOptions.Fill,
                 Style = (Style)FindResource("ListItemEllipsisButtonStyle"),
-                Text = "\uF142",
+                Text = FontAwesomeIcons.VERTICAL_ELLIPSIS,
             };
             Grid.SetColumn(optionsButton, 2);
             // The button spans rows 0 to 3 and fills them, which gives a tall touch target. Row 4,
@@ -217,8 +218,8 @@ public partial class WorkOrderListView : BaseContentPage
             // The inner scope is searched first, and the outer scope is only consulted when it
             // returns nothing. The result is null if neither scope is set or neither holds the
             // name.
-            return (_scope12 as Microsoft.Maui.Controls.Internals.INameScope)?.FindByName(name)
-                ?? (_scope0 as Microsoft.Maui.Controls.Internals.INameScope)?.FindByName(name);
+            return (_rowNameScope as Microsoft.Maui.Controls.Internals.INameScope)?.FindByName(name)
+                ?? (_pageNameScope as Microsoft.Maui.Controls.Internals.INameScope)?.FindByName(name);
         }
     }
 }

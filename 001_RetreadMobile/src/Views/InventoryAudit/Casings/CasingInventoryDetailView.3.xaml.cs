@@ -4,6 +4,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.Casings;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.Casings;
 
@@ -12,9 +13,9 @@ public partial class CasingInventoryDetailView : BaseContentPage
 	#region Private Classes
 
 	/// <summary>The casing rows (the list's item template); their resources are the page's.</summary>
-	private object LoadDataTemplate() => new dy { parentValues = [this] }.LoadDataTemplate();
+	private object LoadDataTemplate() => new DetailListItemTemplateLoader { parentValues = [this] }.LoadDataTemplate();
 
-	private sealed partial class dy
+	private sealed partial class DetailListItemTemplateLoader
 	{
 		public object[] parentValues = null!;
 
@@ -62,7 +63,7 @@ public partial class CasingInventoryDetailView : BaseContentPage
 			barcodeLayout.Spacing = 8.0;
 
 			Label iconLabel = new Label();
-			iconLabel.Text = "\uF06A";
+			iconLabel.Text = FontAwesomeIcons.EXCLAMATION_CIRCLE;
 			iconLabel.VerticalOptions = LayoutOptions.Center;
 			iconLabel.Style = (Style)FindStaticResource("IconLabelStyle");
 			// Visible only while IsScanned is false. Together with the workorder and collection

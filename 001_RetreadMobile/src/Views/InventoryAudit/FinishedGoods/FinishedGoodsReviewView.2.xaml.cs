@@ -2,6 +2,7 @@ using CommunityToolkit.Maui.Behaviors;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Converters;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
@@ -11,7 +12,7 @@ public partial class FinishedGoodsReviewView : BaseContentPage
     private AlternatingColorListView reviewItemsListView = null!;
 
     /// <summary>The review rows (the list's item template).</summary>
-    private object LoadReviewListItemTemplate() => new dx().LoadDataTemplate();
+    private object LoadReviewListItemTemplate() => new ReviewListItemTemplateLoader().LoadDataTemplate();
 
     private void InitializeComponent()
     {
@@ -27,7 +28,7 @@ public partial class FinishedGoodsReviewView : BaseContentPage
 
         SetValue(BaseContentPage.ShowActionButtonProperty, true);
         SetBinding(BaseContentPage.ActionButtonCommandProperty, new Binding("CompleteReviewCommand"));
-        SetValue(BaseContentPage.ActionButtonGlyphProperty, "\uF00C");
+        SetValue(BaseContentPage.ActionButtonGlyphProperty, FontAwesomeIcons.CHECK);
         SetValue(BaseContentPage.ShowBottomBorderProperty, false);
 
         var contentGrid = new Grid
@@ -257,7 +258,7 @@ public partial class FinishedGoodsReviewView : BaseContentPage
             VerticalOptions = LayoutOptions.Center,
             Padding = new Thickness(3),
             Style = FindStaticResource<Style>("SecondaryHeaderIconButtonStyle"),
-            Text = "\uF160"
+            Text = FontAwesomeIcons.SORT_DOWN
         };
         sortButton.SetBinding(Button.CommandProperty, new Binding("ShowSortOptionsCommand"));
         Grid.SetColumn(sortButton, 2);
@@ -288,17 +289,16 @@ public partial class FinishedGoodsReviewView : BaseContentPage
         contentGrid.Children.Add(varianceFilter);
 
         // Review items
-        var listView = new AlternatingColorListView();
-        reviewItemsListView = listView;
-        Grid.SetRow(listView, 6);
-        listView.ItemTemplate = FindStaticResource<DataTemplate>("FinishedGoodsReviewListItemTemplate");
-        listView.SetBinding(ListView.ItemsSourceProperty, new Binding("ReviewItems"));
+        reviewItemsListView = new AlternatingColorListView();
+        Grid.SetRow(reviewItemsListView, 6);
+        reviewItemsListView.ItemTemplate = FindStaticResource<DataTemplate>("FinishedGoodsReviewListItemTemplate");
+        reviewItemsListView.SetBinding(ListView.ItemsSourceProperty, new Binding("ReviewItems"));
 
         var itemTappedBehavior = new EventToCommandBehavior { EventName = "ItemTapped" };
         itemTappedBehavior.SetBinding(EventToCommandBehavior.CommandProperty, new Binding("GoToDetailCommand"));
         itemTappedBehavior.EventArgsConverter = FindStaticResource<IValueConverter>("ItemTappedEventArgsConverter");
-        listView.Behaviors.Add(itemTappedBehavior);
-        contentGrid.Children.Add(listView);
+        reviewItemsListView.Behaviors.Add(itemTappedBehavior);
+        contentGrid.Children.Add(reviewItemsListView);
 
         Content = contentGrid;
     }

@@ -3,12 +3,13 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.InventoryAudit.FinishedGoods;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.InventoryAudit.FinishedGoods;
 
 public partial class FinishedGoodsReviewView : BaseContentPage
 {
-  private sealed partial class dx
+  private sealed partial class ReviewListItemTemplateLoader
   {
     /// <summary>
     /// Builds the visual tree for one review-list row in code. Item fields bind to the row's own
@@ -45,7 +46,7 @@ public partial class FinishedGoodsReviewView : BaseContentPage
 
       var infoIcon = new Span
       {
-        Text = "\uF05A",
+        Text = FontAwesomeIcons.CIRCLE_INFO,
         FontFamily = "FontAwesomeSolid"
       };
       infoIcon.SetAppThemeColor(Span.TextColorProperty, FindColor("Blue"), FindColor("LightBlue"));
