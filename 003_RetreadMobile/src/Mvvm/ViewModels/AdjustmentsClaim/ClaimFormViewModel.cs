@@ -222,7 +222,7 @@ public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormView
         _claim.CustomerAccountName = IsOtherSelected ? AccountName : null;
         _claim.CustomerAddressLine1 = IsOtherSelected ? Address1 : null;
         _claim.CustomerAddressLine2 = IsOtherSelected ? Address2 : null;
-        _claim.ClaimAdjustmentTypeId = (int?)SelectedTypeOfAdjustment?.Id;
+        _claim.ClaimAdjustmentTypeId = SelectedTypeOfAdjustment?.Id;
         _claim.ClaimAdjustmentType = SelectedTypeOfAdjustment?.Name;
         _claim.PCTBrandId = IsRetreadBrandVisible ? SelectedRetreadBrand?.Id : null;
         _claim.PCTPatternId = IsRetreadPatternVisible ? SelectedRetreadPattern?.Id : null;
