@@ -356,10 +356,9 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
         }
         else
         {
-            var accountPrefetch = casingDetails;
-            var account2 = await _cachedMasterDataProvider!.GetAccountNameByIdAsync(casingDetails.Casing.AccountId, true);
-            var locationPrefetch = await _cachedMasterDataProvider!.GetAccountLocationNameByIdAsync(casingDetails.Casing.AccountLocationId, true);
-            await ShowScopeSelection(accountPrefetch, account2, locationPrefetch);
+            var accountWithNumber = await _cachedMasterDataProvider!.GetAccountNameByIdAsync(casingDetails.Casing.AccountId, true);
+            var locationWithNumber = await _cachedMasterDataProvider!.GetAccountLocationNameByIdAsync(casingDetails.Casing.AccountLocationId, true);
+            await ShowScopeSelection(casingDetails, accountWithNumber, locationWithNumber);
         }
         IsBusy = false;
     }
