@@ -82,8 +82,8 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
     public override async Task OnNavigatedTo()
     {
         // Without internet the review cannot continue, so the app returns to the root page.
-        var isInternetAvailble = await _connectivityService.IsInternetAvailableAsync(true);
-        if (!isInternetAvailble)
+        var isInternetAvailable = await _connectivityService.IsInternetAvailableAsync(true);
+        if (!isInternetAvailable)
         {
             IsBusy = false;
             await NavigationService.RootAsync();
@@ -274,9 +274,9 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
     [RelayCommand]
     public async Task ScanBarcode(string barcode)
     {
-        var isInternetAvailble = await _connectivityService.IsInternetAvailableAsync(true);
+        var isInternetAvailable = await _connectivityService.IsInternetAvailableAsync(true);
         // Without internet the barcode is not processed.
-        if (isInternetAvailble)
+        if (isInternetAvailable)
         {
             // A barcode already in the header, scanned or not, opens its existing detail. Any
             // other barcode is looked up on the server.
