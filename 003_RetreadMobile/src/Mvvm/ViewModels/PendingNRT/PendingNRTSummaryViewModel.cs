@@ -149,7 +149,7 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
             LocationNameLabel = "- - -";
         }
 
-        var tempList = new List<PendingNRTSummaryListItemViewModel>();
+        var items = new List<PendingNRTSummaryListItemViewModel>();
         // Sequence numbers count down from the number of scanned details, so the newest scan is
         // listed first with the highest number. For example, three scanned details become "003",
         // "002", "001" in list order.
@@ -178,14 +178,14 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
                 }
                 listItem.Disposition = DispositionList.Find(x => x.Id == Header.Details[i].DispositionId)?.Name ?? "";
                 listItem.SequenceNumber = $"{lineNumber:D3}" ?? "";
-                tempList.Add(listItem);
+                items.Add(listItem);
                 lineNumber--;
             }
         }
 
         // A new collection is assigned once, so the bound list is refreshed with one property
         // change rather than one change per item.
-        CasingListItems = new ObservableCollection<PendingNRTSummaryListItemViewModel>(tempList);
+        CasingListItems = new ObservableCollection<PendingNRTSummaryListItemViewModel>(items);
     }
 
     [RelayCommand]
