@@ -128,9 +128,8 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
         {
             return;
         }
-        var refreshedHeader = await _pendingNRTService.GetPendingNRTHeaderByIdAsync(Header.Id);
         // If the refreshed header comes back null, the current header is kept.
-        Header = refreshedHeader ?? Header;
+        Header = await _pendingNRTService.GetPendingNRTHeaderByIdAsync(Header.Id) ?? Header;
         StartDateLabel = LocalizationManager.GetString(MessageKeys.Started) + ": " + Header.StartedDate.ToString("d");
         AccountNameLabel = await _cachedMasterDataProvider!.GetAccountNameByIdAsync(Header.AccountId) ?? "- - -";
         AccountTypeLabel = await _cachedMasterDataProvider!.GetAccountTypeByIdAsync(Header.AccountId);
