@@ -176,7 +176,7 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
                     listItem.Series = await _cachedMasterDataProvider!.GetTirePatternByIdAsync(casing.TirePatternId);
                 }
                 listItem.Disposition = DispositionList.Find(x => x.Id == Header.Details[i].DispositionId)?.Name ?? "";
-                listItem.SequenceNumber = $"{lineNumber:D3}" ?? "";
+                listItem.SequenceNumber = $"{lineNumber:D3}";
                 items.Add(listItem);
                 lineNumber--;
             }
