@@ -117,16 +117,12 @@ public partial class PendingNRTReviewSelectionViewModel(
         if (isDelete)
         {
             // Deleting needs the server, so offline deletes stop here.
-            var isConnected = await _connectivityService.IsInternetAvailableAsync(true);
-
-            if (!isConnected)
+            if (!await _connectivityService.IsInternetAvailableAsync(true))
             {
                 return;
             }
 
-            var isSuccess = await _pendingNRTService.DeletePendingNRTHeaderAsync(vm.HeaderId);
-
-            if (isSuccess)
+            if (await _pendingNRTService.DeletePendingNRTHeaderAsync(vm.HeaderId))
             {
                 // The cached headers must stay in step with the list. Otherwise later barcode and
                 // conflict checks would still find the deleted review.
@@ -168,9 +164,7 @@ public partial class PendingNRTReviewSelectionViewModel(
     [RelayCommand]
     public async Task ScanBarcode(string barcode)
     {
-        var isConnected = await _connectivityService.IsInternetAvailableAsync(true);
-
-        if (!isConnected)
+        if (!await _connectivityService.IsInternetAvailableAsync(true))
         {
             return;
         }
