@@ -98,9 +98,7 @@ namespace Retread.Mobile.Mvvm.ViewModels.Delivery
             }
 
             StopTrackingChanges();
-            var answerConfirmUpload = await NavigationService.ShowUploadNoteConfirmationAsync(LocalizationManager);
-
-            if (!answerConfirmUpload)
+            if (!await NavigationService.ShowUploadNoteConfirmationAsync(LocalizationManager))
             {
                 IsBusy = false;
                 return;
