@@ -501,11 +501,11 @@ public partial class AddEditCasingViewModel : BaseValidatableViewModel<AddEditCa
         {
             //if we want to use auto incrementing barcodes, and we don't have an incoming barcode or value being edited
             //then we should use any last values to update the barcode to be saved
-            var previousBcs = await _workOrderService.GetLocalCasingsAsync(_workOrder.Id);
+            var savedCasings = await _workOrderService.GetLocalCasingsAsync(_workOrder.Id);
             // Barcodes that do not parse as a long count as 0, and the saved length is kept so
             // leading zeros survive. For example, "000123" is the highest, so the next is
             // "000124".
-            var lastBc = previousBcs.Select(x => new
+            var highestBarcode = savedCasings.Select(x => new
             {
                 Value = long.TryParse(x.Barcode, out var v) ? v : 0,
                 x.Barcode.Length
@@ -514,9 +514,9 @@ public partial class AddEditCasingViewModel : BaseValidatableViewModel<AddEditCa
                 .FirstOrDefault();
 
             // If nothing is saved, or no barcode is numeric and above 0, no barcode is suggested.
-            Barcode = lastBc is null || lastBc.Value == 0
+            Barcode = highestBarcode is null || highestBarcode.Value == 0
                 ? null
-                : $"{lastBc.Value + 1}".PadLeft(lastBc.Length, '0');
+                : $"{highestBarcode.Value + 1}".PadLeft(highestBarcode.Length, '0');
         }
         else
         {
