@@ -213,7 +213,7 @@ public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormView
         if (await HasErrorsAsync())
             return;
 
-        var user = _userSessionService.CurrentUserContext.User.Username;
+        var username = _userSessionService.CurrentUserContext.User.Username;
         _claim.Id = _claim.Id == 0 ? UniqueIdGenerator.GetUniqueId() : _claim.Id;
         _claim.CasingId = _casing.Id;
         _claim.RetreadShopId = _casing.RetreadShopId;
@@ -238,8 +238,8 @@ public partial class ClaimFormViewModel : BaseValidatableViewModel<ClaimFormView
         _claim.Notes = AdjustmentNotes;
         _claim.ClaimDate ??= DateTime.UtcNow;
         _claim.CreatedAt = _claim.CreatedAt == default ? DateTime.UtcNow : _claim.CreatedAt;
-        _claim.CreatedBy = string.IsNullOrEmpty(_claim.CreatedBy) ? user : _claim.CreatedBy;
-        _claim.UpdatedBy = user;
+        _claim.CreatedBy = string.IsNullOrEmpty(_claim.CreatedBy) ? username : _claim.CreatedBy;
+        _claim.UpdatedBy = username;
         await NavigationService.PopModalAsync(_claim);
     }
 

@@ -145,7 +145,7 @@ public partial class AddInventoryItemViewModel(
             });
         }
 
-        var user = userSessionService.CurrentUserContext.User.Username;
+        var username = userSessionService.CurrentUserContext.User.Username;
         var count = new PCTInventoryDetailLocal
         {
             SnapshotId = _snapshot.Id,
@@ -153,8 +153,8 @@ public partial class AddInventoryItemViewModel(
             CushionGumId = item.CushionGumId,
             Quantity = decimal.Parse(Quantity!, CultureInfo.InvariantCulture),
             Weight = decimal.Parse(Weight!, CultureInfo.InvariantCulture),
-            CreatedBy = user,
-            UpdatedBy = user,
+            CreatedBy = username,
+            UpdatedBy = username,
         };
         await inventorySnapshotService.InsertInventoryDetailAsync(count);
         LastAddedItemDetail = $"{LocalizationManager.GetString(item.CushionGumId == null ? MessageKeys.LastAddedTreadWithWeight : MessageKeys.LastAddedItemWithWeight)}: "
