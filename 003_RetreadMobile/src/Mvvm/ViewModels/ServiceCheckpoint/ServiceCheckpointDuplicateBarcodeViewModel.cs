@@ -47,7 +47,7 @@ public partial class ServiceCheckpointDuplicateBarcodeViewModel : BaseViewModel
 
     private void LoadDetails(List<ServiceCheckpointCasing> duplicateCasings)
     {
-        var newList = new List<ServiceCheckpointDuplicateBarcodeItemViewModel>();
+        var items = new List<ServiceCheckpointDuplicateBarcodeItemViewModel>();
 
         foreach (var casing in duplicateCasings)
         {
@@ -65,11 +65,11 @@ public partial class ServiceCheckpointDuplicateBarcodeViewModel : BaseViewModel
                 Status = casing.Status
             };
 
-            newList.Add(listItem);
+            items.Add(listItem);
         }
 
         // Appends to whatever the collection already holds; nothing here clears it first.
-        DuplicateBarcodeListItems.AddRange(newList);
+        DuplicateBarcodeListItems.AddRange(items);
     }
 
     [RelayCommand]
