@@ -74,13 +74,11 @@ namespace Retread.Mobile.Mvvm.ViewModels.Signature
                 return;
             }
 
-            var results = new SignatureResult
+            await NavigationService.PopModalAsync(new SignatureResult
             {
                 SigneeName = this.SigneeName,
                 SigneeSignatureBytes = this.SignatureBytes
-            };
-
-            await NavigationService.PopModalAsync(results);
+            });
         }
 
         #region Observable Properties
