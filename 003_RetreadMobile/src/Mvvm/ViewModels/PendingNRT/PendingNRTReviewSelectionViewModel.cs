@@ -101,7 +101,7 @@ public partial class PendingNRTReviewSelectionViewModel(
     [RelayCommand]
     private async Task ShowReviewOptions(PendingNRTReviewSelectionListItemViewModel vm)
     {
-        var buttonResult = await NavigationService.ShowActionSheetAsync($"{LocalizationManager.GetString(MessageKeys.OptionsMenuTitle)} {vm.AccountName} ({vm.LocationName})", new List<string>() { "Delete" }, "Delete");
+        var buttonResult = await NavigationService.ShowActionSheetAsync($"{LocalizationManager.GetString(MessageKeys.OptionsMenuTitle)} {vm.AccountName} ({vm.LocationName})", new List<string>() { MessageKeys.Delete }, MessageKeys.Delete);
 
         var isDelete = string.Equals(buttonResult, MessageKeys.Delete);
 
@@ -144,9 +144,9 @@ public partial class PendingNRTReviewSelectionViewModel(
     {
         var menuResult = await NavigationService.ShowActionSheetAsync(
             LocalizationManager.GetString(MessageKeys.ChooseAnAction),
-            "ManuallyEnterBarcode");
+            MessageKeys.ManuallyEnterBarcode);
 
-        if (string.Equals(menuResult, "ManuallyEnterBarcode", StringComparison.Ordinal))
+        if (string.Equals(menuResult, MessageKeys.ManuallyEnterBarcode, StringComparison.Ordinal))
         {
             // Hardware scans are turned off while the manual entry dialog is open. This keeps a
             // scan from starting a second lookup at the same time.
