@@ -195,14 +195,14 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
         if (Header.Details.Exists(x => x.IsScanned))
         {
             actionTaken = await NavigationService.ShowActionSheetAsync(LocalizationManager.GetString(MessageKeys.ChooseAnAction),
-                MessageKeys.CompleteReview, "ManuallyEnterBarcode");
+                MessageKeys.CompleteReview, MessageKeys.ManuallyEnterBarcode);
         }
         else
         {
-            actionTaken = await NavigationService.ShowActionSheetAsync(LocalizationManager.GetString(MessageKeys.ChooseAnAction), "ManuallyEnterBarcode");
+            actionTaken = await NavigationService.ShowActionSheetAsync(LocalizationManager.GetString(MessageKeys.ChooseAnAction), MessageKeys.ManuallyEnterBarcode);
         }
 
-        if (string.Equals(actionTaken, "ManuallyEnterBarcode", StringComparison.Ordinal))
+        if (string.Equals(actionTaken, MessageKeys.ManuallyEnterBarcode, StringComparison.Ordinal))
         {   
             // Scan handling is switched off while the manual barcode dialog is open.
             ShouldHandleBarcodeScans = false;
@@ -227,11 +227,11 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
     [RelayCommand]
     private async Task ShowCasingOptions(PendingNRTSummaryListItemViewModel vm)
     {
-        var actionTaken = await NavigationService.ShowActionSheetAsync($"{LocalizationManager.GetString(MessageKeys.OptionsMenuTitle)} {vm.Barcode}", ["Remove"], "Remove");
+        var actionTaken = await NavigationService.ShowActionSheetAsync($"{LocalizationManager.GetString(MessageKeys.OptionsMenuTitle)} {vm.Barcode}", [MessageKeys.Remove], MessageKeys.Remove);
         var shouldRemove = string.Equals(actionTaken, MessageKeys.Remove);
         if (shouldRemove)
         {
-            shouldRemove = await NavigationService.ShowConfirmationAsync($"{LocalizationManager.GetString("Delete")} {vm.Barcode}?", LocalizationManager.GetString(MessageKeys.DeletePendingReview), LocalizationManager.GetString(MessageKeys.Yes), LocalizationManager.GetString(MessageKeys.No));
+            shouldRemove = await NavigationService.ShowConfirmationAsync($"{LocalizationManager.GetString(MessageKeys.Delete)} {vm.Barcode}?", LocalizationManager.GetString(MessageKeys.DeletePendingReview), LocalizationManager.GetString(MessageKeys.Yes), LocalizationManager.GetString(MessageKeys.No));
         }
 
         if (shouldRemove)
