@@ -55,7 +55,7 @@ namespace Retread.Mobile.Mvvm.ViewModels.Delivery
             _deliveryNoteService = deliveryNoteService;
         }
 
-        public string DeliveryLabel => LocalizationManager.GetString("Delivery");
+        public string DeliveryLabel => LocalizationManager.GetString(MessageKeys.Delivery);
         /// <summary>
         /// The date uses the current culture's short date format; the page binds it before the
         /// note is given.

@@ -57,7 +57,7 @@ namespace Retread.Mobile.Mvvm.ViewModels.Popups
         /// </summary>
         public override async Task OnNavigatedTo()
         {
-            PageTitle ??= LocalizationManager.GetString("EnterBarcode");
+            PageTitle ??= LocalizationManager.GetString(MessageKeys.EnterBarcode);
             Message ??= LocalizationManager.GetString(MessageKeys.TypeBarcodeToMarkScanned);
             CancelLabel ??= LocalizationManager.GetString(MessageKeys.lblCancel);
             OkLabel ??= LocalizationManager.GetString(MessageKeys.lblOK);
