@@ -101,7 +101,7 @@ namespace Retread.Mobile.Mvvm.ViewModels.Popups
         protected override void SetupSynchronousValidators(AbstractValidator<EnterBarcodeViewModel> validator)
         {
             var errorMessage = _featureToggleService.FeatureIsEnabled(FeatureToggles.RestrictBarcodeLenghtToNineDigits) ? LocalizationManager.GetString(MessageKeys.InvalidBarcode) : LocalizationManager.GetString(MessageKeys.BarcodeLengthMessage);
-            validator.RuleFor(x => x.Barcode).NotEmpty().WithMessage(LocalizationManager.GetString(MessageKeys.RequiredField)).MinimumLength(3).WithMessage(errorMessage).MaximumLength(_featureToggleService.FeatureIsEnabled(FeatureToggles.RestrictBarcodeLenghtToNineDigits) ? 9 : 12).WithMessage(errorMessage);
+            validator.RuleFor(x => x.Barcode).NotEmpty().WithMessage(LocalizationManager.GetString(MessageKeys.RequiredField)).MinimumLength(3).WithMessage(errorMessage).MaximumLength(_featureToggleService.FeatureIsEnabled(FeatureToggles.RestrictBarcodeLenghtToNineDigits) ? 9 : MaxLength).WithMessage(errorMessage);
         }
     }
 }
