@@ -101,7 +101,7 @@ public partial class PendingNRTReviewSelectionViewModel(
     [RelayCommand]
     private async Task ShowReviewOptions(PendingNRTReviewSelectionListItemViewModel vm)
     {
-        var buttonResult = await NavigationService.ShowActionSheetAsync($"{LocalizationManager.GetString(MessageKeys.OptionsMenuTitle)} {vm.AccountName} ({vm.LocationName})", new List<string>() { "Delete" }, "Delete");
+        var buttonResult = await NavigationService.ShowActionSheetAsync($"{LocalizationManager.GetString(MessageKeys.OptionsMenuTitle)} {vm.AccountName} ({vm.LocationName})", new List<string>() { MessageKeys.Delete }, MessageKeys.Delete);
 
         var isDelete = string.Equals(buttonResult, MessageKeys.Delete);
 
@@ -117,16 +117,12 @@ public partial class PendingNRTReviewSelectionViewModel(
         if (isDelete)
         {
             // Deleting needs the server, so offline deletes stop here.
-            var isConnected = await _connectivityService.IsInternetAvailableAsync(true);
-
-            if (!isConnected)
+            if (!await _connectivityService.IsInternetAvailableAsync(true))
             {
                 return;
             }
 
-            var isSuccess = await _pendingNRTService.DeletePendingNRTHeaderAsync(vm.HeaderId);
-
-            if (isSuccess)
+            if (await _pendingNRTService.DeletePendingNRTHeaderAsync(vm.HeaderId))
             {
                 // The cached headers must stay in step with the list. Otherwise later barcode and
                 // conflict checks would still find the deleted review.
@@ -148,9 +144,9 @@ public partial class PendingNRTReviewSelectionViewModel(
     {
         var menuResult = await NavigationService.ShowActionSheetAsync(
             LocalizationManager.GetString(MessageKeys.ChooseAnAction),
-            "ManuallyEnterBarcode");
+            MessageKeys.ManuallyEnterBarcode);
 
-        if (string.Equals(menuResult, "ManuallyEnterBarcode", StringComparison.Ordinal))
+        if (string.Equals(menuResult, MessageKeys.ManuallyEnterBarcode, StringComparison.Ordinal))
         {
             // Hardware scans are turned off while the manual entry dialog is open. This keeps a
             // scan from starting a second lookup at the same time.
@@ -168,9 +164,7 @@ public partial class PendingNRTReviewSelectionViewModel(
     [RelayCommand]
     public async Task ScanBarcode(string barcode)
     {
-        var isConnected = await _connectivityService.IsInternetAvailableAsync(true);
-
-        if (!isConnected)
+        if (!await _connectivityService.IsInternetAvailableAsync(true))
         {
             return;
         }

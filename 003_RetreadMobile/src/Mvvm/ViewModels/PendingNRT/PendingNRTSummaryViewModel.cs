@@ -82,8 +82,8 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
     public override async Task OnNavigatedTo()
     {
         // Without internet the review cannot continue, so the app returns to the root page.
-        var isInternetAvailble = await _connectivityService.IsInternetAvailableAsync(true);
-        if (!isInternetAvailble)
+        var isInternetAvailable = await _connectivityService.IsInternetAvailableAsync(true);
+        if (!isInternetAvailable)
         {
             IsBusy = false;
             await NavigationService.RootAsync();
@@ -128,9 +128,8 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
         {
             return;
         }
-        var refreshedHeader = await _pendingNRTService.GetPendingNRTHeaderByIdAsync(Header.Id);
         // If the refreshed header comes back null, the current header is kept.
-        Header = refreshedHeader ?? Header;
+        Header = await _pendingNRTService.GetPendingNRTHeaderByIdAsync(Header.Id) ?? Header;
         StartDateLabel = LocalizationManager.GetString(MessageKeys.Started) + ": " + Header.StartedDate.ToString("d");
         AccountNameLabel = await _cachedMasterDataProvider!.GetAccountNameByIdAsync(Header.AccountId) ?? "- - -";
         AccountTypeLabel = await _cachedMasterDataProvider!.GetAccountTypeByIdAsync(Header.AccountId);
@@ -149,7 +148,7 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
             LocationNameLabel = "- - -";
         }
 
-        var tempList = new List<PendingNRTSummaryListItemViewModel>();
+        var items = new List<PendingNRTSummaryListItemViewModel>();
         // Sequence numbers count down from the number of scanned details, so the newest scan is
         // listed first with the highest number. For example, three scanned details become "003",
         // "002", "001" in list order.
@@ -177,15 +176,15 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
                     listItem.Series = await _cachedMasterDataProvider!.GetTirePatternByIdAsync(casing.TirePatternId);
                 }
                 listItem.Disposition = DispositionList.Find(x => x.Id == Header.Details[i].DispositionId)?.Name ?? "";
-                listItem.SequenceNumber = $"{lineNumber:D3}" ?? "";
-                tempList.Add(listItem);
+                listItem.SequenceNumber = $"{lineNumber:D3}";
+                items.Add(listItem);
                 lineNumber--;
             }
         }
 
         // A new collection is assigned once, so the bound list is refreshed with one property
         // change rather than one change per item.
-        CasingListItems = new ObservableCollection<PendingNRTSummaryListItemViewModel>(tempList);
+        CasingListItems = new ObservableCollection<PendingNRTSummaryListItemViewModel>(items);
     }
 
     [RelayCommand]
@@ -196,14 +195,14 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
         if (Header.Details.Exists(x => x.IsScanned))
         {
             actionTaken = await NavigationService.ShowActionSheetAsync(LocalizationManager.GetString(MessageKeys.ChooseAnAction),
-                MessageKeys.CompleteReview, "ManuallyEnterBarcode");
+                MessageKeys.CompleteReview, MessageKeys.ManuallyEnterBarcode);
         }
         else
         {
-            actionTaken = await NavigationService.ShowActionSheetAsync(LocalizationManager.GetString(MessageKeys.ChooseAnAction), "ManuallyEnterBarcode");
+            actionTaken = await NavigationService.ShowActionSheetAsync(LocalizationManager.GetString(MessageKeys.ChooseAnAction), MessageKeys.ManuallyEnterBarcode);
         }
 
-        if (string.Equals(actionTaken, "ManuallyEnterBarcode", StringComparison.Ordinal))
+        if (string.Equals(actionTaken, MessageKeys.ManuallyEnterBarcode, StringComparison.Ordinal))
         {   
             // Scan handling is switched off while the manual barcode dialog is open.
             ShouldHandleBarcodeScans = false;
@@ -228,11 +227,11 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
     [RelayCommand]
     private async Task ShowCasingOptions(PendingNRTSummaryListItemViewModel vm)
     {
-        var actionTaken = await NavigationService.ShowActionSheetAsync($"{LocalizationManager.GetString(MessageKeys.OptionsMenuTitle)} {vm.Barcode}", ["Remove"], "Remove");
+        var actionTaken = await NavigationService.ShowActionSheetAsync($"{LocalizationManager.GetString(MessageKeys.OptionsMenuTitle)} {vm.Barcode}", [MessageKeys.Remove], MessageKeys.Remove);
         var shouldRemove = string.Equals(actionTaken, MessageKeys.Remove);
         if (shouldRemove)
         {
-            shouldRemove = await NavigationService.ShowConfirmationAsync($"{LocalizationManager.GetString("Delete")} {vm.Barcode}?", LocalizationManager.GetString(MessageKeys.DeletePendingReview), LocalizationManager.GetString(MessageKeys.Yes), LocalizationManager.GetString(MessageKeys.No));
+            shouldRemove = await NavigationService.ShowConfirmationAsync($"{LocalizationManager.GetString(MessageKeys.Delete)} {vm.Barcode}?", LocalizationManager.GetString(MessageKeys.DeletePendingReview), LocalizationManager.GetString(MessageKeys.Yes), LocalizationManager.GetString(MessageKeys.No));
         }
 
         if (shouldRemove)
@@ -274,9 +273,9 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
     [RelayCommand]
     public async Task ScanBarcode(string barcode)
     {
-        var isInternetAvailble = await _connectivityService.IsInternetAvailableAsync(true);
+        var isInternetAvailable = await _connectivityService.IsInternetAvailableAsync(true);
         // Without internet the barcode is not processed.
-        if (isInternetAvailble)
+        if (isInternetAvailable)
         {
             // A barcode already in the header, scanned or not, opens its existing detail. Any
             // other barcode is looked up on the server.
@@ -356,10 +355,9 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
         }
         else
         {
-            var accountPrefetch = casingDetails;
-            var account2 = await _cachedMasterDataProvider!.GetAccountNameByIdAsync(casingDetails.Casing.AccountId, true);
-            var locationPrefetch = await _cachedMasterDataProvider!.GetAccountLocationNameByIdAsync(casingDetails.Casing.AccountLocationId, true);
-            await ShowScopeSelection(accountPrefetch, account2, locationPrefetch);
+            var accountWithNumber = await _cachedMasterDataProvider!.GetAccountNameByIdAsync(casingDetails.Casing.AccountId, true);
+            var locationWithNumber = await _cachedMasterDataProvider!.GetAccountLocationNameByIdAsync(casingDetails.Casing.AccountLocationId, true);
+            await ShowScopeSelection(casingDetails, accountWithNumber, locationWithNumber);
         }
         IsBusy = false;
     }
