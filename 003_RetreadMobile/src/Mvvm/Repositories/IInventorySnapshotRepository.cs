@@ -18,10 +18,10 @@ namespace Retread.Mobile.Mvvm.Repositories
         Task<int> CompleteInventorySnapshotAsync(long snapshotId, DateTime reviewDate);
 
         /// <summary>
-        /// Returns both a count and the new snapshot's id; accountId is nullable and may be left
+        /// Returns the API's error code and the new snapshot's id; accountId is nullable and may be left
         /// out.
         /// </summary>
-        Task<(int snapshotCount, long snapshotId)> CreateInventorySnapshotAsync(InventorySnapshotType snapshotType, long retreadShopId, long? accountId);
+        Task<(int errorCode, long snapshotId)> CreateInventorySnapshotAsync(InventorySnapshotType snapshotType, long retreadShopId, long? accountId);
 
         Task<bool> DeleteInventorySnapshotAsync(long snapshotId, InventorySnapshotType snapshotType);
 

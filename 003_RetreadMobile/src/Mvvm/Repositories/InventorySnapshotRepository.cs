@@ -65,7 +65,7 @@ internal class InventorySnapshotRepository(
         => (await GetInventorySnapshotsAsync(retreadShopId)).Any(x => x.SnapshotType == auditType);
 
     /// <summary>Answers the API's error code (Success when created) and the new audit's id.</summary>
-    public async Task<(int snapshotCount, long snapshotId)> CreateInventorySnapshotAsync(InventorySnapshotType snapshotType, long retreadShopId, long? accountId)
+    public async Task<(int errorCode, long snapshotId)> CreateInventorySnapshotAsync(InventorySnapshotType snapshotType, long retreadShopId, long? accountId)
     {
         var response = await CallAsync(() => httpClientManager.Post<APIResponse<InventorySnapshot>, CreateInventorySnapshotRequest>(
             Api, new CreateInventorySnapshotRequest { SnapshotType = snapshotType, RetreadShopId = retreadShopId, AccountId = accountId }));
