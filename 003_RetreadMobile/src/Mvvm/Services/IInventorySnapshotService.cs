@@ -12,9 +12,9 @@ public interface IInventorySnapshotService
     Task<InventorySnapshot> GetInventorySnapshotByIdAsync(long snapshotId);
     Task<List<InventorySnapshot>> GetInventorySnapshotsAsync(long shopId);
     /// <summary>
-    /// This returns the HTTP result code together with the new snapshot id.
+    /// This returns the API's error code together with the new snapshot id.
     /// </summary>
-    Task<(int httpResult, long id)> CreateInventorySnapshotAsync(InventorySnapshotType snapshotType, long retreadShopId, long? accountId);
+    Task<(int errorCode, long id)> CreateInventorySnapshotAsync(InventorySnapshotType snapshotType, long retreadShopId, long? accountId);
     /// <summary>
     /// Deleting needs the snapshot type as well as the id.
     /// </summary>

@@ -17,7 +17,7 @@ internal class InventorySnapshotService(IInventorySnapshotRepository repository)
     public Task<List<InventorySnapshot>> GetInventorySnapshotsAsync(long shopId) => repository.GetInventorySnapshotsAsync(shopId);
 
     /// <summary>The first value is the API's error code: ErrorCodes.Success when the audit was created.</summary>
-    public async Task<(int httpResult, long id)> CreateInventorySnapshotAsync(InventorySnapshotType snapshotType, long retreadShopId, long? accountId)
+    public async Task<(int errorCode, long id)> CreateInventorySnapshotAsync(InventorySnapshotType snapshotType, long retreadShopId, long? accountId)
         => await repository.CreateInventorySnapshotAsync(snapshotType, retreadShopId, accountId);
 
     public Task<bool> DeleteInventorySnapshotAsync(long snapshotId, InventorySnapshotType snapshotType) => repository.DeleteInventorySnapshotAsync(snapshotId, snapshotType);
