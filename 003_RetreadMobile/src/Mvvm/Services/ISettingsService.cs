@@ -38,7 +38,7 @@ public interface ISettingsService
     /// <summary>
     /// The value stored here is the one GetSchemaMigrationCompletedAsync reads back.
     /// </summary>
-    Task SetSchemaMigrationCompletedAsync(bool pending);
+    Task SetSchemaMigrationCompletedAsync(bool completed);
     Task<bool> GetMasterDataRefreshPendingAsync();
     Task SetMasterDataRefreshPendingAsync(bool pending);
     Task<bool> CheckIfAppVersionChangedAsync();

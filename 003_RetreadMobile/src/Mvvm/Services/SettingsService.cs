@@ -120,9 +120,9 @@ public class SettingsService(IConfiguration configuration) : ISettingsService
 
     public Task<bool> GetSchemaMigrationCompletedAsync() => Task.FromResult(Store.Get(SchemaMigrationCompleted, true));
 
-    public Task SetSchemaMigrationCompletedAsync(bool pending)
+    public Task SetSchemaMigrationCompletedAsync(bool completed)
     {
-        Store.Set(SchemaMigrationCompleted, pending);
+        Store.Set(SchemaMigrationCompleted, completed);
         return Task.CompletedTask;
     }
 
