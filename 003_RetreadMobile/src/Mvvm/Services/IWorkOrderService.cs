@@ -22,7 +22,7 @@ public interface IWorkOrderService
 
     Task<List<WorkOrderCasing>> GetLocalCasingsByBarcodeAsync(string barcode);
     Task<List<WorkOrderCasing>> GetLocalCasingsByRfidAsync(string rfid);
-    Task<WorkOrderCasing?> GetLocalCasingByIdAsync(long workOrderId);
+    Task<WorkOrderCasing?> GetLocalCasingByIdAsync(long casingId);
     Task<List<WorkOrderCasingSummary>> AugmentWorkOrderCasings(List<WorkOrderCasing> casings);
     Task<List<WorkOrderCasing>?> GetLocalCasingsAsync(long workOrderId);
     Task<WorkOrderCasingSummary?> GetLocalCasingSummaryByIdAsync(long casingId);

@@ -67,7 +67,7 @@ internal class WorkOrderService(
 
     public Task<List<WorkOrderCasing>> GetLocalCasingsByRfidAsync(string rfid) => repository.GetLocalCasingsByRfidAsync(rfid);
 
-    public async Task<WorkOrderCasing?> GetLocalCasingByIdAsync(long workOrderId) => await repository.GetLocalCasingByIdAsync(workOrderId);
+    public async Task<WorkOrderCasing?> GetLocalCasingByIdAsync(long casingId) => await repository.GetLocalCasingByIdAsync(casingId);
 
     public async Task<List<WorkOrderCasingSummary>> AugmentWorkOrderCasings(List<WorkOrderCasing> casings)
     {
