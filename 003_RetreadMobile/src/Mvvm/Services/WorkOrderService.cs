@@ -214,14 +214,14 @@ internal class WorkOrderService(
     /// <summary>The barcode with its trailing number counted up by one, keeping its width ("A0099" gives "A0100").</summary>
     internal static string NextBarcode(string barcode)
     {
-        var digits = barcode.Length - barcode.Reverse().TakeWhile(char.IsAsciiDigit).Count();
-        if (digits == barcode.Length)
+        var prefixLength = barcode.Length - barcode.Reverse().TakeWhile(char.IsAsciiDigit).Count();
+        if (prefixLength == barcode.Length)
         {
             return barcode;
         }
 
-        var number = (BigInteger.Parse(barcode[digits..]) + 1).ToString();
-        return barcode[..digits] + number.PadLeft(barcode.Length - digits, '0');
+        var number = (BigInteger.Parse(barcode[prefixLength..]) + 1).ToString();
+        return barcode[..prefixLength] + number.PadLeft(barcode.Length - prefixLength, '0');
     }
 
     private async Task<List<WorkOrderSummary>> SummariesAsync(List<WorkOrder> workOrders)
