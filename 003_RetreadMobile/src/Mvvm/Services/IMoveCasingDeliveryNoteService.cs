@@ -48,7 +48,7 @@ public interface IMoveCasingDeliveryNoteService : IDisposable
     Task<List<MoveCasingCasingSummary>> GetMoveCasingCasingsSummaryAsync(long deliveryNoteId);
 
     Task<List<MoveCasingsDuplicatedBarcode>> CheckForDuplicateBarcodesAsync(
-        List<MoveCasingCasingSummary> barcodes);
+        List<MoveCasingCasingSummary> casings);
 
     Task<APIResponse> CompleteMoveCasingNoteAsync(long deliveryNoteId, DeliveryNoteEmailReportHistory emailData);
 

@@ -119,7 +119,7 @@ internal sealed class MoveCasingDeliveryNoteService(
 
     public async Task<bool> DeleteMoveCasingCasingAsync(long deliveryNoteId, long casingId) => (await repository.DeleteMoveCasingCasingAsync(deliveryNoteId, casingId)).IsSuccess;
 
-    public Task<List<MoveCasingsDuplicatedBarcode>> CheckForDuplicateBarcodesAsync(List<MoveCasingCasingSummary> barcodes) => repository.CheckForDuplicateBarcodesAsync(barcodes);
+    public Task<List<MoveCasingsDuplicatedBarcode>> CheckForDuplicateBarcodesAsync(List<MoveCasingCasingSummary> casings) => repository.CheckForDuplicateBarcodesAsync(casings);
 
     public Task<APIResponse> CompleteMoveCasingNoteAsync(long deliveryNoteId, DeliveryNoteEmailReportHistory emailData) => repository.CompleteMoveCasingNoteAsync(deliveryNoteId, emailData);
 
