@@ -21,9 +21,9 @@ namespace Retread.Mobile.Mvvm.Data
 
         }
 
-        public CasingSnapshotDetail(TireInventorySnapshotDetail deliveryNoteCasing)
+        public CasingSnapshotDetail(TireInventorySnapshotDetail snapshotDetail)
         {
-            Mapper.Map(deliveryNoteCasing, this);
+            Mapper.Map(snapshotDetail, this);
         }
 
         /// <summary>

@@ -21,9 +21,9 @@ namespace Retread.Mobile.Mvvm.Data
         {
         }
 
-        public FinishedGoodsSnapshotDetail(TireInventorySnapshotDetail deliveryNoteCasing)
+        public FinishedGoodsSnapshotDetail(TireInventorySnapshotDetail snapshotDetail)
         {
-            Mapper.Map(deliveryNoteCasing, this);
+            Mapper.Map(snapshotDetail, this);
         }
 
         public TireInventorySnapshotDetail ToTireInventorySnapshotDetail()
