@@ -65,8 +65,8 @@ internal sealed class CachedMasterDataProvider(
     public async Task<string> GetItemCodeByIdAsync(long? itemCodeId)
         => (await Cached("itemcodes", 0, async () => await masterDataService.GetItemCodesAsync())).FirstOrDefault(x => x.Id == itemCodeId)?.Code!;
 
-    public Task<string> GetPCTWidthByIdAsync(long? requestedPCTWidthId)
-        => Cached("width", requestedPCTWidthId, async () => (await masterDataService.GetPCTWidthsByIdAsync([requestedPCTWidthId])).FirstOrDefault()?.Name);
+    public Task<string> GetPCTWidthByIdAsync(long? pctWidthId)
+        => Cached("width", pctWidthId, async () => (await masterDataService.GetPCTWidthsByIdAsync([pctWidthId])).FirstOrDefault()?.Name);
 
     public Task<string> GetRejectCauseAsync(int? rejectCauseId)
         => Cached("damage", rejectCauseId, async () => (await masterDataService.GetDamageByIdAsync(rejectCauseId))?.DisplayName);

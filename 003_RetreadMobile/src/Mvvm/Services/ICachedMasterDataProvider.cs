@@ -35,7 +35,7 @@ public interface ICachedMasterDataProvider : IDisposable
     Task<string> GetCasingStatusByIdAsync(long? statusId);
     Task<string> GetDotYearByIdAsync(long? dotYearId);
     Task<string> GetItemCodeByIdAsync(long? itemCodeId);
-    Task<string> GetPCTWidthByIdAsync(long? requestedPCTWidthId);
+    Task<string> GetPCTWidthByIdAsync(long? pctWidthId);
     /// <summary>
     /// Reject cause, tire brand and tire pattern ids are int rather than long, matching the batch
     /// dictionaries below.

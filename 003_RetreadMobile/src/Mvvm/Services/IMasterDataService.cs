@@ -134,7 +134,7 @@ public interface IMasterDataService
 
     Task<RetreaderCasingGrade> GetCasingGradeByNameAsync(string grade);
 
-    Task<DealerDOT> GetDealerDOTByIdAsync(int? lastDealerDOTId);
+    Task<DealerDOT> GetDealerDOTByIdAsync(int? dealerDOTId);
 
     Task<DealerDOT> GetDealerDOTByRetreadShopIdAsync(long retreadShopId);
 

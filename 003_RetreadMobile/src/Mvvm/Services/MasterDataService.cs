@@ -180,8 +180,8 @@ internal class MasterDataService(
 
     public Task<RetreaderCasingGrade> GetCasingGradeByNameAsync(string grade) => retreaderCasingGradeRepository.GetRetreaderCasingGradeByNameAsync(grade);
 
-    public Task<DealerDOT> GetDealerDOTByIdAsync(int? lastDealerDOTId)
-        => dbFactory.ReadAsync(db => db.DealerDOTs.FirstOrDefaultAsync(x => x.Id == lastDealerDOTId && !x.Deleted))!;
+    public Task<DealerDOT> GetDealerDOTByIdAsync(int? dealerDOTId)
+        => dbFactory.ReadAsync(db => db.DealerDOTs.FirstOrDefaultAsync(x => x.Id == dealerDOTId && !x.Deleted))!;
 
     public Task<DealerDOT> GetDealerDOTByRetreadShopIdAsync(long retreadShopId)
         => dbFactory.ReadAsync(db => db.DealerDOTs.FirstOrDefaultAsync(x => x.RetreadShopId == retreadShopId && x.IsActive && !x.Deleted))!;
