@@ -17,9 +17,9 @@ namespace Retread.Mobile.Api.Models.Constants
         {
             return damageCauseCategoryId switch
             {
-                5 => RepairRelatedCode,
-                2 => CasingRelatedCode,
-                6 => RetreadRelatedCode,
+                (int)ClaimDamageCauseCategory.RepairRelated => RepairRelatedCode,
+                (int)ClaimDamageCauseCategory.CasingRelated => CasingRelatedCode,
+                (int)ClaimDamageCauseCategory.RetreadRelated => RetreadRelatedCode,
                 _ => Array.Empty<string>()
             };
         }
