@@ -1,4 +1,5 @@
 using Retread.Mobile.Api.Models;
+using Retread.Mobile.Api.Models.Constants;
 
 namespace Retread.Mobile.Mvvm.Models;
 
@@ -8,7 +9,7 @@ namespace Retread.Mobile.Mvvm.Models;
 /// </summary>
 public class MoveCasingBarcodeLookupResult
 {
-    public bool IsSuccess => ErrorCode is null or 0;
+    public bool IsSuccess => ErrorCode is null or ErrorCodes.Success;
     public int? ErrorCode { get; set; }
     public string ErrorMessage { get; set; }
     public MoveCasingCasingSummary Casing { get; set; }
