@@ -221,10 +221,6 @@ namespace Retread.Mobile.Mvvm.Data
             modelBuilder.Entity<PCTInventorySnapshotDetailLocal>(b =>
             {
                 Synced(b, activeByDefault: true);
-                b.Property(x => x.CushionGumId).IsRequired(false);
-                b.Property(x => x.PCTBrandPatternWidthId).IsRequired(false);
-                b.Property(x => x.RetreadShopFavoritePCTMappingId).IsRequired(false);
-                b.Property(x => x.RetreadShopFavoriteCushionGumMappingId).IsRequired(false);
             });
 
             // Rows numbered by SQLite, with no column defaults.
