@@ -8,7 +8,7 @@ public interface ILocalizationManager
 {
     /// <remarks>
     /// Searches the LocalizationText dictionary using resourceKey as the key,
-    /// Returns access.noKeyFound if resourceKey not found.
+    /// Returns resourceKey itself if resourceKey not found.
     /// </remarks>
     string GetString(string resourceKey);
 
