@@ -1,16 +1,16 @@
 namespace Retread.Mobile.Mvvm.Models
 {
     /// <summary>
-    /// Lightweight stub for casings associated with a delivery note during the Receiving
+    /// Lightweight stub for casings scanned at one receiving shop during the Receiving
     /// phase. Avoids joining the massive <see cref="Data.DeliveryCasing"/> TPC table
-    /// while the receiver is still scanning. Full casing data is only enriched in
-    /// <see cref="Data.ReceivingSession.FinishAsync"/>.
+    /// while the receiver is still scanning. Full casing data is only filled in by a fresh
+    /// look-up through <see cref="Services.ReceivingSession"/>.
     /// </summary>
     [Table(nameof(ReceivingSessionCasingStub))]
     public class ReceivingSessionCasingStub
     {
         /// <summary>
-        /// Gets or sets the delivery note (receiving session) identifier.
+        /// Gets or sets the receiving shop (RetreadShop) identifier.
         /// </summary>
         [Column(TypeName = "INTEGER")]
         public long ReceivingSiteId { get; set; }
