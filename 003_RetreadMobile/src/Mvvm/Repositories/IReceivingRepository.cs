@@ -24,7 +24,7 @@ public interface IReceivingRepository
     Task DeleteLocalCasingAsync(long retreadShopId, long id);
     Task ClearLocalCasingsAsync(long retreadShopId);
     Task<List<ReceivingSessionCasingStub>> GetLocalCasingsAsync(long retreadShopId);
-    /// <summary>Optimized loading: returns display and stub lists in one combine. Display list uses placeholder discrepancy. Includes cross-shop (OtherShop) casings.</summary>
+    /// <summary>Optimized loading: returns display and stub lists in one combine. Display list uses placeholder discrepancy. Returns only the casings saved for retreadShopId.</summary>
     Task<(List<ReceivingBarcodeListItemViewModel> displayList, List<ReceivingSessionCasingStub> stubs)> GetLocalCasingsOptimizedAsync(long retreadShopId);
     Task<APIResponse<ReceivingDocumentSummary>> GetReceivingDocumentAsync(long documentId, ReceivingDocumentType documentType);
     /// <summary>
