@@ -1,7 +1,7 @@
 namespace Retread.Mobile.Mvvm.Models
 {
     /// <summary>
-    /// Singleton entity that stores the OData delta token for incremental master data synchronization.
+    /// One row per master-data set (keyed by its name) that stores the delta token for incremental master data synchronization.
     /// </summary>
     [Table(nameof(MasterDataSyncMetadata))]
     public class MasterDataSyncMetadata
@@ -13,7 +13,7 @@ namespace Retread.Mobile.Mvvm.Models
         public string Id { get; set; } = null!;
 
         /// <summary>
-        /// Gets or sets the OData delta link token.
+        /// Gets or sets the delta token: the newest UpdatedAt received for the set.
         /// Null when no delta sync has been performed yet.
         /// </summary>
         [Column(TypeName = "TEXT")]
