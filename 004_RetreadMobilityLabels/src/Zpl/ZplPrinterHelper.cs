@@ -123,9 +123,8 @@ namespace Retread.Mobility.Labels.Zpl
         {
             string xInDots = ((double)labelElement.X * ZplPrinterConstants.DotsPerMm).ToInvariantString();
             string yInDots = ((double)labelElement.Y * ZplPrinterConstants.DotsPerMm).ToInvariantString();
-            var imageBytes = labelElement.ByteCount;
-            var imageBytes2 = labelElement.ByteCount;
-            var imageBytes3 = labelElement.BytesPerRow;
+            var byteCount = labelElement.ByteCount;
+            var bytesPerRow = labelElement.BytesPerRow;
             var encodedData = labelElement.Value;
 
             // An image with no data, zero byte count or zero row width prints nothing instead of
@@ -136,7 +135,7 @@ namespace Retread.Mobility.Labels.Zpl
             }
 
             // The byte count is sent twice, as both the total and the field byte count for ^GFA.
-            var stringFormat = $"^FO{xInDots},{yInDots}^GFA,{imageBytes},{imageBytes2},{imageBytes3},{encodedData}^FS";
+            var stringFormat = $"^FO{xInDots},{yInDots}^GFA,{byteCount},{byteCount},{bytesPerRow},{encodedData}^FS";
 
             return stringFormat;
         }
