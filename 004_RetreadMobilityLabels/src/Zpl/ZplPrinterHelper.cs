@@ -73,13 +73,11 @@ namespace Retread.Mobility.Labels.Zpl
         // fieldlength is the length of the barcode
         static public double CalculatedLeftFieldOrigin(double fieldLengthMm)
         {
-            var calculatedValue = ((ZplPrinterConstants.LabelPrintAreaMm - fieldLengthMm) / 2);
+            var leftOriginMm = ((ZplPrinterConstants.LabelPrintAreaMm - fieldLengthMm) / 2);
                     
             // A barcode wider than the print area is clamped to start at the left edge instead of
             // a negative origin.
-            var calc = calculatedValue < 0 ? 0 : calculatedValue;
-
-            return calc;
+            return leftOriginMm < 0 ? 0 : leftOriginMm;
         }
 
         // for text fields, can have multiple lines
