@@ -52,9 +52,7 @@ namespace Retread.Mobility.Labels.Zpl
 
             // The X offset is added after the centring, so a non-zero X moves the barcode off
             // centre.
-            var zphBarcodeString = $"^FO{leftOriginInDots + xInDots},{yInDots}^BY{moduleWidth},{moduleWidth}.0,{moduleHeight}^BCN,{moduleHeight},N,N,N,N^FD{barcodeText}^FS";
-            
-            return zphBarcodeString;
+            return $"^FO{leftOriginInDots + xInDots},{yInDots}^BY{moduleWidth},{moduleWidth}.0,{moduleHeight}^BCN,{moduleHeight},N,N,N,N^FD{barcodeText}^FS";
         }
 
         static public double CalculateBarcodeLength(int moduleWidth, int barcodeLength)
@@ -112,9 +110,7 @@ namespace Retread.Mobility.Labels.Zpl
             // ^FH is always present here, so an underscore in the value is sent as its hex escape;
             // the block allows 4 dots of extra line spacing.
             fieldValue = fieldValue.Replace("_", "_5F");
-            var stringFormat = $"^FO{xInDots},{yInDots}^FB{widthInDots},{labelElement.Lines},{4},{alignment},{lineMinWidthInDots}^A0N,{fontHeightDots},{fontWidthDots}^FH^FD{fieldValue}^FS";
-
-            return stringFormat;
+            return $"^FO{xInDots},{yInDots}^FB{widthInDots},{labelElement.Lines},{4},{alignment},{lineMinWidthInDots}^A0N,{fontHeightDots},{fontWidthDots}^FH^FD{fieldValue}^FS";
         }
 
         static public string GetImage(ImageLabelElement labelElement)
@@ -133,9 +129,7 @@ namespace Retread.Mobility.Labels.Zpl
             }
 
             // The byte count is sent twice, as both the total and the field byte count for ^GFA.
-            var stringFormat = $"^FO{xInDots},{yInDots}^GFA,{byteCount},{byteCount},{bytesPerRow},{encodedData}^FS";
-
-            return stringFormat;
+            return $"^FO{xInDots},{yInDots}^GFA,{byteCount},{byteCount},{bytesPerRow},{encodedData}^FS";
         }
 
         /// <summary>
