@@ -81,14 +81,14 @@ namespace Retread.Mobility.Labels.Zpl
         // for text fields, can have multiple lines
         static public string GetText(TextLabelElement labelElement)
         {
-            string xInDots = ((double)labelElement.X * ZplPrinterConstants.DotsPerMm).ToInvariantString();
-            string yInDots = ((double)labelElement.Y * ZplPrinterConstants.DotsPerMm).ToInvariantString();
+            string xInDots = (labelElement.X * ZplPrinterConstants.DotsPerMm).ToInvariantString();
+            string yInDots = (labelElement.Y * ZplPrinterConstants.DotsPerMm).ToInvariantString();
             var fontHeightDots = Convert.ToInt32(CalculateFontHeight(labelElement.FontSize) * ZplPrinterConstants.DotsPerMm);
             var fontWidthDots = Convert.ToInt32(CalculateFontWidth(labelElement.FontSize) * ZplPrinterConstants.DotsPerMm);
             var alignment = CalculateFieldBlockAlignment(labelElement.Alignment);
             // Block width defaults to the whole print area, so a centred or right-aligned field
             // spans 68.2 mm (545.6 dots) unless AvailableWidth is given.
-            var widthInDots = ((double)(labelElement.AvailableWidth ?? ZplPrinterConstants.LabelPrintAreaMm) * ZplPrinterConstants.DotsPerMm).ToInvariantString();
+            var widthInDots = ((labelElement.AvailableWidth ?? ZplPrinterConstants.LabelPrintAreaMm) * ZplPrinterConstants.DotsPerMm).ToInvariantString();
             // The last ^FB parameter is 0 for multi-line blocks, and the full label width in dots
             // (609.6) for single-line blocks.
             var lineMinWidthInDots = (labelElement.Lines > 1 ? 0d : ZplPrinterConstants.LabelTotalWidthMm * ZplPrinterConstants.DotsPerMm).ToInvariantString();
@@ -115,8 +115,8 @@ namespace Retread.Mobility.Labels.Zpl
 
         static public string GetImage(ImageLabelElement labelElement)
         {
-            string xInDots = ((double)labelElement.X * ZplPrinterConstants.DotsPerMm).ToInvariantString();
-            string yInDots = ((double)labelElement.Y * ZplPrinterConstants.DotsPerMm).ToInvariantString();
+            string xInDots = (labelElement.X * ZplPrinterConstants.DotsPerMm).ToInvariantString();
+            string yInDots = (labelElement.Y * ZplPrinterConstants.DotsPerMm).ToInvariantString();
             var byteCount = labelElement.ByteCount;
             var bytesPerRow = labelElement.BytesPerRow;
             var encodedData = labelElement.Value;
