@@ -58,7 +58,7 @@ namespace Retread.Mobility.Labels.Zpl
         static public double CalculateBarcodeLength(int moduleWidth, int barcodeLength)
         {
             // A module width of 2 means the small size; any other width uses the large formula.
-            if (moduleWidth == 2)
+            if (moduleWidth == ZplPrinterConstants.SmallBarcodeModuleWidth)
             {
                 // An empty value gives barcodeLength 0, so the length drops below the minimum: 10
                 // - 3 = 7 mm.
