@@ -55,17 +55,17 @@ namespace Retread.Mobility.Labels.Zpl
             return $"^FO{leftOriginInDots + xInDots},{yInDots}^BY{moduleWidth},{moduleWidth}.0,{moduleHeight}^BCN,{moduleHeight},N,N,N,N^FD{barcodeText}^FS";
         }
 
-        static public double CalculateBarcodeLength(int moduleWidth, int barcodeLength)
+        static public double CalculateBarcodeLength(int moduleWidth, int characterCount)
         {
             // A module width of 2 means the small size; any other width uses the large formula.
             if (moduleWidth == ZplPrinterConstants.SmallBarcodeModuleWidth)
             {
-                // An empty value gives barcodeLength 0, so the length drops below the minimum: 10
+                // An empty value gives characterCount 0, so the length drops below the minimum: 10
                 // - 3 = 7 mm.
-                return ZplPrinterConstants.MinSmallBarcodeLengthMm + (ZplPrinterConstants.SmallBarcodeMmIncrement * (barcodeLength - 1));
+                return ZplPrinterConstants.MinSmallBarcodeLengthMm + (ZplPrinterConstants.SmallBarcodeMmIncrement * (characterCount - 1));
             }
 
-            return ZplPrinterConstants.MinLargeBarcodeLengthMm + (ZplPrinterConstants.LargeBarcodeMmIncrement * (barcodeLength - 1));
+            return ZplPrinterConstants.MinLargeBarcodeLengthMm + (ZplPrinterConstants.LargeBarcodeMmIncrement * (characterCount - 1));
         }
 
         // fieldlength is the length of the barcode
@@ -156,14 +156,14 @@ namespace Retread.Mobility.Labels.Zpl
             return string.Format(lineStringFormat, fieldValue);
         }
 
-        static public string GetCenteredText(string lineStringFormat, int fontWidth, string fieldValue, int leftOriginOffsetDots = 0)
+        static public string GetCenteredText(string lineStringFormat, int fontSize, string fieldValue, int leftOriginOffsetDots = 0)
         {
-            return GetText(lineStringFormat, fontWidth, fieldValue, ZplPrinterConstants.LabelPrintAreaMm);
+            return GetText(lineStringFormat, fontSize, fieldValue, ZplPrinterConstants.LabelPrintAreaMm);
         }
 
-        static public string GetColumnText(string lineStringFormat, int fontWidth, string fieldValue)
+        static public string GetColumnText(string lineStringFormat, int fontSize, string fieldValue)
         {
-            return GetText(lineStringFormat, fontWidth, fieldValue, ZplPrinterConstants.ColumnPrintAreaMm);
+            return GetText(lineStringFormat, fontSize, fieldValue, ZplPrinterConstants.ColumnPrintAreaMm);
         }
 
         /// <summary>
@@ -185,8 +185,8 @@ namespace Retread.Mobility.Labels.Zpl
         {
             // Example for font size 10, "AB.": 3 * 8 / 8 = 3 mm, minus 0.45 for the period, gives
             // 2.55 mm.
-            var approxCharacterWidthMm = 0.8 * fontSize;
-            return (((fieldValue.Length * approxCharacterWidthMm) / ZplPrinterConstants.DotsPerMm) 
+            var approxCharacterWidthDots = 0.8 * fontSize;
+            return (((fieldValue.Length * approxCharacterWidthDots) / ZplPrinterConstants.DotsPerMm) 
                 - (fieldValue.Count(f => ZplPrinterConstants.SmallestChars.Contains(f)) * 2) 
                 - (fieldValue.Count(f => ZplPrinterConstants.ShortNumbers.Contains(f)) * 0.8)
                 - (fieldValue.Count(f => f == ' ') * ZplPrinterConstants.SpaceSubtractLengthMm)
