@@ -85,10 +85,10 @@ namespace Retread.Mobility.Labels.Services
             elements.Add(new BarcodeLabelElement(126, detail.BarcodeNumber));
             // The text under the barcode joins the barcode number and part code, e.g. "123" and
             // "45" give "123 - 45"; a null barcode with no part code prints as empty text.
-            var dot = detail.BarcodeNumber;
+            var barcodeCaption = detail.BarcodeNumber;
             if (!string.IsNullOrWhiteSpace(detail.FinishedGoodItemTwoOrThreePartCode))
-                dot += " - " + detail.FinishedGoodItemTwoOrThreePartCode;
-            elements.Add(new TextLabelElement(0, 136, dot ?? ""));
+                barcodeCaption += " - " + detail.FinishedGoodItemTwoOrThreePartCode;
+            elements.Add(new TextLabelElement(0, 136, barcodeCaption ?? ""));
             elements.Add(new TextLabelElement(0, 136, detail.RetreadDOT, TextLabelFontSize.Regular, null,
                 TextLabelAlignment.Right));
 
