@@ -46,19 +46,17 @@ namespace Retread.Mobility.Labels.Services
                 new TextLabelElement(0, 136, detail.BarcodeNumber, TextLabelFontSize.Regular, alignment: TextLabelAlignment.Center),
             };
 
-            var labelBody = labelElements;
-
             if (!string.IsNullOrEmpty(detail.DOT))
             {
                 // Shares row 76 with the casing brand, right-aligned at the other edge.
-                labelBody.Add(new TextLabelElement(0, 76, $"DOT: {detail.DOT}", TextLabelFontSize.Regular, alignment: TextLabelAlignment.Right));
+                labelElements.Add(new TextLabelElement(0, 76, $"DOT: {detail.DOT}", TextLabelFontSize.Regular, alignment: TextLabelAlignment.Right));
             }
 
             if (detail.IsAlpineMarking)
             {
                 // The image is placed at X 60 mm, Y 88 mm, near the right edge of the 68.2 mm
                 // print area and beside the speed and load row.
-                labelBody.Add(new ImageLabelElement(60, 88, EncodedImages.Alpine));
+                labelElements.Add(new ImageLabelElement(60, 88, EncodedImages.Alpine));
             }
 
             if (detail.IsMSMarking)
@@ -66,14 +64,14 @@ namespace Retread.Mobility.Labels.Services
                 // With the image present, M+S is right-aligned 9 mm short of the edge so it sits
                 // beside the image.
                 var adjustRightMarginForTreadLevel = detail.IsAlpineMarking ? 9 : 0;
-                labelBody.Add(new TextLabelElement(0, 90, "M+S", TextLabelFontSize.Regular, ZplPrinterConstants.LabelPrintAreaMm - adjustRightMarginForTreadLevel, alignment: TextLabelAlignment.Right));
+                labelElements.Add(new TextLabelElement(0, 90, "M+S", TextLabelFontSize.Regular, ZplPrinterConstants.LabelPrintAreaMm - adjustRightMarginForTreadLevel, alignment: TextLabelAlignment.Right));
             }
 
             // Repairs are laid out in a small-font table starting at Y 114 mm. The 4, 2 and 5 mm
             // arguments come from the base class, whose meaning is not defined here.
-            labelBody.AddRange(GenerateTextElementTable(114, detail.RepairList, x => $"{x.RepairName}: {x.Quantity}", settings, 4, 2, TextLabelFontSize.Small, 5d));
+            labelElements.AddRange(GenerateTextElementTable(114, detail.RepairList, x => $"{x.RepairName}: {x.Quantity}", settings, 4, 2, TextLabelFontSize.Small, 5d));
 
-            return labelBody;
+            return labelElements;
         }
     }
 }
