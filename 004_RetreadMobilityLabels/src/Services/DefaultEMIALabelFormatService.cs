@@ -63,8 +63,8 @@ namespace Retread.Mobility.Labels.Services
             {
                 // With the image present, M+S is right-aligned 9 mm short of the edge so it sits
                 // beside the image.
-                var adjustRightMarginForTreadLevel = detail.IsAlpineMarking ? 9 : 0;
-                labelElements.Add(new TextLabelElement(0, 90, "M+S", TextLabelFontSize.Regular, ZplPrinterConstants.LabelPrintAreaMm - adjustRightMarginForTreadLevel, alignment: TextLabelAlignment.Right));
+                var alpineImageAllowanceMm = detail.IsAlpineMarking ? 9 : 0;
+                labelElements.Add(new TextLabelElement(0, 90, "M+S", TextLabelFontSize.Regular, ZplPrinterConstants.LabelPrintAreaMm - alpineImageAllowanceMm, alignment: TextLabelAlignment.Right));
             }
 
             // Repairs are laid out in a small-font table starting at Y 114 mm. The 4, 2 and 5 mm
