@@ -99,52 +99,52 @@ namespace Retread.Mobility.Labels.Services
             var adjustmentStatus = detail.IsAdjustment ? $"ADJ-{status}" : status;
 
             // Define label positions and content, including font sizes
-            var labelMarginY = 126;
-            var bcLabelMarginY = 137;
+            var primaryStatusY = 126;
+            var secondaryStatusY = 137;
             // Adjustment text is longer by the "ADJ-" prefix, so it gets ExtraLarge instead of
             // Largest.
             var labelFontSize = detail.IsAdjustment ? TextLabelFontSize.ExtraLarge : TextLabelFontSize.Largest;
 
-            var labelText = string.Empty;
-            var bcLabelText = string.Empty;
-            TextLabelFontSize labelFontSizeToUse;
-            TextLabelFontSize bcLabelFontSizeToUse;
+            var primaryStatusText = string.Empty;
+            var secondaryStatusText = string.Empty;
+            TextLabelFontSize primaryStatusFontSize;
+            TextLabelFontSize secondaryStatusFontSize;
 
             if (isPending)
             {
-                labelText = subStatus;
-                labelFontSizeToUse = TextLabelFontSize.VeryLarge;
-                bcLabelText = adjustmentStatus;
-                bcLabelFontSizeToUse = TextLabelFontSize.Small;
+                primaryStatusText = subStatus;
+                primaryStatusFontSize = TextLabelFontSize.VeryLarge;
+                secondaryStatusText = adjustmentStatus;
+                secondaryStatusFontSize = TextLabelFontSize.Small;
             }
             else
             {
-                labelText = adjustmentStatus;
-                labelFontSizeToUse = labelFontSize;
-                bcLabelText = subStatus;
-                bcLabelFontSizeToUse = TextLabelFontSize.Small;
+                primaryStatusText = adjustmentStatus;
+                primaryStatusFontSize = labelFontSize;
+                secondaryStatusText = subStatus;
+                secondaryStatusFontSize = TextLabelFontSize.Small;
             }
 
             // Add the TextLabelElement for the label
             individualLabelElements.Add(new TextLabelElement
             (
                 0,
-                labelMarginY,
-                labelText,
-                labelFontSizeToUse
+                primaryStatusY,
+                primaryStatusText,
+                primaryStatusFontSize
             ));
 
             // Barcode sits at the same Y as the big status line; the trailing 34 appears to shift
             // it sideways to avoid overlap with the status text.
-            individualLabelElements.Add(new BarcodeLabelElement(y: labelMarginY, value: detail.BarcodeNumber, size: BarcodeLabelSize.Small, 34));
+            individualLabelElements.Add(new BarcodeLabelElement(y: primaryStatusY, value: detail.BarcodeNumber, size: BarcodeLabelSize.Small, 34));
 
             // Add the TextLabelElement for the BC label
             individualLabelElements.Add(new TextLabelElement
             (
                 0,
-                bcLabelMarginY,
-                bcLabelText,
-                bcLabelFontSizeToUse
+                secondaryStatusY,
+                secondaryStatusText,
+                secondaryStatusFontSize
             ));
 
             // X of 34 places the barcode number beside the small status line rather than centred,
