@@ -52,47 +52,43 @@ namespace Retread.Mobility.Labels.Zpl
 
             // The X offset is added after the centring, so a non-zero X moves the barcode off
             // centre.
-            var zphBarcodeString = $"^FO{leftOriginInDots + xInDots},{yInDots}^BY{moduleWidth},{moduleWidth}.0,{moduleHeight}^BCN,{moduleHeight},N,N,N,N^FD{barcodeText}^FS";
-            
-            return zphBarcodeString;
+            return $"^FO{leftOriginInDots + xInDots},{yInDots}^BY{moduleWidth},{moduleWidth}.0,{moduleHeight}^BCN,{moduleHeight},N,N,N,N^FD{barcodeText}^FS";
         }
 
-        static public double CalculateBarcodeLength(int moduleWidth, int barcodeLength)
+        static public double CalculateBarcodeLength(int moduleWidth, int characterCount)
         {
             // A module width of 2 means the small size; any other width uses the large formula.
-            if (moduleWidth == 2)
+            if (moduleWidth == ZplPrinterConstants.SmallBarcodeModuleWidth)
             {
-                // An empty value gives barcodeLength 0, so the length drops below the minimum: 10
+                // An empty value gives characterCount 0, so the length drops below the minimum: 10
                 // - 3 = 7 mm.
-                return ZplPrinterConstants.MinSmallBarcodeLengthMm + (ZplPrinterConstants.SmallBarcodeMmIncrement * (barcodeLength - 1));
+                return ZplPrinterConstants.MinSmallBarcodeLengthMm + (ZplPrinterConstants.SmallBarcodeMmIncrement * (characterCount - 1));
             }
 
-            return ZplPrinterConstants.MinLargeBarcodeLengthMm + (ZplPrinterConstants.LargeBarcodeMmIncrement * (barcodeLength - 1));
+            return ZplPrinterConstants.MinLargeBarcodeLengthMm + (ZplPrinterConstants.LargeBarcodeMmIncrement * (characterCount - 1));
         }
 
         // fieldlength is the length of the barcode
         static public double CalculatedLeftFieldOrigin(double fieldLengthMm)
         {
-            var calculatedValue = ((ZplPrinterConstants.LabelPrintAreaMm - fieldLengthMm) / 2);
+            var leftOriginMm = ((ZplPrinterConstants.LabelPrintAreaMm - fieldLengthMm) / 2);
                     
             // A barcode wider than the print area is clamped to start at the left edge instead of
             // a negative origin.
-            var calc = calculatedValue < 0 ? 0 : calculatedValue;
-
-            return calc;
+            return leftOriginMm < 0 ? 0 : leftOriginMm;
         }
 
         // for text fields, can have multiple lines
         static public string GetText(TextLabelElement labelElement)
         {
-            string xInDots = ((double)labelElement.X * ZplPrinterConstants.DotsPerMm).ToInvariantString();
-            string yInDots = ((double)labelElement.Y * ZplPrinterConstants.DotsPerMm).ToInvariantString();
+            string xInDots = (labelElement.X * ZplPrinterConstants.DotsPerMm).ToInvariantString();
+            string yInDots = (labelElement.Y * ZplPrinterConstants.DotsPerMm).ToInvariantString();
             var fontHeightDots = Convert.ToInt32(CalculateFontHeight(labelElement.FontSize) * ZplPrinterConstants.DotsPerMm);
             var fontWidthDots = Convert.ToInt32(CalculateFontWidth(labelElement.FontSize) * ZplPrinterConstants.DotsPerMm);
             var alignment = CalculateFieldBlockAlignment(labelElement.Alignment);
             // Block width defaults to the whole print area, so a centred or right-aligned field
             // spans 68.2 mm (545.6 dots) unless AvailableWidth is given.
-            var widthInDots = ((double)(labelElement.AvailableWidth ?? ZplPrinterConstants.LabelPrintAreaMm) * ZplPrinterConstants.DotsPerMm).ToInvariantString();
+            var widthInDots = ((labelElement.AvailableWidth ?? ZplPrinterConstants.LabelPrintAreaMm) * ZplPrinterConstants.DotsPerMm).ToInvariantString();
             // The last ^FB parameter is 0 for multi-line blocks, and the full label width in dots
             // (609.6) for single-line blocks.
             var lineMinWidthInDots = (labelElement.Lines > 1 ? 0d : ZplPrinterConstants.LabelTotalWidthMm * ZplPrinterConstants.DotsPerMm).ToInvariantString();
@@ -114,18 +110,15 @@ namespace Retread.Mobility.Labels.Zpl
             // ^FH is always present here, so an underscore in the value is sent as its hex escape;
             // the block allows 4 dots of extra line spacing.
             fieldValue = fieldValue.Replace("_", "_5F");
-            var stringFormat = $"^FO{xInDots},{yInDots}^FB{widthInDots},{labelElement.Lines},{4},{alignment},{lineMinWidthInDots}^A0N,{fontHeightDots},{fontWidthDots}^FH^FD{fieldValue}^FS";
-
-            return stringFormat;
+            return $"^FO{xInDots},{yInDots}^FB{widthInDots},{labelElement.Lines},{4},{alignment},{lineMinWidthInDots}^A0N,{fontHeightDots},{fontWidthDots}^FH^FD{fieldValue}^FS";
         }
 
         static public string GetImage(ImageLabelElement labelElement)
         {
-            string xInDots = ((double)labelElement.X * ZplPrinterConstants.DotsPerMm).ToInvariantString();
-            string yInDots = ((double)labelElement.Y * ZplPrinterConstants.DotsPerMm).ToInvariantString();
-            var imageBytes = labelElement.ByteCount;
-            var imageBytes2 = labelElement.ByteCount;
-            var imageBytes3 = labelElement.BytesPerRow;
+            string xInDots = (labelElement.X * ZplPrinterConstants.DotsPerMm).ToInvariantString();
+            string yInDots = (labelElement.Y * ZplPrinterConstants.DotsPerMm).ToInvariantString();
+            var byteCount = labelElement.ByteCount;
+            var bytesPerRow = labelElement.BytesPerRow;
             var encodedData = labelElement.Value;
 
             // An image with no data, zero byte count or zero row width prints nothing instead of
@@ -136,9 +129,7 @@ namespace Retread.Mobility.Labels.Zpl
             }
 
             // The byte count is sent twice, as both the total and the field byte count for ^GFA.
-            var stringFormat = $"^FO{xInDots},{yInDots}^GFA,{imageBytes},{imageBytes2},{imageBytes3},{encodedData}^FS";
-
-            return stringFormat;
+            return $"^FO{xInDots},{yInDots}^GFA,{byteCount},{byteCount},{bytesPerRow},{encodedData}^FS";
         }
 
         /// <summary>
@@ -165,14 +156,14 @@ namespace Retread.Mobility.Labels.Zpl
             return string.Format(lineStringFormat, fieldValue);
         }
 
-        static public string GetCenteredText(string lineStringFormat, int fontWidth, string fieldValue, int leftOriginOffsetDots = 0)
+        static public string GetCenteredText(string lineStringFormat, int fontSize, string fieldValue, int leftOriginOffsetDots = 0)
         {
-            return GetText(lineStringFormat, fontWidth, fieldValue, ZplPrinterConstants.LabelPrintAreaMm);
+            return GetText(lineStringFormat, fontSize, fieldValue, ZplPrinterConstants.LabelPrintAreaMm);
         }
 
-        static public string GetColumnText(string lineStringFormat, int fontWidth, string fieldValue)
+        static public string GetColumnText(string lineStringFormat, int fontSize, string fieldValue)
         {
-            return GetText(lineStringFormat, fontWidth, fieldValue, ZplPrinterConstants.ColumnPrintAreaMm);
+            return GetText(lineStringFormat, fontSize, fieldValue, ZplPrinterConstants.ColumnPrintAreaMm);
         }
 
         /// <summary>
@@ -194,8 +185,8 @@ namespace Retread.Mobility.Labels.Zpl
         {
             // Example for font size 10, "AB.": 3 * 8 / 8 = 3 mm, minus 0.45 for the period, gives
             // 2.55 mm.
-            var approxCharacterWidthMm = 0.8 * fontSize;
-            return (((fieldValue.Length * approxCharacterWidthMm) / ZplPrinterConstants.DotsPerMm) 
+            var approxCharacterWidthDots = 0.8 * fontSize;
+            return (((fieldValue.Length * approxCharacterWidthDots) / ZplPrinterConstants.DotsPerMm) 
                 - (fieldValue.Count(f => ZplPrinterConstants.SmallestChars.Contains(f)) * 2) 
                 - (fieldValue.Count(f => ZplPrinterConstants.ShortNumbers.Contains(f)) * 0.8)
                 - (fieldValue.Count(f => f == ' ') * ZplPrinterConstants.SpaceSubtractLengthMm)

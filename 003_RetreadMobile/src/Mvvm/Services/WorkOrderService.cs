@@ -67,7 +67,7 @@ internal class WorkOrderService(
 
     public Task<List<WorkOrderCasing>> GetLocalCasingsByRfidAsync(string rfid) => repository.GetLocalCasingsByRfidAsync(rfid);
 
-    public async Task<WorkOrderCasing?> GetLocalCasingByIdAsync(long workOrderId) => await repository.GetLocalCasingByIdAsync(workOrderId);
+    public async Task<WorkOrderCasing?> GetLocalCasingByIdAsync(long casingId) => await repository.GetLocalCasingByIdAsync(casingId);
 
     public async Task<List<WorkOrderCasingSummary>> AugmentWorkOrderCasings(List<WorkOrderCasing> casings)
     {
@@ -214,14 +214,14 @@ internal class WorkOrderService(
     /// <summary>The barcode with its trailing number counted up by one, keeping its width ("A0099" gives "A0100").</summary>
     internal static string NextBarcode(string barcode)
     {
-        var digits = barcode.Length - barcode.Reverse().TakeWhile(char.IsAsciiDigit).Count();
-        if (digits == barcode.Length)
+        var prefixLength = barcode.Length - barcode.Reverse().TakeWhile(char.IsAsciiDigit).Count();
+        if (prefixLength == barcode.Length)
         {
             return barcode;
         }
 
-        var number = (BigInteger.Parse(barcode[digits..]) + 1).ToString();
-        return barcode[..digits] + number.PadLeft(barcode.Length - digits, '0');
+        var number = (BigInteger.Parse(barcode[prefixLength..]) + 1).ToString();
+        return barcode[..prefixLength] + number.PadLeft(barcode.Length - prefixLength, '0');
     }
 
     private async Task<List<WorkOrderSummary>> SummariesAsync(List<WorkOrder> workOrders)
