@@ -18,7 +18,7 @@ public partial class AddEditWorkOrderView : BaseContentPage
 
 	/// <summary>
 	/// The header form, top to bottom: account, collector, customer reference, order date and
-	/// requested delivery date; the action button saves. The bindings come from the .4 piece.
+	/// requested delivery date; the action button saves. The bindings come from the BindingFactories piece.
 	/// </summary>
 	private void InitializeComponent()
 	{

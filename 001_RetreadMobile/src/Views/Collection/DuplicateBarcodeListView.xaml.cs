@@ -10,7 +10,7 @@ public partial class DuplicateBarcodeListView : BaseContentPage
         InitializeComponent();
     }
 
-    /// <summary>The row loader of the duplicate list: a cell of the row template (the .4 piece).</summary>
+    /// <summary>The row loader of the duplicate list: a cell of the row template (the RowTemplate piece).</summary>
     private sealed class ItemTemplateLoader
     {
         public DuplicateBarcodeListView root;
