@@ -43,6 +43,14 @@ public class PendingNRTTests
         return question;
     }
 
+    /// <summary>The manual barcode entry opened from the list options, then cancelled: scans go on being taken.</summary>
+    private static void ManualEntryCancelled(AppOnDevice app)
+    {
+        app.Tap("<f141>");
+        app.Tap("ManuallyEnterBarcode");
+        app.Tap("Cancel");
+    }
+
     [Fact]
     public void AnOpenReviewIsPickedOrOneIsStartedByScanningACasingOfItsLocation()
     {
@@ -68,6 +76,7 @@ public class PendingNRTTests
     {
         using var app = Reviews();
         app.Tap("100501-1 - Fleet One Depot");
+        ManualEntryCancelled(app);
         app.Do("scan 400000002");
         app.Type("VehicleNumberInWord", "TRK-9");
         app.Pick("Disposition", "Adjustment");
@@ -129,6 +138,7 @@ public class PendingNRTTests
     public void ScansThatCannotStartAReviewAreRefusedWithTheirReason()
     {
         using var app = Reviews();
+        ManualEntryCancelled(app);
         foreach (var (barcode, title) in new[] { ("499999999", "InvalidBarcode"), ("400000005", "InvalidCasingStatus") })
         {
             app.Do($"scan {barcode}");

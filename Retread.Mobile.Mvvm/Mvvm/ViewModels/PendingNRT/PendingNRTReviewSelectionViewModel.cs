@@ -152,10 +152,10 @@ public partial class PendingNRTReviewSelectionViewModel(
             // scan from starting a second lookup at the same time.
             ShouldHandleBarcodeScans = false;
             var barcode = await NavigationService.ShowEnterBarcodeDialogAsync();
+            ShouldHandleBarcodeScans = true;
 
             if (!string.IsNullOrEmpty(barcode))
             {
-                ShouldHandleBarcodeScans = true;
                 await ScanBarcode(barcode);
             }
         }

@@ -210,8 +210,8 @@ public partial class PendingNRTSummaryViewModel : BaseViewModel
             if (!string.IsNullOrEmpty(barcode))
             {
                 await ScanBarcode(barcode);
-                ShouldHandleBarcodeScans = true;
             }
+            ShouldHandleBarcodeScans = true;
         }
         else if (string.Equals(actionTaken, MessageKeys.CompleteReview, StringComparison.Ordinal))
         {
