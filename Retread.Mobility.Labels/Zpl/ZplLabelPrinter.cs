@@ -41,9 +41,6 @@ namespace Retread.Mobility.Labels.Zpl
                 {
                     using (var writer = new StreamWriter(stream, Encoding.UTF8, 4096, true))
                     {
-                        // The character count is written as decimal text in front of the label
-                        // content, in the same UTF-8 stream.
-                        writer.Write(printLabelContent.Length);
                         writer.Write(printLabelContent);
                         writer.Flush();
                     }

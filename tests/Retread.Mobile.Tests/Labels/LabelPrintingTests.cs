@@ -49,7 +49,7 @@ public class LabelPrintingTests
         Assert.Equal(PrinterErrorCode.Success, result);
         var zpl = await received;
         var body = label.ToZplPrintString();
-        Assert.Equal(body.Length + body, zpl);
+        Assert.Equal(body, zpl);
         Assert.StartsWith("~CC^^XA^LH32,64", body);
         Assert.Contains("^FDDepot North^FS", body);
         Assert.Contains("^BCN,96,N,N,N,N^FD4711^FS", body);
