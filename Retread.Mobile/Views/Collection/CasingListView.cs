@@ -5,6 +5,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Retread.Mobile.Controls;
 using Retread.Mobile.Mvvm.ViewModels.Collection;
+using Retread.Mobile.Resources.Fonts;
 
 namespace Retread.Mobile.Views.Collection
 {
@@ -67,15 +68,12 @@ namespace Retread.Mobile.Views.Collection
 
                 var scannedLabel = new Label
                 {
-                    Text = "",
+                    Text = FontAwesomeIcons.CHECK_CIRCLE,
                     HorizontalOptions = LayoutOptions.Start,
                     VerticalOptions = LayoutOptions.Center
                 };
                 Grid.SetRow(scannedLabel, 1);
                 Grid.SetColumn(scannedLabel, 1);
-                // The icon glyph is expected to come from IconLabelStyle; the empty Text here does
-                // not clear it because the style is applied afterwards only if the style sets
-                // Text.
                 scannedLabel.Style = FindResource<Style>("IconLabelStyle");
                 // Visibility alone tracks scan state, so column 1 collapses to zero width when
                 // nothing in it is visible in any of its rows.

@@ -74,7 +74,9 @@ public class CasingJobTests
 
         // A pre-listed casing is collected by its scan; a barcode another casing holds is refused.
         app.Do("scan 100000002");
-        Assert.Contains("2/4", app.Do("screen"));
+        var collected = app.Do("screen");
+        Assert.Contains("2/4", collected);
+        Assert.Contains("<f058> | 100000002 | RT", collected);
         app.Tap("lblAddCasing");
         app.Type("Barcode", "100000003");
         app.Pick("Itemcode", "RT - Retread");
@@ -98,7 +100,7 @@ public class CasingJobTests
 
         app.Tap("<f160>");
         app.Tap("BarcodeDescending");
-        var rows = app.Do("screen").Split('\n').Where(x => x.Contains(" item ")).Select(x => x.Split('|')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries)[^1]).ToList();
+        var rows = app.Do("screen").Split('\n').Where(x => x.Contains(" item ")).Select(x => x.Replace("<f058> | ", "").Split('|')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries)[^1]).ToList();
         Assert.Equal(["300000001", "100000003", "100000002"], rows);
     }
 
