@@ -21,6 +21,7 @@ public partial class DuplicateBarcodeListView : BaseContentPage
         Content = new CollectionView
         {
             Margin = new Thickness(Styles.MarginValue, 0),
+            ItemsSource = vm.DuplicateBarcodes,
             EmptyView = EmptyViewBuilder.Build(EmptyViewMessageIds.NoDuplicateBarcodes),
             ItemTemplate = new DataTemplate(() =>
             {

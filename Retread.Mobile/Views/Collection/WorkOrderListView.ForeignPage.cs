@@ -110,7 +110,10 @@ public partial class WorkOrderListView : BaseContentPage
 				.Row(Row.CollectionView)
 				.Bind(
 					ItemsView.ItemsSourceProperty,
-					static (WorkOrderListViewModel vm) => vm.GroupedWorkOrders),
+					static (WorkOrderListViewModel vm) => vm.GroupedWorkOrders)
+				.Bind(
+					CollectionView.IsVisibleProperty,
+					static (WorkOrderListViewModel vm) => vm.ShowGrouped),
 
 				new CollectionView
 				{
@@ -119,7 +122,11 @@ public partial class WorkOrderListView : BaseContentPage
 				.Row(Row.CollectionView)
 				.Bind(
 					ItemsView.ItemsSourceProperty,
-					static (WorkOrderListViewModel vm) => vm.WorkOrders),
+					static (WorkOrderListViewModel vm) => vm.WorkOrders)
+				.Bind(
+					CollectionView.IsVisibleProperty,
+					static (WorkOrderListViewModel vm) => vm.ShowGrouped,
+					convert: static (bool showGrouped) => !showGrouped),
 			},
 		};
 

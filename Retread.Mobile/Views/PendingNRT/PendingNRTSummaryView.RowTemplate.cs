@@ -54,6 +54,7 @@ public partial class PendingNRTSummaryView : BaseContentPage
             grid.Add(dispositionLabel, 1, 1);
 
             var tapGesture = new TapGestureRecognizer();
+            tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(nameof(PendingNRTSummaryViewModel.GoToEditCasingCommand), source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(PendingNRTSummaryViewModel))));
             // "." passes the whole row item as the command parameter, not one of its properties.
             tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
             grid.GestureRecognizers.Add(tapGesture);

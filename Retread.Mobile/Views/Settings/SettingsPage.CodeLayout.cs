@@ -25,9 +25,8 @@ public partial class SettingsPage : BaseContentPage
 			Spacing = 10
 		};
 
-		// No label path is given, so this row shows only the switch in the right column.
 		layout.Children.Add(CreateToggleSetting(
-			null,
+			nameof(SettingsViewModel.CameraBarcodeScannerLabel),
 			nameof(SettingsViewModel.IsCameraBarcodeScannerEnabled),
 			nameof(SettingsViewModel.ToggleCameraBarcodeScannerEnabledCommand),
 			nameof(SettingsViewModel.IsCameraScannerAvailable)));

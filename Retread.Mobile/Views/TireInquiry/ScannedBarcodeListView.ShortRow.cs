@@ -41,6 +41,7 @@ public partial class ScannedBarcodeListView : BaseContentPage
             grid.Add(lifeLabel, 2, 0);
 
             TapGestureRecognizer tapGesture = new TapGestureRecognizer();
+            tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(nameof(ScannedBarcodeListViewModel.ShowItemErrorCommand), source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(ScannedBarcodeListViewModel))));
             // Binding.SelfPath binds to the row's own BindingContext, so the tap passes the
             // scanned item itself rather than one of its properties.
             tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, Binding.SelfPath);
