@@ -1,3 +1,5 @@
+using Retread.Mobile.Api.Models;
+
 namespace Retread.Mobile.Mvvm.Data
 {
     /// <summary> Represents a User Favorite Account Location Mapping </summary>

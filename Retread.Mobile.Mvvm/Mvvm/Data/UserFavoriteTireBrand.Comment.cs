@@ -1,7 +1,9 @@
+using Retread.Mobile.Api.Models;
+
 namespace Retread.Mobile.Mvvm.Data
 {
     /// <summary>UserFavoriteTireBrand Entity</summary>
-    public class UserFavoriteTireBrand : UserFavorite
+    public partial class UserFavoriteTireBrand : UserFavorite
     {
     }
 }

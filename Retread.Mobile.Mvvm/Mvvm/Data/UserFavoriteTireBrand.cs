@@ -3,7 +3,7 @@ using Retread.Mobile.Api.Models;
 
 namespace Retread.Mobile.Mvvm.Data
 {
-    public class UserFavoriteTireBrand : UserFavorite
+    public partial class UserFavoriteTireBrand : UserFavorite
     {
         public UserFavoriteTireBrand()
         {

@@ -1,7 +1,9 @@
+using Retread.Mobile.Api.Models;
+
 namespace Retread.Mobile.Mvvm.Data
 {
     /// <summary>UserFavoriteTirePattern Entity</summary>
-    public class UserFavoriteTirePattern : UserFavorite
+    public partial class UserFavoriteTirePattern : UserFavorite
     {
     }
 }

@@ -3,7 +3,7 @@ using Retread.Mobile.Api.Models;
 
 namespace Retread.Mobile.Mvvm.Data
 {
-    public class UserFavoriteTirePattern : UserFavorite
+    public partial class UserFavoriteTirePattern : UserFavorite
     {
         public UserFavoriteTirePattern()
         {

@@ -1,7 +1,9 @@
+using Retread.Mobile.Api.Models;
+
 namespace Retread.Mobile.Mvvm.Data
 {
     /// <summary>UserFavoriteTireSize Entity</summary>
-    public class UserFavoriteTireSize : UserFavorite
+    public partial class UserFavoriteTireSize : UserFavorite
     {
     }
 }

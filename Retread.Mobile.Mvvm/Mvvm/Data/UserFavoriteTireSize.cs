@@ -3,7 +3,7 @@ using Retread.Mobile.Api.Models;
 
 namespace Retread.Mobile.Mvvm.Data
 {
-    public class UserFavoriteTireSize : UserFavorite
+    public partial class UserFavoriteTireSize : UserFavorite
     {
         public UserFavoriteTireSize()
         {
